@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+/// <summary>
+/// Behaves exactly like TextField2; only the type differs.
+/// </summary>
+public sealed class PlainTextField : TextField2
+{
+    public PlainTextField(BaseDataField dataField, int position, FieldBase.FieldMode fieldMode, System.Windows.Forms.ImageList images, FieldBase.ClickHandler clickHandler, bool isLast) : base(dataField, position, fieldMode, images, clickHandler, isLast)
+    {
+    }
+}

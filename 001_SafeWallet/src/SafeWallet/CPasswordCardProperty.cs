@@ -1,0 +1,10 @@
+namespace SafeWallet
+{
+    /// <summary>
+    /// Stored and validated as plain text. Only the object type differs.
+    /// </summary>
+    public class CPasswordCardProperty : CStringCardProperty
+    {
+        public override CFileObject.EFileObjectType ObjectType { get { return CFileObject.EFileObjectType.botCpPassword; } }
+    }
+} // namespace

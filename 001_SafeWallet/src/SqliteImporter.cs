@@ -1,0 +1,643 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Data.SQLite;
+using System.Security.Cryptography;
+using System.IO;
+using System.Text;
+using System.Data;
+using System.Linq;
+
+sealed class SqliteImporter : ImporterBase
+{
+    /// <summary>
+    /// Maps a group uuid from the groups table to its decrypted notes and last access time. It is
+    /// filled only by readHeader.
+    /// </summary>
+    private Dictionary<string, FieldDescriptor> m_dForms = new Dictionary<string, FieldDescriptor>();
+
+    public SqliteImporter(Form fnParent): base(fnParent)
+    {
+    }
+
+    public override string GetDisplayName()
+    {
+        return "PwtxImporter";
+    }
+
+    public override string GetDescription()
+    {
+        return string.Empty;
+    }
+
+    public override string GetHelpText()
+    {
+        return string.Empty;
+    }
+
+    public override string GetFileExtension()
+    {
+        return "Password Safe 3 (.pws)";
+    }
+    public override string __naba95ff13ed5f7e77ff8455d()
+    {
+        return "Password Safe (.pws)";
+    }
+
+    public override bool __n8200208a73bd4f1fabb36c64()
+    {
+        return true;
+    }
+
+    public override SecureContainer ImportFile(string strFile, string strTarget, string strName, string strPassword)
+    {
+        // The container is created before the try. If reading fails part way, it is still sorted,
+        // saved and returned with whatever was added before the error.
+        SecureContainer pwStorage = new SecureContainer(strName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, strTarget, Guid.Empty, default(SecureContainer.GroupKind), null, true, 0, true);
+
+        // The key is derived once and used for every table. A wrong password does not stop the
+        // import. It only makes decrypt return null or wrong text, so titles and notes fall back
+        // to their defaults or come out garbled.
+        byte[] key = getHash(strPassword);
+
+        DataTable data = new DataTable();
+
+        try
+        {
+            SQLiteConnection m_dbConnection = new SQLiteConnection("Data Source=" + strFile);
+            m_dbConnection.Open();
+            // The groups table must be read before any shortcut. readFormG looks up group
+            // descriptors only in m_dForms, which this call fills.
+            readHeader(key, m_dbConnection);
+
+            SQLiteCommand command = new SQLiteCommand(m_dbConnection);
+            command.CommandText = @"SELECT * FROM [passwords]";
+            SQLiteDataReader reader = command.ExecuteReader();
+            data.Load(reader);
+
+            for (int row = 0; row < data.Rows.Count; row++)
+            {
+                // A null uuid column makes this cast throw. The catch below then ends the whole
+                // import, including the shortcuts.
+                Folder entry = readFormA(m_dbConnection, (string) data.Rows[row]["uuid"], key, data.Rows[row]);
+                pwStorage.uy(entry);
+            }
+
+            // Shortcuts are read after passwords, so top-level folders are added before top-level
+            // cards, and the sort below reorders them.
+            command = new SQLiteCommand(m_dbConnection);
+            command.CommandText = @"SELECT * FROM [shortcuts]";
+            reader = command.ExecuteReader();
+            data = new DataTable();
+            data.Load(reader);
+            for (int row = 0; row < data.Rows.Count; row++)
+            {
+                Card entry = readFormS(m_dbConnection,(string)data.Rows[row]["uuid"], key, data.Rows[row]);
+                pwStorage.uy(entry);
+            }
+            pwStorage.uy().Sort();
+            reader.Close();
+            m_dbConnection.Close();
+        }
+        catch (Exception ex)
+        {
+            // Errors are only written to the console. The caller receives the partial container
+            // with no sign that reading failed.
+            Console.Write(ex.Message);
+        }
+        // This sort repeats the one inside the try, and it also covers the path where an exception
+        // skipped that one.
+        pwStorage.uy().Sort();
+
+        // The container is saved before it is returned, even when the import stopped on an error.
+        pwStorage.SaveToDisk();
+
+        return pwStorage;
+    }
+
+    private void readHeader(byte[] key, SQLiteConnection insCdb)
+    {
+        try
+        {
+            SQLiteCommand command = new SQLiteCommand(insCdb);
+            command.CommandText = @"SELECT * FROM [groups]";
+            SQLiteDataReader reader = command.ExecuteReader();
+            DataTable data = new DataTable();
+            data.Load(reader);
+
+            for (int row = 0; row < data.Rows.Count; row++)
+            {
+                string path = (string)data.Rows[row]["uuid"];
+                // A failed decrypt gives null, which becomes an empty string. readFormG then uses
+                // its default path for this group.
+                string notes = decrypt(key, (byte[])data.Rows[row]["notes"]);
+                if (string.IsNullOrEmpty(notes))
+                {
+                    notes = string.Empty;
+                }
+                long lastAccessTime = (long)data.Rows[row]["lastAccessTime"];
+                // Dictionary.Add throws on a uuid already present. A null notes or time column
+                // throws on its cast. In both cases the empty catch ends the loop, so the groups
+                // after that row are never recorded.
+                m_dForms.Add(path, new FieldDescriptor(notes, lastAccessTime));
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    private byte[] getHash(string password)
+    {
+        // The trailing NUL is hashed too, so the key comes from the UTF-16LE bytes of the password
+        // plus two zero bytes. For "ab" that is 61 00 62 00 00 00, six bytes in all.
+        string passPlusFinalChar = password + "\0";
+        byte[] passPlusFinalCharBytes = Encoding.Unicode.GetBytes(passPlusFinalChar);
+        SHA1 sha = new SHA1CryptoServiceProvider();
+        byte[] hash = sha.ComputeHash(passPlusFinalCharBytes);
+        // SHA-1 gives only 20 bytes, but the cipher needs a 32-byte key. The first copy fills
+        // bytes 0..19 with the hash, and the second repeats hash bytes 0..11 into bytes 20..31. A
+        // hash h0..h19 becomes the key h0..h19 h0..h11.
+        byte[] keyResult = new byte[32];
+        Buffer.BlockCopy(hash, 0, keyResult, 0, hash.Length);
+        Buffer.BlockCopy(hash, 0, keyResult, 20, 12);
+        return keyResult;
+    }
+
+    private Folder readFormA(SQLiteConnection cdb, string formId, byte[] key, DataRow dr)
+    {
+        // The default title and icon 180 are set before the try. A row that fails to read still
+        // yields a folder with them.
+        Folder insForm = new Folder(default(SecureContainer.GroupKind));
+        insForm.ro(StringResources.DecodeString(1878231212));
+        insForm.sa(180);
+
+        try
+        {
+            string Title = decrypt(key, (byte[])dr["title"]);
+            if (!string.IsNullOrEmpty(Title))
+            {
+                insForm.ro(Title);
+            }
+
+            SQLiteCommand command = new SQLiteCommand(cdb);
+            // The whole pwhistories table is loaded again for every folder, and this includes each
+            // recursive call. Rows are then filtered by entryuuid in memory.
+            command.CommandText = @"SELECT * FROM [pwhistories]";
+            SQLiteDataReader reader = command.ExecuteReader();
+            DataTable data = new DataTable();
+            data.Load(reader);
+
+            for (int row = 0; row < data.Rows.Count; row++)
+            {
+                string _formId = (string)data.Rows[row]["entryuuid"];
+                if (_formId.Equals(formId))
+                {
+                    // The history row's own uuid is passed on as the new id. Any history rows
+                    // whose entryuuid equals that uuid are nested one level deeper.
+                    Folder _insForm = readFormA(cdb, (string)data.Rows[row]["uuid"], key,data.Rows[row]);
+                    insForm.uy(_insForm);
+                }
+            }
+
+            command = new SQLiteCommand(cdb);
+            command.CommandText = @"SELECT * FROM [deletedentries]";
+            reader = command.ExecuteReader();
+            data = new DataTable();
+            data.Load(reader);
+            for (int row = 0; row < data.Rows.Count; row++)
+            {
+                string _formId = (string) data.Rows[row]["entryuuid"];
+                if (_formId.Equals(formId))
+                {
+                    // Rows in deletedentries whose entryuuid matches this entry become cards
+                    // inside the folder, built the same way as shortcuts.
+                    Card _insForm = readFormS(cdb, (string)data.Rows[row]["uuid"], key, data.Rows[row]);
+                    insForm.uy(_insForm);
+                }
+            }
+
+            // Children are sorted only when both tables were read without error. After an
+            // exception the folder keeps them in the order they were added.
+            insForm.uy().Sort();
+        }
+        catch (Exception)
+        {
+        }
+
+        return insForm;
+    }
+
+    private Card readFormS(SQLiteConnection cdb, string formId, byte[] key, DataRow dr)
+    {
+        // The default title and icon 81 are set before the try, so a failing row still yields a
+        // card. 81 is also the value getIconIndex returns when nothing matches.
+        Card insForm = new Card(default(SecureContainer.GroupKind));
+        insForm.ro(StringResources.DecodeString(1878231122));
+        insForm.sa(81);
+        try
+        {
+            // A title column may hold DBNull, and that case is checked here. The notes column is
+            // checked the same way below.
+            if (!DBNull.Value.Equals(dr["title"]))
+            {
+                string Title = decrypt(key, (byte[])dr["title"]);
+                if (!string.IsNullOrEmpty(Title))
+                {
+                    insForm.ro(Title);
+                }
+            }
+
+            // A DBNull icon_id makes this cast throw. The card then keeps its title, but it gets
+            // no group fields or notes.
+            string iconID = (string)dr["icon_id"];
+            insForm.sa(getIconIndex(iconID));
+
+            SQLiteCommand command = new SQLiteCommand(cdb);
+            command.CommandText = @"SELECT * FROM [shortcutgroups]";
+            SQLiteDataReader reader = command.ExecuteReader();
+            DataTable data = new DataTable();
+            data.Load(reader);
+
+            for (int row = 0; row < data.Rows.Count; row++)
+            {
+                // Every shortcutgroups row links one shortcut to one group. A shortcut may have
+                // several rows, and each one adds a separate field.
+                string _formId = (string) data.Rows[row]["shortcutuuid"];
+                if (_formId.Equals(formId))
+                {
+                    BaseDataField _insGr = readFormG(cdb, (string)data.Rows[row]["groupuuid"], key, data.Rows[row]);
+                    if (_insGr != null)
+                    {
+                        insForm.crq(_insGr);
+                    }
+                }
+            }
+
+            if (!DBNull.Value.Equals(dr["notes"]))
+            {
+                string Notes = decrypt(key, (byte[]) dr["notes"]);
+                if (!string.IsNullOrEmpty(Notes))
+                {
+                    insForm.crq(StringResources.DecodeString(1878199014), Notes, ItemKind.botCpNote);
+                }
+            }
+        }
+        catch (Exception)
+        {
+        }
+        return insForm;
+    }
+
+    private BaseDataField readFormG(SQLiteConnection cdb, string formId, byte[] key, DataRow dr)
+    {
+        try
+        {
+            // An unknown group uuid throws KeyNotFoundException here. The catch turns that into
+            // null, and readFormS then skips the field.
+            FieldDescriptor temp = m_dForms[formId];
+            ItemKind newIcon = temp.GetKind();
+            string path = @"Elcomsoft Password Manager\";
+            // The fixed default path is used only when the group's decrypted notes are null or
+            // empty. Otherwise those notes become the path.
+            if (!string.IsNullOrEmpty(temp.GetText()))
+            {
+                path = temp.GetText();
+            }
+            string Notes = decrypt(key, (byte[])dr["notes"]);
+            if (string.IsNullOrEmpty(Notes))
+            {
+                Notes = string.Empty;
+            }
+            return FieldFactory.CreateField(path, Notes, newIcon);
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+    }
+
+    private int getIconIndex(string iconID)
+    {
+        byte[] asc = Encoding.Unicode.GetBytes(iconID);
+        // The id is compared as UTF-16LE bytes, which means the exact characters must match with
+        // no normalisation. Branches are tried in order and the first match wins. Several ids map
+        // to the same index.
+        if (asc.SequenceEqual(new byte[] { (byte)0x49, (byte)0x00, (byte)0x0f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x1a, (byte)0x00, (byte)0x66, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x0c, (byte)0x00, (byte)0x69, (byte)0x00 }))
+        {
+            return 9;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x18, (byte)0x00, (byte)0x6a, (byte)0x00, (byte)0x7b, (byte)0x00, (byte)0x24, (byte)0x00, (byte)0x7e, (byte)0x00, (byte)0x2b, (byte)0x00, (byte)0x1d, (byte)0x00 }))
+        {
+            return 5;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xeb, (byte)0x04, (byte)0x05, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x4f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x4c, (byte)0x00, (byte)0x18, (byte)0x00 }))
+        {
+            return 69;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x28, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x3c, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x0a, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x1e, (byte)0x00 }))
+        {
+            return 216;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x3f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x38, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x1c, (byte)0x00 }))
+        {
+            return 217;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x28, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x7d, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x3d, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x2b, (byte)0x00 }))
+        {
+            return 69;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x09, (byte)0x00, (byte)0x7d, (byte)0x00, (byte)0x2e, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x61, (byte)0x00, (byte)0x4a, (byte)0x00 }))
+        {
+            return 12;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x20, (byte)0x00, (byte)0x67, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x36, (byte)0x00, (byte)0x6b, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x42, (byte)0x00, (byte)0x0f, (byte)0x00 }))
+        {
+            return 202;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x20, (byte)0x04, (byte)0x3f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x59, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 27;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x14, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x44, (byte)0x00, (byte)0x9f, (byte)0x07, (byte)0x2f, (byte)0x00, (byte)0x4f, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 240;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x02, (byte)0x00, (byte)0x04, (byte)0x00, (byte)0x71, (byte)0x01, (byte)0x33, (byte)0x00, (byte)0x37, (byte)0x00 }))
+        {
+            return 108;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xba, (byte)0x03, (byte)0xfd, (byte)0xff, (byte)0x52, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x5f, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 12;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x6f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x14, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x34, (byte)0x00, (byte)0x22, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 15;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x5d, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x2f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x59, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x2c, (byte)0x00 }))
+        {
+            return 249;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x76, (byte)0x00, (byte)0x50, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x10, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 253;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x71, (byte)0x00, (byte)0x07, (byte)0x00, (byte)0x6d, (byte)0x00, (byte)0x75, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x00, (byte)0x04 }))
+        {
+            return 11;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x2f, (byte)0x00, (byte)0x79, (byte)0x07, (byte)0x48, (byte)0x06, (byte)0xfd, (byte)0xff, (byte)0x6e, (byte)0x00 }))
+        {
+            return 225;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x7c, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x74, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x50, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 82;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x44, (byte)0x00, (byte)0x2e, (byte)0x00, (byte)0x6d, (byte)0xd1, (byte)0x05, (byte)0x00, (byte)0x72, (byte)0x00 }))
+        {
+            return 93;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x6a, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x0f, (byte)0x00, (byte)0x32, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 135;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x38, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x68, (byte)0x00, (byte)0x22, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x0f, (byte)0x00 }))
+        {
+            return 213;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x38, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 190;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x68, (byte)0x00, (byte)0x12, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x47, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 178;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x68, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x1f, (byte)0x00, (byte)0xcd, (byte)0xe6, (byte)0x4e, (byte)0x00, (byte)0x7c, (byte)0x00 }))
+        {
+            return 210;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x4a, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x6f, (byte)0x00, (byte)0x1b, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x7e, (byte)0x00 }))
+        {
+            return 180;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x3a, (byte)0x00, (byte)0x0c, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x61, (byte)0x00, (byte)0x73, (byte)0x00, (byte)0x0d, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 216;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x6e, (byte)0x00, (byte)0x4a, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x6b, (byte)0x00, (byte)0x4f, (byte)0x00, (byte)0x39, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x78, (byte)0x00 }))
+        {
+            return 76;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x54, (byte)0x00, (byte)0x32, (byte)0x00, (byte)0x0b, (byte)0x00, (byte)0x44, (byte)0x00, (byte)0x12, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x07, (byte)0x00 }))
+        {
+            return 10;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x4c, (byte)0x00, (byte)0x1f, (byte)0x00, (byte)0x55, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 183;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x64, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x03, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x1d, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 3;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x48, (byte)0x00, (byte)0x63, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xd9, (byte)0x04, (byte)0xfd, (byte)0xff }))
+        {
+            return 203;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x0c, (byte)0x00, (byte)0x1e, (byte)0x00, (byte)0x03, (byte)0x00, (byte)0x7b, (byte)0x00, (byte)0x56, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 258;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x5d, (byte)0x00, (byte)0x59, (byte)0x00, (byte)0x5f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x78, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 24;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xac, (byte)0x02, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x2a, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x7c, (byte)0x00, (byte)0x7d, (byte)0x00 }))
+        {
+            return 225;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x54, (byte)0x00, (byte)0x04, (byte)0x00, (byte)0x57, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x28, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 217;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x06, (byte)0x06, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x25, (byte)0x00 }))
+        {
+            return 254;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x05, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x63, (byte)0x00, (byte)0x40, (byte)0x00 }))
+        {
+            return 183;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x51, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x02, (byte)0x00, (byte)0x1f, (byte)0x00, (byte)0x34, (byte)0x00, (byte)0x42, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 116;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x06, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x1e, (byte)0x00, (byte)0x42, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 252;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x36, (byte)0x00, (byte)0x4c, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x1b, (byte)0x00, (byte)0x59, (byte)0x00, (byte)0x27, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 225;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x77, (byte)0x00, (byte)0x51, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x69, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 238;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x31, (byte)0x00, (byte)0x78, (byte)0x00, (byte)0x5c, (byte)0x00, (byte)0x31, (byte)0x00, (byte)0x6b, (byte)0x00, (byte)0x04, (byte)0x00, (byte)0x6c, (byte)0x00, (byte)0x3f, (byte)0x00 }))
+        {
+            return 172;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x40, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x1f, (byte)0x00, (byte)0x0c, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x5a, (byte)0x00, (byte)0x07, (byte)0x00, (byte)0x57, (byte)0x00 }))
+        {
+            return 28;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x5d, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x65, (byte)0x00, (byte)0x4f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 225;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x6a, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x54, (byte)0x00, (byte)0x03, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x6b, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 225;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x46, (byte)0x00, (byte)0x6d, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x2c, (byte)0x00, (byte)0x59, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x28, (byte)0x00 }))
+        {
+            return 243;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x72, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x1a, (byte)0x00, (byte)0x43, (byte)0x00, (byte)0x2b, (byte)0x00, (byte)0x65, (byte)0x00, (byte)0x30, (byte)0x00 }))
+        {
+            return 19;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x26, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x5d, (byte)0x00, (byte)0x7e, (byte)0x00, (byte)0x4e, (byte)0x00, (byte)0x67, (byte)0x00, (byte)0x15, (byte)0x00 }))
+        {
+            return 15;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x44, (byte)0x00, (byte)0x28, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 13;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x61, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x07, (byte)0x00, (byte)0x29, (byte)0x00, (byte)0x19, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 225;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x24, (byte)0x00, (byte)0x76, (byte)0x00, (byte)0x0d, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x15, (byte)0x00, (byte)0x46, (byte)0x00 }))
+        {
+            return 100;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x24, (byte)0x00, (byte)0x3b, (byte)0x00, (byte)0x78, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x2c, (byte)0x00 }))
+        {
+            return 144;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x33, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x3e, (byte)0x00 }))
+        {
+            return 241;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x62, (byte)0x00, (byte)0x76, (byte)0x00, (byte)0x7d, (byte)0x00, (byte)0x3e, (byte)0x00, (byte)0x1b, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 97;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x52, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x4d, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x40, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x39, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 238;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x10, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x78, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x39, (byte)0x00 }))
+        {
+            return 141;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x55, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x5a, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x77, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 52;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x08, (byte)0x00, (byte)0x7c, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x5f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x66, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x22, (byte)0x00 }))
+        {
+            return 102;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x50, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x24, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xb9, (byte)0x01, (byte)0x0c, (byte)0x00, (byte)0x54, (byte)0x00 }))
+        {
+            return 76;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x13, (byte)0x00, (byte)0x79, (byte)0x00, (byte)0x28, (byte)0x00, (byte)0x10, (byte)0x00, (byte)0x4f, (byte)0x00 }))
+        {
+            return 238;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x4e, (byte)0x00, (byte)0x4f, (byte)0x00, (byte)0x49, (byte)0x00, (byte)0x3e, (byte)0x00 }))
+        {
+            return 77;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x55, (byte)0x00, (byte)0x6d, (byte)0x00, (byte)0x5e, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x02, (byte)0x00, (byte)0x58, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x23, (byte)0x00 }))
+        {
+            return 26;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x30, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x14, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x4b, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x68, (byte)0x00 }))
+        {
+            return 225;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x4f, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x69, (byte)0x00, (byte)0x17, (byte)0x00, (byte)0x28, (byte)0x00, (byte)0x75, (byte)0x00, (byte)0x7d, (byte)0x00 }))
+        {
+            return 16;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x27, (byte)0x00, (byte)0x44, (byte)0x00, (byte)0x5e, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x5d, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff }))
+        {
+            return 99;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0x75, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x56, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 94;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0x62, (byte)0x28, (byte)0xfd, (byte)0xff, (byte)0x72, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 26;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0x7f, (byte)0x00, (byte)0x0c, (byte)0x00, (byte)0x2a, (byte)0x00, (byte)0x51, (byte)0x00, (byte)0x20, (byte)0x00, (byte)0xfd, (byte)0xff, (byte)0x3a, (byte)0x00, (byte)0xfd, (byte)0xff }))
+        {
+            return 22;
+        }
+        else if (asc.SequenceEqual(new byte[] { (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xfd, (byte)0xff, (byte)0xef, (byte)0x07, (byte)0x69, (byte)0x00, (byte)0x28, (byte)0x00 }))
+        {
+            return 91;
+        }
+
+        // Any id that matches none of the sequences gets icon 81, the same default a card starts
+        // with.
+        return 81;
+    }
+
+    private string decrypt(byte[] keyResult, byte[] data)
+    {
+        try
+        {
+            MemoryStream decrStreamT = new MemoryStream();
+            // The first four bytes of each stored blob are not ciphertext and are skipped. A
+            // 36-byte blob gives 32 bytes to decrypt, which is 16 UTF-16 characters at most. A
+            // blob under four bytes gives a negative count, which throws and returns null.
+            decrStreamT.Write(data, 4, data.Length - (Int32)4);
+            decrStreamT.Position = 0;
+
+            Rijndael decrAlgT = Rijndael.Create();
+            decrAlgT.Key = keyResult;
+            decrAlgT.IV = new byte[16];
+            // ECB mode ignores the IV, so the zero IV has no effect. Zero padding means the
+            // padding is not checked and comes back as trailing zero bytes.
+            decrAlgT.Padding = PaddingMode.Zeros;
+            decrAlgT.Mode = CipherMode.ECB;
+
+            CryptoStream decrStreamD = new CryptoStream(decrStreamT, decrAlgT.CreateDecryptor(decrAlgT.Key, decrAlgT.IV), CryptoStreamMode.Read);
+
+            byte[] bytes = new byte[data.Length - (Int32)4];
+            decrStreamD.Read(bytes, 0, bytes.Length);
+            string plainTextNew = Encoding.Unicode.GetString(bytes);
+            // Zero padding decodes to trailing '\0' characters, and this trim removes them. It
+            // also removes any NULs that were really at the end of the stored text.
+            return plainTextNew.TrimEnd('\0');
+        }
+        catch (Exception)
+        {
+            // Any failure returns null, including a wrong key that throws. Every caller must treat
+            // null like an empty string, and the callers shown do so with IsNullOrEmpty.
+            return null;
+        }
+    }
+}

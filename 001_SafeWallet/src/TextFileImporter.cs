@@ -1,0 +1,227 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+using System.Text;
+
+/// <summary>
+/// Imports password safes from version 1.x.
+/// </summary>
+internal sealed class TextFileImporter : ImporterBase
+{
+    /// <summary>
+    /// The new and only constructor.
+    /// </summary>
+    /// <param name="form">Form that is running this import.</param>
+    public TextFileImporter(Form form)
+        : base(form)
+    {
+    }
+
+    /// <summary>
+    /// Returns a string representation of this import option.
+    /// </summary>
+    public override string GetDisplayName()
+    {
+        return "Import Password Safe 1.x password database";
+    }
+
+    /// <summary>
+    /// Returns an explanation of what is going to be imported.
+    /// </summary>
+    public override string GetDescription()
+    {
+        return "Import a Password Safe 1.x (version 3) database into your wallet";
+    }
+
+    /// <summary>
+    /// Returns a description of the filter for the file dialog.
+    /// </summary>
+    public override string GetFileFilter()
+    {
+        return "Password Safe 1.x text databases (*.txt)";
+    }
+
+    /// <summary>
+    /// Returns instructions on how to export the passwords.
+    /// </summary>
+    public override string GetExportInstructions()
+    {
+        return "In Password Safe, after opening your database, select File - Export To - Old Format V3.";
+    }
+
+    /// <summary>
+    /// Returns the default title to give to the wallet after conversion.
+    /// </summary>
+    public override string GetDefaultTitle()
+    {
+        return "Password Safe 1.x";
+    }
+
+    /// <summary>
+    /// Determines if we are using a custom Password Safe 1.x converter.
+    /// </summary>
+    public override bool UsesCustomConverter()
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// Converts a Password Safe 1.x wallet to a SafeWallet database.
+    /// </summary>
+    public override SecureContainer Import(string filePath, string password, string walletName, string title)
+    {
+        SecureContainer wallet = new SecureContainer(walletName, 1, 
+            System.Guid.NewGuid(), System.DateTime.MinValue, false, null, password,
+            System.Guid.Empty, SecureContainer.GroupKind.Default, null, true, 0, true);
+
+        try
+        {
+            // group starts as the wallet itself, so cards read before the first dashed header go
+            // into the wallet's top level.
+            Folder group = wallet;
+            Card card = null;
+
+            // Note that we don't have to do any expiry stuff since this just doesn't exist in id3 format
+
+            StreamReader reader = new StreamReader(filePath, Encoding.Default);
+            string line = reader.ReadLine();
+            while (line != null)
+            {
+                // A line starting with five dashes opens a new group. The current group is sorted
+                // before switching, and the new group is added to the wallet at once, even if it
+                // stays empty.
+                if (line.StartsWith("-----"))
+                {
+                    // Sort out the previous group
+                    group.uy().Sort();
+                    group = new Folder(SecureContainer.GroupKind.Default);
+                    group.sa(180);
+                    group.ro(GetGroupTitle(line));
+                    wallet.uy(group);
+                }
+                else if (line.StartsWith("Title:"))
+                {
+                    // Format of line is: "Title: {0}, Username: {1}"
+                    card = new Card(SecureContainer.GroupKind.Default);
+                    // Every card gets the same fixed value; GetExpiry ignores the line.
+                    card.sa(GetExpiry(line));
+                }
+                else if (card != null)
+                {
+                    // Reached only once a Title: line has opened a card; lines before that are
+                    // skipped.
+                    if (line.Length > 0)
+                    {
+                        BaseDataField field = ParseField(line);
+                        // Lines without ": " give null and are dropped. The first kept field
+                        // supplies the title when none is set, e.g. "User Name: alice" gives the
+                        // title alice.
+                        if (field != null)
+                        {
+                            // Consider the first property to become the title if required.
+                            if (string.IsNullOrEmpty(card.ro())) card.ro(field.GetText());
+                            card.crq(field);
+                        }
+                    }
+                    else
+                    {
+                        // Cards still without a title are discarded. A card is committed only by a
+                        // blank line following it.
+                        if (!string.IsNullOrEmpty(card.ro()))
+                        {
+                            group.uy(card);
+                        }
+                        card = null;
+                    }
+                }
+                line = reader.ReadLine();
+            }
+            reader.Close();
+        }
+        catch
+        {
+            // Any read or parse error abandons the whole import. Nothing is saved because
+            // SaveToDisk comes after the try.
+            return null;
+        }
+
+        // Sort out the last group
+        wallet.uy().Sort();
+
+        // Save the wallet to disk.
+        wallet.SaveToDisk();
+        // The returned wallet has already been written to disk.
+        return wallet;
+    }
+
+    /// <summary>
+    /// Imports a single property.
+    /// </summary>
+    private BaseDataField ParseField(string line)
+    {
+        // Properties are separated from their values by a colon and a space.
+        string[] separators = new string[] { ": " };
+        // Splits at the first ": " only, so values may contain ": ": "Notes: a: b" gives "Notes"
+        // and "a: b".
+        string[] parts = line.Split(separators, 2, System.StringSplitOptions.None);
+        if (parts.Length != 2) return null;
+
+        // Determine the kind of field for this property.
+        BaseDataField field = CreateField(parts[0]);
+
+        // The property name becomes the field's label, whatever field type was chosen.
+        field.ro(parts[0]);
+        field.SetText(parts[1]);
+
+        return field;
+    }
+
+    /// <summary>
+    /// Returns the field type used for a property.
+    /// </summary>
+    private BaseDataField CreateField(string name)
+    {
+        // Names match exactly and case-sensitively; any other name becomes a plain TextField.
+        if (name.Equals("Group"))
+        {
+            return new NoteRule();
+        }
+        if (name.Equals("Title") || name.Equals("User Name") || name.Equals("Create Time"))
+        {
+            return new PasswordRule();
+        }
+        if (name.Equals("Modify Time"))
+        {
+            return new PhoneNumberRule();
+        }
+        if (name.Equals("URL"))
+        {
+            return new EmailRule();
+        }
+        if (name.Equals("password"))
+        {
+            return new WebAddressRule();
+        }
+        return new TextField();
+    }
+
+    /// <summary>
+    /// Returns the expiry of this password.
+    /// </summary>
+    /// <param name="line">Line describing the password title.</param>
+    private int GetExpiry(string line)
+    {
+        // We don't get the expire date here.
+        return 81;
+    }
+
+    /// <summary>
+    /// Returns the title of a group.
+    /// </summary>
+    /// <param name="line">Line describing the group.</param>
+    private string GetGroupTitle(string line)
+    {
+        // Return the group title from the text, by stripping off the dash lines before and after.
+        return line.Substring(11, line.Length - 12);
+    }
+}

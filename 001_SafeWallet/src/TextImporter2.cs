@@ -1,0 +1,270 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+
+/// <summary>
+/// Each line splits into type, value and index. Folder and card lines open blocks that an end line
+/// closes, and nesting is handled by recursion.
+/// </summary>
+internal sealed class TextImporter2 : ImporterBase
+{
+	public TextImporter2(System.Windows.Forms.Form owner)
+		: base(owner)
+	{
+	}
+
+	public override String FileExtension()
+	{
+		return StringResources.DecodeString(1878237201);
+	}
+
+	public override String DisplayName()
+	{
+		return StringResources.DecodeString(1878142764);
+	}
+
+	public override String Description()
+	{
+		return String.Empty;
+	}
+
+	public override String Prefix()
+	{
+		return StringResources.DecodeString(1878142712);
+	}
+
+	public override String successCaption()
+	{
+		return StringResources.DecodeString(1878198413);
+	}
+
+	public override Boolean supportLDIF()
+	{
+		return false;
+	}
+
+	public override SecureContainer ImportFile(String P_file, String P_user, String P_password, String P_pathInDB)
+	{
+		SecureContainer tempFolder = new SecureContainer(P_password, 1, Guid.NewGuid(), DateTime.MinValue, false, null, P_user, Guid.Empty, SecureContainer.GroupKind.EF_UNKNOWN, null, true, 0, true);
+
+		try
+		{
+			// Reads with the system ANSI code page, so files saved in another encoding are decoded
+			// with it anyway.
+			StreamReader tempStreamReader = new StreamReader(P_file, System.Text.Encoding.Default);
+			String tempLine = tempStreamReader.ReadLine();
+
+			while (tempLine != null)
+			{
+				String tempType = null;
+				String tempValue = null;
+				String tempIndex = null;
+
+				// Lines that do not split into three parts are ignored.
+				if (this.SplitLine(tempLine, ref tempType, ref tempValue, ref tempIndex))
+				{
+					DocumentNode tempLeaf = null;
+					if (tempType.Equals(StringResources.DecodeString(1878198391)))
+					{
+						tempLeaf = this.ReadFolder(tempStreamReader, tempValue, tempIndex);
+					}
+					else if (tempType.Equals(StringResources.DecodeString(1878237155)))
+					{
+						tempLeaf = this.ReadCard(tempStreamReader, tempValue, tempIndex);
+					}
+					else
+					{
+						MessageBoxHelper.Show(StringResources.DecodeString(1878142610),
+											StringResources.DecodeString(1878142610),
+											StringResources.DecodeString(1878142650),
+											MessageBoxButtons.OK);
+					}
+
+					// An unknown type or a failed block aborts the whole import with null, and
+					// nothing is saved.
+					if (tempLeaf == null)
+					{
+						return null;
+					}
+
+					tempFolder.addLeaf(tempLeaf);
+				}
+				tempLine = tempStreamReader.ReadLine();
+			}
+			tempFolder.getChildArray().Sort();
+
+			tempStreamReader.Close();
+		}
+		catch
+		{
+			// Any exception also returns null without saving.
+			return null;
+		}
+		tempFolder.getChildArray().Sort();
+		tempFolder.SaveToDisk();
+		return tempFolder;
+	}
+
+	private Folder ReadFolder(StreamReader reader, String P_name, String P_index)
+	{
+		// Various defaults:
+		Folder tempDBFolder = new Folder(SecureContainer.GroupKind.EF_UNKNOWN);
+		tempDBFolder.setName(P_name);
+		tempDBFolder.setIndex(180);
+
+		// Optional - may throw
+		if (!String.IsNullOrEmpty(P_index))
+		{
+			try
+			{
+				Int32 tempIndex = Convert.ToInt32(P_index);
+				// Only 1 to 262 is accepted. "0", "300" or "abc" keep 180; non-numeric text throws
+				// and is caught.
+				if (tempIndex >= 1 && tempIndex <= 262)
+				{
+					tempDBFolder.setIndex(tempIndex);
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		while (true)
+		{
+			String tempNextLine = reader.ReadLine();
+			if (tempNextLine == null)
+			{
+				break;
+			}
+
+			String tempType = null;
+			String tempValue = null;
+			String tempIndex = null;
+
+			if (this.SplitLine(tempNextLine, ref tempType, ref tempValue, ref tempIndex))
+			{
+				// The folder end marker is compared case-sensitively, unlike the card end marker.
+				if (tempType.Equals(StringResources.DecodeString(1878142531)))
+				{
+					tempDBFolder.getChildArray().Sort();
+					return tempDBFolder;
+				}
+
+				if (tempType.Equals(StringResources.DecodeString(1878198391)) == true)
+				{
+					Folder tempDBFolder2 = this.ReadFolder(reader, tempValue, tempIndex);
+					if (tempDBFolder2 == null)
+					{
+						return null;
+					}
+
+					tempDBFolder.addLeaf(tempDBFolder2);
+				}
+
+				if (tempType.Equals(StringResources.DecodeString(1878237155)) == true)
+				{
+					Card tempDBCard = this.ReadCard(reader, tempValue, tempIndex);
+					if (tempDBCard == null)
+					{
+						return null;
+					}
+
+					tempDBFolder.addLeaf(tempDBCard);
+				}
+			}
+		} // end loop
+
+		// The file ended before this folder's end line.
+		MessageBoxHelper.Show(StringResources.DecodeString(1878142610),
+							StringResources.DecodeString(1878142610),
+							StringResources.DecodeString(1878142580),
+							MessageBoxButtons.OK);
+		return null;
+	}
+
+	private Boolean SplitLine(String P_value, ref String P_type, ref String P_name, ref String P_index)
+	{
+		String[] tempArray = new String[1] { StringResources.DecodeString(1878258209) };
+		// The count of 3 leaves any further separators inside the third part. A line with four
+		// parts yields three, and fewer than three returns false.
+		String[] tempArray2 = P_value.Split(tempArray, 3, StringSplitOptions.None);
+		if (tempArray2.Length != 3)
+		{
+			return false; // we need all 3 for the type and name strings
+		}
+
+		P_type = tempArray2[0];
+		P_name = tempArray2[1];
+		P_index = tempArray2[2];
+		return true;
+	}
+
+	private Card ReadCard(StreamReader reader, String P_name, String P_index)
+	{
+		// Various defaults:
+		Card tempCard = new Card(SecureContainer.GroupKind.EF_UNKNOWN);
+		tempCard.setName(P_name);
+		tempCard.setIndex(81); // generic
+
+		// Optional - may throw
+		if (!String.IsNullOrEmpty(P_index))
+		{
+			try
+			{
+				Int32 tempIndex = Convert.ToInt32(P_index);
+				if (tempIndex >= 1 && tempIndex <= 262)
+				{
+					tempCard.setIndex(tempIndex);
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		while (true)
+		{
+			String tempNextLine = reader.ReadLine();
+			if (tempNextLine == null)
+			{
+				break;
+			}
+
+			String tempType = null;
+			String tempValue = null;
+			String tempIndex = null;
+
+			if (this.SplitLine(tempNextLine, ref tempType, ref tempValue, ref tempIndex))
+			{
+				// Compared ignoring case under the current culture.
+				if (tempType.Equals(StringResources.DecodeString(1878142398), StringComparison.CurrentCultureIgnoreCase))
+				{
+					return tempCard;
+				}
+
+				// Every other line becomes a field. One without a value shows that value and
+				// aborts the whole import.
+				BaseDataField tempDBCryptObj = FieldFactory.CreateField(tempValue, tempIndex, TypeToItemKind(tempType));
+				if (tempDBCryptObj.HasValue())
+				{
+					tempCard.addCryptDB(tempDBCryptObj);
+				}
+				else
+				{
+					MessageBoxHelper.Show(StringResources.DecodeString(1878142610),
+										StringResources.DecodeString(1878142610),
+										String.Concat(StringResources.DecodeString(1878142369), tempValue, StringResources.DecodeString(1878142308)),
+										MessageBoxButtons.OK);
+					return null;
+				}
+			}
+		}
+		MessageBoxHelper.Show(StringResources.DecodeString(1878142610),
+							StringResources.DecodeString(1878142610),
+							StringResources.DecodeString(1878142195),
+							MessageBoxButtons.OK);
+		return null;
+	}
+}

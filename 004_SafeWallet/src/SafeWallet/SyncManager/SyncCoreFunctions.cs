@@ -1,0 +1,147 @@
+#region
+
+using System;
+using System.Collections.Generic;
+
+#endregion
+
+namespace SafeWallet.SyncManager
+{
+  public static class SyncCoreFunctions
+  {
+    /// <summary>
+    /// Merges Folder1 and Folder2 into resultFolder and clears ModifiedSinceLastSync on everything
+    /// taken. Matched children are removed from Folder2.ChildObjects, so the call changes Folder2.
+    /// Children found on one side only are kept only if modified or if performMerge is set;
+    /// otherwise they are dropped. Children of Folder1 that are neither folders nor cards are
+    /// ignored.
+    /// </summary>
+    public static void GetSycedFolder(CFolder Folder1, CFolder Folder2, CFolder resultFolder, Boolean performMerge)
+    {
+      // Folder1's content wins only when it changed since the last sync; otherwise Folder2's
+      // content is used.
+      if (Folder1.ModifiedSinceLastSync)
+      {
+        resultFolder.eoContent = Folder1.eoContent;
+      }
+      else
+      {
+        resultFolder.eoContent = Folder2.eoContent;
+      }
+
+      resultFolder.ModifiedSinceLastSync = false;
+
+      foreach (CSyncObject syncObj in Folder1.ChildObjects)
+      {
+        if (syncObj is CFolder)
+        {
+          CSyncObject destSyncObj = GetSyncObjByGUID(Folder2.ChildObjects, syncObj.ItemGuid);
+
+          if (destSyncObj != null)
+          {
+            var resultSyncObj = new CFolder(syncObj.ItemGuid, CWallet.EWalletType.wtSyncedWallet);
+            GetSycedFolder((CFolder) syncObj, (CFolder) destSyncObj, resultSyncObj, performMerge);
+            resultFolder.Add(resultSyncObj);
+            // Removing the match leaves only unmatched Folder2 children for the final loop.
+            Folder2.ChildObjects.Remove(destSyncObj);
+          }
+          else if (syncObj.ModifiedSinceLastSync || performMerge)
+          {
+            syncObj.ModifiedSinceLastSync = false;
+            resultFolder.Add(syncObj);
+          }
+        }
+        else if (syncObj is CCard)
+        {
+          CSyncObject destSyncObj = GetSyncObjByGUID(Folder2.ChildObjects, syncObj.ItemGuid);
+
+          if (destSyncObj != null)
+          {
+            CCard resultCard = null;
+
+            // When both cards changed, the Folder2 card wins.
+            if (destSyncObj.ModifiedSinceLastSync && syncObj.ModifiedSinceLastSync)
+            {
+              resultCard = (CCard) destSyncObj; // use dst wallet
+            }
+            else if (destSyncObj.ModifiedSinceLastSync)
+            {
+              resultCard = (CCard) destSyncObj; // use dst wallet
+            }
+            else
+            {
+              resultCard = (CCard) syncObj; //  use src wallet
+            }
+
+            resultCard.ModifiedSinceLastSync = false;
+            resultFolder.Add(resultCard);
+            Folder2.ChildObjects.Remove(destSyncObj);
+          }
+          else if (syncObj.ModifiedSinceLastSync || performMerge)
+          {
+            syncObj.ModifiedSinceLastSync = false;
+            resultFolder.Add(syncObj);
+          }
+        }
+      }
+
+      // add the remaining objects:
+      foreach (CSyncObject syncObj in Folder2.ChildObjects)
+      {
+        if (syncObj.ModifiedSinceLastSync || performMerge)
+        {
+          syncObj.ModifiedSinceLastSync = false;
+          resultFolder.Add(syncObj);
+        }
+      }
+    }
+
+    /// <summary>
+    /// Linear search that returns the first match, or null when there is none.
+    /// </summary>
+    private static CSyncObject GetSyncObjByGUID(List<CSyncObject> Objs, Guid lookupGuid)
+    {
+      foreach (CSyncObject obj in Objs)
+      {
+        if (obj.ItemGuid == lookupGuid)
+          return obj;
+      }
+
+      return null;
+    }
+
+    /// <summary>
+    /// Returns false without writing if either file fails to load. performMerge is set, so no item
+    /// is dropped. The Dropbox file is Folder1, so the local card wins conflicts, and the salt, key
+    /// block and caption come from the local file.
+    /// </summary>
+    public static Boolean MergeCustomTemplatesFiles(String localWalletFilePath, String dropboxWalletFilePath)
+    {
+      CWallet localFile = null;
+      EAppErrors loadResult = CDataManager.GetDataManager().LoadWalletFromFile(localWalletFilePath, null, false, false, out localFile, CWallet.EWalletType.wtSyncedWallet, null);
+      if (loadResult != EAppErrors.aeSuccess
+          || localFile == null)
+      {
+        return false;
+      }
+
+      CWallet dropboxFile = null;
+      loadResult = CDataManager.GetDataManager().LoadWalletFromFile(dropboxWalletFilePath, null, false, false, out dropboxFile, CWallet.EWalletType.wtSyncedWallet, null);
+      if (loadResult != EAppErrors.aeSuccess
+          || dropboxFile == null)
+      {
+        return false;
+      }
+
+      DateTime MidnightToday = DateTime.Now.ToUniversalTime();
+      var wallet = new CWallet(localFile.RootFileVersion, localFile.RootGUID, MidnightToday, false, localFile.GetSalt(), // both should have the same version
+                               null, localFile.LastActiveItemGUID, CWallet.EWalletType.wtSyncedWallet, null, true, 0, false);
+
+      GetSycedFolder(dropboxFile, localFile, wallet, true);
+      wallet.Caption = localFile.Caption;
+      wallet.eoCipherKeyBlock = localFile.eoCipherKeyBlock;
+
+      return CDataManager.GetDataManager().SaveWalletToFile(wallet);
+    }
+  }
+}
