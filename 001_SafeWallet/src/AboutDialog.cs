@@ -125,12 +125,12 @@ public sealed class AboutDialog : BaseForm2
 		// 
 		this.AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-		this.SetHeader(StringResources.DecodeString(1878141392));
+		this.Caption = StringResources.DecodeString(1878141392);
 		this.ClientSize = new System.Drawing.Size(512, 226);
 		this.Controls.Add(this.linkLabelHelp);
 		this.Controls.Add(this.buttonOk);
 		this.Controls.Add(this.labelAbout);
-		this.SetHeader((System.Drawing.Image)resources.GetObject(StringResources.DecodeString(1878198035)));
+		this.MessageImage = (System.Drawing.Image)resources.GetObject(StringResources.DecodeString(1878198035));
 		this.Name = StringResources.DecodeString(1878141439);
 		this.Text = StringResources.DecodeString(1878141343);
 		this.ResumeLayout(false);

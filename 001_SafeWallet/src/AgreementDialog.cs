@@ -95,7 +95,7 @@ public sealed class AgreementDialog : BaseForm2
         this.keepOpenCheckBox.UseVisualStyleBackColor = false;
         base.AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
         base.AutoScaleMode = AutoScaleMode.Dpi;
-        this.os("Welcome");
+        this.Caption = "Welcome";
         base.ClientSize = new System.Drawing.Size(441, 363);
         base.Controls.Add(this.keepOpenCheckBox);
         base.Controls.Add(this.copyPicture);

@@ -13,17 +13,17 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed class AndroidSetupForm : WizardPage
 {
-	public AndroidSetupForm(IWin32Window owner, int left, int top, SetupPanel.SetupMode mode) : base(owner, (mode == SetupPanel.SetupMode.Android) ? StringResources.DecodeString(1878205272) : StringResources.DecodeString(1878205325), (mode == SetupPanel.SetupMode.Android) ? StringResources.DecodeString(1878205212) : StringResources.DecodeString(1878205289), left, top)
+	public AndroidSetupForm(IWin32Window owner, int left, int top, SetupPanel.SetupMode mode) : base(owner, (mode == SetupPanel.SetupMode.Setup) ? StringResources.DecodeString(1878205272) : StringResources.DecodeString(1878205325), (mode == SetupPanel.SetupMode.Setup) ? StringResources.DecodeString(1878205212) : StringResources.DecodeString(1878205289), left, top)
 	{
 		this.serviceFoundCallback = new AndroidSetupForm.ServiceFoundCallback(this.ServiceFound);
 		this.serviceResolvedCallback = new AndroidSetupForm.ServiceResolvedCallback(this.ServiceResolved);
 		base.SuspendLayout();
 		this.setupPanel = new SetupPanel(mode);
 		this.setupPanel.AddSelectionChangedHandler(new SetupPanel.SelectionChangedHandler(this.OnModeSelected));
-		if (mode == SetupPanel.SetupMode.Android)
+		if (mode == SetupPanel.SetupMode.Setup)
 		{
 			// Only Android mode restores the saved selection.
-			this.setupPanel.SelectStep(AppConfig.GetInstance().AndroidSyncMode);
+			this.setupPanel.SelectStep(AppConfig.Get.AndroidSyncMode);
 		}
 		this.setupPanel.Size = new Size(base.ClientRectangle.Width, base.ClientRectangle.Height - DpiScaler.ScaleY(145));
 		this.setupPanel.Location = new Point(0, DpiScaler.ScaleY(85));
@@ -91,9 +91,9 @@ internal sealed class AndroidSetupForm : WizardPage
 	/// </summary>
 	private void OnModeSelected(int value)
 	{
-		if (AppConfig.GetInstance().AndroidSyncMode != value)
+		if (AppConfig.Get.AndroidSyncMode != value)
 		{
-			AppConfig.GetInstance().AndroidSyncMode = value;
+			AppConfig.Get.AndroidSyncMode = value;
 			AppConfig.Save();
 		}
 	}
@@ -135,7 +135,7 @@ internal sealed class AndroidSetupForm : WizardPage
 		// AndroidSyncMode 1 selects the removable-drive search. With one matching drive that path
 		// takes 5 steps: search, removable, ready, folder found, synced. The network path takes 6:
 		// search, found, resolved, connecting, connected, synced.
-		if (this.setupPanel.GetMode() == SetupPanel.SetupMode.Android && AppConfig.GetInstance().AndroidSyncMode == 1)
+		if (this.setupPanel.GetMode() == SetupPanel.SetupMode.Setup && AppConfig.Get.AndroidSyncMode == 1)
 		{
 			this.setupPanel.GetProgressBar().Maximum = 5;
 			this.SearchRemovableDrives();
@@ -168,13 +168,13 @@ internal sealed class AndroidSetupForm : WizardPage
 			this.SetSearching(false);
 			// A value of 1 shows the notice, and "do not show again" stores 0. Cancelling ends the
 			// page without manual entry.
-			if (AppConfig.GetInstance().DisplayMissingBonjourMsg == 1)
+			if (AppConfig.Get.DisplayMissingBonjourMsg == 1)
 			{
 				BonjourMissingDialog dlg = new BonjourMissingDialog();
 				DialogResult result = dlg.ShowDialog();
 				if (dlg.IsDoNotShowAgainChecked())
 				{
-					AppConfig.GetInstance().DisplayMissingBonjourMsg = 0;
+					AppConfig.Get.DisplayMissingBonjourMsg = 0;
 					AppConfig.Save();
 				}
 				if (result == DialogResult.Cancel)
@@ -265,9 +265,9 @@ internal sealed class AndroidSetupForm : WizardPage
 		if (performed)
 		{
 			this.UpdateStatus(StringResources.DecodeString(1878208105), true);
-			if (AppConfig.GetInstance().DisplaySuccessfulSyncMsg == 1 && !WizardPage.ShowConfirmDialog(base.GetOwner()))
+			if (AppConfig.Get.DisplaySuccessfulSyncMsg == 1 && !WizardPage.ShowConfirmDialog(base.GetOwner()))
 			{
-				AppConfig.GetInstance().DisplaySuccessfulSyncMsg = 0;
+				AppConfig.Get.DisplaySuccessfulSyncMsg = 0;
 				AppConfig.Save();
 			}
 			return true;

@@ -120,20 +120,20 @@ public abstract class BannerForm : Form
 
 public sealed class IgnoreFolderItem : Folder
 {
-	public IgnoreFolderItem(Guid guid, SecureContainer.GroupKind kind) : base(guid, kind)
+	public IgnoreFolderItem(Guid guid, SecureContainer.EWalletType kind) : base(guid, kind)
 	{
 	}
 
-	public IgnoreFolderItem(SecureContainer.GroupKind kind) : base(kind)
+	public IgnoreFolderItem(SecureContainer.EWalletType kind) : base(kind)
 	{
 	}
 
 	/// <summary>
 	/// Reports the website-ignores kind whatever group kind was passed to the constructor.
 	/// </summary>
-	public override ItemKind GetKind()
+	public override SafeWallet.CFileObject.EFileObjectType ObjectType
 	{
-		return ItemKind.botFolderWebsiteIgnores;
+		get { return (SafeWallet.CFileObject.EFileObjectType)ItemKind.botFolderWebsiteIgnores; }
 	}
 }
 
@@ -184,7 +184,7 @@ public sealed class ProfileRegistry
 	{
 		foreach (SecureContainer profile in profiles.Keys)
 		{
-			profile.SaveToDisk();
+			CDataManager.GetDataManager().SaveWalletToFile(profile);
 		}
 	}
 
@@ -197,7 +197,7 @@ public sealed class ProfileRegistry
 	{
 		// The stored value is the header id formatted with "D". Adding a wallet already present
 		// throws ArgumentException.
-		profiles.Add(profile, profile.GetHeader().GetId().ToString("D"));
+		profiles.Add(profile, profile.RootGUID.ToString("D"));
 	}
 
 	public IList<SecureContainer> GetProfiles()
@@ -249,13 +249,13 @@ public sealed class TreeListDragDropHandler
 			item = (DocumentNode)node.Tag;
 			// A folder must itself be Normal. A card may move only if the folder holding it is
 			// Normal: its tree parent here, or the selected folder for the list.
-			canMove = item is Folder && ((Folder)item).GetNodeField() == Folder.NodeField.Normal || item is Card && ((Folder)node.Parent.Tag).GetNodeField() == Folder.NodeField.Normal;
+			canMove = item is Folder && ((Folder)item).FolderType == Folder.EFolderType.ftNormal || item is Card && ((Folder)node.Parent.Tag).FolderType == Folder.EFolderType.ftNormal;
 		}
 		else
 		{
 			ListViewItem listItem = (ListViewItem)dragged;
 			item = (DocumentNode)listItem.Tag;
-			canMove = item is Folder && ((Folder)item).GetNodeField() == Folder.NodeField.Normal || item is Card && ((Folder)treeView.SelectedNode.Tag).GetNodeField() == Folder.NodeField.Normal;
+			canMove = item is Folder && ((Folder)item).FolderType == Folder.EFolderType.ftNormal || item is Card && ((Folder)treeView.SelectedNode.Tag).FolderType == Folder.EFolderType.ftNormal;
 		}
 
 		if (item != null)
@@ -329,7 +329,7 @@ public sealed class TreeListDragDropHandler
 			
 			bool alreadyThere = IsTargetSelfOrParent(item, target);
 
-			if (targetFolder.GetNodeField() == Folder.NodeField.Normal && !alreadyThere)
+			if (targetFolder.FolderType == Folder.EFolderType.ftNormal && !alreadyThere)
 			{
 				return DragDropEffects.Move;
 			}
@@ -343,7 +343,7 @@ public sealed class TreeListDragDropHandler
 		Folder folder = (target.Tag is Folder) ? (Folder)target.Tag : (Folder)target.Parent.Tag;
 
 		// Refuses a drop onto the item itself or onto the folder that already holds it.
-		if(ReferenceEquals(folder, item) || folder.GetChildren().Contains(item))
+		if(ReferenceEquals(folder, item) || folder.ChildObjects.Contains(item))
 		{
 			return true;
 		}
@@ -358,7 +358,7 @@ public sealed class TreeListDragDropHandler
 		// Outside a folder row, the target is the folder selected in the tree.
 		Folder folderInfo = (lv != null && lv.Tag != null && lv.Tag is Folder) ? (Folder)lv.Tag : (Folder)treeView.SelectedNode.Tag;
 		
-		if(!ReferenceEquals(folderInfo, item) && !folderInfo.GetChildren().Contains(item) && folderInfo.GetNodeField() == Folder.NodeField.Normal)
+		if(!ReferenceEquals(folderInfo, item) && !folderInfo.ChildObjects.Contains(item) && folderInfo.FolderType == Folder.EFolderType.ftNormal)
 		{
 			return DragDropEffects.Move;
 		}
@@ -378,16 +378,16 @@ public sealed class TreeListDragDropHandler
 			{
 				// The move result becomes the item's modified flag, and the wallet is saved only
 				// when a move happened.
-				item.SetModified(MoveToTreeNode((TreeView)sender, point, item));
+				item.ModifiedSinceLastSync = MoveToTreeNode((TreeView)sender, point, item);
 			} 
 			else
 			{
-				item.SetModified(MoveToListView((ListView)sender, point, item));
+				item.ModifiedSinceLastSync = MoveToListView((ListView)sender, point, item);
 			}
 			
-			if (item.IsModified())
+			if (item.ModifiedSinceLastSync)
 			{
-				mainForm.GetSelectedWallet().SaveToDisk();
+				CDataManager.GetDataManager().SaveWalletToFile(mainForm.ActiveWallet);
 			}
 		}
 	}
@@ -405,7 +405,7 @@ public sealed class TreeListDragDropHandler
 			}
 			// The item is detached from its old folder, tree node and list row before being added
 			// to the target, so it is never shown twice.
-			folderInfo.GetChildren().Remove(item);
+			folderInfo.ChildObjects.Remove(item);
 			
 			TreeNode treeNode = FindTreeNode(item);
 			if (treeNode != null)
@@ -413,7 +413,7 @@ public sealed class TreeListDragDropHandler
 				treeNode.Remove();
 			}
 			
-			ListViewItem listViewItem = mainForm.FindListItem(item);
+			ListViewItem listViewItem = mainForm.GetListViewItem(item);
 			if (listViewItem != null)
 			{
 				listView.Items.Remove(listViewItem);
@@ -422,20 +422,20 @@ public sealed class TreeListDragDropHandler
 			TreeNode treeNode2 = (tn.Tag is Folder) ? tn : tn.Parent;
 			Folder folderInfo2 = (Folder)treeNode2.Tag;
 			
-			folderInfo2.GetChildren().Add(item);
+			folderInfo2.ChildObjects.Add(item);
 			// Sort runs before IndexOf so the new tree node is inserted at the item's sorted
 			// position.
-			folderInfo2.GetChildren().Sort();
-			mainForm.AddItemNode(item, treeNode2.Nodes, folderInfo2.GetChildren().IndexOf(item));
+			folderInfo2.ChildObjects.Sort();
+			mainForm.AddFileObjectToTreeView(item, treeNode2.Nodes, folderInfo2.ChildObjects.IndexOf(item));
 			
 			if (treeView.SelectedNode != null && treeView.SelectedNode.Tag is Folder)
 			{
 				Folder folderInfo3 = (Folder)treeView.SelectedNode.Tag;
 				// The list shows the selected folder's contents, so the item is re-added only if
 				// it landed there.
-				if (folderInfo3.GetChildren().Contains(item))
+				if (folderInfo3.ChildObjects.Contains(item))
 				{
-					mainForm.AddCardListItem(item, false, false);
+					mainForm.InsertSyncObjToExpandView(item, false, false);
 				}
 			}
 			return true;
@@ -450,7 +450,7 @@ public sealed class TreeListDragDropHandler
 	{
 		foreach (TreeNode rootNode in treeView.Nodes)
 		{
-			Folder folderInfo = mainForm.FindParentFolder(item, (Folder)rootNode.Tag);
+			Folder folderInfo = mainForm.GetParentFolder(item, (Folder)rootNode.Tag);
 			if (folderInfo != null)
 			{
 				return folderInfo;
@@ -463,7 +463,7 @@ public sealed class TreeListDragDropHandler
 	{
 		foreach (TreeNode treeNode in treeView.Nodes)
 		{
-			TreeNode node = mainForm.FindNodeForItem(treeNode, item, false);
+			TreeNode node = mainForm.GetTreeNode(treeNode, item, false);
 			if (node != null)
 			{
 				return node;
@@ -479,7 +479,7 @@ public sealed class TreeListDragDropHandler
 		{
 			return false;
 		}
-		folderInfo.GetChildren().Remove(item);
+		folderInfo.ChildObjects.Remove(item);
 		
 		TreeNode treeNode = FindTreeNode(item);
 		if (treeNode != null)
@@ -487,7 +487,7 @@ public sealed class TreeListDragDropHandler
 			treeNode.Remove();
 		}
 		
-		ListViewItem listViewItem = mainForm.FindListItem(item);
+		ListViewItem listViewItem = mainForm.GetListViewItem(item);
 		if (listViewItem != null)
 		{
 			listView.Items.Remove(listViewItem);
@@ -509,16 +509,16 @@ public sealed class TreeListDragDropHandler
 		// Looked up before the item is added. The target folder's node must be present in the
 		// tree.
 		TreeNode treeNode2 = FindTreeNode(targetFolder);
-		targetFolder.GetChildren().Add(item);
-		targetFolder.GetChildren().Sort();
-		mainForm.AddItemNode(item, treeNode2.Nodes, targetFolder.GetChildren().IndexOf(item));
+		targetFolder.ChildObjects.Add(item);
+		targetFolder.ChildObjects.Sort();
+		mainForm.AddFileObjectToTreeView(item, treeNode2.Nodes, targetFolder.ChildObjects.IndexOf(item));
 		
 		if (treeView.SelectedNode != null && treeView.SelectedNode.Tag is Folder)
 		{
 			Folder folderInfo3 = (Folder)treeView.SelectedNode.Tag;
-			if (folderInfo3.GetChildren().Contains(item))
+			if (folderInfo3.ChildObjects.Contains(item))
 			{
-				mainForm.AddCardListItem(item, false, false);
+				mainForm.InsertSyncObjToExpandView(item, false, false);
 			}
 		}
 		return true;

@@ -109,14 +109,14 @@ public abstract class BaseDataField : DataItem
 	/// <summary>
 	/// Write the data to the stream.
 	/// </summary>
-	/// <returns><code>ResultCode.Succeeded</code> if succeeded; corresponding error code otherwise.</returns>
+	/// <returns><code>ResultCode.aeNoError</code> if succeeded; corresponding error code otherwise.</returns>
 	public ResultCode Read(Stream stream)
 	{
-		ResultCode ret = ResultCode.Succeeded;
+		ResultCode ret = ResultCode.aeNoError;
 
 		// The name goes to the stream before the value. ReadWithoutText reads them back in that
 		// same order, so both methods must change together.
-		if ((ret = BinaryRecordBase.WriteString(stream, name)) != ResultCode.Succeeded)
+		if ((ret = BinaryRecordBase.WriteString(stream, name)) != ResultCode.aeNoError)
 			return ret;
 
 		return ReadValue(stream);
@@ -125,7 +125,7 @@ public abstract class BaseDataField : DataItem
 	/// <summary>
 	/// Read the data from the stream.
 	/// </summary>
-	/// <returns><code>ResultCode.Succeeded</code> if succeeded; corresponding error code otherwise.</returns>
+	/// <returns><code>ResultCode.aeNoError</code> if succeeded; corresponding error code otherwise.</returns>
 	public ResultCode ReadWithoutText(Stream stream)
 	{
 		//clean data
@@ -134,7 +134,7 @@ public abstract class BaseDataField : DataItem
 		//header
 		ResultCode ret = BinaryRecordBase.ReadString(stream, out name);
 		// If reading the name fails, the value is not read and text stays null.
-		if (ret != ResultCode.Succeeded)
+		if (ret != ResultCode.aeNoError)
 			return ret;
 
 		return ReadFreshValue(stream);
@@ -175,7 +175,7 @@ public abstract class BaseDataField : DataItem
 		// Null or empty text leaves the clipboard untouched and returns false.
 		if (!String.IsNullOrEmpty(this.GetText()))
 		{
-			ClipboardHelper.GetInstance().SetText(this.GetText());
+			System.Windows.Forms.Clipboard.SetText(this.GetText());
 			return true;
 		}
 		

@@ -190,13 +190,13 @@ internal sealed class BonjourSearchForm : WizardPage
 			this.SetSearching(false);
 			// A value of 1 shows the notice, and ticking "do not show again" stores 0. Cancelling
 			// the notice ends the page without offering manual entry.
-			if (AppConfig.GetInstance().DisplayMissingBonjourMsg == 1)
+			if (AppConfig.Get.DisplayMissingBonjourMsg == 1)
 			{
 				BonjourMissingDialog dlg = new BonjourMissingDialog();
 				DialogResult result = dlg.ShowDialog(base.GetOwner());
 				if (dlg.IsDoNotShowAgainChecked())
 				{
-					AppConfig.GetInstance().DisplayMissingBonjourMsg = 0;
+					AppConfig.Get.DisplayMissingBonjourMsg = 0;
 					AppConfig.Save();
 				}
 				if (result == DialogResult.Cancel)
@@ -373,9 +373,9 @@ internal sealed class BonjourSearchForm : WizardPage
 				this.UpdateStatus(StringResources.DecodeString(1878205462), true);
 				// When the success message is enabled (1) and ShowConfirmDialog returns false, the
 				// message is switched off and the setting saved.
-				if (AppConfig.GetInstance().DisplaySuccessfulSyncMsg == 1 && !WizardPage.ShowConfirmDialog(base.GetOwner()))
+				if (AppConfig.Get.DisplaySuccessfulSyncMsg == 1 && !WizardPage.ShowConfirmDialog(base.GetOwner()))
 				{
-					AppConfig.GetInstance().DisplaySuccessfulSyncMsg = 0;
+					AppConfig.Get.DisplaySuccessfulSyncMsg = 0;
 					AppConfig.Save();
 				}
 				return true;

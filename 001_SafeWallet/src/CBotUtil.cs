@@ -129,7 +129,7 @@ public static class FieldFactory
 		BaseDataField hItem = CreateField(obType);
 
 		// Set the title
-		hItem.SetTitle(sName);
+		hItem.SetName(sName);
 
 		// Set the content
 		hItem.SetText(sValue);

@@ -8,16 +8,16 @@ public static class CacheMerger
 
 	public static void MergeFolders(Folder p_bdbFrom, Folder p_bdbTo, Folder p_bdbNew, bool p_bNew)
 	{
-		if (p_bdbFrom.IsModified())
+		if (p_bdbFrom.ModifiedSinceLastSync)
 		{
-			p_bdbNew.m_Hint = p_bdbFrom.m_Hint;
+			p_bdbNew.eoContent = p_bdbFrom.eoContent;
 		}
 		else
 		{
-			p_bdbNew.m_Hint = p_bdbTo.m_Hint;
+			p_bdbNew.eoContent = p_bdbTo.eoContent;
 		}
 
-		p_bdbNew.SetModified(false);
+		p_bdbNew.ModifiedSinceLastSync = false;
 
 		// port records of common databases.
 
@@ -25,41 +25,41 @@ public static class CacheMerger
 		Folder bdbSource;
 		DocumentNode lrfsPartner;
 
-		foreach (DocumentNode lrfThis in p_bdbFrom.GetChildren())
+		foreach (DocumentNode lrfThis in p_bdbFrom.ChildObjects)
 		{
 			if ((lrfThis is Folder) || (lrfThis is LoginFolder) || (lrfThis is IgnoreFolderItem))
 			{
-				lrfsThis = FindById(p_bdbTo.GetChildren(), lrfThis.GetId());
+				lrfsThis = FindById(p_bdbTo.ChildObjects, lrfThis.ItemGuid);
 
 				if (lrfsThis != null)
 				{
 					bdbSource = CreateFolder(lrfThis);
 
 					MergeFolders(lrfThis as Folder, lrfsThis as Folder, bdbSource, p_bNew);
-					p_bdbNew.AddChild(bdbSource);
+					p_bdbNew.Add(bdbSource);
 
-					p_bdbTo.GetChildren().Remove(lrfsThis);
+					p_bdbTo.ChildObjects.Remove(lrfsThis);
 				}
-				else if (lrfThis.IsModified() || p_bNew)
+				else if (lrfThis.ModifiedSinceLastSync || p_bNew)
 				{
-					lrfThis.SetModified(false);
+					lrfThis.ModifiedSinceLastSync = false;
 
-					p_bdbNew.AddChild(lrfThis); // add to new
+					p_bdbNew.Add(lrfThis); // add to new
 				}
 			}
 			else if ((lrfThis is Card) || (lrfThis is ListItemData))
 			{
-				lrfsThis = FindById(p_bdbTo.GetChildren(), lrfThis.GetId());
+				lrfsThis = FindById(p_bdbTo.ChildObjects, lrfThis.ItemGuid);
 
 				if (lrfsThis != null)
 				{
 					lrfsPartner = null;
 
-					if (lrfsThis.IsModified() && lrfThis.IsModified())
+					if (lrfsThis.ModifiedSinceLastSync && lrfThis.ModifiedSinceLastSync)
 					{
 						lrfsPartner = lrfsThis;
 					}
-					else if (lrfsThis.IsModified())
+					else if (lrfsThis.ModifiedSinceLastSync)
 					{
 						lrfsPartner = lrfsThis;
 					}
@@ -68,30 +68,30 @@ public static class CacheMerger
 						lrfsPartner = lrfThis;
 					}
 
-					lrfsPartner.SetModified(false);
+					lrfsPartner.ModifiedSinceLastSync = false;
 
-					p_bdbNew.AddChild(lrfsPartner);
+					p_bdbNew.Add(lrfsPartner);
 
-					p_bdbTo.GetChildren().Remove(lrfsThis);
+					p_bdbTo.ChildObjects.Remove(lrfsThis);
 				}
-				else if (lrfThis.IsModified() || p_bNew)
+				else if (lrfThis.ModifiedSinceLastSync || p_bNew)
 				{
-					lrfThis.SetModified(false);
+					lrfThis.ModifiedSinceLastSync = false;
 
-					p_bdbNew.AddChild(lrfThis);
+					p_bdbNew.Add(lrfThis);
 				}
 			}
 		}
 
 		// finally, port anything left over.
 
-		foreach (DocumentNode lrfThis in p_bdbTo.GetChildren())
+		foreach (DocumentNode lrfThis in p_bdbTo.ChildObjects)
 		{
-			if (lrfThis.IsModified() || p_bNew) // port modified records, or all of them when new.
+			if (lrfThis.ModifiedSinceLastSync || p_bNew) // port modified records, or all of them when new.
 			{
-				lrfThis.SetModified(false);
+				lrfThis.ModifiedSinceLastSync = false;
 
-				p_bdbNew.AddChild(lrfThis);
+				p_bdbNew.Add(lrfThis);
 			}
 		}
 	}
@@ -100,22 +100,22 @@ public static class CacheMerger
 	{
 		if (p_node is LoginFolder)
 		{
-			return new LoginFolder(p_node.GetId(), SecureContainer.GroupKind.Standard);
+			return new LoginFolder(p_node.ItemGuid, SecureContainer.EWalletType.wtSyncedWallet);
 		}
 
 		if (p_node is IgnoreFolderItem)
 		{
-			return new IgnoreFolderItem(p_node.GetId(), SecureContainer.GroupKind.Standard);
+			return new IgnoreFolderItem(p_node.ItemGuid, SecureContainer.EWalletType.wtSyncedWallet);
 		}
 
-		return new Folder(p_node.GetId(), SecureContainer.GroupKind.Standard);
+		return new Folder(p_node.ItemGuid, SecureContainer.EWalletType.wtSyncedWallet);
 	}
 
 	private static DocumentNode FindById(List<DocumentNode> p_nodes, Guid p_g)
 	{
 		foreach (DocumentNode nodeThis in p_nodes)
 		{
-			if (nodeThis.GetId() == p_g)
+			if (nodeThis.ItemGuid == p_g)
 			{
 				return nodeThis;
 			}
@@ -126,29 +126,29 @@ public static class CacheMerger
 
 	public static ResultCode MergeFiles(string p_strFrom, string p_strTo)
 	{
-		SecureContainer bdbFrom = new SecureContainer(SecureContainer.GroupKind.Standard);
-		ResultCode eResult = bdbFrom.LoadFileWithKey(p_strFrom, null, null);
+		SecureContainer bdbFrom;
+		ResultCode eResult = CDataManager.GetDataManager().LoadWalletFromFile(p_strFrom, null, false, false, out bdbFrom, SecureContainer.EWalletType.wtSyncedWallet, null);
 
-		if (eResult != ResultCode.OK)
+		if (eResult != ResultCode.aeNoError)
 		{
 			return eResult;
 		}
 
-		SecureContainer bdbTo = new SecureContainer(SecureContainer.GroupKind.Standard);
-		eResult = bdbTo.LoadFileWithKey(p_strTo, null, null);
+		SecureContainer bdbTo;
+		eResult = CDataManager.GetDataManager().LoadWalletFromFile(p_strTo, null, false, false, out bdbTo, SecureContainer.EWalletType.wtSyncedWallet, null);
 
-		if (eResult != ResultCode.OK)
+		if (eResult != ResultCode.aeNoError)
 		{
 			return eResult;
 		}
 
 		DateTime dtNow = DateTime.UtcNow;
-		SecureContainer bdbNew = new SecureContainer(bdbFrom.GetHeader().GetName(), bdbFrom.GetHeader().GetHint(), bdbFrom.GetHeader().GetId(), dtNow, false, bdbFrom.GetHeader().GetKeyData(), null, bdbFrom.GetHeader().GetColor(), SecureContainer.GroupKind.Standard, null, true, 0, false);
+		SecureContainer bdbNew = new SecureContainer(bdbFrom.RootFileVersion, bdbFrom.RootGUID, dtNow, false, bdbFrom.GetSalt(), null, bdbFrom.LastActiveItemGUID, SecureContainer.EWalletType.wtSyncedWallet, null, true, 0, false) { Caption = bdbFrom.Caption };
 
 		MergeFolders(bdbTo, bdbFrom, bdbNew, true);
-		bdbNew.payloadBytes = bdbFrom.payloadBytes;
+		bdbNew.eoCipherKeyBlock = bdbFrom.eoCipherKeyBlock;
 
-		return bdbNew.SaveToDisk();
+		return CDataManager.GetDataManager().SaveWalletToFile(bdbNew) ? ResultCode.aeNoError : ResultCode.aeERROR_WRITE;
 	}
 
     #endregion

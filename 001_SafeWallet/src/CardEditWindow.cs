@@ -44,7 +44,7 @@ public sealed class CardEditWindow : BaseForm2
             return;
         }
 
-        this.card = (Card) card.Clone();
+        this.card = (Card) card.Copy();
         this.icons = icons;
         this.icons16 = icons16;
         this.buttonIcons = buttonIcons;
@@ -93,8 +93,8 @@ public sealed class CardEditWindow : BaseForm2
         // Cleared first so a rebuild does not stack new controls over old ones.
         pContainer.Controls.Clear();
 
-        tbName.Text = card.GetName();
-        SetIconIndex( card.GetIcon() );
+        tbName.Text = card.Caption;
+        SetIconIndex( card.IconIndex );
 
         CredentialCard template = card as CredentialCard;
         if ( template != null )
@@ -102,7 +102,7 @@ public sealed class CardEditWindow : BaseForm2
             SetFillData( template );
         }
 
-        foreach ( BaseDataField field in card.GetFields() )
+        foreach ( BaseDataField field in CardFields.Get(card) )
         {
             CreateField( field, startPosition, false );
         }
@@ -199,37 +199,37 @@ public sealed class CardEditWindow : BaseForm2
         switch ( field.GetFieldKind() )
         {
             case ItemKind.botCpString:
-                container = new TextField2( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new TextField2( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpNumeric:
-                container = new NumericField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new NumericField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpDate:
-                container = new DateField2( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new DateField2( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpTime:
-                container = new TimeField2( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new TimeField2( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpDateTime:
-                container = new DateTimeField2( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new DateTimeField2( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpUpperCaseString:
-                container = new UpperCaseField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new UpperCaseField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpPassword:
-                container = new PasswordField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new PasswordField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpWebAddress:
-                container = new LinkField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new LinkField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpEmail:
-                container = new LinkTextField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new LinkTextField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpPhoneNumber:
-                container = new PlainTextField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new PlainTextField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
             case ItemKind.botCpNote:
-                container = new EditableTextField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Top, buttonIcons, null, fixedField );
+                container = new EditableTextField( field, pContainer.ClientSize.Width, FieldBase.FieldMode.Edit, buttonIcons, null, fixedField );
                 break;
         }
         if ( container == null )
@@ -293,7 +293,7 @@ public sealed class CardEditWindow : BaseForm2
     {
         IconPickerForm siw = new IconPickerForm( icons, icons16 );
 
-        if ( ShowChildDialog( siw ) == DialogResult.OK )
+        if ( OpenChildDialog( siw ) == DialogResult.OK )
         {
             SetIconIndex( siw.SelectedImageIndex() );
         }
@@ -313,13 +313,13 @@ public sealed class CardEditWindow : BaseForm2
 
     private void AddText_Click( object sender, EventArgs e )
     {
-        EntryEditForm window = new EntryEditForm( StringResources.DecodeString( 1878198342 ), ItemKind.botCpString );
+        EntryEditForm window = new EntryEditForm( StringResources.DecodeString( 1878198342 ), SafeWallet.CFileObject.EFileObjectType.botCpString );
 
-        if ( ShowChildDialog( window ) == DialogResult.OK )
+        if ( OpenChildDialog( window ) == DialogResult.OK )
         {
             // A new field starts with empty text, is appended at the end and becomes the
             // selection.
-            BaseDataField fieldTemplate = FieldFactory.CreateField( window.GetFieldName(), string.Empty, window.GetFieldKind() );
+            BaseDataField fieldTemplate = FieldFactory.CreateField( window.SelectedFieldName, string.Empty, (ItemKind)window.SelectedFieldType );
             Point p = startPosition;
             FieldBase container = CreateField( fieldTemplate, p, false );
             FieldSelected( container );
@@ -334,22 +334,22 @@ public sealed class CardEditWindow : BaseForm2
         if ( selectedContainer != null )
         {
             BaseDataField fieldTemplate = selectedContainer.GetItemData();
-            EntryEditForm window = new EntryEditForm( fieldTemplate.GetName(), fieldTemplate.GetFieldKind() );
+            EntryEditForm window = new EntryEditForm( fieldTemplate.GetName(), (SafeWallet.CFileObject.EFileObjectType)fieldTemplate.GetFieldKind() );
 
-            if ( ShowChildDialog( window ) == DialogResult.OK )
+            if ( OpenChildDialog( window ) == DialogResult.OK )
             {
                 string str = fieldTemplate.GetText();
                 // When switching to the upper-case kind, the existing text is converted to match.
-                if ( window.GetFieldKind() == ItemKind.botCpUpperCaseString )
+                if ( (ItemKind)window.SelectedFieldType == ItemKind.botCpUpperCaseString )
                 {
                     str = fieldTemplate.GetText().ToUpper();
                 }
 
-                BaseDataField field = FieldFactory.CreateField( window.GetFieldName(), str, window.GetFieldKind() );
+                BaseDataField field = FieldFactory.CreateField( window.SelectedFieldName, str, (ItemKind)window.SelectedFieldType );
 
                 // If the new field refuses to replace the old one, the user is told and the old
                 // field stays as it was.
-                if ( !field.CanReplace( fieldTemplate ) )
+                if ( !field.Validate() )
                 {
                     string information = StringResources.DecodeString( 1878211700 ) +
                         BaseDataField.GetTypeName( fieldTemplate.GetFieldKind() ) + StringResources.DecodeString( 1878211606 ) +
@@ -485,7 +485,7 @@ public sealed class CardEditWindow : BaseForm2
 
     private void CardEditWindow_FormClosing( object sender, FormClosingEventArgs e )
     {
-        SaveSettings();
+        CloseChildDialogIfExists();
     }
 
     #region Windows Form Designer generated code
@@ -659,7 +659,7 @@ public sealed class CardEditWindow : BaseForm2
         this.AutoScaleDimensions = new System.Drawing.SizeF( 96F, 96F );
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
         this.BackColor = System.Drawing.Color.FromArgb( ( (int)( ( (byte)( 248 ) ) ) ), ( (int)( ( (byte)( 248 ) ) ) ), ( (int)( ( (byte)( 248 ) ) ) ) );
-        this.SetCaption( StringResources.DecodeString( 1878211231 ) );
+        this.Caption = StringResources.DecodeString( 1878211231 );
         this.ClientSize = new System.Drawing.Size( 612, 536 );
         this.Controls.Add( this.pbCardIcon );
         this.Controls.Add( this.tbName );

@@ -7,7 +7,7 @@ using System.IO;
 /// key/type/length prefix followed by its payload. Unknown field types are skipped by their
 /// declared length.
 /// </summary>
-public sealed class DatabaseHeader : BinaryRecordBase
+public sealed class DatabaseHeader : SafeWallet.CFileObject
 {
 	// The data of the Settings.
 	private int mVersion;
@@ -130,7 +130,7 @@ public sealed class DatabaseHeader : BinaryRecordBase
 	/// </summary>
 	public ResultCode Load(string filename)
 	{
-		ResultCode status = ResultCode.deserializeSuccess;
+		ResultCode status = ResultCode.aeNoError;
 		FileStream fileStream = null;
 		try
 		{
@@ -144,18 +144,18 @@ public sealed class DatabaseHeader : BinaryRecordBase
 			{
 				fileStream.Close();
 			}
-			return ResultCode.deserializeFieldsError;
+			return ResultCode.aeLOAD_WALLET_INVALID_FILE_FORMAT;
 		}
 		return status;
 	}
 
 	public ResultCode ReadFrom(Stream fileStream)
 	{
-		ResultCode status = ResultCode.deserializeSuccess;
+		ResultCode status = ResultCode.aeNoError;
 
 		// Version
-		status = BinaryRecordBase.ReadInt32FromStream(fileStream, out mVersion);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.ReadInt(fileStream, out mVersion);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
@@ -164,13 +164,13 @@ public sealed class DatabaseHeader : BinaryRecordBase
 		// through SetAll before WriteTo produces something ReadFrom can load back.
 		if (mVersion != 1)
 		{
-			return ResultCode.deserializeVersionError;
+			return ResultCode.aeFILE_VERSION_IS_NOT_SUPPORTED;
 		}
 
 		// Fields
 		int fieldNumber = 0;
-		status = BinaryRecordBase.ReadInt32FromStream(fileStream, out fieldNumber);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.ReadInt(fileStream, out fieldNumber);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
@@ -185,17 +185,19 @@ public sealed class DatabaseHeader : BinaryRecordBase
 		{
 			int dataLength;
 			ItemKind dataType;
-			status = DeserializeKeyTypeLength(fileStream, out dataLength, out dataType);
-			if (status != ResultCode.deserializeSuccess)
+			status = LoadFromFile(fileStream);
+			if (status != ResultCode.aeNoError)
 			{
 				return status;
 			}
+			dataLength = Size;
+			dataType = (ItemKind)FileObjectType;
 
 			switch (dataType)
 			{
 			case ItemKind.botGuid:
-				status = BinaryRecordBase.ReadGuidFromStream(fileStream, out mGUID);
-				if (status != ResultCode.deserializeSuccess)
+				status = BinaryRecordBase.ReadGuid(fileStream, out mGUID);
+				if (status != ResultCode.aeNoError)
 				{
 					return status;
 				}
@@ -205,8 +207,8 @@ public sealed class DatabaseHeader : BinaryRecordBase
 			case ItemKind.botSalt:
 				// The salt is always read as 16 bytes, whatever the declared length. WriteTo also
 				// declares 16.
-				status = BinaryRecordBase.ReadBytesFromStream(fileStream, out mSalt, 16);
-				if (status != ResultCode.deserializeSuccess)
+				status = BinaryRecordBase.ReadByteArray(fileStream, out mSalt, 16);
+				if (status != ResultCode.aeNoError)
 				{
 					return status;
 				}
@@ -214,8 +216,8 @@ public sealed class DatabaseHeader : BinaryRecordBase
 				break;
 
 			case ItemKind.botModificationDate:
-				status = BinaryRecordBase.ReadDateTimeFromStream(fileStream, out mModificationDate);
-				if (status != ResultCode.deserializeSuccess)
+				status = BinaryRecordBase.ReadDateTime(fileStream, out mModificationDate);
+				if (status != ResultCode.aeNoError)
 				{
 					return status;
 				}
@@ -223,8 +225,8 @@ public sealed class DatabaseHeader : BinaryRecordBase
 				break;
 
 			case ItemKind.botCaption:
-				status = BinaryRecordBase.ReadStringFromStream(fileStream, out mFriendlyName);
-				if (status != ResultCode.deserializeSuccess)
+				status = BinaryRecordBase.ReadString(fileStream, out mFriendlyName);
+				if (status != ResultCode.aeNoError)
 				{
 					return status;
 				}
@@ -232,8 +234,8 @@ public sealed class DatabaseHeader : BinaryRecordBase
 				break;
 
 			case ItemKind.botPswdModifiedSinceLastSync:
-				status = BinaryRecordBase.ReadBoolFromStream(fileStream, out mIsPasswordModifiedSinceLastSync);
-				if (status != ResultCode.deserializeSuccess)
+				status = BinaryRecordBase.ReadBool(fileStream, out mIsPasswordModifiedSinceLastSync);
+				if (status != ResultCode.aeNoError)
 				{
 					return status;
 				}
@@ -241,16 +243,16 @@ public sealed class DatabaseHeader : BinaryRecordBase
 				break;
 
 			case ItemKind.botLastActiveItemGuid:
-				status = BinaryRecordBase.ReadGuidFromStream(fileStream, out mActiveWalletGUID);
-				if (status != ResultCode.deserializeSuccess)
+				status = BinaryRecordBase.ReadGuid(fileStream, out mActiveWalletGUID);
+				if (status != ResultCode.aeNoError)
 				{
 					return status;
 				}
 				break;
 
 			case ItemKind.botAutoValidatePswd:
-				status = BinaryRecordBase.ReadBoolFromStream(fileStream, out mAutoValidatePswd);
-				if (status != ResultCode.deserializeSuccess)
+				status = BinaryRecordBase.ReadBool(fileStream, out mAutoValidatePswd);
+				if (status != ResultCode.aeNoError)
 				{
 					return status;
 				}
@@ -266,8 +268,8 @@ public sealed class DatabaseHeader : BinaryRecordBase
 					}
 					else
 					{
-						status = BinaryRecordBase.ReadInt32FromStream(fileStream, out mWalletPasswordType);
-						if (status != ResultCode.deserializeSuccess)
+						status = BinaryRecordBase.ReadInt(fileStream, out mWalletPasswordType);
+						if (status != ResultCode.aeNoError)
 						{
 							return status;
 						}
@@ -276,8 +278,8 @@ public sealed class DatabaseHeader : BinaryRecordBase
 				break;
 
 			case ItemKind.botIncludeRecentlyUsedFolder:
-				status = BinaryRecordBase.ReadBoolFromStream(fileStream, out mIncludeRecentlyUsedFolder);
-				if (status != ResultCode.deserializeSuccess)
+				status = BinaryRecordBase.ReadBool(fileStream, out mIncludeRecentlyUsedFolder);
+				if (status != ResultCode.aeNoError)
 				{
 					return status;
 				}
@@ -298,140 +300,140 @@ public sealed class DatabaseHeader : BinaryRecordBase
 			(foundFriendlyName == false) || (foundSalt == false) ||
 			(foundIsPasswordModifiedSinceLastSync == false))
 		{
-			return ResultCode.deserializeFieldsError;
+			return ResultCode.aeLOAD_WALLET_INVALID_FILE_FORMAT;
 		}
 
-		return ResultCode.deserializeSuccess;
+		return ResultCode.aeNoError;
 	}
 
 	public ResultCode WriteTo(Stream fileStream)
 	{
-		ResultCode status = ResultCode.deserializeSuccess;
+		ResultCode status = ResultCode.aeNoError;
 
 		// Version
-		status = BinaryRecordBase.WriteInt32ToStream(fileStream, mVersion);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteInt(fileStream, mVersion);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// Fields number 
-		status = BinaryRecordBase.WriteInt32ToStream(fileStream, 9);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteInt(fileStream, 9);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// Guid
-		status = SerializeKeyTypeLength(fileStream, 16, ItemKind.botGuid);
-		if (status != ResultCode.deserializeSuccess)
+		status = SaveToFile(fileStream, 16, (EFileObjectType)ItemKind.botGuid);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 		byte[] guidBytes = mGUID.ToByteArray();
-		status = BinaryRecordBase.WriteBytesToStream(fileStream, guidBytes);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteByteArray(fileStream, guidBytes);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// Salt
-		status = SerializeKeyTypeLength(fileStream, 16, ItemKind.botSalt);
-		if (status != ResultCode.deserializeSuccess)
+		status = SaveToFile(fileStream, 16, (EFileObjectType)ItemKind.botSalt);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
-		status = BinaryRecordBase.WriteBytesToStream(fileStream, mSalt);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteByteArray(fileStream, mSalt);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// Modification date
-		status = SerializeKeyTypeLength(fileStream, 4, ItemKind.botModificationDate);
-		if (status != ResultCode.deserializeSuccess)
+		status = SaveToFile(fileStream, 4, (EFileObjectType)ItemKind.botModificationDate);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
-		status = BinaryRecordBase.WriteDateTimeToStream(fileStream, mModificationDate);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteDateTime(fileStream, mModificationDate);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// Friendly name
 		int bytesCount = 4 + System.Text.Encoding.BigEndianUnicode.GetByteCount(mFriendlyName); // Number (4) + length of the encoding
-		status = SerializeKeyTypeLength(fileStream, bytesCount, ItemKind.botCaption);
-		if (status != ResultCode.deserializeSuccess)
+		status = SaveToFile(fileStream, bytesCount, (EFileObjectType)ItemKind.botCaption);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
-		status = BinaryRecordBase.WriteStringToStream(fileStream, mFriendlyName);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteString(fileStream, mFriendlyName);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// Is password modified since last sync
-		status = SerializeKeyTypeLength(fileStream, 1, ItemKind.botPswdModifiedSinceLastSync);
-		if (status != ResultCode.deserializeSuccess)
+		status = SaveToFile(fileStream, 1, (EFileObjectType)ItemKind.botPswdModifiedSinceLastSync);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
-		status = BinaryRecordBase.WriteBoolToStream(fileStream, mIsPasswordModifiedSinceLastSync);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteBool(fileStream, mIsPasswordModifiedSinceLastSync);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// The guid of the wallet associated with the last active item 
-		status = SerializeKeyTypeLength(fileStream, 16, ItemKind.botLastActiveItemGuid);
-		if (status != ResultCode.deserializeSuccess)
+		status = SaveToFile(fileStream, 16, (EFileObjectType)ItemKind.botLastActiveItemGuid);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 		byte[] activeWalletGuidBytes = mActiveWalletGUID.ToByteArray();
-		status = BinaryRecordBase.WriteBytesToStream(fileStream, activeWalletGuidBytes);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteByteArray(fileStream, activeWalletGuidBytes);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// Automatic validation start
-		status = SerializeKeyTypeLength(fileStream, 1, ItemKind.botAutoValidatePswd);
-		if (status != ResultCode.deserializeSuccess)
+		status = SaveToFile(fileStream, 1, (EFileObjectType)ItemKind.botAutoValidatePswd);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
-		status = BinaryRecordBase.WriteBoolToStream(fileStream, mAutoValidatePswd);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteBool(fileStream, mAutoValidatePswd);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// Password type
-		status = SerializeKeyTypeLength(fileStream, 4, ItemKind.botPswdType);
-		if (status != ResultCode.deserializeSuccess)
+		status = SaveToFile(fileStream, 4, (EFileObjectType)ItemKind.botPswdType);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
-		status = BinaryRecordBase.WriteInt32ToStream(fileStream, mWalletPasswordType);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteInt(fileStream, mWalletPasswordType);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
 
 		// Include recently used folder
-		status = SerializeKeyTypeLength(fileStream, 1, ItemKind.botIncludeRecentlyUsedFolder);
-		if (status != ResultCode.deserializeSuccess)
+		status = SaveToFile(fileStream, 1, (EFileObjectType)ItemKind.botIncludeRecentlyUsedFolder);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
-		status = BinaryRecordBase.WriteBoolToStream(fileStream, mIncludeRecentlyUsedFolder);
-		if (status != ResultCode.deserializeSuccess)
+		status = BinaryRecordBase.WriteBool(fileStream, mIncludeRecentlyUsedFolder);
+		if (status != ResultCode.aeNoError)
 		{
 			return status;
 		}
-		return ResultCode.deserializeSuccess;
+		return ResultCode.aeNoError;
 	}
 }

@@ -12,7 +12,7 @@ public sealed class DateField2 : DateTimeField2
 
     protected override ValueKind GetFormatKind()
     {
-        return ValueKind.Date;
+        return ValueKind.dtpdmDateSelection;
     }
 
     protected override string FormatDisplayValue(string value)

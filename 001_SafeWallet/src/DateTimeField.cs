@@ -11,9 +11,9 @@ public class DateTimeField : BaseDataField
         this.text = string.Empty;
     }
 
-    public override ItemKind DataType { get { return ItemKind.botCpDateTime;}}
+    public override ItemKind GetFieldKind() { return ItemKind.botCpDateTime; }
 
-    protected override int GetSize2()
+    protected override int GetValueSize()
     {
         return 4;
     }
@@ -58,7 +58,7 @@ public class DateTimeField : BaseDataField
     {
         DateTime univ;
         ResultCode returnCode = BinaryRecordBase.ReadDateTime(stream, out univ);
-        if (returnCode != ResultCode.no_error)
+        if (returnCode != ResultCode.aeNoError)
         {
             return returnCode;
         }
@@ -77,10 +77,10 @@ public class DateTimeField : BaseDataField
 
         if (this.Validate() == false)
         {
-            return ResultCode.invalid_value;
+            return ResultCode.aeINVALID_DATE_VALUE_LOADED;
         }
 
-        return ResultCode.no_error;
+        return ResultCode.aeNoError;
     }
 
     protected override void CopyTo(BaseDataField source)
@@ -101,7 +101,7 @@ public sealed class DateField : DateTimeField
     {
     }
 
-    public override ItemKind DataType { get { return ItemKind.botCpDate; } }
+    public override ItemKind GetFieldKind() { return ItemKind.botCpDate; }
 }
 
 public sealed class TimeField : DateTimeField
@@ -109,5 +109,5 @@ public sealed class TimeField : DateTimeField
     public TimeField() { 
     }
 
-    public override ItemKind DataType { get { return ItemKind.botCpTime; } }
+    public override ItemKind GetFieldKind() { return ItemKind.botCpTime; }
 }

@@ -99,13 +99,13 @@ public class DateTimeField2 : FieldBase
         DatePickerDialog picker = new DatePickerDialog(this.GetItemData().GetText(), this.GetFormatKind());
         if (picker.ShowDialog() == System.Windows.Forms.DialogResult.OK)
         {
-            this.SetValue(picker.GetValue());
+            this.SetValue(picker.Result);
         }
     }
 
     protected virtual ValueKind GetFormatKind()
     {
-        return ValueKind.DateTime;
+        return ValueKind.dtpdmDateAndTimeSelection;
     }
 
     private void SetValue(string value)

@@ -21,7 +21,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
     /// <summary>
     /// Returns a string representation of this import option.
     /// </summary>
-    public override string GetDisplayName()
+    public override string WalletAppName()
     {
         return "Import KeePass version 1.x password databases";
     }
@@ -29,7 +29,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
     /// <summary>
     /// Returns an explanation of what is going to be imported.
     /// </summary>
-    public override string GetDescription()
+    public override string ExportInstructionsTitle()
     {
         return "Import KeePass version 1.x password databases into your wallet";
     }
@@ -37,7 +37,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
     /// <summary>
     /// Returns a description of the filter for the file dialog.
     /// </summary>
-    public override string GetFileFilter()
+    public override string ExportInstructionsLable()
     {
         return "KeePass version 1.x password requests (*.txt)";
     }
@@ -45,7 +45,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
     /// <summary>
     /// Returns instructions on how to export the passwords.
     /// </summary>
-    public override string GetExportInstructions()
+    public override string ExportedFileFormatFilter()
     {
         return "In KeePass, after opening your database, select File - Export and use the KeePass CSV format.";
     }
@@ -53,7 +53,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
     /// <summary>
     /// Returns the default title to give to the wallet after conversion.
     /// </summary>
-    public override string GetDefaultTitle()
+    public override string ExportedFileDefaultExt()
     {
         return "KeePass 1.x database";
     }
@@ -61,7 +61,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
     /// <summary>
     /// Determines if we are using a custom converter.
     /// </summary>
-    public override bool UsesCustomConverter()
+    public override bool IsImportPage()
     {
         return false;
     }
@@ -69,11 +69,11 @@ internal sealed class DelimitedFileImporter : ImporterBase
     /// <summary>
     /// Converts a KeePass 1.x CSV export to a SafeWallet database.
     /// </summary>
-    public override SecureContainer Import(string filePath, string password, string walletName, string title)
+    public override SecureContainer ImportWallet(string filePath, string password, string walletName, string title)
     {
-        SecureContainer wallet = new SecureContainer(walletName, 1, 
+        SecureContainer wallet = new SecureContainer(1, 
             System.Guid.NewGuid(), System.DateTime.MinValue, false, null, password,
-            System.Guid.Empty, SecureContainer.GroupKind.Default, null, true, 0, true);
+            System.Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = walletName };
 
         try
         {
@@ -107,22 +107,22 @@ internal sealed class DelimitedFileImporter : ImporterBase
                 // Rows that don't split into exactly 13 columns are skipped without notice.
                 if (ParseLine(line, ref groupName, ref cardTitle, ref notes, ref cardPassword, ref customStrings))
                 {
-                    card = new Card(SecureContainer.GroupKind.Default);
-                    card.sa(FillCard(card, cardTitle, customStrings, notes, cardPassword));
+                    card = new Card(SecureContainer.EWalletType.wtNormal);
+                    card.IconIndex = FillCard(card, cardTitle, customStrings, notes, cardPassword);
 
-                    // When rc yields null, a new folder named groupName is created and added to
+                    // When no folder has that name, a new folder named groupName is created and added to
                     // the wallet.
-                    group = rc(wallet, groupName);
+                    group = GetWalletFolderByName(wallet, groupName);
                     if (group == null)
                     {
-                        group = new Folder(SecureContainer.GroupKind.Default);
-                        group.ro(groupName);
-                        group.sa(180);
-                        wallet.uy(group);
+                        group = new Folder(SecureContainer.EWalletType.wtNormal);
+                        group.Caption = groupName;
+                        group.IconIndex = 180;
+                        wallet.Add(group);
                     }
 
-                    group.uy(card);
-                    group.uy().Sort();
+                    group.Add(card);
+                    group.ChildObjects.Sort();
                 }
 
                 // Next line
@@ -137,10 +137,10 @@ internal sealed class DelimitedFileImporter : ImporterBase
         }
 
         // Sort out the last group
-        wallet.uy().Sort();
+        wallet.ChildObjects.Sort();
 
         // Save the wallet to disk.
-        wallet.SaveToDisk();
+        CDataManager.GetDataManager().SaveWalletToFile(wallet);
         return wallet;
     }
 
@@ -201,7 +201,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
 
     private int FillCard(Card card, string cardTitle, string[] customStrings, string notes, string cardPassword)
     {
-        card.ro(cardTitle);
+        card.Caption = cardTitle;
 
         for (int i = 0; i < 8; i++)
         {
@@ -224,6 +224,6 @@ internal sealed class DelimitedFileImporter : ImporterBase
     private void AddField(Card card, ItemKind kind, string name, string value)
     {
         // Only add if present
-       if (!string.IsNullOrEmpty(value)) card.crq(name, value, kind);
+       if (!string.IsNullOrEmpty(value)) card.AddProperty(name, value, (SafeWallet.CFileObject.EFileObjectType)kind);
     }
 }

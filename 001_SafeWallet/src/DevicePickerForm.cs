@@ -25,7 +25,7 @@ internal sealed class DevicePickerForm : WizardPage
 	/// Kept in a static field so the delegate stays reachable while native code holds it; if the
 	/// delegate were collected, the next callback would fail.
 	/// </summary>
-	private static NativeInterop.NativeHandle callbackDelegate;
+	private static NativeInterop.DeviceNotifyCallbackDelegate callbackDelegate;
 	private NativeApi nativeApi = new NativeApi();
 
 	public DevicePickerForm(IWin32Window owner, int first, int second)
@@ -153,7 +153,7 @@ internal sealed class DevicePickerForm : WizardPage
 
 			// Created and stored before it is handed to native code, so the stored reference
 			// covers the whole registration.
-			DevicePickerForm.callbackDelegate = new NativeInterop.NativeHandle(DevicePickerForm.OnDeviceEvent);
+			DevicePickerForm.callbackDelegate = new NativeInterop.DeviceNotifyCallbackDelegate(DevicePickerForm.OnDeviceEvent);
 			tempRet = this.nativeApi.IntIntHandleProc(this.windowHandle, 16, callbackDelegate);
 			if (tempRet != 0)
 			{
@@ -239,10 +239,10 @@ internal sealed class DevicePickerForm : WizardPage
 			if (tempCount > 0)
 			{
 				// add each one to the combo box
-				var serverArray = new NativeInterop.ServerListStruct[tempCount];
+				var serverArray = new NativeInterop.CONAPI_DEVICE[tempCount];
 				var serverArrayPtr = IntPtr.Zero;
 
-				serverArrayPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(tempCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(NativeInterop.ServerListStruct)));
+				serverArrayPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(tempCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(NativeInterop.CONAPI_DEVICE)));
 
 				// The loop uses the count as this call leaves it.
 				tempRet = this.nativeApi.IntRefIntPtrProc(this.windowHandle, ref tempCount, serverArrayPtr);
@@ -256,10 +256,10 @@ internal sealed class DevicePickerForm : WizardPage
 				{
 					// Worked in 64 bits so the address is not truncated. With a 40-byte struct,
 					// entry 2 starts 80 bytes past the base.
-					Int64 tempOffset = serverArrayPtr.ToInt64() + i * System.Runtime.InteropServices.Marshal.SizeOf(typeof(NativeInterop.ServerListStruct));
+					Int64 tempOffset = serverArrayPtr.ToInt64() + i * System.Runtime.InteropServices.Marshal.SizeOf(typeof(NativeInterop.CONAPI_DEVICE));
 					IntPtr tempPtr = new IntPtr(tempOffset);
-					serverArray[i] = (NativeInterop.ServerListStruct)System.Runtime.InteropServices.Marshal.PtrToStructure(tempPtr, typeof(NativeInterop.ServerListStruct));
-					DeviceItem tempInfo = new DeviceItem(serverArray[i].Name, serverArray[i].Ip, serverArray[i].Info);
+					serverArray[i] = (NativeInterop.CONAPI_DEVICE)System.Runtime.InteropServices.Marshal.PtrToStructure(tempPtr, typeof(NativeInterop.CONAPI_DEVICE));
+					DeviceItem tempInfo = new DeviceItem(serverArray[i].pstrFriendlyName, serverArray[i].pstrSerialNumber, serverArray[i].pstrManufacturer);
 					this.deviceComboBox.Items.Add(tempInfo);
 				}
 
@@ -317,10 +317,10 @@ internal sealed class DevicePickerForm : WizardPage
 			{
 				// The confirmation is shown only while the setting is 1. If it returns false, the
 				// setting drops to 0 and is saved, so it is not asked again.
-				if (AppConfig.Current().DisplaySuccessfulSyncMsg == 1 && !WizardPage.ShowConfirmDialog(this.GetOwner()))
+				if (AppConfig.Get.DisplaySuccessfulSyncMsg == 1 && !WizardPage.ShowConfirmDialog(this.GetOwner()))
 				{
 					// reset the preference
-					AppConfig.Current().DisplaySuccessfulSyncMsg = 0;
+					AppConfig.Get.DisplaySuccessfulSyncMsg = 0;
 					AppConfig.Save();
 				}
 			}

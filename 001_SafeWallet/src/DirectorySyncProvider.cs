@@ -23,11 +23,10 @@ internal sealed class DirectorySyncProvider : SyncProviderBase
 		ResultCode eResult;
 		foreach (FileInfo fiFile in afiFiles)
 		{
-			dbEntry = new SecureContainer(SecureContainer.GroupKind.Standard);
-			eResult = dbEntry.LoadFileWithKey(fiFile.FullName, null, null);
-			if (eResult == ResultCode.OK)
+			eResult = CDataManager.GetDataManager().LoadWalletFromFile(fiFile.FullName, null, false, false, out dbEntry, SecureContainer.EWalletType.wtSyncedWallet, null);
+			if (eResult == ResultCode.aeNoError)
 			{
-				m_dictEntries.Add(dbEntry.GetHeader().GetId().ToString("B"), dbEntry);
+				m_dictEntries.Add(dbEntry.RootGUID.ToString("B"), dbEntry);
 			}
 		}
 
@@ -56,8 +55,8 @@ internal sealed class DirectorySyncProvider : SyncProviderBase
 				File.Copy(strTarget, strBackup, true);
 			}
 
-			dbEntry.SetChecksum(strTarget);
-			if (dbEntry.SaveToDisk() != ResultCode.OK)
+			dbEntry.RootFileName = strTarget;
+			if (!CDataManager.GetDataManager().SaveWalletToFile(dbEntry))
 			{
 				if (File.Exists(strBackup))
 				{
@@ -80,7 +79,7 @@ internal sealed class DirectorySyncProvider : SyncProviderBase
 		{
 			char[] acId;
 			int[] anOrder;
-			Guid gId = p_dbEntry.GetHeader().GetId();
+			Guid gId = p_dbEntry.RootGUID;
 			acId = gId.ToString("B").ToCharArray();
 			anOrder = new int[] { 6, 5, 8, 7, 4, 3, 2, 1, 11, 12, 9, 10, 15, 16, 13, 14, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27, 28, 29, 30, 31, 32 };
 			foreach (int nPosition in anOrder)
@@ -90,7 +89,7 @@ internal sealed class DirectorySyncProvider : SyncProviderBase
 		}
 		else
 		{
-			strName = p_dbEntry.GetHeader().GetId().ToString("B");
+			strName = p_dbEntry.RootGUID.ToString("B");
 		}
 
 		return Path.Combine(p_strDirectory, strName + StringResources.DecodeString(1878198009) + p_strExtension);

@@ -135,7 +135,7 @@ public sealed class EditableTextField : TextField2
     /// Left empty so edits to the preview box never reach the record. The record's text changes
     /// only through OpenEditor.
     /// </summary>
-    protected override void HandleTextChanged(object sender, System.EventArgs e)
+    protected override void SettingsTextBox_TextChanged(object sender, System.EventArgs e)
     {
     }
 

@@ -38,7 +38,7 @@ public sealed class EntryEditorForm : BaseForm2
 		if (pm == null)
 		{
 			string title = StringResources.DecodeString(1878244756);
-			os(title);
+			Caption = title;
 			this.Text = title;
 			this.tbFolderName.Text = StringResources.DecodeString(1878198342);
 			// New entries start on icon 81, so the large image list passed in must hold at least
@@ -48,17 +48,17 @@ public sealed class EntryEditorForm : BaseForm2
 		else
 		{
 			this.Text = StringResources.DecodeString(1878137878);
-			os(StringResources.DecodeString(1878137914) + pm.ro());
-			this.tbFolderName.Text = pm.ro();
+			Caption = StringResources.DecodeString(1878137914) + pm.Caption;
+			this.tbFolderName.Text = pm.Caption;
 
-			this.SetImageIndex(pm.dqo());
-			foreach (BaseDataField field in pm.crq())
+			this.SetImageIndex(pm.IconIndex);
+			foreach (BaseDataField field in CardFields.Get(pm))
 			{
-				ListViewItem lvi = new ListViewItem(field.ro());
-				lvi.SubItems.Add(BaseDataField.GetTypeName(field.__n1e2acd8e835adf9afcf1327e()));
+				ListViewItem lvi = new ListViewItem(field.GetName());
+				lvi.SubItems.Add(BaseDataField.GetTypeName(field.GetFieldKind()));
 				// The Tag stores the field type that bEditProperty_Click later casts back to
 				// ItemKind, so it must stay an ItemKind.
-				lvi.Tag = field.__n1e2acd8e835adf9afcf1327e();
+				lvi.Tag = field.GetFieldKind();
 				this.lvProperties.Items.Add(lvi);
 			}
 		}
@@ -89,19 +89,19 @@ public sealed class EntryEditorForm : BaseForm2
 	{
 		// Select icon
 		IconPickerForm iconDlg = new IconPickerForm(this.smallImages, this.largeImages);
-		if (ok(iconDlg) == DialogResult.OK)
+		if (OpenChildDialog(iconDlg) == DialogResult.OK)
 			this.SetImageIndex(iconDlg.SelectedImageIndex());
 	}
 
 	private void bAddProperty_Click(object sender, System.EventArgs e)
 	{
 		// Add form
-		EntryEditForm myItem = new EntryEditForm(StringResources.DecodeString(1878198342), ItemKind.botCpString);
-		if (ok(myItem) == DialogResult.OK)
+		EntryEditForm myItem = new EntryEditForm(StringResources.DecodeString(1878198342), SafeWallet.CFileObject.EFileObjectType.botCpString);
+		if (OpenChildDialog(myItem) == DialogResult.OK)
 		{
-			ListViewItem lvi1 = new ListViewItem(myItem.rl());
-			lvi1.SubItems.Add(BaseDataField.GetTypeName(myItem.dqj()));
-			lvi1.Tag = myItem.dqj();
+			ListViewItem lvi1 = new ListViewItem(myItem.SelectedFieldName);
+			lvi1.SubItems.Add(BaseDataField.GetTypeName((ItemKind)myItem.SelectedFieldType));
+			lvi1.Tag = (ItemKind)myItem.SelectedFieldType;
 			this.lvProperties.Items.Add(lvi1);
 		}
 	}
@@ -112,12 +112,12 @@ public sealed class EntryEditorForm : BaseForm2
 		if (this.lvProperties.SelectedItems.Count > 0)
 		{
 			ListViewItem lvi = this.lvProperties.SelectedItems[0];
-			EntryEditForm myItem = new EntryEditForm(lvi.Text, (ItemKind)lvi.Tag);
-			if (ok(myItem) == DialogResult.OK)
+			EntryEditForm myItem = new EntryEditForm(lvi.Text, (SafeWallet.CFileObject.EFileObjectType)(ItemKind)lvi.Tag);
+			if (OpenChildDialog(myItem) == DialogResult.OK)
 			{
-				lvi.Text = myItem.rl();
-				lvi.SubItems[1].Text = BaseDataField.GetTypeName(myItem.dqj());
-				lvi.Tag = myItem.dqj();
+				lvi.Text = myItem.SelectedFieldName;
+				lvi.SubItems[1].Text = BaseDataField.GetTypeName((ItemKind)myItem.SelectedFieldType);
+				lvi.Tag = (ItemKind)myItem.SelectedFieldType;
 			}
 			this.lvProperties.Focus();
 		}
@@ -238,7 +238,7 @@ public sealed class EntryEditorForm : BaseForm2
 
 	private void Form_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 	{
-		ok();
+		CloseChildDialogIfExists();
 	}
 
 	////////////////////////////////////////////////////////////////////////
@@ -436,7 +436,7 @@ public sealed class EntryEditorForm : BaseForm2
 		// 
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-		os(StringResources.DecodeString(1878137878));
+		Caption = StringResources.DecodeString(1878137878);
 		this.ClientSize = new System.Drawing.Size(392, 463);
 		this.Controls.Add(this.label1);
 		this.Controls.Add(this.btnOK);

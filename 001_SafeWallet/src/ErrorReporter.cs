@@ -13,12 +13,12 @@ internal sealed class ErrorReporter
 	{
 		switch (bmp)
 		{
-			case ResultCode.bmpWrongDBVersion:
+			case ResultCode.aeFILE_VERSION_IS_NOT_SUPPORTED:
 				MessageBoxHelper.Show(StringResources.DecodeString(1878137670),
 					StringResources.DecodeString(1878137670),
 					StringResources.DecodeString(1878137626), MessageBoxButtons.OK);
 				break;
-			case ResultCode.bmpMergeMissingLocalDatabase:
+			case ResultCode.aeFailedToLoadWalletFromFileErrorDefault:
 				MessageBoxHelper.Show(StringResources.DecodeString(1878137481),
 					StringResources.DecodeString(1878137481),
 					StringResources.DecodeString(1878137526), MessageBoxButtons.OK);

@@ -65,7 +65,7 @@ public sealed class ExportDialog : BaseForm2
                 // dialog.
                 format = (radioXML.Checked ? ExportFormat.XML : ExportFormat.Text);
 
-                txtOut.Text = GetSafeFilename(tree.GetName(), format == ExportFormat.XML ? StringResources.DecodeString(1878239405) : StringResources.DecodeString(1878239411));
+                txtOut.Text = GetSafeFilename(tree.Caption, format == ExportFormat.XML ? StringResources.DecodeString(1878239405) : StringResources.DecodeString(1878239411));
 
                 pageStorage.Visible = false;
                 pageSelectFile.Visible = true;
@@ -77,11 +77,11 @@ public sealed class ExportDialog : BaseForm2
                 {
                     string title = StringResources.DecodeString(1878239399);
                     string caption = StringResources.DecodeString(1878239399);
-                    string text = StringResources.DecodeString(1878239352) + tree.GetName() + StringResources.DecodeString(1878239336) + txtOut.Text + StringResources.DecodeString(1878239235);
+                    string text = StringResources.DecodeString(1878239352) + tree.Caption + StringResources.DecodeString(1878239336) + txtOut.Text + StringResources.DecodeString(1878239235);
                     MessageBoxHelper.Show(title, caption, text, MessageBoxButtons.OK);
                 }
                 else
-                    MessageBoxHelper.Show(StringResources.DecodeString(1878239291), StringResources.DecodeString(1878239291), StringResources.DecodeString(1878239269) + tree.GetName() + StringResources.DecodeString(1878243271), MessageBoxButtons.OK);
+                    MessageBoxHelper.Show(StringResources.DecodeString(1878239291), StringResources.DecodeString(1878239291), StringResources.DecodeString(1878239269) + tree.Caption + StringResources.DecodeString(1878243271), MessageBoxButtons.OK);
 
                 // This runs after both success and failure, so the dialog result does not show
                 // whether the export worked.
@@ -180,13 +180,13 @@ public sealed class ExportDialog : BaseForm2
                     Writer.Formatting = Formatting.Indented;
                     Writer.WriteStartElement(StringResources.DecodeString(1878237262));
 
-                    Writer.WriteAttributeString(StringResources.DecodeString(1878243081), tree.GetName());
+                    Writer.WriteAttributeString(StringResources.DecodeString(1878243081), tree.Caption);
 
                     // Only folders and cards at the top level are written. Children of any other
                     // kind are skipped.
-                    foreach (DocumentNode leaf in tree.GetChildren())
+                    foreach (DocumentNode leaf in tree.ChildObjects)
                     {
-                        switch (leaf.GetKind())
+                        switch ((ItemKind)leaf.ObjectType)
                         {
                             case ItemKind.botFolder:
                                 SaveLeaf(Writer, (Folder)(object)leaf);
@@ -231,15 +231,15 @@ public sealed class ExportDialog : BaseForm2
     {
         // Only folders whose parent kind is botTree are written. Any other folder is skipped with
         // all its children. The text export applies no such filter.
-        if (Node.GetParentKind() == TreeType.botTree)
+        if (Node.FolderType == Folder.EFolderType.ftNormal)
         {
             Writer.WriteStartElement(StringResources.DecodeString(1878198391));
-            Writer.WriteAttributeString(StringResources.DecodeString(1878243128), Node.GetName());
-            Writer.WriteAttributeString(StringResources.DecodeString(1878243126), Node.IsExpanded().ToString());
+            Writer.WriteAttributeString(StringResources.DecodeString(1878243128), Node.Caption);
+            Writer.WriteAttributeString(StringResources.DecodeString(1878243126), Node.IconIndex.ToString());
 
-            foreach (DocumentNode leaf in Node.GetChildren())
+            foreach (DocumentNode leaf in Node.ChildObjects)
             {
-                switch (leaf.GetKind())
+                switch ((ItemKind)leaf.ObjectType)
                 {
                     case ItemKind.botFolder:
                         SaveLeaf(Writer, (Folder)(object)leaf);
@@ -257,16 +257,16 @@ public sealed class ExportDialog : BaseForm2
     private void SaveLeaf(XmlTextWriter Writer, Card Node)
     {
         Writer.WriteStartElement(StringResources.DecodeString(1878237155));
-        Writer.WriteAttributeString(StringResources.DecodeString(1878243128), Node.GetName());
-        Writer.WriteAttributeString(StringResources.DecodeString(1878243126), Node.IsExpanded().ToString());
+        Writer.WriteAttributeString(StringResources.DecodeString(1878243128), Node.Caption);
+        Writer.WriteAttributeString(StringResources.DecodeString(1878243126), Node.IconIndex.ToString());
         // This attribute is written only for read-only cards, so its absence means the card is
         // editable.
-        if (Node.IsReadOnly()) { Writer.WriteAttributeString(StringResources.DecodeString(1878243107), StringResources.DecodeString(1878243024)); }
+        if (Node.FavoriteCard) { Writer.WriteAttributeString(StringResources.DecodeString(1878243107), StringResources.DecodeString(1878243024)); }
 
-        foreach (BaseDataField field in Node.GetFields())
+        foreach (BaseDataField field in CardFields.Get(Node))
         {
             Writer.WriteStartElement(StringResources.DecodeString(1878243021));
-            Writer.WriteAttributeString(StringResources.DecodeString(1878243066), BaseDataField.GetTypeName(field.GetKind()));
+            Writer.WriteAttributeString(StringResources.DecodeString(1878243066), BaseDataField.GetTypeName(field.GetFieldKind()));
             Writer.WriteAttributeString(StringResources.DecodeString(1878243128), field.GetName());
 
             // WriteString escapes markup characters, so field text of any content keeps the XML
@@ -284,15 +284,15 @@ public sealed class ExportDialog : BaseForm2
         // ExtraInfo carries the names of all ancestor folders as a prefix and starts empty at the
         // root. A folder two levels down is printed as root name, separator, parent name,
         // separator, then its own name.
-        byte[] data = Encoding.ASCII.GetBytes(StringResources.DecodeString(1878243063) + ExtraInfo + Node.GetName() + StringResources.DecodeString(1878243044));
+        byte[] data = Encoding.ASCII.GetBytes(StringResources.DecodeString(1878243063) + ExtraInfo + Node.Caption + StringResources.DecodeString(1878243044));
         Mem.Write(data, 0, data.Length);
 
-        foreach (DocumentNode leaf in Node.GetChildren())
+        foreach (DocumentNode leaf in Node.ChildObjects)
         {
-            switch (leaf.GetKind())
+            switch ((ItemKind)leaf.ObjectType)
             {
                 case ItemKind.botFolder:
-                    SaveToMemoryStream(Mem, (Folder)(object)leaf, ExtraInfo + Node.GetName() + StringResources.DecodeString(1878242985));
+                    SaveToMemoryStream(Mem, (Folder)(object)leaf, ExtraInfo + Node.Caption + StringResources.DecodeString(1878242985));
                     break;
                 case ItemKind.botCard:
                     SaveToMemoryStream(Mem, (Card)(object)leaf);
@@ -303,10 +303,10 @@ public sealed class ExportDialog : BaseForm2
 
     private void SaveToMemoryStream(MemoryStream Mem, Card Node)
     {
-        byte[] data = Encoding.ASCII.GetBytes(StringResources.DecodeString(1878242979) + Node.GetName() + StringResources.DecodeString(1878242906));
+        byte[] data = Encoding.ASCII.GetBytes(StringResources.DecodeString(1878242979) + Node.Caption + StringResources.DecodeString(1878242906));
         Mem.Write(data, 0, data.Length);
 
-        foreach (BaseDataField field in Node.GetFields())
+        foreach (BaseDataField field in CardFields.Get(Node))
         {
             // Fields with empty text are left out of the text export. The XML export writes every
             // field.
@@ -517,14 +517,14 @@ public sealed class ExportDialog : BaseForm2
         // 
         this.AutoScaleDimensions = new SizeF(96F, 96F);
         this.AutoScaleMode = AutoScaleMode.Dpi;
-        this.SetHeader(StringResources.DecodeString(1878242402));
+        this.Caption = StringResources.DecodeString(1878242402);
         this.ClientSize = new Size(556, 417);
         this.Controls.Add(this.btnPrev);
         this.Controls.Add(this.btnCancel);
         this.Controls.Add(this.btnNext);
         this.Controls.Add(this.pageStorage);
         this.Controls.Add(this.pageSelectFile);
-        this.SetHeader((Image)ImageResources2.Image077());
+        this.MessageImage = (Image)ImageResources2.Image077();
         this.Name = StringResources.DecodeString(1878242319);
         this.Text = StringResources.DecodeString(1878242402);
         this.pageSelectFile.ResumeLayout(false);

@@ -61,7 +61,7 @@ public abstract partial class FieldBase : ContentPanel {
         }
 
         // Title and value are read once here. Painting uses these fields, not the data item.
-        _ItemTitle = _tag.GetTitle();
+        _ItemTitle = _tag.GetName();
         _ItemCaption = _tag.GetText();
         hasDivider = _brd;
     }

@@ -308,7 +308,7 @@ public sealed partial class FilePropertiesForm
         // 
         this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-        this.SetHeader(StringResources.DecodeString(1878246895));
+        this.Caption = StringResources.DecodeString(1878246895);
         this.ClientSize = new System.Drawing.Size(516, 466);
         this.Controls.Add(this.hiddenCheckBox);
         this.Controls.Add(this.accessHeaderLabel);
@@ -333,7 +333,7 @@ public sealed partial class FilePropertiesForm
         this.Controls.Add(this.sizeValueLabel);
         this.Controls.Add(this.sizeLabel);
         this.Controls.Add(this.okButton);
-        this.SetHeader(ImageResources2.Image031());
+        this.MessageImage = ImageResources2.Image031();
         this.Name = "DatabasePropertiesForm";
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = StringResources.DecodeString(1878246895);

@@ -29,8 +29,8 @@ public sealed partial class FilePropertiesForm : BaseForm2
     /// FileInfo.Length throws if no file exists at the GetChecksum path.
     /// </summary>
     void LoadProperties(){ 
-        nameTextBox.Text = container.GetName();
-        iconIndex = container.GetIconIndex();
+        nameTextBox.Text = container.Caption;
+        iconIndex = container.IconIndex;
         iconPictureBox.Image = smallIcons.Images[iconIndex];
         int treeDirs = 0;
         int treeFiles = 0;
@@ -38,14 +38,14 @@ public sealed partial class FilePropertiesForm : BaseForm2
         filesValueLabel.Text = treeFiles.ToString();
         foldersValueLabel.Text = treeDirs.ToString();
         // The header date is shown in local time.
-        DateTime ctime = container.GetHeader().GetModificationDate().ToLocalTime();
+        DateTime ctime = container.RootLastSyncDate.ToLocalTime();
         modifiedValueLabel.Text = ctime.ToShortDateString() + " " + ctime.ToShortTimeString();
-        versionValueLabel.Text = container.GetHeader().GetVersion().ToString();
-        System.IO.FileInfo metaFile = new System.IO.FileInfo(container.GetChecksum());
+        versionValueLabel.Text = container.RootFileVersion.ToString();
+        System.IO.FileInfo metaFile = new System.IO.FileInfo(container.RootFileName);
         long lengthInByte = metaFile.Length;
         sizeValueLabel.Text = FormatSize(lengthInByte);
-        pathTextBox.Text = container.GetChecksum();
-        hiddenCheckBox.Checked = container.GetHeader().GetAutoValidatePswd();
+        pathTextBox.Text = container.RootFileName;
+        hiddenCheckBox.Checked = container.AutoValidateWalletPswd;
     }
 
     /// <summary>
@@ -54,7 +54,7 @@ public sealed partial class FilePropertiesForm : BaseForm2
     /// </summary>
     void CountItems(Folder folder, ref int treeDirs, ref int treeFiles)
     {
-        foreach (DocumentNode virtualFile in folder.GetChildren())
+        foreach (DocumentNode virtualFile in folder.ChildObjects)
         {
             if (virtualFile is Card)
             {
@@ -63,7 +63,7 @@ public sealed partial class FilePropertiesForm : BaseForm2
             else if (virtualFile is Folder)
             {
                 Folder subDir = (Folder)virtualFile;
-                if (subDir.GetKind() == ItemKind.paramUnprotDirectory)
+                if ((ItemKind)subDir.ObjectType == ItemKind.botFolder)
                 {
                     CountItems(subDir, ref treeDirs, ref treeFiles);
                     treeDirs = treeDirs + 1;
@@ -154,7 +154,7 @@ public sealed partial class FilePropertiesForm : BaseForm2
     void OnChangeIconClick(object sender, EventArgs e)
     {
         IconPickerForm picker = new IconPickerForm(smallIcons, largeIcons);
-        if (ShowChildDialog(picker) == DialogResult.OK)
+        if (OpenChildDialog(picker) == DialogResult.OK)
         {
             iconIndex = picker.SelectedImageIndex();
             iconPictureBox.Image = smallIcons.Images[iconIndex];
@@ -167,7 +167,7 @@ public sealed partial class FilePropertiesForm : BaseForm2
     /// </summary>
     void OnOkClick(object sender, EventArgs e)
     {
-        if (String.Compare(nameTextBox.Text, container.GetName(), true) != 0 &&
+        if (String.Compare(nameTextBox.Text, container.Caption, true) != 0 &&
             !KeyValidator.ValidateKey(nameTextBox.Text))
         {
             nameTextBox.Focus();
@@ -184,18 +184,18 @@ public sealed partial class FilePropertiesForm : BaseForm2
     /// </summary>
     private void OnSetPasswordClick(object sender, EventArgs e)
     {
-        KeyEntryDialog keyDialog = new KeyEntryDialog(container.GetName(), container.GetHeader().GetPswdType() == 2);
-        if (ShowChildDialog(keyDialog) == DialogResult.OK)
+        KeyEntryDialog keyDialog = new KeyEntryDialog(container.Caption, container.PswdType == 2);
+        if (OpenChildDialog(keyDialog) == DialogResult.OK)
         {
-            container.SetPassword(keyDialog.GetValue());
-            container.GetHeader().SetPswdType(keyDialog.IsLocked() == true ? 2 : 0);
-            container.GetHeader().SetPswdModifiedSinceLastSync(true);
-            container.SaveToDisk();
+            container.SetPswdSalt(keyDialog.GetValue());
+            container.PswdType = keyDialog.IsLocked() == true ? 2 : 0;
+            container.PswdModifiedSinceLastSync = true;
+            CDataManager.GetDataManager().SaveWalletToFile(container);
         }
     }
 
     private void OnPropertiesFormClosing(object sender, FormClosingEventArgs e)
     {
-        HandleClosing();
+        CloseChildDialogIfExists();
     }
 }

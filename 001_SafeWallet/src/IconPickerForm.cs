@@ -588,7 +588,7 @@ public sealed class IconPickerForm : BaseForm2
 		this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 		this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(248)))));
-		this.SetHeaderText("Images");
+		this.Caption = "Images";
 		this.ClientSize = new System.Drawing.Size(550, 491);
 		this.Controls.Add(this.lvwImages);
 		this.Controls.Add(this.btnDetails);

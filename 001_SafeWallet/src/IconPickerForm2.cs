@@ -32,15 +32,15 @@ public sealed class IconPickerForm2 : BaseForm2
             return;
         }
 
-        SetTitle(folder == null ? StringResources.DecodeString(1878242011) : StringResources.DecodeString(1878242100) + folder.GetName());
+        Caption = folder == null ? StringResources.DecodeString(1878242011) : StringResources.DecodeString(1878242100) + folder.Caption;
         this.Text = folder == null ? StringResources.DecodeString(1878242011) : StringResources.DecodeString(1878242277);
         // The image lists must be assigned before SetIconIndex, which reads largeImageList.
         largeImageList = largeImages;
         smallImageList = smallImages;
-        nameTextBox.Text = folder != null ? folder.GetName() : parentFolder.GetUniqueChildName(StringResources.DecodeString(1878241994));
+        nameTextBox.Text = folder != null ? folder.Caption : parentFolder.GetDefaultNewItemName(StringResources.DecodeString(1878241994));
 
         // New folders start at a fixed default index, which must exist in largeImageList.
-        SetIconIndex(folder != null ? folder.GetIconIndex() : 180);
+        SetIconIndex(folder != null ? folder.IconIndex : 180);
     }
 
     protected override void Dispose(bool disposing)
@@ -120,7 +120,7 @@ public sealed class IconPickerForm2 : BaseForm2
         this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
         this.AutoSize = true;
-        this.SetTitle(StringResources.DecodeString(1878242277));
+        this.Caption = StringResources.DecodeString(1878242277);
         this.ClientSize = new System.Drawing.Size(438, 175);
         this.Controls.Add(this.cancelButton);
         this.Controls.Add(this.okButton);
@@ -163,7 +163,7 @@ public sealed class IconPickerForm2 : BaseForm2
     {
         IconPickerForm picker = new IconPickerForm(smallImageList, largeImageList);
         // The icon changes only when the picker returns OK.
-        if (ShowChildDialog(picker) == System.Windows.Forms.DialogResult.OK)
+        if (OpenChildDialog(picker) == System.Windows.Forms.DialogResult.OK)
         {
             SetIconIndex(picker.SelectedImageIndex());
         }
@@ -201,6 +201,6 @@ public sealed class IconPickerForm2 : BaseForm2
     private void Form_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
     {
         // Runs on every close path, including OK, Cancel and Escape.
-        OnDialogClosing();
+        CloseChildDialogIfExists();
     }
 }

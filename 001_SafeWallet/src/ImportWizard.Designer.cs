@@ -588,7 +588,7 @@ partial class ImportWizard
         //
         this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-        this.SetHeader("创建客户端");
+        this.Caption = "创建客户端";
         this.ClientSize = new System.Drawing.Size(556, 417);
         this.Controls.Add(this.m_buttonPrevious);
         this.Controls.Add(this.m_buttonCancel);
@@ -601,7 +601,7 @@ partial class ImportWizard
         this.Controls.Add(this.m_panelParameter);
         this.Controls.Add(this.m_panelImport);
         this.Controls.Add(this.m_panelPassword);
-        this.SetHeader(ImageResources2.Image077());
+        this.MessageImage = ImageResources2.Image077();
         this.Name = "ImportWizard";
         this.Text = "创建客户端";
         this.m_panelPassword.ResumeLayout(false);

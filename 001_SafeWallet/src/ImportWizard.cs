@@ -82,11 +82,11 @@ public sealed partial class ImportWizard : BaseForm2
                 // GetPageList.
                 switch (m_listView.SelectedItems[0].Index)
                 {
-                    case 0: m_page = new FormatImporter1(this); break;
-                    case 1: m_page = new FormatImporter2(this); break;
+                    case 0: m_page = new UnsupportedFormatImporter(this); break;
+                    case 1: m_page = new UnsupportedFormatImporter(this); break;
                     case 2: m_page = new XmlDatabaseImporter(this); break;
                     case 3: m_page = new TextFileImporter(this); break;
-                    case 4: m_page = new FormatImporter5(this); break;
+                    case 4: m_page = new UnsupportedFormatImporter(this); break;
                     case 5: m_page = new XmlImporter(this); break;
                     case 6: m_page = new TextImporter(this); break;
                     case 7: m_page = new XmlStoreReader(this); break;
@@ -103,8 +103,8 @@ public sealed partial class ImportWizard : BaseForm2
                 }
                 else
                 {
-                    m_labelError.Text = m_page.GetDisplayName();
-                    m_labelCondition.Text = m_page.GetDescription();
+                    m_labelError.Text = m_page.ExportInstructionsTitle();
+                    m_labelCondition.Text = m_page.ExportInstructionsLable();
                     m_panelError.Visible = true;
                     m_panelFileChoose.Visible = false;
                     m_step = WizardStep.SelectSource;
@@ -120,12 +120,12 @@ public sealed partial class ImportWizard : BaseForm2
                 {
                     if (string.IsNullOrEmpty(m_textBoxFile2.Text))
                     {
-                        MessageBoxHelper.Show("提示", "提示", "请选择要导入的 " + m_page.GetTitle() + " 文件！", MessageBoxButtons.OK);
+                        MessageBoxHelper.Show("提示", "提示", "请选择要导入的 " + m_page.WalletAppName() + " 文件！", MessageBoxButtons.OK);
                         return;
                     }
                     if (!File.Exists(m_textBoxFile2.Text))
                     {
-                        MessageBoxHelper.Show("错误", "错误", "找不到指定的 " + m_page.GetTitle() + " 文件，请确认 " + m_page.GetTitle() + " 文件的路径是否正确。", MessageBoxButtons.OK);
+                        MessageBoxHelper.Show("错误", "错误", "找不到指定的 " + m_page.WalletAppName() + " 文件，请确认 " + m_page.WalletAppName() + " 文件的路径是否正确。", MessageBoxButtons.OK);
                         return;
                     }
                     m_panelImport.Visible = true;
@@ -134,8 +134,8 @@ public sealed partial class ImportWizard : BaseForm2
                 }
                 else
                 {
-                    m_labelCondition4.Text = "导入 " + m_page.GetTitle() + " 文件 :";
-                    m_labelFileChoose.Text = "请选择要导入的 " + m_page.GetTitle() + " 文件，导入成功后建议从磁盘删除该 " + m_page.GetTitle() + " 文件。";
+                    m_labelCondition4.Text = "导入 " + m_page.WalletAppName() + " 文件 :";
+                    m_labelFileChoose.Text = "请选择要导入的 " + m_page.WalletAppName() + " 文件，导入成功后建议从磁盘删除该 " + m_page.WalletAppName() + " 文件。";
                     m_panelFile.Visible = true;
                     m_panelError.Visible = false;
                     m_buttonFileChoose.Focus();
@@ -151,12 +151,12 @@ public sealed partial class ImportWizard : BaseForm2
                 {
                     if (string.IsNullOrEmpty(m_textBoxFileChoose.Text))
                     {
-                        MessageBoxHelper.Show("提示", "提示", "请选择 " + m_page.GetTitle() + " 文件！", MessageBoxButtons.OK);
+                        MessageBoxHelper.Show("提示", "提示", "请选择 " + m_page.WalletAppName() + " 文件！", MessageBoxButtons.OK);
                         return;
                     }
                     if (!File.Exists(m_textBoxFileChoose.Text))
                     {
-                        MessageBoxHelper.Show("错误", "错误", "找不到指定的 " + m_page.GetTitle() + " 文件，请重新选择 " + m_page.GetTitle() + " 文件。", MessageBoxButtons.OK);
+                        MessageBoxHelper.Show("错误", "错误", "找不到指定的 " + m_page.WalletAppName() + " 文件，请重新选择 " + m_page.WalletAppName() + " 文件。", MessageBoxButtons.OK);
                         return;
                     }
                 }
@@ -189,7 +189,7 @@ public sealed partial class ImportWizard : BaseForm2
                 string keyFile = m_page.IsImportPage() ? m_textBoxFile2.Text : m_textBoxFileChoose.Text;
                 // A null container means the import failed. The Result page then shows the failure
                 // text, and closing returns Abort.
-                m_container = m_page.ImportFile(keyFile, m_passwordControl.GetPassword(), m_textBoxRepeat.Text, m_textBoxImportKey.Text);
+                m_container = m_page.ImportWallet(keyFile, m_passwordControl.GetPassword(), m_textBoxRepeat.Text, m_textBoxImportKey.Text);
                 if (m_container != null)
                 {
                     // Only the file picked on the file panel is deleted, and only after a
@@ -207,9 +207,9 @@ public sealed partial class ImportWizard : BaseForm2
                         }
                     }
                     if (m_checkBox.Checked)
-                        WalletStore.Instance().PrimaryHasher.SetValue(m_container.GetHeader().GetId().ToString("X4"), "1");
-                    m_labelFormat.Text = "导入 " + m_container.GetName() + " 成功";
-                    m_labelNotice3.Text = "您的数据已成功导入到 " + m_container.GetName() + " 中。";
+                        WalletStore.Instance().PrimaryHasher.AddItem(m_container.RootGUID.ToString("X4"), "1");
+                    m_labelFormat.Text = "导入 " + m_container.Caption + " 成功";
+                    m_labelNotice3.Text = "您的数据已成功导入到 " + m_container.Caption + " 中。";
                 }
                 else
                 {
@@ -281,8 +281,8 @@ public sealed partial class ImportWizard : BaseForm2
         m_openFileDialog.CheckPathExists = true;
         // The dialog is shared with the other browse button, so the extension and filter are set
         // from the current page each time.
-        m_openFileDialog.DefaultExt = m_page.GetFileExtensionName();
-        m_openFileDialog.Filter = m_page.GetFileFilter();
+        m_openFileDialog.DefaultExt = m_page.ExportedFileDefaultExt();
+        m_openFileDialog.Filter = m_page.ExportedFileFormatFilter();
         m_openFileDialog.ValidateNames = true;
         // Cancelling keeps the previously chosen path.
         if (m_openFileDialog.ShowDialog() == DialogResult.Cancel)
@@ -366,8 +366,8 @@ public sealed partial class ImportWizard : BaseForm2
         m_openFileDialog.AddExtension = true;
         m_openFileDialog.CheckFileExists = true;
         m_openFileDialog.CheckPathExists = true;
-        m_openFileDialog.DefaultExt = m_page.GetFileExtensionName();
-        m_openFileDialog.Filter = m_page.GetFileFilter();
+        m_openFileDialog.DefaultExt = m_page.ExportedFileDefaultExt();
+        m_openFileDialog.Filter = m_page.ExportedFileFormatFilter();
         m_openFileDialog.ValidateNames = true;
         if (m_openFileDialog.ShowDialog() == DialogResult.Cancel)
             return;

@@ -67,7 +67,7 @@ public sealed class InputBuffer
 		available = value;
 	}
 
-	public void FlushPending(ByteSink sink)
+	public void FlushPending(IDataWriter sink)
 	{
 		if (available > 0) {
 			sink.Write(clearText, clearTextLength - available, available);

@@ -3,7 +3,7 @@ public static class ItemFactory
 	/// <summary>
 	/// Six kinds map to node types; any other kind returns null, which callers must check.
 	/// </summary>
-	public static DocumentNode CreateItem(ItemKind P_type, SecureContainer.GroupKind P_cardtype)
+	public static DocumentNode CreateItem(ItemKind P_type, SecureContainer.EWalletType P_cardtype)
 	{
 		ItemKind tmpDBLeaf = P_type;
 

@@ -28,14 +28,27 @@ public sealed class ItemRemovalForm : System.Windows.Forms.Form
 
 		InitializeComponent();
 
-		foreach (DocumentNode item in pdb.GetLoginsFolder().uy())
+		foreach (DocumentNode item in GetLoginsFolder(pdb).ChildObjects)
 		{
 			// Image 0 is the only image in imageList1.
-			ListViewItem tableview_item = new ListViewItem(item.ro(), 0);
+			ListViewItem tableview_item = new ListViewItem(item.Caption, 0);
 			// The Tag holds the node that btnRemove_Click removes from the logins folder.
 			tableview_item.Tag = item;
 			this.lvLogins.Items.Insert(this.lvLogins.Items.Count, tableview_item);
 		}
+	}
+
+	/// <summary>
+	/// The wallet's folder of saved website logins; a wallet that has none shows an empty list.
+	/// </summary>
+	private static Folder GetLoginsFolder(SecureContainer wallet)
+	{
+		foreach (DocumentNode node in wallet.ChildObjects)
+		{
+			if (node is LoginFolder)
+				return (Folder)node;
+		}
+		return new LoginFolder(wallet.WalletType);
 	}
 
 	/// <summary>
@@ -182,7 +195,7 @@ public sealed class ItemRemovalForm : System.Windows.Forms.Form
 			drOld = (ListItemData)this.lvLogins.SelectedItems[0].Tag;
 			this.lvLogins.Items.Remove(this.lvLogins.SelectedItems[0]);
 
-			this.container.GetLoginsFolder().drc((DocumentNode)drOld);
+			GetLoginsFolder(this.container).DeleteChild(drOld);
 
 			// Lets the caller know the container changed, since OK is the only way out.
 			this.itemsRemoved = true;

@@ -127,12 +127,12 @@ public sealed class KeyEntryDialog : BaseForm2
         this.credentialEditor.KeyDown += new KeyEventHandler(this.HandleEscapeKey);
         base.AutoScaleDimensions = new SizeF(96f, 96f);
         base.AutoScaleMode = AutoScaleMode.Dpi;
-        this.os("$this.Background");
+        this.Caption = "$this.Background";
         base.ClientSize = new System.Drawing.Size(516, 262);
         base.Controls.Add(this.saveButton);
         base.Controls.Add(this.cancelButton);
         base.Controls.Add(this.credentialEditor);
-        this.os(ImageResources2.Image005());
+        this.MessageImage = ImageResources2.Image005();
         this.Name = "WalletNameAndOptionsControl";
         base.StartPosition = FormStartPosition.CenterParent;
         this.Text = "New wallet name";

@@ -23,10 +23,10 @@ internal sealed class KeyValidator
         // ResultCode values pass by default.
         switch (WalletStore.Instance().CheckNameUnused(name))
         {
-            case ResultCode.InvalidName:
+            case ResultCode.aeSAVE_WALLET_UNAUTHORIZED_ACCESS:
                 MessageBoxHelper.Show("Sorry, but the wallet couldn't be created because the name contains unsupported characters.", "Sorry, but the wallet couldn't be created because the name contains unsupported characters.", "Wallet file path was denied in " + WalletStore.Instance().GetWalletsDirectory() + ".", MessageBoxButtons.OK);
                 return false;
-            case ResultCode.AlreadyExists:
+            case ResultCode.aeWALLET_NAME_ALREADY_EXISTS:
                 MessageBoxHelper.Show("Sorry, but a wallet with that name already exists. You can't have two wallets with the same name.", "Sorry, but a wallet with that name already exists. You can't have two wallets with the same name.", "Wallet already exists", MessageBoxButtons.OK);
                 return false;
             default:

@@ -64,9 +64,9 @@ public sealed class LinkTextField : LinkField
         {
             // The decoded prefix is prepended to the stored value, and nothing is launched when
             // the value is empty.
-            if (this.valueText.Length > 0)
+            if (this._ItemCaption.Length > 0)
             {
-                System.Diagnostics.Process.Start(StringResources.DecodeString(1878141024) + this.valueText);
+                System.Diagnostics.Process.Start(StringResources.DecodeString(1878141024) + this._ItemCaption);
             }
 
             // A click inside the area is reported as handled even when nothing was launched.

@@ -90,11 +90,11 @@ public sealed class ModuleLoader
 
 			// Open or create the current stash
 			if (m_obCurrStash == null)
-				LoadStash(out m_obCurrStash, Application.StartupPath, BotCurrentStashFilename(), BotCurrentStashIdentifier(), m_sCurrFriendlyName, SecureContainer.GroupKind.Startup, StashOptions);
+				LoadStash(out m_obCurrStash, Application.StartupPath, BotCurrentStashFilename(), BotCurrentStashIdentifier(), m_sCurrFriendlyName, SecureContainer.EWalletType.wtFixedTemplate, StashOptions);
 
 			// Open or create the new stash
 			if (m_obNewStash == null)
-				LoadStash(out m_obNewStash, WalletStore.Instance().GetWalletsDirectory(), GetApplicationModuleFileName(), ModuleGuid(), m_sNewFriendlyName, SecureContainer.GroupKind.Application, StashOptions);
+				LoadStash(out m_obNewStash, WalletStore.Instance().GetWalletsDirectory(), GetApplicationModuleFileName(), ModuleGuid(), m_sNewFriendlyName, SecureContainer.EWalletType.wtCustomTemplate, StashOptions);
 
 			m_boInit = true;
 		}
@@ -147,7 +147,7 @@ public sealed class ModuleLoader
 	/// Any failed load, whether the file is missing, unreadable or wrong, silently replaces the
 	/// stash with a fresh empty one under the given id and name.
 	/// </summary>
-	private void LoadStash(out SecureContainer obStash, String sFolder, String sFile, System.Guid uidId, String sFriendlyName, SecureContainer.GroupKind kind, int iOptions)
+	private void LoadStash(out SecureContainer obStash, String sFolder, String sFile, System.Guid uidId, String sFriendlyName, SecureContainer.EWalletType kind, int iOptions)
 	{
 		if (!Directory.Exists(sFolder))
 			Directory.CreateDirectory(sFolder);
@@ -155,19 +155,18 @@ public sealed class ModuleLoader
 		String sPath = Path.Combine(sFolder, sFile);
 
 		// Open the stash, create a fresh one if that fails
-		obStash = new SecureContainer(kind);
-		ResultCode result = obStash.LoadFileWithKey(sPath, m_sStashPass, null);
-		if (result != ResultCode.Success)
-			obStash = new SecureContainer(sFriendlyName, 1, uidId, UnixTime.NotSet(), false, null, m_sStashPass, System.Guid.Empty, kind, null, true, 0, false);
+		ResultCode result = CDataManager.GetDataManager().LoadWalletFromFile(sPath, m_sStashPass, false, false, out obStash, kind, null);
+		if (result != ResultCode.aeNoError)
+			obStash = new SecureContainer(1, uidId, UnixTime.NotSet(), false, null, m_sStashPass, System.Guid.Empty, kind, null, true, 0, false) { Caption = sFriendlyName };
 
 		// Options are applied to both loaded and fresh stashes.
-		obStash.SetOptions(iOptions);
+		obStash.IconIndex = iOptions;
 	}
 
 
 	public void FlushModule()
 	{
-		((SecureContainer)GetApplicationModule()).SaveToDisk();
+		CDataManager.GetDataManager().SaveWalletToFile((SecureContainer)GetApplicationModule());
 	}
 
 
@@ -175,7 +174,7 @@ public sealed class ModuleLoader
 	{
 		// Before the stashes are initialised, or after Reset, this does nothing.
 		if (m_obNewStash != null)
-			m_obNewStash.SetChecksum(s);
+			m_obNewStash.RootFileName = s;
 	}
 
 

@@ -1,11 +1,20 @@
 using System;
 using System.Windows.Forms;
 
+namespace SafeWallet;
+
 /// <summary>
 /// user32 P/Invoke signatures for finding, messaging and activating windows.
 /// </summary>
-internal sealed class NativeMethods
+public sealed class CImportFunctions
 {
+	public const uint WM_SETREDRAW = 0x0B;
+
+	/// <summary>
+	/// As the window handle of PostMessage, it sends the message to all top-level windows.
+	/// </summary>
+	public const int HWND_BROADCAST = 0xFFFF;
+
 	[System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SendMessage")]
 	public static extern int SendMessage(int hWnd, uint msg, int wParam, int lParam);
 

@@ -12,7 +12,7 @@ public sealed class NumericRule : TextField
 	/// Checks characters only, not their order or count, so "1-2..3" passes and empty text returns
 	/// true. char.IsDigit also accepts non-ASCII decimal digits.
 	/// </summary>
-	public override bool GetValueSize()
+	public override bool Validate()
 	{
 		for (int i = 0; i < text.Length; i++) {
 			if (!char.IsDigit(text[i]) && text[i] != '.' && text[i] != '-') {

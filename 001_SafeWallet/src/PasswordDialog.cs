@@ -48,8 +48,8 @@ public sealed class PasswordDialog : BaseForm2
 	{
 		// Each check loads the file afresh, so with auto-validation it is loaded on every text
 		// change.
-		SecureContainer dbObj = new SecureContainer(SecureContainer.GroupKind.Default);
-		return dbObj.LoadFile(dbPath, password);
+		SecureContainer dbObj;
+		return CDataManager.GetDataManager().LoadWalletFromFile(dbPath, password, false, false, out dbObj, SecureContainer.EWalletType.wtNormal, null);
 	}
 
 	private void validatePassword(string password, bool checkRequired)
@@ -58,11 +58,11 @@ public sealed class PasswordDialog : BaseForm2
 		// If there is a match the dialog is closed.
 		ResultCode recoveryCode = validatePasswordForAccount(password);
 		switch (recoveryCode) {
-			case ResultCode.SUCCESS:
+			case ResultCode.aeNoError:
 				DialogResult = DialogResult.OK;
 				Close();
 				break;
-			case ResultCode.AUTHENTICATION_FAILED:
+			case ResultCode.aeLOAD_WALLET_INVALID_PASSWORD:
 				// Checks made while typing pass false, so partial passwords fail silently; only
 				// the login button or Return reports a mismatch and reselects the text.
 				if (checkRequired) {
@@ -211,7 +211,7 @@ public sealed class PasswordDialog : BaseForm2
 		this.AutoScaleMode = AutoScaleMode.Dpi;
 		this.AutoSize = true;
 		this.AutoValidate = AutoValidate.EnablePreventFocusChange;
-		os(StringResources.DecodeString(1878136993));
+		this.Caption = StringResources.DecodeString(1878136993);
 		this.ClientSize = new Size(512, 226);
 		this.Controls.Add(loginButton);
 		this.Controls.Add(cancelButton);
@@ -220,7 +220,7 @@ public sealed class PasswordDialog : BaseForm2
 		this.Controls.Add(passwordLabel);
 		this.Controls.Add(passwordText);
 		this.Location = new Point(0, 0);
-		os((Image)resources.GetObject(StringResources.DecodeString(1878198035)));
+		this.MessageImage = (Image)resources.GetObject(StringResources.DecodeString(1878198035));
 		this.Name = StringResources.DecodeString(1878146689);
 		this.StartPosition = FormStartPosition.CenterParent;
 		this.Text = StringResources.DecodeString(1878136993);

@@ -211,7 +211,7 @@ public sealed class PasswordEntryForm : BaseForm2 {
         this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
         this.AutoScaleMode = ((AutoScaleMode)((AutoScaleMode.Dpi)));
         this.AutoSize = true;
-        this.os(StringResources.DecodeString(1878144537));
+        this.Caption = StringResources.DecodeString(1878144537);
         this.ClientSize = new System.Drawing.Size(516, 422);
         this.Controls.Add(this.noPasswordCheckBox);
         this.Controls.Add(this.cancelButton);
@@ -229,7 +229,7 @@ public sealed class PasswordEntryForm : BaseForm2 {
         this.Controls.Add(this.userNameLabel);
         this.Controls.Add(this.userNameTextBox);
         this.Controls.Add(this.okButton);
-        this.os((Image)ImageResources2.Image032());
+        this.MessageImage = (Image)ImageResources2.Image032();
         this.Name = StringResources.DecodeString(1878144513);
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = StringResources.DecodeString(1878144537);

@@ -87,7 +87,7 @@ public sealed class PasswordField : FieldBase
 
     private void _OnMaskPassword()
     {
-        PasswordGeneratorForm generatorForm = new PasswordGeneratorForm(DialogMode.Select);
+        PasswordGeneratorForm generatorForm = new PasswordGeneratorForm(SafeWallet.passwordGeneratorMode.pgmFieldAssociated);
         // Only OK replaces the password. Closing the dialog any other way keeps the current one.
         if (generatorForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             _TextBoxPassword.SetPassword(generatorForm.GetPassword());

@@ -3,13 +3,19 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Security.Cryptography;
 using System.Windows.Forms;
+using SafeWallet;
 
-public sealed class PasswordGeneratorForm : BaseForm2
+public sealed class PasswordGeneratorForm : SafeWalletControls.SafeWalletBaseDialog
 {
     #region Default Instance
     public string GetPassword()
     {
         return txtPass.Text;
+    }
+
+    public string Result
+    {
+        get { return GetPassword(); }
     }
     #endregion
     #region Core Responsibilities
@@ -21,7 +27,7 @@ public sealed class PasswordGeneratorForm : BaseForm2
 
         string pswd_to_generate = string.Empty;
 
-        int pswd_length = SettingsManager.Current().PGPswdLength;
+        int pswd_length = CSettings.Get.PGPswdLength;
 
         // One random byte per character. The length comes from settings, which the track bar keeps
         // within 2 to 32.
@@ -47,20 +53,20 @@ public sealed class PasswordGeneratorForm : BaseForm2
     {
         string any_valid_chars = string.Empty;
 
-        any_valid_chars += SettingsManager.Current().PGIncludeUpperCaseLetters == 1
+        any_valid_chars += CSettings.Get.PGIncludeUpperCaseLetters == 1
                                ? "ABCDEFGHIJKLMNOPQRSTUVWXYZ"
                                : "";
 
-        any_valid_chars += SettingsManager.Current().PGIncludeLowerCaseLetters == 1
+        any_valid_chars += CSettings.Get.PGIncludeLowerCaseLetters == 1
                                ? "abcdefghijklmnopqrstuvwxyz"
                                : "";
 
-        any_valid_chars += SettingsManager.Current().PGIncludeDigits == 1
+        any_valid_chars += CSettings.Get.PGIncludeDigits == 1
                                ? "8364951027"
                                : "";
 
-        any_valid_chars += SettingsManager.Current().PGIncludeSpecialChars == 1
-                               ? SettingsManager.Current().PGSpecialChars
+        any_valid_chars += CSettings.Get.PGIncludeSpecialChars == 1
+                               ? CSettings.Get.PGSpecialChars
                                : "";
 
 
@@ -71,7 +77,7 @@ public sealed class PasswordGeneratorForm : BaseForm2
     {
         string any_valid_chars = GetValidChars();
 
-        int pswd_length = SettingsManager.Current().PGPswdLength;
+        int pswd_length = CSettings.Get.PGPswdLength;
 
         // The current password stays when the mouse dialog is not confirmed with OK.
         string cur_pswd = txtPass.Text;
@@ -135,7 +141,7 @@ public sealed class PasswordGeneratorForm : BaseForm2
     {
         if (string.IsNullOrEmpty(GetValidChars()))
         {
-            MessageBoxHelper.Show("Cannot generate a password without any valid characters.", "Cannot generate a password without any valid characters.", "Select at least one set of valid characters.", MessageBoxButtons.OK);
+            DorviFen.LORRETRAMessageBox.Show("Cannot generate a password without any valid characters.", "Cannot generate a password without any valid characters.", "Select at least one set of valid characters.", MessageBoxButtons.OK);
 
             return;
         }
@@ -173,13 +179,13 @@ public sealed class PasswordGeneratorForm : BaseForm2
 
     private void cb_up_CheckedChanged(object sender, EventArgs e)
     {
-        SettingsManager.Current().PGIncludeUpperCaseLetters = cb_up.Checked ? 1 : 0;
+        CSettings.Get.PGIncludeUpperCaseLetters = cb_up.Checked ? 1 : 0;
 
         // The flag is written before the check so GetValidChars sees the new choice. Re-checking
         // the box re-enters this handler and stores 1 again.
-        if (SettingsManager.Current().PGIncludeUpperCaseLetters == 0 && GetValidChars().Length == 0)
+        if (CSettings.Get.PGIncludeUpperCaseLetters == 0 && GetValidChars().Length == 0)
         {
-            MessageBoxHelper.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
+            DorviFen.LORRETRAMessageBox.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
 
             cb_up.Checked = true;
         }
@@ -187,11 +193,11 @@ public sealed class PasswordGeneratorForm : BaseForm2
 
     private void cb_low_CheckedChanged(object sender, EventArgs e)
     {
-        SettingsManager.Current().PGIncludeLowerCaseLetters = cb_low.Checked ? 1 : 0;
+        CSettings.Get.PGIncludeLowerCaseLetters = cb_low.Checked ? 1 : 0;
 
-        if (SettingsManager.Current().PGIncludeLowerCaseLetters == 0 && GetValidChars().Length == 0)
+        if (CSettings.Get.PGIncludeLowerCaseLetters == 0 && GetValidChars().Length == 0)
         {
-            MessageBoxHelper.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
+            DorviFen.LORRETRAMessageBox.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
 
             cb_low.Checked = true;
         }
@@ -199,11 +205,11 @@ public sealed class PasswordGeneratorForm : BaseForm2
 
     private void cb_digs_CheckedChanged(object sender, EventArgs e)
     {
-        SettingsManager.Current().PGIncludeDigits = cb_digs.Checked ? 1 : 0;
+        CSettings.Get.PGIncludeDigits = cb_digs.Checked ? 1 : 0;
 
-        if (SettingsManager.Current().PGIncludeDigits == 0 && GetValidChars().Length == 0)
+        if (CSettings.Get.PGIncludeDigits == 0 && GetValidChars().Length == 0)
         {
-            MessageBoxHelper.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
+            DorviFen.LORRETRAMessageBox.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
 
             cb_digs.Checked = true;
         }
@@ -214,11 +220,11 @@ public sealed class PasswordGeneratorForm : BaseForm2
         // The special character box is editable only while that set is included.
         txtChars.Enabled = cb_spec.Checked;
 
-        SettingsManager.Current().PGIncludeSpecialChars = cb_spec.Checked ? 1 : 0;
+        CSettings.Get.PGIncludeSpecialChars = cb_spec.Checked ? 1 : 0;
 
-        if (SettingsManager.Current().PGIncludeSpecialChars == 0 && GetValidChars().Length == 0)
+        if (CSettings.Get.PGIncludeSpecialChars == 0 && GetValidChars().Length == 0)
         {
-            MessageBoxHelper.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
+            DorviFen.LORRETRAMessageBox.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
 
             cb_spec.Checked = true;
         }
@@ -228,18 +234,18 @@ public sealed class PasswordGeneratorForm : BaseForm2
     {
         lblLength.Text = trackBar.Value.ToString();
 
-        SettingsManager.Current().PGPswdLength = trackBar.Value;
+        CSettings.Get.PGPswdLength = trackBar.Value;
     }
 
     private void txtChars_TextChanged(object sender, EventArgs e)
     {
-        string old_special_chars = SettingsManager.Current().PGSpecialChars;
+        string old_special_chars = CSettings.Get.PGSpecialChars;
 
-        SettingsManager.Current().PGSpecialChars = txtChars.Text;
+        CSettings.Get.PGSpecialChars = txtChars.Text;
 
         if (GetValidChars().Length == 0)
         {
-            MessageBoxHelper.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
+            DorviFen.LORRETRAMessageBox.Show("At least one character set must be selected!", "At least one character set must be selected!", "You cannot generate a password with no character set selected.", MessageBoxButtons.OK);
 
             // Restoring the text re-enters this handler, which writes the old characters back to
             // settings.
@@ -249,7 +255,7 @@ public sealed class PasswordGeneratorForm : BaseForm2
     }
     #endregion
     #region Construct/Destruct
-    public PasswordGeneratorForm(DialogMode mode)
+    public PasswordGeneratorForm(passwordGeneratorMode mode)
     {
         InitializeComponent();
 
@@ -259,27 +265,27 @@ public sealed class PasswordGeneratorForm : BaseForm2
 
         // Each assignment that changes a box raises its handler, which writes the same flag back
         // to settings.
-        cb_up.Checked = SettingsManager.Current().PGIncludeUpperCaseLetters == 1;
-        cb_low.Checked = SettingsManager.Current().PGIncludeLowerCaseLetters == 1;
-        cb_digs.Checked = SettingsManager.Current().PGIncludeDigits == 1;
-        cb_spec.Checked = SettingsManager.Current().PGIncludeSpecialChars == 1;
+        cb_up.Checked = CSettings.Get.PGIncludeUpperCaseLetters == 1;
+        cb_low.Checked = CSettings.Get.PGIncludeLowerCaseLetters == 1;
+        cb_digs.Checked = CSettings.Get.PGIncludeDigits == 1;
+        cb_spec.Checked = CSettings.Get.PGIncludeSpecialChars == 1;
 
         // TrackBar.Value throws if the saved length falls outside 2 to 32. A change also updates
         // lblLength through trackBar_ValueChanged.
-        trackBar.Value = SettingsManager.Current().PGPswdLength;
+        trackBar.Value = CSettings.Get.PGPswdLength;
 
-        txtChars.Text = SettingsManager.Current().PGSpecialChars;
+        txtChars.Text = CSettings.Get.PGSpecialChars;
 
         switch (mode)
         {
-            case DialogMode.Generate:
+            case passwordGeneratorMode.pgmStandaloneUtility:
                 // In Generate mode Copy moves into Insert's slot, and Change takes Copy's old
                 // position.
                 btnCopy.Location = new Point(btnOK.Left, btnOK.Top);
                 btn_change_pswd.Visible = true;
                 btnOK.Visible = false;
                 break;
-            case DialogMode.Insert:
+            case passwordGeneratorMode.pgmFieldAssociated:
                 btn_change_pswd.Visible = false;
                 btnOK.Visible = true;
                 break;
@@ -538,7 +544,7 @@ public sealed class PasswordGeneratorForm : BaseForm2
         this.AutoScaleDimensions = new SizeF(96F, 96F);
         this.AutoScaleMode = AutoScaleMode.Dpi;
         this.AutoSize = true;
-        os("Password Generator");
+        Caption = "Password Generator";
         this.ClientSize = new Size(495, 392);
         this.Controls.Add(lblLength);
         this.Controls.Add(cmbEnd);
@@ -561,7 +567,6 @@ public sealed class PasswordGeneratorForm : BaseForm2
         this.Controls.Add(btnOK);
         this.Location = new Point(0, 0);
         this.MaximumSize = new Size(1000, 1000);
-        os(ImageResources2.Image042());
         this.Name = "PasswordGenerator";
         this.SizeGripStyle = SizeGripStyle.Hide;
         this.Text = "Password Generator";

@@ -84,7 +84,7 @@ public sealed class PathSanitizer : ITextCodec
 	/// </summary>
 	public string Decode(string path)
 	{
-		path = this.BuildPath(path);
+		path = this.Encode(path);
 		if (path.Length > 0)
 		{
 			while (path.EndsWith(@"\"))
@@ -100,7 +100,7 @@ public sealed class PathSanitizer : ITextCodec
 	/// <summary>
 	/// Null yields an empty string and skips the base path.
 	/// </summary>
-	public string BuildPath(string path)
+	public string Encode(string path)
 	{
 		if (path != null)
 		{

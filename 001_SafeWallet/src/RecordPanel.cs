@@ -226,7 +226,7 @@ internal sealed class RecordPanel : ContentPanel
     public void ShowRecord(SecureContainer nmcat, Card item, ImageList stockimages, bool isAuthorized)
     {
         // Suspend redrawing while the fields are rebuilt
-        NativeMethods.SendMessage((int)this.Handle, 11u, 0, 0);
+        SafeWallet.CImportFunctions.SendMessage((int)this.Handle, 11u, 0, 0);
 
         // item must not be null, since its title, icon and fields are read below.
         currentRecord = item;          // current record is set
@@ -236,9 +236,9 @@ internal sealed class RecordPanel : ContentPanel
         fieldsPanel.Controls.Clear();
         fieldsPanel.SuspendLayout();
         
-        recordTitle = item.ro();
-        recordIcon = stockimages.Images[item.dqo()];
-        showLockIcon = item.ebj();
+        recordTitle = item.Caption;
+        recordIcon = stockimages.Images[item.IconIndex];
+        showLockIcon = item.FavoriteCard;
 
         // populate fields            
         if (item is CredentialCard) 
@@ -247,12 +247,12 @@ internal sealed class RecordPanel : ContentPanel
             AddCredentialFields((CredentialCard)item);
         }
 
-        foreach (BaseDataField fr in item.crq()) 
+        foreach (BaseDataField fr in CardFields.Get(item)) 
         {
             // Display non-empty field only or always for 'edit fields' window
             if (isAuthorized || !string.IsNullOrEmpty(fr.GetText()))
             {
-                AddField(fr, isAuthorized ? FieldBase.FieldMode.Editable : FieldBase.FieldMode.ReadOnly);
+                AddField(fr, isAuthorized ? FieldBase.FieldMode.Edit : FieldBase.FieldMode.View);
             }
         }
 
@@ -274,7 +274,7 @@ internal sealed class RecordPanel : ContentPanel
             emptyLabel.Visible = false;
             // Turns redrawing back on, or the page stays frozen. Refresh then paints what was
             // skipped in the meantime.
-            NativeMethods.SendMessage((int)this.Handle, 11u, 1, 0);
+            SafeWallet.CImportFunctions.SendMessage((int)this.Handle, 11u, 1, 0);
             Refresh();
         }
     }
@@ -282,24 +282,24 @@ internal sealed class RecordPanel : ContentPanel
     private void AddCredentialFields(CredentialCard ici)
     {
         BaseDataField section1 = new TextField();
-        section1.ro(StringResources.DecodeString(1878211722));
-        section1.SetText(ici.csg());
-        AddField(section1, FieldBase.FieldMode.ReadOnly);
+        section1.SetName(StringResources.DecodeString(1878211722));
+        section1.SetText(ici.GetLogin());
+        AddField(section1, FieldBase.FieldMode.View);
 
         BaseDataField section2 = new TextField();
-        section2.ro(StringResources.DecodeString(1878211769));
-        section2.SetText(ici.csh());
-        AddField(section2, FieldBase.FieldMode.ReadOnly);
+        section2.SetName(StringResources.DecodeString(1878211769));
+        section2.SetText(ici.GetPassword());
+        AddField(section2, FieldBase.FieldMode.View);
 
         BaseDataField section3 = new TextField();
-        section3.ro(StringResources.DecodeString(1878211763));
-        section3.SetText(ici.csi());
-        AddField(section3, FieldBase.FieldMode.ReadOnly);
+        section3.SetName(StringResources.DecodeString(1878211763));
+        section3.SetText(ici.GetWebAddress());
+        AddField(section3, FieldBase.FieldMode.View);
         
         BaseDataField section4 = new PasswordRule();
-        section4.ro(StringResources.DecodeString(1878199078));
-        section4.SetText(ici.csj());
-        AddField(section4, FieldBase.FieldMode.ReadOnly);
+        section4.SetName(StringResources.DecodeString(1878199078));
+        section4.SetText(ici.GetNote());
+        AddField(section4, FieldBase.FieldMode.View);
     }
 
     //
@@ -361,7 +361,7 @@ internal sealed class RecordPanel : ContentPanel
             }
 
             // Any left click counts as use, even when copying fails.
-            currentRecord.crq(System.DateTime.UtcNow); // Stamp as accessed
+            currentContainer.UpdateRecentlyUsedFolder(currentRecord); // Stamp as accessed
             if (this.recordSelected != null)
                 this.recordSelected(currentRecord);
             return;
@@ -377,7 +377,7 @@ internal sealed class RecordPanel : ContentPanel
                 divPassword.RevealPassword();
                 ShowStatus(StringResources.DecodeString(1878244973));
 
-                currentRecord.crq(System.DateTime.UtcNow); // Stamp as accessed
+                currentContainer.UpdateRecentlyUsedFolder(currentRecord); // Stamp as accessed
                 if (this.recordSelected != null)
                     this.recordSelected(currentRecord);
             }

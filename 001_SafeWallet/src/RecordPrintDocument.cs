@@ -85,7 +85,7 @@ internal sealed class RecordPrintDocument : PrintDocument
         Int32 linesFilled, charsFitted;
 
         // Print Item title bold
-        string titleBit = m_title + StringResources.DecodeString(1878251815) + m_item.ro();
+        string titleBit = m_title + StringResources.DecodeString(1878251815) + m_item.Caption;
         string lineBit;
         // The title prints only while no field has been read; m_fieldNumber becomes non-zero in
         // the field loop.
@@ -112,16 +112,16 @@ internal sealed class RecordPrintDocument : PrintDocument
         // Width of the right column
         Single rtColumn;
 
-        foreach (BaseDataField field in m_item.crq())
+        foreach (BaseDataField field in CardFields.Get(m_item))
         {
             // Increment fieldNumber to suppress titleBit printing
             m_fieldNumber++;
             m_charNumber = 0;
             rtColumn = 0;    // Will be set > 0 when lineBit fits in one line
 
-            while (m_charNumber < field.ro().Length)
+            while (m_charNumber < field.GetName().Length)
             {
-                lineBit = field.ro().Substring(m_charNumber);
+                lineBit = field.GetName().Substring(m_charNumber);
                 while (lineBit.Length > 0 && lineBit[0] == ' ')
                 {
                     lineBit = lineBit.Substring(1);

@@ -431,7 +431,7 @@ public sealed partial class RegistrationForm : BaseForm2
 		// 
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-		this.SetHeader("About SafeWallet");
+		this.Caption = "About SafeWallet";
 		this.ClientSize = new System.Drawing.Size(506, 307);
 		this.Controls.Add(this.HelpButton);
 		this.Controls.Add(this.linkLabelLicense);
@@ -439,7 +439,7 @@ public sealed partial class RegistrationForm : BaseForm2
 		this.Controls.Add(this.regNowPanel);
 		this.Controls.Add(this.panelAbout);
 		this.Location = new System.Drawing.Point(0, 0);
-		this.SetHeader(ImageResources2.Image050());
+		this.MessageImage = ImageResources2.Image050();
 		this.Name = "AboutDlg";
 		this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 		this.Text = "About SafeWallet";

@@ -28,8 +28,8 @@ public sealed class ConfirmDialog : Form
 	{
 		this.InitializeComponent();
 		// Replaces the design-time placeholder text set in InitializeComponent.
-		this.strengthLabel.Text = container.ro();
-		this.proposedPasswordLabel.Text = container.GetChecksum();
+		this.strengthLabel.Text = container.Caption;
+		this.proposedPasswordLabel.Text = container.RootFileName;
 	}
 	private void ContinueButton_Click(object sender, System.EventArgs e)
 	{
@@ -160,9 +160,9 @@ public sealed class MessageDialog : BaseForm2
 		this.InitializeComponent();
 		this.Text = title;
 		this.defaultButton = defaultChoice;
-		this.os(header);
+		this.Caption = header;
 		this.messageText = message;
-		this.os(System.Drawing.Image.FromStream(this.GetType().Assembly.GetManifestResourceStream("image_safewallet_customform_warning.png")));
+		this.MessageImage = System.Drawing.Image.FromStream(this.GetType().Assembly.GetManifestResourceStream("image_safewallet_customform_warning.png"));
 		switch (buttons)
 		{
 		// Only OK returns early. Other MessageBoxButtons values besides OKCancel and YesNo leave
@@ -308,9 +308,9 @@ internal sealed class NativeApi
 	public delegate int IntStringPtrFunc(int p0, [MarshalAs(UnmanagedType.LPWStr)] string p1, System.IntPtr p2);
 	public delegate int IntPtrFunc(int p0, System.IntPtr p1);
 	public delegate int IntPairFunc(int p0, int p1);
-	public delegate int IntIntHandleFunc(int p0, int p1, NativeInterop.NativeHandle p2);
+	public delegate int IntIntHandleFunc(int p0, int p1, NativeInterop.DeviceNotifyCallbackDelegate p2);
 	public delegate int IntTwoStringFunc(int p0, [MarshalAs(UnmanagedType.LPWStr)] string p1, [MarshalAs(UnmanagedType.LPWStr)] string p2);
-	public delegate int IntMultiArgFunc(int p0, int p1, int p2, NativeInterop.NativeBuffer p3, ref int p4, ref System.IntPtr p5);
+	public delegate int IntMultiArgFunc(int p0, int p1, int p2, System.IntPtr p3, ref int p4, ref System.IntPtr p5);
 	public delegate int IntRefPtrFunc(int p0, ref System.IntPtr p1);
 	public delegate int IntStringsFunc(int p0, int p1, [MarshalAs(UnmanagedType.LPWStr)] string p2, [MarshalAs(UnmanagedType.LPWStr)] string p3, [MarshalAs(UnmanagedType.LPWStr)] string p4);
 	public delegate int IntStringRefPtrFunc(int p0, [MarshalAs(UnmanagedType.LPWStr)] string p1, int p2, ref System.IntPtr p3);

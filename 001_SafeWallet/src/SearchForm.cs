@@ -47,8 +47,8 @@ public sealed class SearchForm : BaseForm2
 		mainForm = owner;
 		search = cardSearch;
 		InitializeComponent();
-		searchTextBox.Text = search.GetSearchText();
-		resultsListView.SetMessage(StringResources.DecodeString(1878136123));
+		searchTextBox.Text = search.Query;
+		resultsListView.SetNoItemsLabel(StringResources.DecodeString(1878136123));
 		resultsListView.SmallImageList = images;
 		// SearchState is a shared bit set with bits 1, 2, 4, 8 and 16, one per checkbox. Each
 		// handler below changes only its own bit.
@@ -154,23 +154,23 @@ public sealed class SearchForm : BaseForm2
 
 	private void OnSearchClick(object sender, EventArgs e)
 	{
-		resultsListView.ClearItems();
-		search.Search(searchTextBox.Text);
+		resultsListView.ItemsClear();
+		search.Search(searchTextBox.Text, null);
 		ShowResults();
 	}
 
 	private void ShowResults()
 	{
 		// The result matching the search's current card is selected and scrolled into view.
-		Card current = search.GetCurrent();
+		Card current = search.GetSelectedCard();
 		int selectedIndex = -1;
-		foreach (ProfileReference item in search.results)
+		foreach (SafeWallet.CSearchResultItem item in search.m_SearchResults)
 		{
-			ListViewItem listViewItem = new ListViewItem(item.GetProfile().ro(), item.GetProfile().dqo());
-			listViewItem.SubItems.Add(item.GetLabel());
-			listViewItem.Tag = item.GetProfile();
-			ListViewItem insertedItem = resultsListView.InsertItem(listViewItem, resultsListView.Items.Count);
-			if (current == item.GetProfile())
+			ListViewItem listViewItem = new ListViewItem(item.Card.Caption, item.Card.IconIndex);
+			listViewItem.SubItems.Add(item.Path);
+			listViewItem.Tag = item.Card;
+			ListViewItem insertedItem = resultsListView.ItemsAdd(listViewItem, resultsListView.Items.Count);
+			if (current == item.Card)
 			{
 				insertedItem.Selected = true;
 				insertedItem.Focused = true;
@@ -184,7 +184,7 @@ public sealed class SearchForm : BaseForm2
 		// The no-results message is shown only when the list is empty.
 		if (resultsListView.Items.Count == 0)
 		{
-			resultsListView.SetMessage(StringResources.DecodeString(1878136101));
+			resultsListView.SetNoItemsLabel(StringResources.DecodeString(1878136101));
 		}
 	}
 
@@ -207,8 +207,8 @@ public sealed class SearchForm : BaseForm2
 		{
 			// Tag holds the profile stored in ShowResults.
 			Card card = (Card)resultsListView.SelectedItems[0].Tag;
-			mainForm.SelectCardInTree(card);
-			search.SetCurrent(card);
+			mainForm.SelectCardItem(card);
+			search.SetSelectedCard(card);
 			// Only the setting value 1 closes the window after jumping to the card.
 			if (SettingsManager.Current().AutoCloseSearchResults == 1)
 			{
@@ -219,7 +219,7 @@ public sealed class SearchForm : BaseForm2
 
 	private void OnFormClosed(object sender, FormClosedEventArgs e)
 	{
-		resultsListView.ClearItems();
+		resultsListView.ItemsClear();
 		instance = null;
 	}
 
@@ -368,7 +368,7 @@ public sealed class SearchForm : BaseForm2
 		labelColumn.Width = 120;
 		AutoScaleDimensions = new SizeF(96f, 96f);
 		AutoScaleMode = AutoScaleMode.Dpi;
-		os(StringResources.DecodeString(1878135661));
+		Caption = StringResources.DecodeString(1878135661);
 		ClientSize = new Size(434, 491);
 		base.Controls.Add(closeButton);
 		base.Controls.Add(firstOptionCheckBox);

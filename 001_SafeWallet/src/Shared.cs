@@ -30,7 +30,7 @@ sealed class EncryptedFileStore : SyncProviderBase
 		int fileID = 0;
 		int mode = 1;
 		int audit = 0;
-		int result = bindings.Status(filePath, ref mode, ref fileID, ref audit);
+		int result = bindings.CONAOpenFS(filePath, ref mode, ref fileID, ref audit);
 		if (result != 0) {
 			ErrorReporter2.ShowError(13);
 			return null;
@@ -40,12 +40,12 @@ sealed class EncryptedFileStore : SyncProviderBase
 		// currentDirectory keeps the folder that opened. Reads and saves use it, so PushEntries
 		// writes wherever the last fetch landed, or to the empty name before any fetch.
 		currentDirectory = primaryFolder;
-		result = bindings.Header(fileID, entry, ref directoryID, primaryFolder);
+		result = bindings.CONAFindBegin(fileID, entry, ref directoryID, primaryFolder);
 		// This status from the primary folder triggers the fallback. The same status from the
 		// fallback ends with error 14.
 		if (result == -2142240767) {
 			currentDirectory = fallbackFolder;
-			result = bindings.Header(fileID, entry, ref directoryID, fallbackFolder);
+			result = bindings.CONAFindBegin(fileID, entry, ref directoryID, fallbackFolder);
 			if (result == -2142240767) {
 				currentDirectory = String.Empty;
 				ErrorReporter2.ShowError(14);
@@ -62,12 +62,12 @@ sealed class EncryptedFileStore : SyncProviderBase
 		if (ReadEntries(directoryID, localContainers, containerSuffix, fileID) == false) {
 			return null;
 		}
-		result = bindings.Step(directoryID);
+		result = bindings.CONAFindEnd(directoryID);
 		if (result != 0) {
 			ErrorReporter2.ShowError(16);
 			return null;
 		}
-		result = bindings.QueryInfo(fileID);
+		result = bindings.CONACloseFS(fileID);
 		if (result != 0) {
 			ErrorReporter2.ShowError(17);
 			return null;
@@ -80,24 +80,24 @@ sealed class EncryptedFileStore : SyncProviderBase
 	/// </summary>
 	public bool ReadEntries(int directoryID, Dictionary<String, SecureContainer> localContainers, String find, int fileID)
 	{
-		IntPtr attributes = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeInterop.NativeFileRecord)));
-		int dirRetrieveResult = bindings.UserData(directoryID, attributes);
+		IntPtr attributes = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeInterop.CONAPI_FILE_INFO)));
+		int dirRetrieveResult = bindings.CONAFindNextFile(directoryID, attributes);
 		while (dirRetrieveResult == 0) {
-			NativeInterop.NativeFileRecord fileAttributes = (NativeInterop.NativeFileRecord)Marshal.PtrToStructure(attributes, typeof(NativeInterop.NativeFileRecord));
+			NativeInterop.CONAPI_FILE_INFO fileAttributes = (NativeInterop.CONAPI_FILE_INFO)Marshal.PtrToStructure(attributes, typeof(NativeInterop.CONAPI_FILE_INFO));
 			// The match ignores case and uses the current culture.
-			if (fileAttributes.fileName.EndsWith(StringResources.DecodeString(1878198009) + find, true, null)) {
+			if (fileAttributes.pstrName.EndsWith(StringResources.DecodeString(1878198009) + find, true, null)) {
 				SecureContainer data = ReadContainer(fileAttributes, attributes, fileID);
 				if (data != null) {
 					// Dictionary.Add throws on a repeated id.
-					localContainers.Add(data.GetHeader().GetId().ToString(StringResources.DecodeString(1878200918)), data);
+					localContainers.Add(data.RootGUID.ToString(StringResources.DecodeString(1878200918)), data);
 				}
 			}
-			dirRetrieveResult = bindings.Free(attributes);
+			dirRetrieveResult = bindings.CONAFreeFileInfoStructure(attributes);
 			if (dirRetrieveResult != 0) {
 				ErrorReporter2.ShowError(18);
 				return false;
 			}
-			dirRetrieveResult = bindings.UserData(directoryID, attributes);
+			dirRetrieveResult = bindings.CONAFindNextFile(directoryID, attributes);
 		}
 		// The loop stops at the first nonzero status. Only this status, or 0, counts as a normal
 		// end of the listing.
@@ -108,24 +108,24 @@ sealed class EncryptedFileStore : SyncProviderBase
 		Marshal.FreeHGlobal(attributes);
 		return true;
 	}
-	private SecureContainer ReadContainer(NativeInterop.NativeFileRecord attributes, IntPtr attribs, int fileID)
+	private SecureContainer ReadContainer(NativeInterop.CONAPI_FILE_INFO attributes, IntPtr attribs, int fileID)
 	{
-		IntPtr bufferPtr = Marshal.AllocHGlobal(Marshal.SizeOf((Object)attributes.dataSize));
-		int result = bindings.Buffer(fileID, attribs, ref bufferPtr, attributes.dataSize, currentDirectory);
+		IntPtr bufferPtr = Marshal.AllocHGlobal(Marshal.SizeOf((Object)attributes.iFileSize));
+		int result = bindings.CONAReadFile(fileID, attribs, ref bufferPtr, attributes.iFileSize, currentDirectory);
 		if (result != 0) {
 			ErrorReporter2.ShowError(20);
 			return null;
 		}
-		byte[] array = new byte[attributes.dataSize];
-		Marshal.Copy(bufferPtr, array, 0, attributes.dataSize);
+		byte[] array = new byte[attributes.iFileSize];
+		Marshal.Copy(bufferPtr, array, 0, attributes.iFileSize);
 		Marshal.FreeHGlobal(bufferPtr);
 		MemoryStream stream = new MemoryStream();
-		stream.Write(array, 0, attributes.dataSize);
+		stream.Write(array, 0, attributes.iFileSize);
 		// Rewound so LoadFromMemory reads from the first byte.
 		stream.Position = 0;
-		SecureContainer container = new SecureContainer(SecureContainer.GroupKind.botVaultFile);
-		ResultCode error = container.LoadFromMemory(stream);
-		if (error != ResultCode.botNone) {
+		SecureContainer container;
+		ResultCode error = CDataManager.GetDataManager().LoadWalletStructureFromMemory(stream, out container, SecureContainer.EWalletType.wtSyncedWallet);
+		if (error != ResultCode.aeNoError) {
 			ErrorReporter2.ShowError(21);
 			return null;
 		}
@@ -136,7 +136,7 @@ sealed class EncryptedFileStore : SyncProviderBase
 		int fileID = 0;
 		int mode = 1;
 		int audit = 0;
-		int result = bindings.Status(filePath, ref mode, ref fileID, ref audit);
+		int result = bindings.CONAOpenFS(filePath, ref mode, ref fileID, ref audit);
 		if (result != 0) {
 			ErrorReporter2.ShowError(22);
 			return false;
@@ -146,7 +146,7 @@ sealed class EncryptedFileStore : SyncProviderBase
 		foreach (SecureContainer entry in localContainers.Values) {
 			SaveContainer(fileID, entry);
 		}
-		result = bindings.QueryInfo(fileID);
+		result = bindings.CONACloseFS(fileID);
 		if (result != 0) {
 			ErrorReporter2.ShowError(23);
 			return false;
@@ -158,7 +158,7 @@ sealed class EncryptedFileStore : SyncProviderBase
 		MemoryStream stream = new MemoryStream();
 		int length = 0;
 		// TrySaveToBuffer may replace the stream through the ref argument.
-		bool success = container.TrySaveToBuffer(ref stream, out length);
+		bool success = CDataManager.GetDataManager().SaveWalletToMemory(container, ref stream, out length);
 		stream.Position = 0;
 		if (!success) {
 			ErrorReporter2.ShowError(24);
@@ -166,30 +166,30 @@ sealed class EncryptedFileStore : SyncProviderBase
 		}
 		// The marker is set before and after the entry is written. This status is accepted
 		// alongside 0 here and for Search.
-		int result = bindings.SetOption(fileID, GetMarkerName(container), currentDirectory);
+		int result = bindings.CONADeleteFile(fileID, GetMarkerName(container), currentDirectory);
 		if (result != 0 && result != -2143289340) {
 			ErrorReporter2.ShowError(25);
 			return false;
 		}
-		result = bindings.Search(fileID, GetEntryName(container), GetMarkerName(container), currentDirectory);
+		result = bindings.CONARenameFile(fileID, GetEntryName(container), GetMarkerName(container), currentDirectory);
 		if (result != 0 && result != -2143289340) {
 			ErrorReporter2.ShowError(26);
 			return false;
 		}
-		IntPtr attributesPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeInterop.NativeFileRecord)));
-		NativeInterop.NativeFileRecord attributes;
-		attributes = default(NativeInterop.NativeFileRecord);
-		attributes.dataSize = stream.GetBuffer().Length;
-		attributes.fileName = GetEntryName(container);
+		IntPtr attributesPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeInterop.CONAPI_FILE_INFO)));
+		NativeInterop.CONAPI_FILE_INFO attributes;
+		attributes = default(NativeInterop.CONAPI_FILE_INFO);
+		attributes.iFileSize = stream.GetBuffer().Length;
+		attributes.pstrName = GetEntryName(container);
 		Marshal.StructureToPtr(attributes, attributesPtr, false);
-		IntPtr bufferPtr = Marshal.AllocHGlobal(attributes.dataSize);
-		Marshal.Copy(stream.GetBuffer(), 0, bufferPtr, attributes.dataSize);
-		result = bindings.Path(fileID, attributesPtr, bufferPtr, currentDirectory);
+		IntPtr bufferPtr = Marshal.AllocHGlobal(attributes.iFileSize);
+		Marshal.Copy(stream.GetBuffer(), 0, bufferPtr, attributes.iFileSize);
+		result = bindings.CONAWriteFile(fileID, attributesPtr, bufferPtr, currentDirectory);
 		if (result != 0) {
 			ErrorReporter2.ShowError(27);
 			return false;
 		}
-		result = bindings.SetOption(fileID, GetMarkerName(container), currentDirectory);
+		result = bindings.CONADeleteFile(fileID, GetMarkerName(container), currentDirectory);
 		if (result != 0 && result != -2143289340) {
 			ErrorReporter2.ShowError(28);
 			return false;
@@ -202,11 +202,11 @@ sealed class EncryptedFileStore : SyncProviderBase
 	/// </summary>
 	private String GetEntryName(SecureContainer container)
 	{
-		return container.GetHeader().GetId().ToString(StringResources.DecodeString(1878200918)) + StringResources.DecodeString(1878198009) + containerSuffix;
+		return container.RootGUID.ToString(StringResources.DecodeString(1878200918)) + StringResources.DecodeString(1878198009) + containerSuffix;
 	}
 	private String GetMarkerName(SecureContainer container)
 	{
-		return container.GetHeader().GetId().ToString(StringResources.DecodeString(1878200918)) + StringResources.DecodeString(1878218473);
+		return container.RootGUID.ToString(StringResources.DecodeString(1878200918)) + StringResources.DecodeString(1878218473);
 	}
 }
 /// <summary>

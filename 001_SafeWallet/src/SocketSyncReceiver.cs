@@ -51,17 +51,17 @@ internal sealed class SocketSyncReceiver : SyncProviderBase
 			MemoryStream msPackage = ReceivePackage(nPackageSize);
 			if (msPackage == null) { return null; }
 
-			SecureContainer dbThis = new SecureContainer(SecureContainer.GroupKind.Standard);
-			ResultCode eResult = dbThis.LoadFromMemory(msPackage);
-			if (eResult != ResultCode.OK) { return null; }
+			SecureContainer dbThis;
+			ResultCode eResult = CDataManager.GetDataManager().LoadWalletStructureFromMemory(msPackage, out dbThis, SecureContainer.EWalletType.wtSyncedWallet);
+			if (eResult != ResultCode.aeNoError) { return null; }
 
-			if (m_dbsReceived.ContainsKey(dbThis.GetHeader().GetId().ToString("B")))
+			if (m_dbsReceived.ContainsKey(dbThis.RootGUID.ToString("B")))
 			{
 				MessageBoxHelper.Show(StringResources.DecodeString(1878207772), StringResources.DecodeString(1878207772), StringResources.DecodeString(1878207802), MessageBoxButtons.OK);
 			}
 			else
 			{
-				m_dbsReceived.Add(dbThis.GetHeader().GetId().ToString("B"), dbThis);
+				m_dbsReceived.Add(dbThis.RootGUID.ToString("B"), dbThis);
 			}
 		}
 
@@ -78,7 +78,7 @@ internal sealed class SocketSyncReceiver : SyncProviderBase
 
 		foreach (SecureContainer dbCurrent in p_dictClient.Values)
 		{
-			m_dbsReceived.Remove(dbCurrent.GetHeader().GetId().ToString("B"));
+			m_dbsReceived.Remove(dbCurrent.RootGUID.ToString("B"));
 		}
 
 		buffer = BitConverter.GetBytes((long)(p_dictClient.Count + m_dbsReceived.Count));
@@ -125,7 +125,7 @@ internal sealed class SocketSyncReceiver : SyncProviderBase
 	{
 		MemoryStream msCurrent = new MemoryStream();
 		int dwSize = 0;
-		bool bSuccess = p_dbCurrent.TrySaveToBuffer(ref msCurrent, out dwSize);
+		bool bSuccess = CDataManager.GetDataManager().SaveWalletToMemory(p_dbCurrent, ref msCurrent, out dwSize);
 		if (bSuccess)
 		{
 			msCurrent.Position = 0;

@@ -67,11 +67,11 @@ internal sealed class SocketSyncSender :
 			nPackageSize = BitConverter.ToInt64(bufferPacketType, 0);
 			MemoryStream msPackage = ReceivePackage(nPackageSize);
 			if (msPackage == null) { return null; }
-			SecureContainer dbThis = new SecureContainer(SecureContainer.GroupKind.Standard);
-			ResultCode eResult = dbThis.LoadFromMemory( msPackage );
-			if (eResult != ResultCode.OK) { return null; }
+			SecureContainer dbThis;
+			ResultCode eResult = CDataManager.GetDataManager().LoadWalletStructureFromMemory(msPackage, out dbThis, SecureContainer.EWalletType.wtSyncedWallet);
+			if (eResult != ResultCode.aeNoError) { return null; }
 
-			m_dbsToRetain.Add(dbThis.GetHeader().GetId().ToString("B"), dbThis);
+			m_dbsToRetain.Add(dbThis.RootGUID.ToString("B"), dbThis);
 		}
 
 		return m_dbsToRetain;
@@ -91,7 +91,7 @@ internal sealed class SocketSyncSender :
 
         foreach (SecureContainer dbCurrent in p_dictClient.Values)
         {
-            m_dbsToRetain.Remove(dbCurrent.GetHeader().GetId().ToString("B"));
+            m_dbsToRetain.Remove(dbCurrent.RootGUID.ToString("B"));
         }
 
         buffer = BitConverter.GetBytes(p_dictClient.Count + m_dbsToRetain.Count);
@@ -134,7 +134,7 @@ internal sealed class SocketSyncSender :
 	{
 		MemoryStream msCurrent = new MemoryStream();
 		Int32 dwSize = 0;
-		bool bSuccess = p_dbCurrent.TrySaveToBuffer(ref msCurrent, out dwSize);
+		bool bSuccess = CDataManager.GetDataManager().SaveWalletToMemory(p_dbCurrent, ref msCurrent, out dwSize);
 		if (bSuccess)
 		{
 			msCurrent.Position = 0;

@@ -20,40 +20,40 @@ sealed class SqliteImporter : ImporterBase
     {
     }
 
-    public override string GetDisplayName()
+    public override string WalletAppName()
     {
         return "PwtxImporter";
     }
 
-    public override string GetDescription()
+    public override string ExportInstructionsTitle()
     {
         return string.Empty;
     }
 
-    public override string GetHelpText()
+    public override string ExportInstructionsLable()
     {
         return string.Empty;
     }
 
-    public override string GetFileExtension()
+    public override string ExportedFileFormatFilter()
     {
         return "Password Safe 3 (.pws)";
     }
-    public override string __naba95ff13ed5f7e77ff8455d()
+    public override string ExportedFileDefaultExt()
     {
         return "Password Safe (.pws)";
     }
 
-    public override bool __n8200208a73bd4f1fabb36c64()
+    public override bool IsImportPage()
     {
         return true;
     }
 
-    public override SecureContainer ImportFile(string strFile, string strTarget, string strName, string strPassword)
+    public override SecureContainer ImportWallet(string strFile, string strTarget, string strName, string strPassword)
     {
         // The container is created before the try. If reading fails part way, it is still sorted,
         // saved and returned with whatever was added before the error.
-        SecureContainer pwStorage = new SecureContainer(strName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, strTarget, Guid.Empty, default(SecureContainer.GroupKind), null, true, 0, true);
+        SecureContainer pwStorage = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, strTarget, Guid.Empty, default(SecureContainer.EWalletType), null, true, 0, true) { Caption = strName };
 
         // The key is derived once and used for every table. A wrong password does not stop the
         // import. It only makes decrypt return null or wrong text, so titles and notes fall back
@@ -80,7 +80,7 @@ sealed class SqliteImporter : ImporterBase
                 // A null uuid column makes this cast throw. The catch below then ends the whole
                 // import, including the shortcuts.
                 Folder entry = readFormA(m_dbConnection, (string) data.Rows[row]["uuid"], key, data.Rows[row]);
-                pwStorage.uy(entry);
+                pwStorage.Add(entry);
             }
 
             // Shortcuts are read after passwords, so top-level folders are added before top-level
@@ -93,9 +93,9 @@ sealed class SqliteImporter : ImporterBase
             for (int row = 0; row < data.Rows.Count; row++)
             {
                 Card entry = readFormS(m_dbConnection,(string)data.Rows[row]["uuid"], key, data.Rows[row]);
-                pwStorage.uy(entry);
+                pwStorage.Add(entry);
             }
-            pwStorage.uy().Sort();
+            pwStorage.ChildObjects.Sort();
             reader.Close();
             m_dbConnection.Close();
         }
@@ -107,10 +107,10 @@ sealed class SqliteImporter : ImporterBase
         }
         // This sort repeats the one inside the try, and it also covers the path where an exception
         // skipped that one.
-        pwStorage.uy().Sort();
+        pwStorage.ChildObjects.Sort();
 
         // The container is saved before it is returned, even when the import stopped on an error.
-        pwStorage.SaveToDisk();
+        CDataManager.GetDataManager().SaveWalletToFile(pwStorage);
 
         return pwStorage;
     }
@@ -168,16 +168,16 @@ sealed class SqliteImporter : ImporterBase
     {
         // The default title and icon 180 are set before the try. A row that fails to read still
         // yields a folder with them.
-        Folder insForm = new Folder(default(SecureContainer.GroupKind));
-        insForm.ro(StringResources.DecodeString(1878231212));
-        insForm.sa(180);
+        Folder insForm = new Folder(default(SecureContainer.EWalletType));
+        insForm.Caption = StringResources.DecodeString(1878231212);
+        insForm.IconIndex = 180;
 
         try
         {
             string Title = decrypt(key, (byte[])dr["title"]);
             if (!string.IsNullOrEmpty(Title))
             {
-                insForm.ro(Title);
+                insForm.Caption = Title;
             }
 
             SQLiteCommand command = new SQLiteCommand(cdb);
@@ -196,7 +196,7 @@ sealed class SqliteImporter : ImporterBase
                     // The history row's own uuid is passed on as the new id. Any history rows
                     // whose entryuuid equals that uuid are nested one level deeper.
                     Folder _insForm = readFormA(cdb, (string)data.Rows[row]["uuid"], key,data.Rows[row]);
-                    insForm.uy(_insForm);
+                    insForm.Add(_insForm);
                 }
             }
 
@@ -213,13 +213,13 @@ sealed class SqliteImporter : ImporterBase
                     // Rows in deletedentries whose entryuuid matches this entry become cards
                     // inside the folder, built the same way as shortcuts.
                     Card _insForm = readFormS(cdb, (string)data.Rows[row]["uuid"], key, data.Rows[row]);
-                    insForm.uy(_insForm);
+                    insForm.Add(_insForm);
                 }
             }
 
             // Children are sorted only when both tables were read without error. After an
             // exception the folder keeps them in the order they were added.
-            insForm.uy().Sort();
+            insForm.ChildObjects.Sort();
         }
         catch (Exception)
         {
@@ -232,9 +232,9 @@ sealed class SqliteImporter : ImporterBase
     {
         // The default title and icon 81 are set before the try, so a failing row still yields a
         // card. 81 is also the value getIconIndex returns when nothing matches.
-        Card insForm = new Card(default(SecureContainer.GroupKind));
-        insForm.ro(StringResources.DecodeString(1878231122));
-        insForm.sa(81);
+        Card insForm = new Card(default(SecureContainer.EWalletType));
+        insForm.Caption = StringResources.DecodeString(1878231122);
+        insForm.IconIndex = 81;
         try
         {
             // A title column may hold DBNull, and that case is checked here. The notes column is
@@ -244,14 +244,14 @@ sealed class SqliteImporter : ImporterBase
                 string Title = decrypt(key, (byte[])dr["title"]);
                 if (!string.IsNullOrEmpty(Title))
                 {
-                    insForm.ro(Title);
+                    insForm.Caption = Title;
                 }
             }
 
             // A DBNull icon_id makes this cast throw. The card then keeps its title, but it gets
             // no group fields or notes.
             string iconID = (string)dr["icon_id"];
-            insForm.sa(getIconIndex(iconID));
+            insForm.IconIndex = getIconIndex(iconID);
 
             SQLiteCommand command = new SQLiteCommand(cdb);
             command.CommandText = @"SELECT * FROM [shortcutgroups]";
@@ -269,7 +269,7 @@ sealed class SqliteImporter : ImporterBase
                     BaseDataField _insGr = readFormG(cdb, (string)data.Rows[row]["groupuuid"], key, data.Rows[row]);
                     if (_insGr != null)
                     {
-                        insForm.crq(_insGr);
+                        CardFields.Add(insForm, _insGr);
                     }
                 }
             }
@@ -279,7 +279,7 @@ sealed class SqliteImporter : ImporterBase
                 string Notes = decrypt(key, (byte[]) dr["notes"]);
                 if (!string.IsNullOrEmpty(Notes))
                 {
-                    insForm.crq(StringResources.DecodeString(1878199014), Notes, ItemKind.botCpNote);
+                    insForm.AddProperty(StringResources.DecodeString(1878199014), Notes, SafeWallet.CFileObject.EFileObjectType.botCpNote);
                 }
             }
         }

@@ -28,7 +28,7 @@ internal abstract class SyncProviderBase
 		WalletStore.Instance().PrimaryHasher.Clear();
 		foreach (SecureContainer dbMerged in m_dictMerged.Values)
 		{
-			WalletStore.Instance().PrimaryHasher.Add(dbMerged.GetHeader().GetId().ToString("B"), StringResources.DecodeString(1878200910));
+			WalletStore.Instance().PrimaryHasher.AddItem(dbMerged.RootGUID.ToString("B"), StringResources.DecodeString(1878200910));
 		}
 
 		return true;
@@ -50,16 +50,16 @@ internal abstract class SyncProviderBase
 		ConfirmDialog2 dlgConfirm;
 		foreach (SecureContainer dbReceived in p_dictReceived.Values)
 		{
-			string strId = dbReceived.GetHeader().GetId().ToString("B");
+			string strId = dbReceived.RootGUID.ToString("B");
 
 			if (!dictLocal.ContainsKey(strId) || !dictLocal[strId].IsExpanded)
 			{
-				if (!WalletStore.Instance().SecondaryHasher.Contains(strId))
+				if (!WalletStore.Instance().SecondaryHasher.InList(strId))
 				{
-					dlgConfirm = new ConfirmDialog2(dbReceived.GetHeader().GetName());
+					dlgConfirm = new ConfirmDialog2(dbReceived.Caption);
 					dlgConfirm.ShowDialog(p_Owner);
 
-					if (dlgConfirm.GetResult() == ConfirmOutcome.Yes)
+					if (dlgConfirm.Result == ConfirmOutcome.snwrSynchronize)
 					{
 						if (dictLocal.ContainsKey(strId))
 						{
@@ -67,8 +67,8 @@ internal abstract class SyncProviderBase
 						}
 						else
 						{
-							dbReceived.SetChecksum(WalletStore.Instance().GetWalletPathById(dbReceived.GetHeader().GetId()));
-							if (dbReceived.SaveToDisk() != ResultCode.OK)
+							dbReceived.RootFileName = WalletStore.Instance().GetWalletPathById(dbReceived.RootGUID);
+							if (!CDataManager.GetDataManager().SaveWalletToFile(dbReceived))
 							{
 								MessageBox.Show(StringResources.DecodeString(1878200902), StringResources.DecodeString(1878200800), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 							}
@@ -78,9 +78,9 @@ internal abstract class SyncProviderBase
 							}
 						}
 					}
-					else if (dlgConfirm.GetResult() == ConfirmOutcome.Never)
+					else if (dlgConfirm.Result == ConfirmOutcome.snwrNeverSynchronize)
 					{
-						WalletStore.Instance().SecondaryHasher.Add(strId, dbReceived.GetHeader().GetName());
+						WalletStore.Instance().SecondaryHasher.AddItem(strId, dbReceived.Caption);
 					}
 				}
 			}
@@ -104,11 +104,10 @@ internal abstract class SyncProviderBase
 				}
 			}
 
-			dbLocal = new SecureContainer(SecureContainer.GroupKind.Standard);
-			eResult = dbLocal.LoadFileWithKey(ceLocal.Title, null, null);
-			if (eResult == ResultCode.OK)
+			eResult = CDataManager.GetDataManager().LoadWalletFromFile(ceLocal.Title, null, false, false, out dbLocal, SecureContainer.EWalletType.wtSyncedWallet, null);
+			if (eResult == ResultCode.aeNoError)
 			{
-				dictResult.Add(dbLocal.GetHeader().GetId().ToString("B"), dbLocal);
+				dictResult.Add(dbLocal.RootGUID.ToString("B"), dbLocal);
 			}
 		}
 
@@ -117,42 +116,42 @@ internal abstract class SyncProviderBase
 
 	private static void MergeWithLocal(IWin32Window p_Owner, Dictionary<string, CredentialEntry> p_dictLocal, Dictionary<string, SecureContainer> p_dictResult, SecureContainer p_dbReceived)
 	{
-		CredentialEntry ceLocal = p_dictLocal[p_dbReceived.GetHeader().GetId().ToString("B")];
-		SecureContainer dbLocal = new SecureContainer(SecureContainer.GroupKind.Standard);
-		ResultCode eResult = dbLocal.LoadFileWithKey(ceLocal.Title, null, null);
+		CredentialEntry ceLocal = p_dictLocal[p_dbReceived.RootGUID.ToString("B")];
+		SecureContainer dbLocal;
+		ResultCode eResult = CDataManager.GetDataManager().LoadWalletFromFile(ceLocal.Title, null, false, false, out dbLocal, SecureContainer.EWalletType.wtSyncedWallet, null);
 
 		SecureContainer dbMerged;
-		if (eResult == ResultCode.OK)
+		if (eResult == ResultCode.aeNoError)
 		{
 			dbMerged = null;
 			MergeContainers(p_Owner, p_dbReceived, dbLocal, out dbMerged);
-			if (dbMerged.SaveToDisk() == ResultCode.OK)
+			if (CDataManager.GetDataManager().SaveWalletToFile(dbMerged))
 			{
-				p_dictResult.Add(dbMerged.GetHeader().GetId().ToString("B"), dbMerged);
+				p_dictResult.Add(dbMerged.RootGUID.ToString("B"), dbMerged);
 			}
 		}
 
-		p_dictLocal.Remove(p_dbReceived.GetHeader().GetId().ToString("B"));
+		p_dictLocal.Remove(p_dbReceived.RootGUID.ToString("B"));
 	}
 
 	private static void MergeContainers(IWin32Window p_Owner, SecureContainer p_dbReceived, SecureContainer p_dbLocal, out SecureContainer p_dbMerged)
 	{
 		p_dbMerged = null;
 
-		bool bKeepLocal = p_dbLocal.GetHeader().IsModified();
+		bool bKeepLocal = p_dbLocal.PswdModifiedSinceLastSync;
 		ConfirmDialog dlgConfirm;
-		if (p_dbLocal.GetHeader().IsModified() && p_dbReceived.GetHeader().IsModified())
+		if (p_dbLocal.PswdModifiedSinceLastSync && p_dbReceived.PswdModifiedSinceLastSync)
 		{
 			dlgConfirm = new ConfirmDialog(p_dbLocal);
 			dlgConfirm.ShowDialog(p_Owner);
-			bKeepLocal = dlgConfirm.Result == ConfirmDialog.ConfirmResult.KeepLocal;
+			bKeepLocal = dlgConfirm.Result == ConfirmDialog.ConfirmResult.Continue;
 		}
 
 		DateTime dtNow = DateTime.UtcNow;
-		SecureContainer dbNew = new SecureContainer(p_dbLocal.GetHeader().GetName(), p_dbLocal.GetHeader().GetHint(), p_dbLocal.GetHeader().GetId(), dtNow, false, bKeepLocal ? p_dbLocal.GetHeader().GetKeyData() : p_dbReceived.GetHeader().GetKeyData(), null, p_dbLocal.GetHeader().GetColor(), SecureContainer.GroupKind.Standard, null, p_dbLocal.GetHeader().IsSyncEnabled(), p_dbLocal.GetHeader().GetRevision(), false);
+		SecureContainer dbNew = new SecureContainer(p_dbLocal.RootFileVersion, p_dbLocal.RootGUID, dtNow, false, bKeepLocal ? p_dbLocal.GetSalt() : p_dbReceived.GetSalt(), null, p_dbLocal.LastActiveItemGUID, SecureContainer.EWalletType.wtSyncedWallet, null, p_dbLocal.AutoValidateWalletPswd, p_dbLocal.PswdType, false) { Caption = p_dbLocal.Caption };
 
 		CacheMerger.MergeFolders(p_dbReceived, p_dbLocal, dbNew, false);
-		dbNew.payloadBytes = bKeepLocal ? p_dbLocal.payloadBytes : p_dbReceived.payloadBytes;
+		dbNew.eoCipherKeyBlock = bKeepLocal ? p_dbLocal.eoCipherKeyBlock : p_dbReceived.eoCipherKeyBlock;
 
 		p_dbMerged = dbNew;
 	}

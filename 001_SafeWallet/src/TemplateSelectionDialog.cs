@@ -54,7 +54,7 @@ public sealed class TemplateSelectionDialog : BaseForm2
 
 		mListViewTmplts.SmallImageList = imageList16x16;
 		mListViewTmplts.LargeImageList = imageList32x32;
-		mListViewTmplts.SetMessage( StringResources.DecodeString( 1878203060 ) );
+		mListViewTmplts.SetNoItemsLabel( StringResources.DecodeString( 1878203060 ) );
 
 		buttonToggleFixedTmplts.BackColor = SettingsManager.Current().TemplateSelectionDlgFixedTmplts == 1 ? mSidebarButtonColor : mTopbarButtonColor;
 		buttonToggleCustomTmplts.BackColor = SettingsManager.Current().TemplateSelectionDlgCustomTmplts == 1 ? mSidebarButtonColor : mTopbarButtonColor;
@@ -87,7 +87,7 @@ public sealed class TemplateSelectionDialog : BaseForm2
 	/// </summary>
 	private void PopulateListView( bool populateFixed, bool populateCustom )
 	{
-		mListViewTmplts.ClearItems();
+		mListViewTmplts.ItemsClear();
 
 		if( populateFixed == true )
 		{
@@ -113,16 +113,16 @@ public sealed class TemplateSelectionDialog : BaseForm2
 	{
 		int count = 0;
 
-		foreach( Card pair in catObj.GetAllElements() )
+		foreach( Card pair in catObj.ChildObjects )
 		{
-			ListViewItem item = new ListViewItem( pair.StringId() );
+			ListViewItem item = new ListViewItem( pair.Caption );
 
-			item.ImageIndex	= pair.Icon();
+			item.ImageIndex	= pair.IconIndex;
 			item.Tag		= pair;
-			item.SubItems.Add( pair.PropertyTable().Count.ToString() );
-			item.SubItems.Add( group == 0 ? "Fixed" : pair.Created().ToShortDateString() );
+			item.SubItems.Add( pair.Properties.Count.ToString() );
+			item.SubItems.Add( group == 0 ? "Fixed" : pair.LastModificationDate.ToShortDateString() );
 
-			mListViewTmplts.InsertItem( item, count++ );
+			mListViewTmplts.ItemsAdd( item, count++ );
 		}
 	}
 
@@ -423,7 +423,7 @@ public sealed class TemplateSelectionDialog : BaseForm2
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 		this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 		this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(248)))));
-		this.SetCaption( "SelectCategory" );
+		this.Caption = "SelectCategory";
 		this.ClientSize = new System.Drawing.Size(558, 506);
 		this.Controls.Add(this.buttonToggleFixedTmplts);
 		this.Controls.Add(this.buttonToggleCustomTmplts);

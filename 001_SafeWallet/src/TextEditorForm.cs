@@ -23,7 +23,7 @@ public sealed class TextEditorForm : BaseForm2
 		// that was never saved unpacks to 0x0, so the 250x300 minimum is used instead.
 		this.Size = new Size(Math.Max(WordPacker.UnpackLowWord(windowSize), this.MinimumSize.Width), Math.Max(WordPacker.UnpackHighWord(windowSize), this.MinimumSize.Height)); // force minimum size
 
-		SetTitle(title);
+		Caption = title;
 
 		text = text.Replace("\\n", "\n");
 		text = text.Replace("\n", "\\n");

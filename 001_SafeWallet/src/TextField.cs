@@ -39,7 +39,7 @@ public class TextField : BaseDataField
 	/// <summary>
 	/// Write the body of the string data to the stream.
 	/// </summary>
-	/// <returns><code>ResultCode.Succeeded</code> if succeeded; corresponding error code otherwise.</returns>
+	/// <returns><code>ResultCode.aeNoError</code> if succeeded; corresponding error code otherwise.</returns>
 	protected override ResultCode ReadValue(Stream stream)
 	{
 		return BinaryRecordBase.WriteString(stream, text);
@@ -48,7 +48,7 @@ public class TextField : BaseDataField
 	/// <summary>
 	/// Read the body of the string data from the stream.
 	/// </summary>
-	/// <returns><code>ResultCode.Succeeded</code> if succeeded; corresponding error code otherwise.</returns>
+	/// <returns><code>ResultCode.aeNoError</code> if succeeded; corresponding error code otherwise.</returns>
 	protected override ResultCode ReadFreshValue(Stream stream)
 	{
 		return BinaryRecordBase.ReadString(stream, out text);

@@ -20,7 +20,7 @@ internal sealed class TextFileImporter : ImporterBase
     /// <summary>
     /// Returns a string representation of this import option.
     /// </summary>
-    public override string GetDisplayName()
+    public override string WalletAppName()
     {
         return "Import Password Safe 1.x password database";
     }
@@ -28,7 +28,7 @@ internal sealed class TextFileImporter : ImporterBase
     /// <summary>
     /// Returns an explanation of what is going to be imported.
     /// </summary>
-    public override string GetDescription()
+    public override string ExportInstructionsTitle()
     {
         return "Import a Password Safe 1.x (version 3) database into your wallet";
     }
@@ -36,7 +36,7 @@ internal sealed class TextFileImporter : ImporterBase
     /// <summary>
     /// Returns a description of the filter for the file dialog.
     /// </summary>
-    public override string GetFileFilter()
+    public override string ExportInstructionsLable()
     {
         return "Password Safe 1.x text databases (*.txt)";
     }
@@ -44,7 +44,7 @@ internal sealed class TextFileImporter : ImporterBase
     /// <summary>
     /// Returns instructions on how to export the passwords.
     /// </summary>
-    public override string GetExportInstructions()
+    public override string ExportedFileFormatFilter()
     {
         return "In Password Safe, after opening your database, select File - Export To - Old Format V3.";
     }
@@ -52,7 +52,7 @@ internal sealed class TextFileImporter : ImporterBase
     /// <summary>
     /// Returns the default title to give to the wallet after conversion.
     /// </summary>
-    public override string GetDefaultTitle()
+    public override string ExportedFileDefaultExt()
     {
         return "Password Safe 1.x";
     }
@@ -60,7 +60,7 @@ internal sealed class TextFileImporter : ImporterBase
     /// <summary>
     /// Determines if we are using a custom Password Safe 1.x converter.
     /// </summary>
-    public override bool UsesCustomConverter()
+    public override bool IsImportPage()
     {
         return false;
     }
@@ -68,11 +68,11 @@ internal sealed class TextFileImporter : ImporterBase
     /// <summary>
     /// Converts a Password Safe 1.x wallet to a SafeWallet database.
     /// </summary>
-    public override SecureContainer Import(string filePath, string password, string walletName, string title)
+    public override SecureContainer ImportWallet(string filePath, string password, string walletName, string title)
     {
-        SecureContainer wallet = new SecureContainer(walletName, 1, 
+        SecureContainer wallet = new SecureContainer(1, 
             System.Guid.NewGuid(), System.DateTime.MinValue, false, null, password,
-            System.Guid.Empty, SecureContainer.GroupKind.Default, null, true, 0, true);
+            System.Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = walletName };
 
         try
         {
@@ -93,18 +93,18 @@ internal sealed class TextFileImporter : ImporterBase
                 if (line.StartsWith("-----"))
                 {
                     // Sort out the previous group
-                    group.uy().Sort();
-                    group = new Folder(SecureContainer.GroupKind.Default);
-                    group.sa(180);
-                    group.ro(GetGroupTitle(line));
-                    wallet.uy(group);
+                    group.ChildObjects.Sort();
+                    group = new Folder(SecureContainer.EWalletType.wtNormal);
+                    group.IconIndex = 180;
+                    group.Caption = GetGroupTitle(line);
+                    wallet.Add(group);
                 }
                 else if (line.StartsWith("Title:"))
                 {
                     // Format of line is: "Title: {0}, Username: {1}"
-                    card = new Card(SecureContainer.GroupKind.Default);
+                    card = new Card(SecureContainer.EWalletType.wtNormal);
                     // Every card gets the same fixed value; GetExpiry ignores the line.
-                    card.sa(GetExpiry(line));
+                    card.IconIndex = GetExpiry(line);
                 }
                 else if (card != null)
                 {
@@ -119,17 +119,17 @@ internal sealed class TextFileImporter : ImporterBase
                         if (field != null)
                         {
                             // Consider the first property to become the title if required.
-                            if (string.IsNullOrEmpty(card.ro())) card.ro(field.GetText());
-                            card.crq(field);
+                            if (string.IsNullOrEmpty(card.Caption)) card.Caption = field.GetText();
+                            CardFields.Add(card, field);
                         }
                     }
                     else
                     {
                         // Cards still without a title are discarded. A card is committed only by a
                         // blank line following it.
-                        if (!string.IsNullOrEmpty(card.ro()))
+                        if (!string.IsNullOrEmpty(card.Caption))
                         {
-                            group.uy(card);
+                            group.Add(card);
                         }
                         card = null;
                     }
@@ -146,10 +146,10 @@ internal sealed class TextFileImporter : ImporterBase
         }
 
         // Sort out the last group
-        wallet.uy().Sort();
+        wallet.ChildObjects.Sort();
 
         // Save the wallet to disk.
-        wallet.SaveToDisk();
+        CDataManager.GetDataManager().SaveWalletToFile(wallet);
         // The returned wallet has already been written to disk.
         return wallet;
     }
@@ -170,7 +170,7 @@ internal sealed class TextFileImporter : ImporterBase
         BaseDataField field = CreateField(parts[0]);
 
         // The property name becomes the field's label, whatever field type was chosen.
-        field.ro(parts[0]);
+        field.SetName(parts[0]);
         field.SetText(parts[1]);
 
         return field;

@@ -15,32 +15,32 @@ internal sealed class TextImporter : ImporterBase
 
 	}
 
-	public override string GetTitle()
+	public override string WalletAppName()
 	{
 		return "XML";
 	}
 
-	public override string GetSourceName()
+	public override string ExportInstructionsTitle()
 	{
 		return "Old XML";
 	}
 
-	public override string GetFileFilter()
+	public override string ExportInstructionsLable()
 	{
 		return "xml";
 	}
 
-	public override string GetFileExtension()
+	public override string ExportedFileFormatFilter()
 	{
 		return "Wallet files";
 	}
 
-	public override string GetDescription()
+	public override string ExportedFileDefaultExt()
 	{
 		return "Import from Wallet XML file";
 	}
 
-	public override bool NeedsPassword()
+	public override bool IsImportPage()
 	{
 		return false;
 	}
@@ -49,10 +49,10 @@ internal sealed class TextImporter : ImporterBase
 	/// Returns null if reading the file throws. Lines that do not parse are skipped without failing
 	/// the import. Sorting and saving run only after the whole file has been read.
 	/// </summary>
-	public override SecureContainer ParseFile(string sFilePath, string password, string databaseName, string backupDirectory)
+	public override SecureContainer ImportWallet(string sFilePath, string password, string databaseName, string backupDirectory)
 	{
-		// The folders and cards created below all use this same GroupKind as the container.
-		SecureContainer db = new SecureContainer(databaseName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, password, Guid.Empty, SecureContainer.GroupKind.African, null, true, 0, true);
+		// The folders and cards created below all use this same EWalletType as the container.
+		SecureContainer db = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, password, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = databaseName };
 
 		try
 		{
@@ -74,22 +74,22 @@ internal sealed class TextImporter : ImporterBase
 				// Only a line that splits into exactly nine columns produces a card.
 				if (TryParseLine(oneLine, ref sTitle, ref sGroup, ref sEncryptedEntry, ref oneDecryptedEntry))
 				{
-					Card entry = new Card(SecureContainer.GroupKind.African);
+					Card entry = new Card(SecureContainer.EWalletType.wtNormal);
 					// The third column becomes the card's name. The first column only selects the
 					// field layout and icon.
-					entry.SetName(sEncryptedEntry);
+					entry.Caption = sEncryptedEntry;
 					// FillCard adds the fields and returns the icon index for the record type.
-					entry.SetIconIndex(FillCard(entry, sTitle, oneDecryptedEntry));
+					entry.IconIndex = FillCard(entry, sTitle, oneDecryptedEntry);
 
 					// Folders are matched by group name, so records that share a group end up in
 					// one folder. A folder is created and added to the container only the first
 					// time its name appears.
-					Folder group = FindFolder(db, sGroup);
+					Folder group = GetWalletFolderByName(db, sGroup);
 					if (group == null)
 					{
-						group = new Folder(SecureContainer.GroupKind.African);
-						group.SetName(sGroup);
-						group.SetIconIndex(180);
+						group = new Folder(SecureContainer.EWalletType.wtNormal);
+						group.Caption = sGroup;
+						group.IconIndex = 180;
 						db.Add(group);
 					}
 
@@ -108,8 +108,8 @@ internal sealed class TextImporter : ImporterBase
 
 		// Sorting runs once, after every folder has been added, so the order in which lines appear
 		// in the file does not affect the final order.
-		db.GetNodes().Sort();
-		db.SaveToDisk();
+		db.ChildObjects.Sort();
+		CDataManager.GetDataManager().SaveWalletToFile(db);
 		return db;
 	}
 
@@ -356,6 +356,6 @@ internal sealed class TextImporter : ImporterBase
 	private void AddField(Card entry, ItemKind type, string header, string value)
 	{
 		if (!String.IsNullOrEmpty(value))
-			entry.AddField(header, value, type);
+			entry.AddProperty(header, value, (SafeWallet.CFileObject.EFileObjectType)type);
     }
 }

@@ -14,39 +14,39 @@ internal sealed class TextImporter2 : ImporterBase
 	{
 	}
 
-	public override String FileExtension()
+	public override String WalletAppName()
 	{
 		return StringResources.DecodeString(1878237201);
 	}
 
-	public override String DisplayName()
+	public override String ExportInstructionsTitle()
 	{
 		return StringResources.DecodeString(1878142764);
 	}
 
-	public override String Description()
+	public override String ExportInstructionsLable()
 	{
 		return String.Empty;
 	}
 
-	public override String Prefix()
+	public override String ExportedFileFormatFilter()
 	{
 		return StringResources.DecodeString(1878142712);
 	}
 
-	public override String successCaption()
+	public override String ExportedFileDefaultExt()
 	{
 		return StringResources.DecodeString(1878198413);
 	}
 
-	public override Boolean supportLDIF()
+	public override Boolean IsImportPage()
 	{
 		return false;
 	}
 
-	public override SecureContainer ImportFile(String P_file, String P_user, String P_password, String P_pathInDB)
+	public override SecureContainer ImportWallet(String P_file, String P_user, String P_password, String P_pathInDB)
 	{
-		SecureContainer tempFolder = new SecureContainer(P_password, 1, Guid.NewGuid(), DateTime.MinValue, false, null, P_user, Guid.Empty, SecureContainer.GroupKind.EF_UNKNOWN, null, true, 0, true);
+		SecureContainer tempFolder = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, P_user, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_password };
 
 		try
 		{
@@ -88,11 +88,11 @@ internal sealed class TextImporter2 : ImporterBase
 						return null;
 					}
 
-					tempFolder.addLeaf(tempLeaf);
+					tempFolder.Add(tempLeaf);
 				}
 				tempLine = tempStreamReader.ReadLine();
 			}
-			tempFolder.getChildArray().Sort();
+			tempFolder.ChildObjects.Sort();
 
 			tempStreamReader.Close();
 		}
@@ -101,17 +101,17 @@ internal sealed class TextImporter2 : ImporterBase
 			// Any exception also returns null without saving.
 			return null;
 		}
-		tempFolder.getChildArray().Sort();
-		tempFolder.SaveToDisk();
+		tempFolder.ChildObjects.Sort();
+		CDataManager.GetDataManager().SaveWalletToFile(tempFolder);
 		return tempFolder;
 	}
 
 	private Folder ReadFolder(StreamReader reader, String P_name, String P_index)
 	{
 		// Various defaults:
-		Folder tempDBFolder = new Folder(SecureContainer.GroupKind.EF_UNKNOWN);
-		tempDBFolder.setName(P_name);
-		tempDBFolder.setIndex(180);
+		Folder tempDBFolder = new Folder(SecureContainer.EWalletType.wtNormal);
+		tempDBFolder.Caption = P_name;
+		tempDBFolder.IconIndex = 180;
 
 		// Optional - may throw
 		if (!String.IsNullOrEmpty(P_index))
@@ -123,7 +123,7 @@ internal sealed class TextImporter2 : ImporterBase
 				// and is caught.
 				if (tempIndex >= 1 && tempIndex <= 262)
 				{
-					tempDBFolder.setIndex(tempIndex);
+					tempDBFolder.IconIndex = tempIndex;
 				}
 			}
 			catch
@@ -148,7 +148,7 @@ internal sealed class TextImporter2 : ImporterBase
 				// The folder end marker is compared case-sensitively, unlike the card end marker.
 				if (tempType.Equals(StringResources.DecodeString(1878142531)))
 				{
-					tempDBFolder.getChildArray().Sort();
+					tempDBFolder.ChildObjects.Sort();
 					return tempDBFolder;
 				}
 
@@ -160,7 +160,7 @@ internal sealed class TextImporter2 : ImporterBase
 						return null;
 					}
 
-					tempDBFolder.addLeaf(tempDBFolder2);
+					tempDBFolder.Add(tempDBFolder2);
 				}
 
 				if (tempType.Equals(StringResources.DecodeString(1878237155)) == true)
@@ -171,7 +171,7 @@ internal sealed class TextImporter2 : ImporterBase
 						return null;
 					}
 
-					tempDBFolder.addLeaf(tempDBCard);
+					tempDBFolder.Add(tempDBCard);
 				}
 			}
 		} // end loop
@@ -204,9 +204,9 @@ internal sealed class TextImporter2 : ImporterBase
 	private Card ReadCard(StreamReader reader, String P_name, String P_index)
 	{
 		// Various defaults:
-		Card tempCard = new Card(SecureContainer.GroupKind.EF_UNKNOWN);
-		tempCard.setName(P_name);
-		tempCard.setIndex(81); // generic
+		Card tempCard = new Card(SecureContainer.EWalletType.wtNormal);
+		tempCard.Caption = P_name;
+		tempCard.IconIndex = 81; // generic
 
 		// Optional - may throw
 		if (!String.IsNullOrEmpty(P_index))
@@ -216,7 +216,7 @@ internal sealed class TextImporter2 : ImporterBase
 				Int32 tempIndex = Convert.ToInt32(P_index);
 				if (tempIndex >= 1 && tempIndex <= 262)
 				{
-					tempCard.setIndex(tempIndex);
+					tempCard.IconIndex = tempIndex;
 				}
 			}
 			catch
@@ -246,10 +246,10 @@ internal sealed class TextImporter2 : ImporterBase
 
 				// Every other line becomes a field. One without a value shows that value and
 				// aborts the whole import.
-				BaseDataField tempDBCryptObj = FieldFactory.CreateField(tempValue, tempIndex, TypeToItemKind(tempType));
-				if (tempDBCryptObj.HasValue())
+				BaseDataField tempDBCryptObj = FieldFactory.CreateField(tempValue, tempIndex, (ItemKind)GetCardPropertyByString(tempType));
+				if (!string.IsNullOrEmpty(tempDBCryptObj.GetText()))
 				{
-					tempCard.addCryptDB(tempDBCryptObj);
+					CardFields.Add(tempCard, tempDBCryptObj);
 				}
 				else
 				{

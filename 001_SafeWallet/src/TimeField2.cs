@@ -12,7 +12,7 @@ public sealed class TimeField2 : DateTimeField2
 
     protected override ValueKind GetFormatKind()
     {
-        return ValueKind.Time;
+        return ValueKind.dtpdmTimeSelection;
     }
 
     protected override string FormatDisplayValue(string value)

@@ -38,7 +38,7 @@ sealed class WalletStore
         if (SettingsManager.Current().UseDropboxDataStore != 0)
         {
             string left = null;
-            bool found = DropboxStorage.GetDropboxFolder(out left);
+            bool found = DropboxStorage.GetDropBoxFolder(out left);
             if (found == false)
             {
                 return string.Empty;
@@ -61,7 +61,7 @@ sealed class WalletStore
         string libPath = GetWalletsDirectory();
         if (string.IsNullOrEmpty(libPath))
         {
-            return ResultCode.no_error;
+            return ResultCode.aeNoError;
         }
 
         //ensure library path exist
@@ -78,7 +78,7 @@ sealed class WalletStore
             {
                 Console.WriteLine("Failed to create wallet library directory, error:{0}", ioex.Message);
 
-                return ResultCode.wallet_failed_to_create_library_directory;
+                return ResultCode.aeMAIN_WALLETS_LIBRARY_FOLDER_MISSING;
             }
         }
 
@@ -87,7 +87,7 @@ sealed class WalletStore
         {
             DatabaseHeader formatDetector = new DatabaseHeader();
 
-            if (formatDetector.Load(sfwFile.FullName) == ResultCode.no_error)
+            if (formatDetector.Load(sfwFile.FullName) == ResultCode.aeNoError)
             {
                 bool add = true;
 
@@ -129,13 +129,13 @@ sealed class WalletStore
                                     formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918)),
                                     formatDetector.GetAutoValidatePswd(),
                                     formatDetector.GetPswdType(),
-                                    PrimaryHasher.IsValueModified(formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918))));
+                                    PrimaryHasher.InList(formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918))));
                     localTags.Add(formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918)), tag);
                 }
             }
         }
 
-        return ResultCode.no_error;
+        return ResultCode.aeNoError;
     }
 
     /// <summary>
@@ -146,7 +146,7 @@ sealed class WalletStore
     {
         Dictionary<string, CredentialEntry> localTags;
         ResultCode re = ListWallets(out localTags, false);
-        if (re != ResultCode.no_error)
+        if (re != ResultCode.aeNoError)
         {
             return re;
         }
@@ -155,11 +155,11 @@ sealed class WalletStore
         {
             if (string.Compare(filePath, tag.Username, true) == 0)
             {
-                return ResultCode.wallet_file_already_exist;
+                return ResultCode.aeWALLET_NAME_ALREADY_EXISTS;
             }
         }
 
-        return ResultCode.no_error;
+        return ResultCode.aeNoError;
     }
 
     public ResultCode CheckWalletExists(string walletID)
@@ -177,9 +177,9 @@ sealed class WalletStore
         metaFilePath = null;
 
         DatabaseHeader formatDetector = new DatabaseHeader();
-        if (formatDetector.Load(walletID) != ResultCode.no_error)
+        if (formatDetector.Load(walletID) != ResultCode.aeNoError)
         {
-            return ResultCode.wallet_invalid_format;
+            return ResultCode.aeLOAD_WALLET_INVALID_FILE_FORMAT;
         }
 
         Dictionary<string, CredentialEntry> localTags;
@@ -189,10 +189,10 @@ sealed class WalletStore
         {
             CredentialEntry tag = localTags[formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918))];
             metaFilePath = tag.Title;
-            return ResultCode.wallet_already_exist;
+            return ResultCode.aeWALLET_EXISTS_IN_WALLETS_LIBRARY;
         }
 
-        return ResultCode.no_error;
+        return ResultCode.aeNoError;
     }
 
     /// <summary>
@@ -230,7 +230,7 @@ sealed class WalletStore
     public string GetCanonicalFileName(string walletSubfilePath)
     {
         DatabaseHeader formatDetector = new DatabaseHeader();
-        if (formatDetector.Load(walletSubfilePath) == ResultCode.no_error)
+        if (formatDetector.Load(walletSubfilePath) == ResultCode.aeNoError)
         {
             return formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918)) + StringResources.DecodeString(1878249526);
         }
@@ -241,7 +241,7 @@ sealed class WalletStore
     private string GetCanonicalPath(string walletSubfilePath)
     {
         DatabaseHeader formatDetector = new DatabaseHeader();
-        if (formatDetector.Load(walletSubfilePath) == ResultCode.no_error)
+        if (formatDetector.Load(walletSubfilePath) == ResultCode.aeNoError)
         {
             return System.IO.Path.Combine(GetWalletsDirectory(), formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918)) + StringResources.DecodeString(1878249526));
         }

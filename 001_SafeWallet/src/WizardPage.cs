@@ -199,7 +199,7 @@ public abstract class WizardPage : Control
     {
         OptionDialog dlgOption = new OptionDialog();
         dlgOption.ShowDialog(p_Owner);
-        return !dlgOption.IsOptionChecked();
+        return !dlgOption.DontDisplayMsgAgain;
     }
 
 	#endregion

@@ -19,41 +19,41 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	{
 	}
 
-	public override string FormatName()
+	public override string WalletAppName()
 	{
 		return StringResources.DecodeString(1878231755);
 	}
 
-	public override string FileFilter()
+	public override string ExportInstructionsTitle()
 	{
 		return StringResources.DecodeString(1878231802);
 	}
 
-	public override string DefaultExtension()
+	public override string ExportInstructionsLable()
 	{
 		return StringResources.DecodeString(1878231687);
 	}
 
-	public override string DisplayName()
+	public override string ExportedFileFormatFilter()
 	{
 		return StringResources.DecodeString(1878231288);
 	}
 
-	public override string GetFileUniqueId()
+	public override string ExportedFileDefaultExt()
 	{
 		return StringResources.DecodeString(1878231177);
 	}
 
-	public override bool CanImportFromString()
+	public override bool IsImportPage()
 	{
 		return false;
 	}
 
-	public override SecureContainer ImportDocument(string strFile, string strDatabase, string strTarget, string strOption)
+	public override SecureContainer ImportWallet(string strFile, string strDatabase, string strTarget, string strOption)
 	{
 		// The container gets a fresh Guid and the target name. It is filled, sorted and saved
 		// before it is returned.
-		SecureContainer container = new SecureContainer(strTarget, 1, Guid.NewGuid(), DateTime.MinValue, false, null, strDatabase, Guid.Empty, SecureContainer.GroupKind.None, null, true, 0, true);
+		SecureContainer container = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, strDatabase, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = strTarget };
 		XmlTextReader xtr = new XmlTextReader(strFile);
 		// With no resolver, the reader fetches nothing outside the file while it parses.
 		xtr.XmlResolver = null;
@@ -72,20 +72,20 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 			if (string.Compare(xtr.Name, StringResources.DecodeString(1878231170)) == 0)
 			{
 				Folder folder = this.ElementParsed(xtr);
-				container.AddChild(folder);
+				container.Add(folder);
 			}
 			if (string.Compare(xtr.Name, StringResources.DecodeString(1878231219)) == 0)
 			{
 				Card card = this.GroupParsed(xtr);
-				container.AddChild(card);
+				container.Add(card);
 			}
 			read = xtr.Read();
 		}
 		xtr.Close();
 		// Children are sorted once, after all of them are added, so the order of the file is not
 		// kept.
-		container.GetChildren().Sort();
-		container.SaveToDisk();
+		container.ChildObjects.Sort();
+		CDataManager.GetDataManager().SaveWalletToFile(container);
 		return container;
 	}
 
@@ -95,9 +95,9 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	/// </summary>
 	private Folder ElementParsed(XmlTextReader xtr)
 	{
-		Folder folder = new Folder(SecureContainer.GroupKind.None);
-		folder.SetName(StringResources.DecodeString(1878231212));
-		folder.SetIconId(180);
+		Folder folder = new Folder(SecureContainer.EWalletType.wtNormal);
+		folder.Caption = StringResources.DecodeString(1878231212);
+		folder.IconIndex = 180;
 		// This is read before moving to the attributes, because on an attribute node
 		// IsEmptyElement is false.
 		bool isEmptyElement = xtr.IsEmptyElement;
@@ -105,7 +105,7 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 		{
 			if (string.Compare(xtr.Name, StringResources.DecodeString(1878211093)) == 0)
 			{
-				folder.SetName(xtr.Value);
+				folder.Caption = xtr.Value;
 				break;
 			}
 		}
@@ -120,12 +120,12 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 					if (string.Compare(xtr.Name, StringResources.DecodeString(1878231170)) == 0)
 					{
 						Folder subFolder = this.ElementParsed(xtr);
-						folder.AddChild(subFolder);
+						folder.Add(subFolder);
 					}
 					if (string.Compare(xtr.Name, StringResources.DecodeString(1878231219)) == 0)
 					{
 						Card card = this.GroupParsed(xtr);
-						folder.AddChild(card);
+						folder.Add(card);
 					}
 					break;
 				case XmlNodeType.EndElement:
@@ -133,7 +133,7 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 					// first folder end tag seen here therefore closes this folder.
 					if (string.Compare(xtr.Name, StringResources.DecodeString(1878231170)) == 0)
 					{
-						folder.GetChildren().Sort();
+						folder.ChildObjects.Sort();
 						return folder;
 					}
 					break;
@@ -151,20 +151,20 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	/// </summary>
 	private Card GroupParsed(XmlTextReader xtr)
 	{
-		Card card = new Card(SecureContainer.GroupKind.None);
-		card.SetName(StringResources.DecodeString(1878231122));
+		Card card = new Card(SecureContainer.EWalletType.wtNormal);
+		card.Caption = StringResources.DecodeString(1878231122);
 		bool isEmptyElement = xtr.IsEmptyElement;
 		while (xtr.MoveToNextAttribute())
 		{
 			if (string.Compare(xtr.Name, StringResources.DecodeString(1878211093)) == 0)
 			{
-				card.SetName(xtr.Value);
+				card.Caption = xtr.Value;
 			}
 			if (string.Compare(xtr.Name, StringResources.DecodeString(1878231110)) == 0)
 			{
 				// The card's current icon id is the fallback, so an unknown icon value leaves the
 				// icon unchanged.
-				card.SetIconId(ConvertIcon(xtr.Value, card.GetIconId()));
+				card.IconIndex = ConvertIcon(xtr.Value, card.IconIndex);
 			}
 		}
 		if (isEmptyElement)
@@ -181,12 +181,12 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 				if (string.Compare(xtr.Name, StringResources.DecodeString(1878231159)) == 0)
 				{
 					BaseDataField field = this.PairParser(xtr);
-					card.AddField(field);
+					CardFields.Add(card, field);
 				}
 				if (string.Compare(xtr.Name, StringResources.DecodeString(1878231139)) == 0)
 				{
 					BaseDataField note = this.NullParser(xtr);
-					card.AddField(note);
+					CardFields.Add(card, note);
 				}
 				break;
 			case XmlNodeType.EndElement:

@@ -12,41 +12,41 @@ internal sealed class XmlImporter : ImporterBase
 	{
 	}
 
-	public override String FileExtension()
+	public override String WalletAppName()
 	{
 		return StringResources.DecodeString(1878237347);
 	}
 
-	public override String DisplayName()
+	public override String ExportInstructionsTitle()
 	{
 		return StringResources.DecodeString(1878139222);
 	}
 
-	public override String Description()
+	public override String ExportInstructionsLable()
 	{
 		return StringResources.DecodeString(1878139155);
 	}
 
-	public override String Prefix()
+	public override String ExportedFileFormatFilter()
 	{
 		return StringResources.DecodeString(1878142891);
 	}
 
-	public override String successCaption()
+	public override String ExportedFileDefaultExt()
 	{
 		return StringResources.DecodeString(1878231177);
 	}
 
-	public override Boolean supportLDIF()
+	public override Boolean IsImportPage()
 	{
 		return false;
 	}
 
-	public override SecureContainer ImportFile(String P_file, String P_user, String P_password, String P_pathInDB)
+	public override SecureContainer ImportWallet(String P_file, String P_user, String P_password, String P_pathInDB)
 	{
 		// New container owned by P_user and keyed with P_password, with a fresh Guid; the imported
 		// items are added to it.
-		SecureContainer tempFolder = new SecureContainer(P_password, 1, Guid.NewGuid(), DateTime.MinValue, false, null, P_user, Guid.Empty, SecureContainer.GroupKind.EF_UNKNOWN, null, true, 0, true);
+		SecureContainer tempFolder = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, P_user, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_password };
 
 		XmlTextReader qtextReader = new XmlTextReader(P_file);
 		// With no resolver, external resources named in the file are not fetched.
@@ -61,20 +61,20 @@ internal sealed class XmlImporter : ImporterBase
 					if (String.Compare(qtextReader.Name, StringResources.DecodeString(1878142835)) == 0)
 					{
 						Folder tempLog = this.ReadFolder(qtextReader);
-						tempFolder.addLeaf(tempLog);
+						tempFolder.Add(tempLog);
 					}
 					if (String.Compare(qtextReader.Name, StringResources.DecodeString(1878142831)) == 0)
 					{
 						Card tempCard = this.ReadCard(qtextReader);
-						tempFolder.addLeaf(tempCard);
+						tempFolder.Add(tempCard);
 					}
 					break;
 			}
 		}
 		qtextReader.Close();
 		// Children are sorted before saving, so their order in the file is not kept.
-		tempFolder.getChildArray().Sort();
-		tempFolder.SaveToDisk();
+		tempFolder.ChildObjects.Sort();
+		CDataManager.GetDataManager().SaveWalletToFile(tempFolder);
 		return tempFolder;
 	}
 
@@ -85,9 +85,9 @@ internal sealed class XmlImporter : ImporterBase
 	/// </summary>
 	private Folder ReadFolder(XmlTextReader reader)
 	{
-		Folder tempContainer = new Folder(SecureContainer.GroupKind.EF_UNKNOWN);
-		tempContainer.setName(StringResources.DecodeString(1878231212));
-		tempContainer.setIndex(180);
+		Folder tempContainer = new Folder(SecureContainer.EWalletType.wtNormal);
+		tempContainer.Caption = StringResources.DecodeString(1878231212);
+		tempContainer.IconIndex = 180;
 
 		while (reader.Read())
 		{
@@ -102,20 +102,20 @@ internal sealed class XmlImporter : ImporterBase
 						reader.Read();
 						if (reader.NodeType == XmlNodeType.Text)
 						{
-							tempContainer.setName(reader.Value);
+							tempContainer.Caption = reader.Value;
 						}
 					}
 
 					if (String.Compare(reader.Name, StringResources.DecodeString(1878142831)) == 0)
 					{
 						Card tempCard = this.ReadCard(reader);
-						tempContainer.addLeaf(tempCard);
+						tempContainer.Add(tempCard);
 					}
 
 					if (String.Compare(reader.Name, StringResources.DecodeString(1878142835)) == 0)
 					{
 						Folder tempLog = this.ReadFolder(reader);
-						tempContainer.addLeaf(tempLog);
+						tempContainer.Add(tempLog);
 					}
 					break;
 
@@ -134,8 +134,8 @@ internal sealed class XmlImporter : ImporterBase
 
 	private Card ReadCard(XmlTextReader reader)
 	{
-		Card tempCard = new Card(SecureContainer.GroupKind.EF_UNKNOWN);
-		tempCard.setName(StringResources.DecodeString(1878231122));
+		Card tempCard = new Card(SecureContainer.EWalletType.wtNormal);
+		tempCard.Caption = StringResources.DecodeString(1878231122);
 
 		while (reader.Read())
 		{
@@ -165,7 +165,7 @@ internal sealed class XmlImporter : ImporterBase
 						// needs a value.
 						if (String.Equals(fieldId, StringResources.DecodeString(1878202522)) && !String.IsNullOrEmpty(fieldValue))
 						{
-							tempCard.setName(fieldValue);
+							tempCard.Caption = fieldValue;
 						}
 						else
 						{
@@ -193,10 +193,10 @@ internal sealed class XmlImporter : ImporterBase
 							if (tempCryptField != null)
 							{
 								// The field keeps the file's id as its name.
-								tempCryptField.setName(fieldId);
+								tempCryptField.SetName(fieldId);
 								tempCryptField.SetText(fieldValue);
 
-								tempCard.addCryptDB(tempCryptField);
+								CardFields.Add(tempCard, tempCryptField);
 							}
 						}
 					}
@@ -447,7 +447,7 @@ internal sealed class XmlImporter : ImporterBase
 	private BaseDataField ReadValueField(XmlTextReader reader)
 	{
 		BaseDataField tempBillValue = new NoteRule();
-		tempBillValue.setName(StringResources.DecodeString(1878199014));
+		tempBillValue.SetName(StringResources.DecodeString(1878199014));
 
 		while (reader.Read())
 		{

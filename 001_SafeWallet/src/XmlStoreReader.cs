@@ -7,43 +7,47 @@ using System.Xml;
 /// </summary>
 internal sealed class XmlStoreReader : ImporterBase
 {
+	// Element names of a folder and of a card in the file.
+	private const string RowDirectoryX = "directory";
+	private const string RowDataItemX = "dataitem";
+
 	public XmlStoreReader(System.Windows.Forms.Form observer) : base(observer)
 	{
 	}
 
-	public override string GetFormatName()
+	public override string WalletAppName()
 	{
 		return "version";
 	}
 
-	public override string GetDefaultExtension()
+	public override string ExportInstructionsTitle()
 	{
 		return "1";
 	}
 
-	public override string GetFileFilter()
+	public override string ExportInstructionsLable()
 	{
 		return "Wallet";
 	}
 
-	public override string GetDisplayName()
+	public override string ExportedFileFormatFilter()
 	{
 		return "";
 	}
 
-	public override string GetDescription()
+	public override string ExportedFileDefaultExt()
 	{
 		return "";
 	}
 
-	public override bool IsWritable()
+	public override bool IsImportPage()
 	{
 		return false;
 	}
 
-	public override SecureContainer ReadDatabase(string sourceFileName, string fileName, string fileFriendlyName, string password)
+	public override SecureContainer ImportWallet(string sourceFileName, string fileName, string fileFriendlyName, string password)
 	{
-		SecureContainer wallet = new SecureContainer(fileFriendlyName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, fileName, Guid.Empty, SecureContainer.GroupKind.password, null, true, 0, true);
+		SecureContainer wallet = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, fileName, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = fileFriendlyName };
 
 		// Open a stream to the file containing our XML and loop through until we have process the whole string.
 		XmlTextReader reader = new XmlTextReader(sourceFileName);
@@ -59,12 +63,12 @@ internal sealed class XmlStoreReader : ImporterBase
 				if (string.Compare(reader.Name, RowDirectoryX) == 0)
 				{
 					Folder c = DeserializeDirectory(reader);
-					wallet.AddChild(c);
+					wallet.Add(c);
 				 }
 				if (string.Compare(reader.Name, RowDataItemX) == 0)
 				{
 					Card di = DeserializeDataItem(reader);
-					wallet.AddChild(di);
+					wallet.Add(di);
 				}
 				break;
 			}
@@ -72,17 +76,17 @@ internal sealed class XmlStoreReader : ImporterBase
 		// Close the xml
 		reader.Close();
 		// make sure the list if ordered
-		wallet.GetChildren().Sort();
+		wallet.ChildObjects.Sort();
 		// The imported safe is written to disk before it is returned.
-		wallet.SaveToDisk();
+		CDataManager.GetDataManager().SaveWalletToFile(wallet);
 		return wallet;
 	}
 	
 	private Folder DeserializeDirectory(XmlTextReader reader)
 	{
-		Folder newDir = new Folder(SecureContainer.GroupKind.password);
-		newDir.SetName("");
-		newDir.SetIconIndex(180);
+		Folder newDir = new Folder(SecureContainer.EWalletType.wtNormal);
+		newDir.Caption = "";
+		newDir.IconIndex = 180;
 		// IsEmptyElement must be read before MoveToNextAttribute, because on an attribute node it
 		// reports false. An empty directory would then read on into the content that follows it.
 		bool isEmptyElement = reader.IsEmptyElement;
@@ -90,12 +94,12 @@ internal sealed class XmlStoreReader : ImporterBase
 		{
 			if (string.Compare(reader.Name, "id") == 0)
 			{
-				newDir.SetName(reader.Value);
+				newDir.Caption = reader.Value;
 			}
 			if (string.Compare(reader.Name, "i") == 0)
 			{
 				// A non-numeric "i" value throws FormatException out of the whole import.
-				newDir.SetIconIndex(int.Parse(reader.Value));
+				newDir.IconIndex = int.Parse(reader.Value);
 			}
 		}
 
@@ -110,12 +114,12 @@ internal sealed class XmlStoreReader : ImporterBase
 					if (string.Compare(reader.Name, RowDirectoryX) == 0)
 					{
 						Folder c = DeserializeDirectory(reader);
-						newDir.AddChild(c);
+						newDir.Add(c);
 					}
 					if (string.Compare(reader.Name, RowDataItemX) == 0)
 					{
 						Card di = DeserializeDataItem(reader);
-						newDir.AddChild(di);
+						newDir.Add(di);
 					}
 					break;
 				case XmlNodeType.EndElement:
@@ -123,7 +127,7 @@ internal sealed class XmlStoreReader : ImporterBase
 					{
 						// Children are sorted only when the directory's end element is reached. If
 						// the file ends first, the directory is returned unsorted.
-						newDir.GetChildren().Sort();
+						newDir.ChildObjects.Sort();
 						return newDir;
 					}
 					break;
@@ -136,25 +140,25 @@ internal sealed class XmlStoreReader : ImporterBase
 
 	private Card DeserializeDataItem(XmlTextReader reader)
 	{
-		Card newDataItem = new Card(SecureContainer.GroupKind.password);
-		newDataItem.SetName("");
+		Card newDataItem = new Card(SecureContainer.EWalletType.wtNormal);
+		newDataItem.Caption = "";
 
 		// Retrieve the name and icon index attributes.
 		while (reader.MoveToNextAttribute())
 		{
 			if (string.Compare(reader.Name, "id") == 0)
 			{
-				newDataItem.SetName(reader.Value);
+				newDataItem.Caption = reader.Value;
 			}
 			if (string.Compare(reader.Name, "i") == 0)
 			{
-				newDataItem.SetIconIndex(int.Parse(reader.Value));
+				newDataItem.IconIndex = int.Parse(reader.Value);
 			}
 			if (string.Compare(reader.Name, "p") == 0)
 			{
 				// The comparison ignores case, and any value other than "yes" leaves the item
 				// unprotected.
-				newDataItem.SetProtected(string.Compare(reader.Value, "yes", true) == 0);
+				newDataItem.FavoriteCard = string.Compare(reader.Value, "yes", true) == 0;
 			}
 		}
 
@@ -165,7 +169,7 @@ internal sealed class XmlStoreReader : ImporterBase
 			case XmlNodeType.Element:
 				if (string.Compare(reader.Name, "fields") == 0)
 				{
-					newDataItem.AddField(DeserializeDataFields(reader));
+					CardFields.Add(newDataItem, DeserializeDataFields(reader));
 				}
 				break;
 			case XmlNodeType.EndElement:
@@ -191,7 +195,7 @@ internal sealed class XmlStoreReader : ImporterBase
 		{
 			if (string.Compare(reader.Name, "t") == 0)
 			{
-				dataType = ConvertStringToDataType(reader.Value);
+				dataType = (ItemKind)GetCardPropertyByString(reader.Value);
 			}
 			if (string.Compare(reader.Name, "id") == 0)
 			{

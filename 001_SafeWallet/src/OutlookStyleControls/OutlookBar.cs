@@ -10,14 +10,14 @@ namespace OutlookStyleControls
 {
 	public sealed partial class OutlookBar : UserControl
 	{
-		protected ButtonCollection Buttons;
-		protected BarItem SelectedButton2 = null;
+		public ButtonCollection Buttons { get; private set; }
+		protected OutlookBarButton SelectedButton2 = null;
 		protected int HoveredIndex = -1;
 		/// <summary>
 		/// Rows are ButtonHeight pixels plus a 1-pixel gap, and the first row starts at y = 1;
 		/// painting, hit testing, hover and height snapping all rely on this layout.
 		/// </summary>
-		protected int ButtonHeight;
+		public int ButtonHeight { get; set; }
 		protected Color ButtonColor = Color.FromArgb(178, 193, 140);
 		protected Color ButtonHoverColor = Color.FromArgb(234, 240, 207);
 		protected Color BorderColor = Color.FromArgb(247, 192, 91);
@@ -121,12 +121,12 @@ namespace OutlookStyleControls
 			HighlightColor = value;
 		}
 
-		public BarItem GetSelectedButton()
+		public OutlookBarButton GetSelectedButton()
 		{
 			return SelectedButton2;
 		}
 
-		public void SetSelectedButton(BarItem value)
+		public void SetSelectedButton(OutlookBarButton value)
 		{
 			// The redraw has to run before the field is replaced, because it needs the previous
 			// button to repaint it as unselected.
@@ -137,6 +137,60 @@ namespace OutlookStyleControls
 		public OutlookBar.ButtonCollection GetButtons()
 		{
 			return Buttons;
+		}
+
+		public OutlookBarButton SelectedButton
+		{
+			get { return GetSelectedButton(); }
+			set { SetSelectedButton(value); }
+		}
+
+		// The gradient of a plain button runs from its light to its dark colour; hovered and
+		// selected buttons use their own pairs.
+		public Color GradientButtonNormalLight
+		{
+			get { return GetButtonHoverColor(); }
+			set { SetButtonHoverColor(value); }
+		}
+
+		public Color GradientButtonNormalDark
+		{
+			get { return GetButtonColor(); }
+			set { SetButtonColor(value); }
+		}
+
+		public Color GradientButtonHoverLight
+		{
+			get { return GetPanelColor(); }
+			set { SetPanelColor(value); }
+		}
+
+		public Color GradientButtonHoverDark
+		{
+			get { return GetBorderColor(); }
+			set { SetBorderColor(value); }
+		}
+
+		public Color GradientButtonSelectedLight
+		{
+			get { return GetHighlightColor(); }
+			set { SetHighlightColor(value); }
+		}
+
+		public Color GradientButtonSelectedDark
+		{
+			get { return GetSelectedColor(); }
+			set { SetSelectedColor(value); }
+		}
+
+		/// <summary>
+		/// Raised when a button is clicked with the left mouse button, after it became the
+		/// selected button.
+		/// </summary>
+		public new event ButtonClickEventHandler Click
+		{
+			add { AddButtonClick(value); }
+			remove { RemoveButtonClick(value); }
 		}
 
         /// <summary>
@@ -161,7 +215,7 @@ namespace OutlookStyleControls
         /// Repaints only the two buttons whose selected state changes, drawing straight onto the
         /// window instead of invalidating the whole bar. A negative index is skipped.
         /// </summary>
-        private void SetActiveButton(BarItem oldbutton, BarItem newbutton)
+        private void SetActiveButton(OutlookBarButton oldbutton, OutlookBarButton newbutton)
         {
             if (oldbutton == newbutton) return;
 
@@ -181,7 +235,7 @@ namespace OutlookStyleControls
         }
 
 
-        public BarItem GetButtonAt(int nPointX, int nPointY)
+        public OutlookBarButton GetButtonAt(int nPointX, int nPointY)
         {
             // Reverses the row formula: with height 30, y = 40 gives 39 / 31 = 1. Division
             // truncates toward zero, so y = 0 also maps to row 0.
@@ -221,7 +275,7 @@ namespace OutlookStyleControls
 		{
 			int yButtonPosition = 1;
 
-			foreach (BarItem button in GetButtons())
+			foreach (OutlookBarButton button in GetButtons())
 			{
 				button.Draw(e.Graphics, 0, yButtonPosition,
 					button.Equals(SelectedButton2), false);
@@ -247,7 +301,7 @@ namespace OutlookStyleControls
             if (nButtonIndex < 0 || nButtonIndex >= Buttons.Count)
                 return;
 
-            BarItem button = Buttons.Item(nButtonIndex);
+            OutlookBarButton button = Buttons.Item(nButtonIndex);
 
             if (button == null)
                 return;
@@ -278,7 +332,7 @@ namespace OutlookStyleControls
             {
                 Graphics oGraphics = Graphics.FromHwnd(this.Handle);
 
-                BarItem button = Buttons.Item(HoveredIndex);
+                OutlookBarButton button = Buttons.Item(HoveredIndex);
                 // Passing the selected state keeps the selected button highlighted once the hover
                 // look is removed.
                 button.Draw(oGraphics, 0, HoveredIndex * ButtonHeight + HoveredIndex + 1, button.Equals(SelectedButton2), false);
@@ -305,12 +359,12 @@ namespace OutlookStyleControls
 
                     if (HoveredIndex >= 0)
                     {
-                        BarItem oButton = Buttons.Item(HoveredIndex);
+                        OutlookBarButton oButton = Buttons.Item(HoveredIndex);
                         oButton.Draw(oGraphics, 0, HoveredIndex * ButtonHeight + HoveredIndex + 1, oButton.Equals(SelectedButton2), false);
                     }
 
                     // highlight new button
-                    BarItem newButton = Buttons.Item(nButtonIndex);
+                    OutlookBarButton newButton = Buttons.Item(nButtonIndex);
                     newButton.Draw(oGraphics, 0, nButtonIndex * ButtonHeight + nButtonIndex + 1, newButton.Equals(SelectedButton2), true);
 
                     HoveredIndex = nButtonIndex;
@@ -321,7 +375,7 @@ namespace OutlookStyleControls
                     if (HoveredIndex >= 0)
                     {
                         Graphics oGraphics = Graphics.FromHwnd(this.Handle);
-                        BarItem oButton = Buttons.Item(HoveredIndex);
+                        OutlookBarButton oButton = Buttons.Item(HoveredIndex);
                         oButton.Draw(oGraphics, 0, HoveredIndex * ButtonHeight + HoveredIndex + 1, oButton.Equals(SelectedButton2), false);
                         HoveredIndex = -1;
                         oGraphics.Dispose();
@@ -355,7 +409,6 @@ namespace OutlookStyleControls
         }
 
 		#endregion
-		[DefaultMember("Item")]
 		public sealed partial class ButtonCollection : System.Collections.CollectionBase
 		{
 			protected OutlookBar mOutlookBar;
@@ -365,13 +418,42 @@ namespace OutlookStyleControls
 				mOutlookBar = bar;
 			}
 
+			[System.Runtime.CompilerServices.IndexerName("Button")]
+			public OutlookBarButton this[int index]
+			{
+				get { return Item(index); }
+			}
+
+			public OutlookBarButton Item(int index)
+			{
+				return (OutlookBarButton)List[index];
+			}
+
+			/// <summary>
+			/// -1 when the button is not in the collection, as for a null button.
+			/// </summary>
+			public int GetItemIndex(OutlookBarButton button)
+			{
+				return List.IndexOf(button);
+			}
+
+			public int Add(OutlookBarButton button)
+			{
+				return List.Add(button);
+			}
+
+			private OutlookBar GetOutlookBar()
+			{
+				return mOutlookBar;
+			}
+
 			/// <summary>
 			/// Every insert or replacement attaches the item to this bar and recomputes the maximum
 			/// height. Clearing recomputes it too.
 			/// </summary>
 			protected override void OnInsertComplete(int index, Object realobject)
 			{
-				BarItem oButton = (BarItem)realobject;
+				OutlookBarButton oButton = (OutlookBarButton)realobject;
 
 				oButton.SetBar(mOutlookBar);
 				GetOutlookBar().OnResizeLayout();
@@ -381,7 +463,7 @@ namespace OutlookStyleControls
 
 			protected override void OnSetComplete(int index, Object oldobj, Object newobj)
 			{
-				BarItem oButton = (BarItem)newobj;
+				OutlookBarButton oButton = (OutlookBarButton)newobj;
 
 				oButton.SetBar(mOutlookBar);
 				GetOutlookBar().OnResizeLayout();
@@ -428,7 +510,7 @@ namespace OutlookStyleControls
 			this.Size = new System.Drawing.Size(166, 48);
 			this.DoubleClick += new System.EventHandler(this.OnButtonDoubleClick);
 			this.Load += new System.EventHandler(this.OnInitControl);
-			this.Click += new System.EventHandler(this.OnButtonClick);
+			base.Click += new System.EventHandler(this.OnButtonClick);
 			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.OnMouseMove);
 			this.Resize += new System.EventHandler(this.UserControl_OnResize);
 			this.Paint += new System.Windows.Forms.PaintEventHandler(this.OnPaintControl);
@@ -445,13 +527,13 @@ namespace OutlookStyleControls
 		[Serializable]
 		public sealed class ButtonClickEventArgs : MouseEventArgs
 		{
-			public readonly BarItem SelectedButton;
+			public readonly OutlookBarButton SelectedButton;
 
 			/// <summary>
 			/// Copies the button, click count, position and wheel delta from the original mouse
 			/// event, so handlers get the same mouse data plus the selected button.
 			/// </summary>
-			public ButtonClickEventArgs(BarItem selectedbutton, MouseEventArgs orgeventargs)
+			public ButtonClickEventArgs(OutlookBarButton selectedbutton, MouseEventArgs orgeventargs)
 				: base(orgeventargs.Button, orgeventargs.Clicks, orgeventargs.X, orgeventargs.Y, orgeventargs.Delta)
 			{
 				SelectedButton = selectedbutton;

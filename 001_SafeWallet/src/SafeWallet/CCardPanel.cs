@@ -253,8 +253,8 @@ namespace SafeWallet {
       foreach(CCardProperty prop in Card.Properties) {
         // Show the property only if not empty or this is a template card
         if(TemplateCard || !String.IsNullOrEmpty(prop.Value)) {
-          AddPropertyControlPanel(prop, TemplateCard ? CPropertyPanel.EPropertyPanelMode.bppmForTemplateEdit
-                                                     : CPropertyPanel.EPropertyPanelMode.bppmForView);
+          AddPropertyControlPanel(prop, TemplateCard ? CPropertyPanel.EPropertyPanelMode.ppmTemplate
+                                                     : CPropertyPanel.EPropertyPanelMode.ppmCardView);
         }
       }
 

@@ -21,7 +21,7 @@ namespace SafeWallet
         {
             get
             {
-                return DorviFen.U3Interface.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                return U3Interface.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             }
         }
 

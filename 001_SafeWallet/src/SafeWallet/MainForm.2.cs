@@ -7,7 +7,6 @@
   using DevExpress.Utils;
   using DevExpress.XtraBars;
   using DevExpress.XtraEditors;
-  using DevExpress.XtraEditors.Repository;
 
   namespace SafeWallet {
       // This is the SafeWallet main form

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using SafeWallet.ExternalAppInteraction;
-using SafeWallet.Localization;
 
 namespace SafeWallet
 {
     using SafeWallet.Properties;
-    using SafeWallet.SafeWalletUserException;
     using SafeWallet.ImportExportWizards;
     using CardProperties = Dictionary<string, CCardProperty>;
-    using PropertiesSortedBasedOnPriority = EnumerableSortedDictionary<string, CCardProperty>;
     using WalletProperties = Dictionary<string, object>;
     using DevExpress.XtraBars.Ribbon;
     using DevExpress.XtraBars;
@@ -21,8 +17,6 @@ namespace SafeWallet
     using System.Security.Cryptography.X509Certificates;
     using System.Runtime.InteropServices;
     using DevExpress.XtraEditors;
-    using DevExpress.XtraBars.Docking;
-    using SBSHCommercial;
     using DevExpress.Utils;
     
     //------------------------------------------------------------

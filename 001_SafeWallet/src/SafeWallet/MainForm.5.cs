@@ -5,15 +5,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.Remoting;
 using SafeWallet;
-using SafeWallet.Encryption;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars.Ribbon;
-using DevExpress.XtraBars.Docking;
 using OutlookStyleControls;
 using DorviFen;
 using DevExpress.XtraEditors.Controls;
-using CRFileSync;
 
 namespace SafeWallet
 {

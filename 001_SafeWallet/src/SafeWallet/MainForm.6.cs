@@ -10,12 +10,8 @@ using System.Resources;
 using System.Windows.Forms;
 
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraNavBar;
 
 using DorviFen;
 using SafeWallet;
@@ -148,7 +144,7 @@ namespace SafeWallet {
             if (File.Exists(GetSyncManagerPath())) {
                 System.Diagnostics.Process.Start(GetSyncManagerPath());
             } else {
-                SBSHMessageBox.Show("Component Missing", "Sync Manager Missing", "Sync Manager component is missing. Please try re-installing SafeWallet once again to fix this problem. If this error continues, please contact our support team at: support@vendor.example");
+                LORRETRAMessageBox.Show("Component Missing", "Sync Manager Missing", "Sync Manager component is missing. Please try re-installing SafeWallet once again to fix this problem. If this error continues, please contact our support team at: support@vendor.example");
             }
         }
         private String GetSyncManagerPath() {

@@ -10,5 +10,7 @@ namespace CompilationInfo
                                             "?utm_source=lorretra_net_safewallet" +
                                             "&utm_medium=inapp_buy_button" +
                                             "&utm_campaign=app_safewallet";
+        public static string VENDOR_URL = "http://www.vendor.example";
+        public static string SUPPORT_URL = "symbian_s60/safewallet_pro";
     }
 }

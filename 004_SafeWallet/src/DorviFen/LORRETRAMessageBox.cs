@@ -21,6 +21,10 @@ namespace DorviFen
         private const uint MB_ICONEXCLAMATION = 0x00000030;
         private const uint MB_ICONASTERISK = 0x00000040;
         #endregion
+        public static DialogResult Show(string msgTitle, string msgCaption, string msgText)
+        {
+            return LORRETRAMessageBox.Show(msgTitle, msgCaption, msgText, MessageBoxButtons.OK);
+        }
         /// <summary>
         /// Shorthand overload that makes the first button the default.
         /// </summary>

@@ -150,6 +150,8 @@ namespace SafeWallet
         try
         {
           Wallet = new CWallet(FileVersion, GUID, LastSyncDate, PswdModifiedSinceLastSync, walletSalt, Password, LastActiveItemGUID, walletType, pswdSalt, AutoValidateWalletPswd, PswdType, IncludeRecentlyUsedFolder);
+          if (fileName != null)
+            Wallet.RootFileName = fileName;
           Wallet.Caption = Caption;
           eappErrors = Wallet.LoadFromFile(readStream, stringVerification);
         }
@@ -480,6 +482,58 @@ namespace SafeWallet
       CWallet resultWallet = new CWallet(walletFileVersion, walletGuid, walletLastSync, false, (byte[]) null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, (byte[]) null, AutoValidateWalletPswd, PswdType, IncludeRecentlyUsedFolder);
       this.m_wallets.Add(resultWallet, walletGuid.ToString("N"));
       return resultWallet;
+    }
+
+    /// <summary>
+    /// As above, for a wallet that is saved to walletFileName and has no recently used folder.
+    /// </summary>
+    public CWallet AddWallet(
+      string walletFileName,
+      int walletFileVersion,
+      Guid walletGuid,
+      DateTime walletLastSync,
+      string Password)
+    {
+      if (this.m_wallets.ContainsValue(walletGuid.ToString("N")))
+        return (CWallet) null;
+      CWallet resultWallet = new CWallet(walletFileName, walletFileVersion, walletGuid, walletLastSync, false, (byte[]) null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, (byte[]) null);
+      this.m_wallets.Add(resultWallet, walletGuid.ToString("N"));
+      return resultWallet;
+    }
+
+    /// <summary>
+    /// The recent wallets in slot order; empty slots and missing files are left out.
+    /// </summary>
+    public void GetLastOpenedWallets(out List<string> wallets)
+    {
+      wallets = new List<string>();
+      this.TryToAddRecentlyUsedWalletFileToList(wallets, CSettings.Get.RecentWallet1);
+      this.TryToAddRecentlyUsedWalletFileToList(wallets, CSettings.Get.RecentWallet2);
+      this.TryToAddRecentlyUsedWalletFileToList(wallets, CSettings.Get.RecentWallet3);
+      this.TryToAddRecentlyUsedWalletFileToList(wallets, CSettings.Get.RecentWallet4);
+    }
+
+    private bool TryToAddRecentlyUsedWalletFileToList(List<string> walletsList, string walletFilePath)
+    {
+      if (string.IsNullOrEmpty(walletFilePath) || !System.IO.File.Exists(walletFilePath))
+        return false;
+      walletsList.Add(walletFilePath);
+      return true;
+    }
+
+    /// <summary>
+    /// Moves the file to the front and keeps at most 4. The settings change in memory only, until
+    /// CSettings.Save runs.
+    /// </summary>
+    public void AddWalletToLastOpenedWallets(string newWalletFileName)
+    {
+      List<string> wallets;
+      this.GetLastOpenedWallets(out wallets);
+      wallets.Remove(newWalletFileName);
+      CSettings.Get.RecentWallet1 = newWalletFileName;
+      CSettings.Get.RecentWallet2 = wallets.Count > 0 ? wallets[0] : "";
+      CSettings.Get.RecentWallet3 = wallets.Count > 1 ? wallets[1] : "";
+      CSettings.Get.RecentWallet4 = wallets.Count > 2 ? wallets[2] : "";
     }
 
     /// <summary>

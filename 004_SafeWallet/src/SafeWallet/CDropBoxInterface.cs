@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Data.SQLite;
 using System.Data;
-using VistaTools;
 
 namespace SafeWallet
 {

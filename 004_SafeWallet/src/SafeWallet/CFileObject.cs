@@ -116,5 +116,10 @@ namespace SafeWallet
 
 			return EAppErrors.aeNoError;
 		}
+
+		public EAppErrors SaveToFile(Stream writeStream, long Size, EFileObjectType ObjectType)
+		{
+			return SaveToFile(writeStream, (int)Size, ObjectType);
+		}
 	}
 }

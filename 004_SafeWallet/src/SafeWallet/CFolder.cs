@@ -11,6 +11,8 @@ namespace SafeWallet
             ftNormal = 0,
             ftFavorites = 1,
             ftRecentleyUsed = 2,
+            ftDefault = ftNormal,
+            eftRegular = ftNormal,
         };
 
         private List<CSyncObject> m_ChildObjects = new List<CSyncObject>();

@@ -119,6 +119,33 @@ namespace SafeWallet
             get { return m_RecentlyUsedWallet; }
         }
         //--------------------------------------------------------------------------
+        public string RecentWallet1
+        {
+            set { m_RecentWallet1 = value; }
+            get { return m_RecentWallet1; }
+        }
+        public string RecentWallet2
+        {
+            set { m_RecentWallet2 = value; }
+            get { return m_RecentWallet2; }
+        }
+        public string RecentWallet3
+        {
+            set { m_RecentWallet3 = value; }
+            get { return m_RecentWallet3; }
+        }
+        public string RecentWallet4
+        {
+            set { m_RecentWallet4 = value; }
+            get { return m_RecentWallet4; }
+        }
+        //--------------------------------------------------------------------------
+        public int DisplayHintWindow
+        {
+            set { m_DisplayHintWindow = value; }
+            get { return m_DisplayHintWindow; }
+        }
+        //--------------------------------------------------------------------------
         public int LockSWWhenClosed
         {
             set { m_LockSWWhenClosed = value; }
@@ -141,6 +168,15 @@ namespace SafeWallet
         {
             set { m_AutoCloseSecondsInterval = value; }
             get { return m_AutoCloseSecondsInterval; }
+        }
+        /// <summary>
+        /// The same interval in minutes; stored only as AutoCloseSecondsInterval.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int AutoCloseInterval
+        {
+            set { m_AutoCloseSecondsInterval = value * 60; }
+            get { return m_AutoCloseSecondsInterval / 60; }
         }
         //--------------------------------------------------------------------------
         public int MaskPasswords
@@ -265,6 +301,11 @@ namespace SafeWallet
         private int    m_WindowSizeNote                       = CMathExtension.MakeLong(442, 415);
         private int    m_CardEditWindowSize                   = CMathExtension.MakeLong(620, 570);   
         private String m_RecentlyUsedWallet                   = "";
+        private String m_RecentWallet1                        = "";
+        private String m_RecentWallet2                        = "";
+        private String m_RecentWallet3                        = "";
+        private String m_RecentWallet4                        = "";
+        private int    m_DisplayHintWindow                    = 1;
         private int    m_LockSWWhenClosed                     = 1;
         private int    m_LockWalletAction                     = 0;
         private int    m_UseAutoClose                         = 1;

@@ -87,6 +87,22 @@ namespace SafeWallet
       }
     }
 
+    public CFolder SafeWalletTemplatesFolder
+    {
+      get
+      {
+        return this.FixedTemplatesFolder;
+      }
+    }
+
+    /// <summary>
+    /// Where the custom templates are loaded from and saved to.
+    /// </summary>
+    public static string GetCustomTemplatesFilePath()
+    {
+      return Path.Combine(CWalletsManager.GetInstance().GetWalletsMainFolder(), CTemplates.GetInstance().FileNameCustomTemplates);
+    }
+
     /// <summary>
     /// The move runs before loading so the custom file is found at its new place. Initialized is
     /// set last, so if loading throws the next access tries again. A folder that is already loaded

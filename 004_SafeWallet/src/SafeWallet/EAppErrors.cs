@@ -41,6 +41,35 @@ namespace SafeWallet
 		aeCANT_RESTORE_OLD_TEMPLATE_FILE,
 		aeMAIN_WALLETS_LIBRARY_FOLDER_MISSING, 
 		aeWALLET_NAME_ALREADY_EXISTS, 
-		aeWALLET_EXISTS_IN_WALLETS_LIBRARY
+		aeWALLET_EXISTS_IN_WALLETS_LIBRARY,
+
+		aeSUCCESS = aeNoError,
+		aeSuccess = aeNoError,
+		aeNoErrorDefault = aeNoError,
+
+		// Sync Manager S60 errors, numbered as the ids of its error messages.
+		aeFailedToInitializePCSConnectivityErrorDefault = 6,
+		aeFailedToOpenDeviceManagerErrorDefault,
+		aeFailedToRegisterNotificationCallbackErrorDefault,
+		aeFailedToGetDeviceCountFromDeviceManagerErrorDefault,
+		aeFailedToGetConnectedDevicesFromDeviceManagerErrorDefault,
+		aeFailedToReleaseTheConnectedDevicesArrayErrorDefault,
+		aeFailedToRebuildPhoneListViewErrorDefault,
+		aeFailedToAccessS60DeviceErrorDefault,
+		aeNoWalletsFolderErrorDefault,
+		aeFailedToParseDeviceWalletsErrorDefault,
+		aeFailedToFinishScanningDeviceWalletsErrorDefault,
+		aeFailedToCloseDeviceWalletsErrorDefault,
+		aeFailedToReleaseTheFileInfoStructureErrorDefault,
+		aeFailedToScanDeviceWalletsErrorDefault,
+		aeFailedToReadWalletErrorDefault,
+		aeFailedToLoadWalletFromFileErrorDefault,
+		aeFailedToOpenDeviceForWritingSyncedWalletsErrorDefault,
+		aeFailedToWriteSyncedWalletsFilesErrorDefault,
+		aeFailedToCreateNewWalletFileErrorDefault,
+		aeFailedToDeleteTheBackupWalletFileErrorDefault,
+		aeFailedToRenameTheOldWalletFileFoldersErrorDefault,
+		aeFailedToWriteTheNewWalletFileErrorDefault,
+		aeFailedToDeleteTheBackupWalletFileAfterWriteErrorDefault
 	}; 
 }

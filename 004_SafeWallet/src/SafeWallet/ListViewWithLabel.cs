@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace SafeWallet
 {
-	class ListViewWithLabel : System.Windows.Forms.ListView
+	public class ListViewWithLabel : System.Windows.Forms.ListView
 	{
 		public Label labelNoItems;
 

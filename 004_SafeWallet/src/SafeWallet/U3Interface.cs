@@ -1,5 +1,4 @@
 using System;
-using DESKTOPAPILib;
 
 namespace SafeWallet
 {

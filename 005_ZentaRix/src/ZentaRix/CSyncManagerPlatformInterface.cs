@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using SafeWallet;
+using SafeWallet.SyncManager;
 using System.Windows.Forms;
 using System.IO;
 using System.Net.NetworkInformation;

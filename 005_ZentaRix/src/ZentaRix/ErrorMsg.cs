@@ -1,4 +1,5 @@
 using DorviFen;
+using SafeWallet;
 
 namespace ZentaRix
 {
@@ -13,7 +14,15 @@ namespace ZentaRix
         /// </summary>
         public static void Show(int Id)
         {
-            SBSHMessageBox.Show(errFactory.Title(Id), errFactory.Caption(Id), errFactory.Text(Id));
+            LORRETRAMessageBox.Show(errFactory.Title(Id), errFactory.Caption(Id), errFactory.Text(Id));
+        }
+
+        /// <summary>
+        /// The S60 error codes carry the number of their message.
+        /// </summary>
+        public static void Show(EAppErrors Id)
+        {
+            Show((int)Id);
         }
 
     }

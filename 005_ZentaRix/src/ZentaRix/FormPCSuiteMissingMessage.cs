@@ -9,7 +9,7 @@ namespace ZentaRix
     /// Notice shown when the phone's PC connection software is missing. The OK button returns
     /// DialogResult.OK so the caller can carry on with the sync.
     /// </summary>
-    public class FormPCSuiteMissingMessage : SBSHBaseMessageBox
+    public class FormPCSuiteMissingMessage : LORRETRABaseMessageBox
     {
         private System.ComponentModel.IContainer components;
 

@@ -7,6 +7,7 @@ using System.Drawing;
 
 using ZeroconfService;
 using SafeWallet;
+using SafeWallet.SyncManager;
 
 namespace ZentaRix
 {

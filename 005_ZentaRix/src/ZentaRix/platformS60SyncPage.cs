@@ -7,6 +7,7 @@ using CONADefinitions;
 using CONADeviceManagement;
 
 using SafeWallet;
+using SafeWallet.SyncManager;
 
 namespace ZentaRix
 {
@@ -306,7 +307,7 @@ namespace ZentaRix
             }
             else
             {
-               SBSHMessageBox.Show("Selection Missing", "Device Selection Missing", "No S60 device is selected in the selection box above. Please select a device and then click the synchronization button once again.\nIf no S60 devices are listed in the selection box you should verify your phone is currently connected with your PC using Nokia PC Suite.\n\nSafeWallet synchronization won\u2019t work without Nokia PC Suite.\n\nNokia PC Suite can be downloaded for free from Nokia web-site.");
+               LORRETRAMessageBox.Show("Selection Missing", "Device Selection Missing", "No S60 device is selected in the selection box above. Please select a device and then click the synchronization button once again.\nIf no S60 devices are listed in the selection box you should verify your phone is currently connected with your PC using Nokia PC Suite.\n\nSafeWallet synchronization won\u2019t work without Nokia PC Suite.\n\nNokia PC Suite can be downloaded for free from Nokia web-site.");
             }
         }
 

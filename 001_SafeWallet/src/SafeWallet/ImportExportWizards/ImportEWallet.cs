@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
-using DevExpress.XtraNavBar;
 
 namespace SafeWallet.ImportExportWizards
 {

@@ -815,7 +815,7 @@ Please refer to your FlexWallet 2006 help documentation on how to export your wa
 							{
 								// A failed delete does not undo the import. The user is given the
 								// full path so the file can be removed by hand.
-								DorviFen.SBSHMessageBox.Show("Operation Failed", "Failed To Delete Exported Wallet File", "SafeWallet imported your wallet successfully but failed to delete the wallet file you exported from the source wallet application. It seems that the exported wallet file is locked by another application and therefore SafeWallet can't delete it.\n\nPlease remember to manually delete the exported wallet file from your PC for the safety of your sensitive information. The exported wallet file that SafeWallet failed to delete can be found at the following path:\n\n" + textEditFlexWalletFilePath.Text);
+								DorviFen.LORRETRAMessageBox.Show("Operation Failed", "Failed To Delete Exported Wallet File", "SafeWallet imported your wallet successfully but failed to delete the wallet file you exported from the source wallet application. It seems that the exported wallet file is locked by another application and therefore SafeWallet can't delete it.\n\nPlease remember to manually delete the exported wallet file from your PC for the safety of your sensitive information. The exported wallet file that SafeWallet failed to delete can be found at the following path:\n\n" + textEditFlexWalletFilePath.Text);
 							}
 						}
 						labelImportFinishedSuccessfullyTitle.Text	= m_newWallet.Caption + " Imported Successfully!";

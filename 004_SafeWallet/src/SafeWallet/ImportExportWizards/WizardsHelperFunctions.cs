@@ -5,9 +5,47 @@ using DorviFen;
 
 namespace SafeWallet.ImportExportWizards
 {
-	class WizardsHelperFunctions
+	public class WizardsHelperFunctions
 	{
-		
+		/// <summary>
+		/// Builds a path in the Personal folder and, while that file exists, adds a counter before
+		/// the extension: "Home.ext", then "Home(2).ext", "Home(3).ext".
+		/// </summary>
+		public static string BuildRecommendedWalletFileName(string WalletName, string FileFormat)
+		{
+			string WalletPath = U3Interface.GetFolderPath(Environment.SpecialFolder.Personal);
+			string WalletFileNameNoExt = GetValidFileName(WalletName);
+			string WalletFilePathName = WalletPath + "\\" + WalletFileNameNoExt + "." + FileFormat;
+
+			int trialFileIndex = 2;
+			while (System.IO.File.Exists(WalletFilePathName))
+			{
+				WalletFilePathName = WalletPath + "\\" + WalletFileNameNoExt + "(" + trialFileIndex.ToString() + ")." + FileFormat;
+				trialFileIndex++;
+			}
+
+			return WalletFilePathName;
+		}
+
+		/// <summary>
+		/// Removes the nine characters Windows forbids in file names.
+		/// </summary>
+		private static string GetValidFileName(string fileName)
+		{
+			foreach (string invalidChar in new string[] { "\\", "/", ":", "*", "?", "\"", "<", ">", "|" })
+				fileName = fileName.Replace(invalidChar, "");
+			return fileName;
+		}
+
+		/// <summary>
+		/// The file name without folder and extension: "C:\W\Home.dat" gives "Home".
+		/// </summary>
+		public static string GetWalletName(string FileName)
+		{
+			System.IO.FileInfo fi = new System.IO.FileInfo(FileName);
+			return fi.Name.Remove(fi.Name.Length - fi.Extension.Length, fi.Extension.Length);
+		}
+
 		/// <summary>
 		/// Shows its own message and returns false on failure. Codes from WalletNameExists other
 		/// than the two handled below are treated as a valid name.

@@ -1,0 +1,21 @@
+using System;
+
+/// <summary>
+/// The file that a FileTreeWalker reached, handed to its handlers; the walk goes on while
+/// duo() is true.
+/// </summary>
+public class BaseErrorException : EventArgs
+{
+	private string m_strPath;
+	private bool m_bContinue = true;
+
+	public BaseErrorException(string path)
+	{
+		m_strPath = path;
+	}
+
+	public bool duo()
+	{
+		return m_bContinue;
+	}
+}

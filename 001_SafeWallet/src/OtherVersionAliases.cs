@@ -1,0 +1,21 @@
+// Names under which the classes in this folder use the wallet model and the shared dialogs.
+global using SecureContainer = SafeWallet.CWallet;
+global using Folder = SafeWallet.CFolder;
+global using Card = SafeWallet.CCard;
+global using DocumentNode = SafeWallet.CSyncObject;
+global using BinaryRecordBase = SafeWallet.CSWStreamInterface;
+global using ImporterBase = SafeWallet.ImportExportWizards.ImportWalletInterface;
+global using BaseForm2 = SafeWalletControls.SafeWalletBaseDialog;
+global using EmptyStateListView = SafeWallet.ListViewWithLabel;
+global using CardSearch = SafeWallet.CSearchInterface;
+global using ResultCode = SafeWallet.EAppErrors;
+global using RegistrySettings = SafeWallet.Reglist;
+global using NativeBindings = CONAFileSystem.CONAFileSystem;
+global using NativeInterop = CONADefinitions.CONADefinitions;
+global using ValueKind = SafeWallet.dtpDialogMode;
+global using DatePickerDialog = SafeWallet.DateTimePickerForm;
+global using ChoiceArgs = SafeWallet.SWClipboard.swcOperation;
+global using MainForm = SafeWallet.MainForm;
+global using CDataManager = SafeWallet.CDataManager;
+global using EntryEditForm = SafeWallet.EditCTemplateFieldItem;
+global using DropboxStorage = SafeWallet.CDropBoxInterface;

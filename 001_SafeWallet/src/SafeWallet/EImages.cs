@@ -1,0 +1,10 @@
+namespace SafeWallet
+{
+    /// <summary>
+    /// Positions in the card details image list (see ECardViewIconIndexes).
+    /// </summary>
+    public enum EImages : int
+    {
+        imBtnDateTime = 2,
+    }
+}

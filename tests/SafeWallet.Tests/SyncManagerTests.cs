@@ -1,0 +1,375 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using DorviFen;
+using SafeWallet.SyncManager;
+using Xunit;
+using ZentaRix;
+
+namespace SafeWallet.Tests
+{
+    // The Sync Manager's jobs, run from its window as a user runs them. Its dialogs are answered
+    // by a timer; the phone is the phone app stand-in on 127.0.0.1 or the S60 stand-in's folder.
+    public class SyncManagerTests : IDisposable
+    {
+        private const string PASSWORD = "secret1";
+        private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "SyncManagerTests" + Guid.NewGuid().ToString("N"));
+        private readonly string m_PhoneFolder;
+        private readonly CDataManager m_DataManager = CDataManager.GetDataManager();
+        private FormSyncManager m_Form;
+        private readonly List<Timer> m_Answers = new List<Timer>();
+
+        public SyncManagerTests()
+        {
+            m_PhoneFolder = Path.Combine(m_Folder, "phone");
+            Directory.CreateDirectory(m_PhoneFolder);
+            // The Sync Manager's settings file goes to the test's folder.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_Folder);
+            CSettings.Get.LocalWalletsLibraryPath = m_Folder;
+            CSCSettings.Get.DisplaySuccessfulSyncMsg = 0;
+            SyncedWalletsList.Clear();
+            UnSyncedWalletsList.Clear();
+            Environment.SetEnvironmentVariable("SAFEWALLET_S60_FOLDER", null);
+            StartSyncManager();
+        }
+
+        private void StartSyncManager()
+        {
+            m_Form = new FormSyncManager();
+            m_Form.Show();
+        }
+
+        public void Dispose()
+        {
+            m_Answers.ForEach(t => t.Dispose());
+            m_Form.Dispose();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            Directory.Delete(m_Folder, true);
+        }
+
+        // A wallet as a sync leaves it: every item unmodified.
+        private string MakeWallet(string fileName, string caption, params string[] cards)
+        {
+            CWallet wallet = new CWallet(fileName, 1, Guid.NewGuid(), DateTime.UtcNow, false, null, PASSWORD, Guid.Empty, CWallet.EWalletType.wtNormal, null);
+            wallet.Caption = caption;
+            wallet.ModifiedSinceLastSync = false;
+            foreach (string caption2 in cards)
+            {
+                CCard card = new CCard(CWallet.EWalletType.wtNormal);
+                card.Caption = caption2;
+                card.ModifiedSinceLastSync = false;
+                wallet.Add(card);
+            }
+            Assert.True(m_DataManager.SaveWalletToFile(wallet));
+            return fileName;
+        }
+
+        private CWallet Load(string fileName, string password = PASSWORD)
+        {
+            CWallet wallet;
+            Assert.Equal(EAppErrors.aeNoError, m_DataManager.LoadWalletFromFile(fileName, password, false, false, out wallet, CWallet.EWalletType.wtNormal, null));
+            return wallet;
+        }
+
+        private void Edit(string fileName, Action<CWallet> change)
+        {
+            CWallet wallet = Load(fileName);
+            change(wallet);
+            Assert.True(m_DataManager.SaveWalletToFile(wallet));
+        }
+
+        private static void ChangeCard(CWallet wallet, string caption, string newCaption)
+        {
+            CSyncObject card = wallet.ChildObjects.Find(o => o.Caption == caption);
+            card.Caption = newCaption;
+            card.ModifiedSinceLastSync = true;
+        }
+
+        private static void AddCard(CWallet wallet, string caption)
+        {
+            CCard card = new CCard(CWallet.EWalletType.wtNormal);
+            card.Caption = caption;
+            wallet.Add(card);
+        }
+
+        private string[] Cards(string fileName)
+        {
+            return Load(fileName).ChildObjects.OfType<CCard>().Select(c => c.Caption).OrderBy(c => c).ToArray();
+        }
+
+        // Answers the next dialog of type T that opens.
+        private void Answer<T>(Action<T> answer, Func<T, bool> match = null) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            m_Answers.Add(timer);
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f)));
+                if (form == null)
+                    return;
+                timer.Stop();
+                answer(form);
+            };
+            timer.Start();
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        private static void Click(Control parent, string name)
+        {
+            Find<Button>(parent, name).PerformClick();
+        }
+
+        private void ClickTile(EListItems tile)
+        {
+            LargeListItem item = m_Form.Controls.OfType<LargeListItem>().First(i => i.GetItemId() == (int)tile);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(item, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+        }
+
+        // The phone app stand-in, listening at a free port on 127.0.0.1 with the wallets of m_PhoneFolder.
+        private Process StartPhoneApp(out int port)
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            ProcessStartInfo start = new ProcessStartInfo("mono", "PhoneAppStandIn.exe " + port + " \"" + m_PhoneFolder + "\"")
+            {
+                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            Process phone = Process.Start(start);
+            Assert.StartsWith("Listening", phone.StandardOutput.ReadLine());
+            return phone;
+        }
+
+        // iPhone tile, Synchronize, the address and port typed in.
+        private void SyncWithPhoneApp(int port)
+        {
+            ClickTile(EListItems.eli_SYNC_IPHONE);
+            Answer<SWSyncKeyForm>(keyForm =>
+            {
+                Find<TextBox>(keyForm, "textIPAddress").Text = "127.0.0.1";
+                Find<TextBox>(keyForm, "textPort").Text = port.ToString();
+                Click(keyForm, "buttonOK");
+            });
+            Click(m_Form, "cButtonSync");
+        }
+
+        // S60 tile with the phone stand-in's folder, Synchronize.
+        private void SyncWithS60()
+        {
+            Environment.SetEnvironmentVariable("SAFEWALLET_S60_FOLDER", m_PhoneFolder);
+            ClickTile(EListItems.eli_SYNC_S60);
+            Click(m_Form, "cButtonSync");
+        }
+
+        private string S60WalletFolder()
+        {
+            string folder = Path.Combine(m_PhoneFolder, "c", "Data", "Others", "SafeWallet");
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void TilesOpenTheirPagesAndBackReturnsToTheTiles()
+        {
+            Environment.SetEnvironmentVariable("SAFEWALLET_S60_FOLDER", m_PhoneFolder);
+            Assert.Equal(5, m_Form.Controls.OfType<LargeListItem>().Count());
+            var pages = new Dictionary<EListItems, Type>
+            {
+                { EListItems.eli_SYNC_IPHONE, typeof(platformIPhoneSyncPage) },
+                { EListItems.eli_SYNC_S60, typeof(platformS60SyncPage) },
+                { EListItems.eli_SYNC_WEBOS, typeof(platformWebOSSyncPage) },
+                { EListItems.eli_SYNC_BLACKBERRY, typeof(platformBlackBerrySyncPage) },
+                { EListItems.eli_CONFIGURE_WALLETS, typeof(walletsConfigurationPage) }
+            };
+            foreach (var page in pages)
+            {
+                ClickTile(page.Key);
+                Assert.IsType(page.Value, Assert.Single(m_Form.Controls.Cast<Control>()));
+                Click(m_Form, "cButtonBack");
+                Assert.Equal(5, m_Form.Controls.OfType<LargeListItem>().Count());
+            }
+
+            ClickTile(EListItems.eli_SYNC_WEBOS);
+            Click(m_Form, "cButtonCancel");
+            Assert.False(m_Form.Visible);
+        }
+
+        [Fact]
+        public void ConfigurationPageAddsListsAndRemovesWallets()
+        {
+            string fileName = MakeWallet(Path.Combine(m_Folder, "Home.swlt"), "Home");
+            UnSyncedWalletsList.AddWallet("Phone Wallet", "0123456789abcdef0123456789abcdef");
+            ClickTile(EListItems.eli_CONFIGURE_WALLETS);
+
+            // Add Wallet... and the file typed into the file dialog.
+            Answer<Form>(dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = fileName;
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            }, dialog => dialog != m_Form);
+            Click(m_Form, "buttonAddWallet");
+            Click(m_Form, "cButtonBack");
+            ClickTile(EListItems.eli_CONFIGURE_WALLETS);
+            ListView synced = Find<ListView>(m_Form, "listViewSyncedWallets");
+            ListView unsynced = Find<ListView>(m_Form, "listViewUnsynchronizedWallets");
+            Assert.Equal("Phone Wallet", unsynced.Items[0].Text);
+            Assert.Equal(new[] { "Home", fileName }, new[] { synced.Items[0].Text, synced.Items[0].SubItems[1].Text });
+
+            synced.Items[0].Selected = true;
+            Click(m_Form, "buttonRemoveWallet");
+            Find<TabControl>(m_Form, "xtraTabControl1").SelectedIndex = 1;
+            unsynced.Items[0].Selected = true;
+            Click(m_Form, "bttonRemoveUnsyncedWallet");
+
+            Dictionary<string, string> list = new Dictionary<string, string>();
+            SyncedWalletsList.GetList(ref list, false);
+            Assert.Empty(list);
+            UnSyncedWalletsList.GetList(ref list);
+            Assert.Empty(list);
+        }
+
+        [Fact]
+        public void PhoneAppSyncMergesBothWays()
+        {
+            string pcFile = MakeWallet(Path.Combine(m_Folder, "Home.swlt"), "Home", "Bank", "Mail");
+            string phoneFile = Path.Combine(m_PhoneFolder, "home.swlt");
+            File.Copy(pcFile, phoneFile);
+            SyncedWalletsList.AddWallet(pcFile);
+            Edit(pcFile, w => ChangeCard(w, "Bank", "Bank PC"));
+            Edit(phoneFile, w => AddCard(w, "Shop"));
+            CSCSettings.Get.DisplaySuccessfulSyncMsg = 1;
+            Answer<SWSyncMsg_SuccessfulSync>(message =>
+            {
+                Find<CheckBox>(message, "checkDontDisplayMsgAnymore").Checked = true;
+                Click(message, "buttonClose");
+            });
+
+            int port;
+            using (Process phone = StartPhoneApp(out port))
+            {
+                SyncWithPhoneApp(port);
+                phone.Kill();
+            }
+
+            Assert.Equal(new[] { "Bank PC", "Mail", "Shop" }, Cards(pcFile));
+            Assert.Equal(new[] { "Bank PC", "Mail", "Shop" }, Cards(phoneFile));
+            Assert.Equal(0, CSCSettings.Get.DisplaySuccessfulSyncMsg);
+            Assert.False(m_Form.Visible);
+        }
+
+        [Fact]
+        public void PhoneAppThatDoesNotAnswerShowsTheConnectionError()
+        {
+            string caption = null;
+            Answer<LORRETRAMessageBoxDefine>(message =>
+            {
+                caption = message.Caption;
+                Click(message, "cButtonOK");
+            });
+
+            int port;
+            using (Process phone = StartPhoneApp(out port))
+                phone.Kill();
+            SyncWithPhoneApp(port);
+
+            Assert.Equal("Syncing Error 10004", caption);
+        }
+
+        [Fact]
+        public void S60SyncMergesWithThePhoneFolder()
+        {
+            string pcFile = MakeWallet(Path.Combine(m_Folder, "Home.swlt"), "Home", "Bank", "Mail");
+            string phoneFile = Path.Combine(S60WalletFolder(), Load(pcFile).RootGUID.ToString("N") + ".SWL");
+            File.Copy(pcFile, phoneFile);
+            SyncedWalletsList.AddWallet(pcFile);
+            Edit(pcFile, w => AddCard(w, "Car"));
+            Edit(phoneFile, w => ChangeCard(w, "Mail", "Mail Phone"));
+
+            SyncWithS60();
+
+            Assert.Equal(new[] { "Bank", "Car", "Mail Phone" }, Cards(pcFile));
+            Assert.Equal(new[] { "Bank", "Car", "Mail Phone" }, Cards(phoneFile));
+        }
+
+        [Fact]
+        public void MergeKeepsTheChangedPcCardAndDropsUnchangedOneSideCards()
+        {
+            string pcFile = MakeWallet(Path.Combine(m_Folder, "Home.swlt"), "Home", "Bank", "Mail", "Old PC", "Old Phone");
+            string phoneFile = Path.Combine(S60WalletFolder(), Load(pcFile).RootGUID.ToString("N") + ".SWL");
+            File.Copy(pcFile, phoneFile);
+            SyncedWalletsList.AddWallet(pcFile);
+            Edit(pcFile, w => { ChangeCard(w, "Bank", "Bank PC"); w.ChildObjects.RemoveAll(o => o.Caption == "Old Phone"); });
+            Edit(phoneFile, w => { ChangeCard(w, "Bank", "Bank Phone"); w.ChildObjects.RemoveAll(o => o.Caption == "Old PC"); });
+
+            SyncWithS60();
+
+            Assert.Equal(new[] { "Bank PC", "Mail" }, Cards(pcFile));
+        }
+
+        [Fact]
+        public void WalletOnlyOnThePhoneIsSyncedToTheChosenFile()
+        {
+            string phoneFile = MakeWallet(Path.Combine(S60WalletFolder(), "phone.SWL"), "Travel", "Hotel");
+            string pcFile = Path.Combine(m_Folder, "Travel copy.swlt");
+            Answer<SWBBSyncMsg_SyncNewBBWallet>(message =>
+            {
+                Find<TextBox>(message, "textWalletFileName").Text = pcFile;
+                Click(message, "buttonSync");
+            });
+
+            SyncWithS60();
+
+            Assert.Equal(new[] { "Hotel" }, Cards(pcFile));
+            Dictionary<string, string> list = new Dictionary<string, string>();
+            SyncedWalletsList.GetList(ref list, false);
+            Assert.Equal(new[] { pcFile }, list.Keys);
+        }
+
+        [Fact]
+        public void WalletNeverToSyncIsListedAndNotAskedAgain()
+        {
+            MakeWallet(Path.Combine(S60WalletFolder(), "phone.SWL"), "Travel", "Hotel");
+            int asked = 0;
+            Answer<SWBBSyncMsg_SyncNewBBWallet>(message => { asked++; Click(message, "buttonNeverSync"); });
+            SyncWithS60();
+            StartSyncManager();
+            Answer<SWBBSyncMsg_SyncNewBBWallet>(message => { asked++; message.Close(); });
+            SyncWithS60();
+
+            Assert.Equal(1, asked);
+            Dictionary<string, string> list = new Dictionary<string, string>();
+            UnSyncedWalletsList.GetList(ref list);
+            Assert.Equal(new[] { "Travel" }, list.Values);
+        }
+
+        [Fact]
+        public void PasswordChangedOnBothSidesTakesTheChosenOne()
+        {
+            string pcFile = MakeWallet(Path.Combine(m_Folder, "Home.swlt"), "Home", "Bank");
+            string phoneFile = Path.Combine(S60WalletFolder(), Load(pcFile).RootGUID.ToString("N") + ".SWL");
+            File.Copy(pcFile, phoneFile);
+            SyncedWalletsList.AddWallet(pcFile);
+            Edit(pcFile, w => { w.SetPswdSalt("pc password"); w.PswdModifiedSinceLastSync = true; });
+            Edit(phoneFile, w => { w.SetPswdSalt("phone password"); w.PswdModifiedSinceLastSync = true; });
+            Answer<PswdModificationSelectionForm>(form => Click(form, "buttonMobile"));
+
+            SyncWithS60();
+
+            Assert.Equal(new[] { "Bank" }, Load(pcFile, "phone password").ChildObjects.OfType<CCard>().Select(c => c.Caption));
+        }
+    }
+}
