@@ -113,7 +113,7 @@ internal sealed class AndroidSetupForm : WizardPage
 		if (i.DialogResult == DialogResult.OK)
 		{
 			this.UpdateStatus(StringResources.DecodeString(1878205189), true);
-			bool success = this.ConnectAndSync(i.GetAddress(), i.GetPort());
+			bool success = this.ConnectAndSync(i.SyncKeyIPAddress, i.SyncKeyPort);
 			base.RaiseResult((!success) ? DialogResult.Cancel : DialogResult.OK);
 			return;
 		}
@@ -172,7 +172,7 @@ internal sealed class AndroidSetupForm : WizardPage
 			{
 				BonjourMissingDialog dlg = new BonjourMissingDialog();
 				DialogResult result = dlg.ShowDialog();
-				if (dlg.IsDoNotShowAgainChecked())
+				if (dlg.DontDisplayMsgAgain)
 				{
 					AppConfig.Get.DisplayMissingBonjourMsg = 0;
 					AppConfig.Save();
@@ -188,7 +188,7 @@ internal sealed class AndroidSetupForm : WizardPage
 			if (i.DialogResult == DialogResult.OK)
 			{
 				this.UpdateStatus(StringResources.DecodeString(1878205189), true);
-				bool success = this.ConnectAndSync(i.GetAddress(), i.GetPort());
+				bool success = this.ConnectAndSync(i.SyncKeyIPAddress, i.SyncKeyPort);
 				base.RaiseResult((!success) ? DialogResult.Cancel : DialogResult.OK);
 			}
 			else

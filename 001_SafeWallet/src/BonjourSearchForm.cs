@@ -119,7 +119,7 @@ internal sealed class BonjourSearchForm : WizardPage
 		if (i.DialogResult == DialogResult.OK)
 		{
 			this.UpdateStatus(StringResources.DecodeString(1878206328), true);
-			bool success = this.ConnectAndSync(i.GetAddress(), i.GetPort());
+			bool success = this.ConnectAndSync(i.SyncKeyIPAddress, i.SyncKeyPort);
 			base.RaiseResult((!success) ? DialogResult.Cancel : DialogResult.OK);
 			return;
 		}
@@ -194,7 +194,7 @@ internal sealed class BonjourSearchForm : WizardPage
 			{
 				BonjourMissingDialog dlg = new BonjourMissingDialog();
 				DialogResult result = dlg.ShowDialog(base.GetOwner());
-				if (dlg.IsDoNotShowAgainChecked())
+				if (dlg.DontDisplayMsgAgain)
 				{
 					AppConfig.Get.DisplayMissingBonjourMsg = 0;
 					AppConfig.Save();
@@ -210,7 +210,7 @@ internal sealed class BonjourSearchForm : WizardPage
 			if (i.DialogResult == DialogResult.OK)
 			{
 				this.UpdateStatus(StringResources.DecodeString(1878206328), true);
-				bool success = this.ConnectAndSync(i.GetAddress(), i.GetPort());
+				bool success = this.ConnectAndSync(i.SyncKeyIPAddress, i.SyncKeyPort);
 				base.RaiseResult((!success) ? DialogResult.Cancel : DialogResult.OK);
 			}
 			else

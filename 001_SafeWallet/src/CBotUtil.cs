@@ -122,7 +122,7 @@ public static class FieldFactory
 
 	/// <summary>
 	/// obType must be one of the kinds CreateField handles. For any other kind hItem is null, and
-	/// SetTitle throws.
+	/// SetName throws.
 	/// </summary>
 	public static BaseDataField CreateField(String sName, String sValue, ItemKind obType)
 	{

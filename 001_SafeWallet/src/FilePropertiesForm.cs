@@ -26,7 +26,7 @@ public sealed partial class FilePropertiesForm : BaseForm2
 
     /// <summary>
     /// The stored icon index must be valid for smallIcons, or the Images indexer throws.
-    /// FileInfo.Length throws if no file exists at the GetChecksum path.
+    /// FileInfo.Length throws if no file exists at the RootFileName path.
     /// </summary>
     void LoadProperties(){ 
         nameTextBox.Text = container.Caption;
@@ -49,7 +49,7 @@ public sealed partial class FilePropertiesForm : BaseForm2
     }
 
     /// <summary>
-    /// Counts Card nodes as files. Only folders of kind paramUnprotDirectory are counted and
+    /// Counts Card nodes as files. Only folders of kind botFolder are counted and
     /// descended into; other folders, and everything under them, are not counted.
     /// </summary>
     void CountItems(Folder folder, ref int treeDirs, ref int treeFiles)

@@ -543,6 +543,7 @@ public sealed class PasswordGeneratorForm : SafeWalletControls.SafeWalletBaseDia
         // 
         this.AutoScaleDimensions = new SizeF(96F, 96F);
         this.AutoScaleMode = AutoScaleMode.Dpi;
+        this.AutoSizeMode = AutoSizeMode.GrowOnly;
         this.AutoSize = true;
         Caption = "Password Generator";
         this.ClientSize = new Size(495, 392);

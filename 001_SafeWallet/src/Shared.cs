@@ -121,7 +121,7 @@ sealed class EncryptedFileStore : SyncProviderBase
 		Marshal.FreeHGlobal(bufferPtr);
 		MemoryStream stream = new MemoryStream();
 		stream.Write(array, 0, attributes.iFileSize);
-		// Rewound so LoadFromMemory reads from the first byte.
+		// Rewound so LoadWalletStructureFromMemory reads from the first byte.
 		stream.Position = 0;
 		SecureContainer container;
 		ResultCode error = CDataManager.GetDataManager().LoadWalletStructureFromMemory(stream, out container, SecureContainer.EWalletType.wtSyncedWallet);
@@ -157,7 +157,7 @@ sealed class EncryptedFileStore : SyncProviderBase
 	{
 		MemoryStream stream = new MemoryStream();
 		int length = 0;
-		// TrySaveToBuffer may replace the stream through the ref argument.
+		// SaveWalletToMemory may replace the stream through the ref argument.
 		bool success = CDataManager.GetDataManager().SaveWalletToMemory(container, ref stream, out length);
 		stream.Position = 0;
 		if (!success) {

@@ -141,7 +141,7 @@ internal sealed class TextFileImporter : ImporterBase
         catch
         {
             // Any read or parse error abandons the whole import. Nothing is saved because
-            // SaveToDisk comes after the try.
+            // SaveWalletToFile comes after the try.
             return null;
         }
 

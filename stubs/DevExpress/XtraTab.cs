@@ -7,7 +7,7 @@ using DevExpress.LookAndFeel;
 
 namespace DevExpress.XtraTab
 {
-    public class XtraTabControl : TabControl
+    public class XtraTabControl : TabControl, System.ComponentModel.ISupportInitialize
     {
         private readonly ImageList m_images = new ImageList();
         private XtraTabPage m_pendingPage;
@@ -19,6 +19,9 @@ namespace DevExpress.XtraTab
         }
 
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+        public void BeginInit() { }
+        public void EndInit() { }
 
         /// <summary>The space around the pages (the TabControl's own Padding is the tab
         /// captions' padding, a Point).</summary>
