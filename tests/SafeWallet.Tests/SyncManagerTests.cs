@@ -252,7 +252,7 @@ namespace SafeWallet.Tests
             Edit(pcFile, w => ChangeCard(w, "Bank", "Bank PC"));
             Edit(phoneFile, w => AddCard(w, "Shop"));
             CSCSettings.Get.DisplaySuccessfulSyncMsg = 1;
-            Answer<SWSyncMsg_SuccessfulSync>(message =>
+            Answer<ZentaRix.SWSyncMsg_SuccessfulSync>(message =>
             {
                 Find<CheckBox>(message, "checkDontDisplayMsgAnymore").Checked = true;
                 Click(message, "buttonClose");

@@ -71,6 +71,7 @@ namespace SafeWallet
         public int PswdType
         {
             get { return m_PswdType; }
+            set { m_PswdType = value; }
         }
 
         private bool m_IncludeRecentlyUsedFolder;

@@ -11,6 +11,11 @@ namespace SafeWallet.ImportExportWizards
         {
             parentForm = lParentForm;
         }
+        public ImportWalletInterface(System.Windows.Forms.Form lParentForm)
+        {
+            parentForm = lParentForm as XtraForm;
+        }
+        public virtual bool IsImportPage() { return false; }
         public abstract string WalletAppName();
         public abstract string ExportInstructionsTitle();
         public abstract string ExportInstructionsLable();
