@@ -65,6 +65,14 @@ namespace SafeWallet.Tests
             m_Answers.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), f => answer((T)f)));
         }
 
+        // The answer for the boxes of MessageBox.Show (and of XtraMessageBox, which shows one):
+        // it gets the box's caption and gives the button that is pressed.
+        public void AnswerMessageBox(Func<string, DialogResult> answer)
+        {
+            Type messageBox = typeof(MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic);
+            m_Answers.Add(new KeyValuePair<Type, Action<Form>>(messageBox, f => f.DialogResult = answer(f.Text)));
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];

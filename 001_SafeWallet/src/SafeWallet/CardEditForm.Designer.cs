@@ -219,7 +219,6 @@ namespace SafeWallet
             this.pnlCardProperties.Name = "pnlCardProperties";
             this.pnlCardProperties.Padding = new System.Windows.Forms.Padding(6, 0, 6, 0);
             this.pnlCardProperties.RowCount = 1;
-            this.pnlCardProperties.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.pnlCardProperties.Size = new System.Drawing.Size(496, 427);
             this.pnlCardProperties.TabIndex = 3;
             this.pnlCardProperties.TabStop = true;

@@ -652,7 +652,8 @@ namespace SafeWallet
         { 
             CWallet Wallet;
 
-            foreach (TreeNode node in tvWallets.Nodes)
+            // A copy of the nodes is walked, because closing a wallet removes its node.
+            foreach (TreeNode node in new System.Collections.ArrayList(tvWallets.Nodes))
             {
                 Wallet = (CWallet)node.Tag;
                 CloseWallet(ref Wallet, node);

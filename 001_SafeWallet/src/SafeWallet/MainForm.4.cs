@@ -19,10 +19,11 @@ namespace SafeWallet
 			foreach (CSyncObject child in BaseFolder.ChildObjects)
 			{
 				// Uses reference comparison and searches depth-first. Returns the folder that
-				// directly contains SyncObject, or null if it is nowhere under BaseFolder.
+				// directly contains SyncObject, or null if it is nowhere under BaseFolder. The special
+				// folders (Favorites, Recently Used) only mirror cards kept elsewhere and are skipped.
 				if (child == SyncObject)
 					return BaseFolder;
-				else if (child is CFolder)
+				else if (child is CFolder && ((CFolder)child).FolderType == CFolder.EFolderType.ftNormal)
 				{
 					childParentFolder = GetParentFolder(SyncObject, (CFolder)child);
 					if (childParentFolder != null)

@@ -149,7 +149,7 @@ namespace SafeWallet {
         }
         private String GetSyncManagerPath() {
             // The sync tool is expected next to this program's executable.
-            return Application.StartupPath + "\\SyncManager.exe";
+            return Path.Combine(Application.StartupPath, "SyncManager.exe");
         }
 
         private void barButtonPrintCard_ItemClick(object sender, ItemClickEventArgs e)

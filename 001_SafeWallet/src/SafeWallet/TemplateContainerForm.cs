@@ -17,18 +17,15 @@ namespace SafeWallet
 		private DevExpress.XtraEditors.SimpleButton buttonOK;
 		private DevExpress.XtraEditors.SimpleButton buttonCancel;
 
+		private CCard m_SelectedTemplate;
+
 		/// <summary>
-		/// The selected template, or null while a template group is selected.
+		/// The selected template, or null while a template group is selected. It is kept apart
+		/// from the tree, whose selection is gone once the closed dialog's window is destroyed.
 		/// </summary>
 		public object SelectedObject
 		{
-			get
-			{
-				if (tvTemplates.SelectedNode == null)
-					return null;
-
-				return tvTemplates.SelectedNode.Tag as CCard;
-			}
+			get { return m_SelectedTemplate; }
 		}
 
 		public string SelectedObjectName { get { return textCardName.Text; } }
@@ -74,6 +71,8 @@ namespace SafeWallet
 
 		private void tvTemplates_AfterSelect(object sender, TreeViewEventArgs e)
 		{
+			m_SelectedTemplate = e.Node.Tag as CCard;
+
 			// The card is named after the template until the user types another name.
 			if (SelectedObject != null)
 			{

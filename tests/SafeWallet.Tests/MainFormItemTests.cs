@@ -1,0 +1,396 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Xunit;
+
+namespace SafeWallet.Tests
+{
+    // The wallet program's item jobs (folders, cards, templates, clipboard, drag and drop,
+    // favourites, search, password generator) started from its ribbon, menus, keys and views as
+    // a user starts them, with the wallet file checked on disk afterwards.
+    public class MainFormItemTests : IDisposable
+    {
+        private readonly CMainFormHarness m_Program = new CMainFormHarness();
+        private readonly string m_OldLibraryPath = CSettings.Get.LocalWalletsLibraryPath;
+        private readonly int m_OldIncludeCards = CSettings.Get.IncludeCardsDisplay;
+        private readonly int m_OldSearchState = CSettings.Get.SearchState;
+        private readonly int m_OldUseQuickSearch = CSettings.Get.UseQuickSearchPanel;
+        private string m_WalletFile;
+
+        public MainFormItemTests()
+        {
+            // Settings and the custom templates go to the test's folder; cards show in the list.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_Program.Folder);
+            CSettings.Get.LocalWalletsLibraryPath = m_Program.Folder;
+            CSettings.Get.IncludeCardsDisplay = CExpandedView.eicdNoFoldersCards;
+        }
+
+        public void Dispose()
+        {
+            m_Program.Dispose();
+            CSettings.Get.LocalWalletsLibraryPath = m_OldLibraryPath;
+            CSettings.Get.IncludeCardsDisplay = m_OldIncludeCards;
+            CSettings.Get.SearchState = m_OldSearchState;
+            CSettings.Get.UseQuickSearchPanel = m_OldUseQuickSearch;
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+        }
+
+        // The wallet "Home" with the folders Business and Personal; Personal holds the card Mail.
+        private void Start()
+        {
+            m_WalletFile = Path.Combine(m_Program.Folder, "Home.swlt");
+            CWallet wallet = m_Program.DataManager.AddWallet(m_WalletFile, 1, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), CMainFormHarness.PASSWORD);
+            wallet.Caption = "Home";
+            wallet.AddFolder("Business", 180, Guid.NewGuid());
+            CCard card = new CCard(CWallet.EWalletType.wtNormal);
+            card.Caption = "Mail";
+            card.AddProperty("Web Address", "http://mail.example.com", CFileObject.EFileObjectType.botCpWebAddress);
+            card.AddProperty("Password", "pw1234", CFileObject.EFileObjectType.botCpPassword);
+            card.AddProperty("Note", "first\r\nsecond", CFileObject.EFileObjectType.botCpNote);
+            wallet.AddFolder("Personal", 180, Guid.NewGuid()).Add(card);
+            m_Program.DataManager.CloseWallet(ref wallet);
+            m_Program.Start(m_WalletFile);
+
+            // The program reads its fixed templates from its own folder; under the test host that
+            // is the host's, so they are read from the test's output folder, where the build
+            // copies them.
+            CWallet fixedTemplates;
+            Assert.Equal(EAppErrors.aeNoError, m_Program.DataManager.LoadWalletFromFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "0403020106050807090a0b0c0d0e0f10.english.tpt"), "SWTemplates", false, false, out fixedTemplates, CWallet.EWalletType.wtFixedTemplate, null));
+            typeof(CTemplates).GetField("FixedTemplates", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Field<CTemplates>("Templates"), fixedTemplates);
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_Program.Form);
+        }
+
+        // Raises a control's event the way Windows Forms raises it for a click, key or drop.
+        private static void Raise(object target, string onEvent, EventArgs e)
+        {
+            target.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
+        }
+
+        // A click on a ribbon or application menu item, as its button raises it.
+        private void ClickItem(string name)
+        {
+            typeof(BarItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<BarItem>(name), null);
+        }
+
+        private bool PressKey(Keys keys)
+        {
+            Message msg = Message.Create(m_Program.Form.Handle, 0x100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero);
+            return (bool)typeof(MainForm).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_Program.Form, new object[] { msg, keys });
+        }
+
+        private TreeView Wallets { get { return CMainFormHarness.Find<TreeView>(m_Program.Form, "tvWallets"); } }
+
+        private ListView List { get { return CMainFormHarness.Find<ListView>(m_Program.Form, "lvExpandView"); } }
+
+        private TreeNode Node(TreeView tree, string caption)
+        {
+            return Flatten(tree.Nodes).First(n => n.Text == caption);
+        }
+
+        private static IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
+        }
+
+        private void Select(TreeView tree, string caption)
+        {
+            tree.Focus();
+            tree.SelectedNode = Node(tree, caption);
+            Application.DoEvents();
+        }
+
+        // Selects the folder in the tree, then the card in the list.
+        private void SelectCard(string folder, string card, TreeView tree = null)
+        {
+            Select(tree ?? Wallets, folder);
+            List.Focus();
+            List.Items.Cast<ListViewItem>().First(i => i.Text == card).Selected = true;
+            Application.DoEvents();
+        }
+
+        // Answers the message box whose caption is given with the button, and records that it
+        // was shown. An answer for every form comes first, so it also gives the lock message the
+        // harness's answer.
+        private List<string> AnswerMessageBox(string caption, string button)
+        {
+            List<string> shown = new List<string>();
+            m_Program.Answer<Form>(f =>
+            {
+                if (f is WalletLockMessage)
+                    CMainFormHarness.Click(f, "buttonOK");
+                if (f.Text != caption)
+                    return;
+                shown.Add(f.Text);
+                f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+            });
+            return shown;
+        }
+
+        private CWallet Reopen()
+        {
+            CWallet wallet;
+            Assert.Equal(EAppErrors.aeNoError, m_Program.DataManager.LoadWalletFromFile(m_WalletFile, CMainFormHarness.PASSWORD, false, false, out wallet, CWallet.EWalletType.wtNormal, null));
+            return wallet;
+        }
+
+        private static CFolder Folder(CFolder parent, string caption)
+        {
+            return (CFolder)parent.ChildObjects.Single(o => o.Caption == caption && o is CFolder);
+        }
+
+        private static string[] Captions(CFolder folder)
+        {
+            return folder.ChildObjects.Select(o => o.Caption).ToArray();
+        }
+
+        [Fact]
+        public void SelectedCardShowsItsFieldsWithThePasswordMaskedAndItsNoteExpands()
+        {
+            Start();
+            SelectCard("Personal", "Mail");
+            Control card = CMainFormHarness.Find<Control>(m_Program.Form, "pnlCardContainer");
+            string[] values = card.Controls.Find("lblPropValue", true).Select(l => l.Text).ToArray();
+            Assert.Equal(new[] { "http://mail.example.com", "******", "first..." }, values);
+
+            string note = null;
+            m_Program.Answer<NotePreviewForm>(f => { note = f.NoteContent; CMainFormHarness.Click(f, "buttonClose"); });
+            Control expand = card.Controls.Find("pbExpandNoteContent", true)[0];
+            Raise(expand, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            Assert.Equal("first\r\nsecond", note);
+        }
+
+        [Fact]
+        public void NewFolderIsSavedToTheWalletFile()
+        {
+            Start();
+            m_Program.Answer<EditCFolderForm>(f => { CMainFormHarness.Find<Control>(f, "textFolderCaption").Text = "Projects"; CMainFormHarness.Click(f, "buttonOK"); });
+            Select(Wallets, "Business");
+            ClickItem("barButtonNewFolder");
+            Assert.Equal(new[] { "Projects" }, Captions(Folder(Reopen(), "Business")));
+        }
+
+        [Fact]
+        public void NewCardFromAFixedTemplateIsSavedToTheWalletFile()
+        {
+            Start();
+            m_Program.Answer<TemplateContainerForm>(f =>
+            {
+                TreeView templates = CMainFormHarness.Find<TreeView>(f, "tvTemplates");
+                templates.SelectedNode = Node(templates, "Web Site");
+                CMainFormHarness.Find<Control>(f, "textCardName").Text = "Shop";
+                CMainFormHarness.Click(f, "buttonOK");
+            });
+            m_Program.Answer<CardEditForm>(f =>
+            {
+                CMainFormHarness.Find<Control>(f, "pnlProperty1").Controls["txtPropValue"].Text = "joe";
+                CMainFormHarness.Click(f, "buttonSave");
+            });
+            Select(Wallets, "Business");
+            ClickItem("barButtonNewCard");
+            CCard card = (CCard)Folder(Reopen(), "Business").ChildObjects.Single();
+            Assert.Equal("Shop", card.Caption);
+            Assert.Equal(new[] { "Web Address", "Username", "Password", "Email", "Note" }, card.Properties.Select(p => p.Caption).ToArray());
+            Assert.Equal("joe", card.Properties[1].Value);
+        }
+
+        [Fact]
+        public void F2EditsTheSelectedCard()
+        {
+            Start();
+            m_Program.Answer<CardEditForm>(f => { CMainFormHarness.Find<Control>(f, "textBoxCardTitle").Text = "Webmail"; CMainFormHarness.Click(f, "buttonSave"); });
+            SelectCard("Personal", "Mail");
+            Assert.True(PressKey(Keys.F2));
+            Assert.Equal(new[] { "Webmail" }, Captions(Folder(Reopen(), "Personal")));
+        }
+
+        [Fact]
+        public void DeletingAWalletDeletesItsFile()
+        {
+            Start();
+            List<string> asked = AnswerMessageBox("Confirm Wallet Delete", "Yes");
+            Select(Wallets, "Home");
+            ClickItem("barButtonRemove");
+            Assert.Single(asked);
+            Assert.False(File.Exists(m_WalletFile));
+            Assert.Empty(Wallets.Nodes);
+        }
+
+        [Fact]
+        public void CopiedCardIsPastedIntoAnotherFolder()
+        {
+            Start();
+            SelectCard("Personal", "Mail");
+            ClickItem("barButtonCopy");
+            Select(Wallets, "Business");
+            ClickItem("barButtonPaste");
+            CWallet wallet = Reopen();
+            Assert.Equal(new[] { "Mail" }, Captions(Folder(wallet, "Business")));
+            Assert.Equal(new[] { "Mail" }, Captions(Folder(wallet, "Personal")));
+        }
+
+        [Fact]
+        public void FolderIsNotPastedIntoItself()
+        {
+            Start();
+            List<string> refused = AnswerMessageBox("Paste Action Canceled", "OK");
+            Select(Wallets, "Personal");
+            ClickItem("barButtonCut");
+            ClickItem("barButtonPaste");
+            Assert.Single(refused);
+            Assert.Equal(new[] { "Mail" }, Captions(Folder(Reopen(), "Personal")));
+        }
+
+        [Fact]
+        public void CardDroppedOnAFolderMovesThere()
+        {
+            Start();
+            SelectCard("Personal", "Mail");
+            TreeNode business = Node(Wallets, "Business");
+            Point drop = Wallets.PointToScreen(new Point(business.Bounds.X + 2, business.Bounds.Y + business.Bounds.Height / 2));
+            Raise(Wallets, "OnDragDrop", new DragEventArgs(new DataObject(List.SelectedItems[0]), 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+            CWallet wallet = Reopen();
+            Assert.Equal(new[] { "Mail" }, Captions(Folder(wallet, "Business")));
+            Assert.Empty(Folder(wallet, "Personal").ChildObjects);
+        }
+
+        [Fact]
+        public void MarkedFavouriteIsSavedAndShownInFavorites()
+        {
+            Start();
+            SelectCard("Personal", "Mail");
+            Field<ToolStripMenuItem>("cmiToggleFavorite").PerformClick();
+            CWallet wallet = Reopen();
+            Assert.True(((CCard)Folder(wallet, "Personal").ChildObjects[0]).FavoriteCard);
+            Assert.Equal(new[] { "Mail" }, Captions(wallet.FolderFavorites));
+        }
+
+        [Fact]
+        public void DeletedFavouriteLeavesFavoritesToo()
+        {
+            Start();
+            AnswerMessageBox("Confirm Card Delete", "Yes");
+            SelectCard("Personal", "Mail");
+            Field<ToolStripMenuItem>("cmiToggleFavorite").PerformClick();
+            SelectCard("Personal", "Mail");
+            ClickItem("barButtonRemove");
+            Assert.Empty(m_Program.Form.ActiveWallet.FolderFavorites.ChildObjects);
+            CWallet wallet = Reopen();
+            Assert.Empty(Folder(wallet, "Personal").ChildObjects);
+            Assert.Empty(wallet.FolderFavorites.ChildObjects);
+        }
+
+        [Fact]
+        public void FixedTemplateCopiedAndNewTemplateAreSavedAsCustomTemplates()
+        {
+            Start();
+            Control outlookBar = CMainFormHarness.Find<Control>(m_Program.Form, "OutlookBar");
+            int buttonHeight = (int)outlookBar.GetType().GetProperty("ButtonHeight").GetValue(outlookBar);
+            Raise(outlookBar, "OnClick", new MouseEventArgs(MouseButtons.Left, 1, 5, buttonHeight + 3, 0));
+            TreeView templates = CMainFormHarness.Find<TreeView>(m_Program.Form, "tvTemplates");
+            SelectCard("Fixed Templates", "Credit Card", templates);
+            ClickItem("barButtonCopy");
+            Select(templates, "Custom Templates");
+            ClickItem("barButtonPaste");
+            m_Program.Answer<EditCTemplateItem>(f => { CMainFormHarness.Find<Control>(f, "textBoxTemplateCaption").Text = "Club"; CMainFormHarness.Click(f, "buttonOK"); });
+            ClickItem("barButtonNewTemplate");
+
+            CWallet custom;
+            Assert.Equal(EAppErrors.aeNoError, m_Program.DataManager.LoadWalletFromFile(CTemplates.GetCustomTemplatesFilePath(), "SWTemplates", false, false, out custom, CWallet.EWalletType.wtCustomTemplate, null));
+            Assert.Equal(new[] { "Club", "Credit Card" }, Captions(custom));
+            Assert.Equal(6, ((CCard)custom.ChildObjects[1]).Properties.Count);
+        }
+
+        [Fact]
+        public void QuickSearchEnterSelectsTheFoundCard()
+        {
+            Start();
+            CSettings.Get.UseQuickSearchPanel = 1;
+            Assert.True(PressKey(Keys.Control | Keys.F));
+            Control box = CMainFormHarness.Find<Control>(m_Program.Form, "textQuickSearchBox");
+            Assert.True(box.Visible);
+            box.Text = "mail.example";
+            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            Assert.Equal("Personal", Wallets.SelectedNode.Text);
+            Assert.Equal("Mail", List.SelectedItems[0].Text);
+        }
+
+        [Fact]
+        public void SearchDialogListsTheMatchingCards()
+        {
+            Start();
+            CSettings.Get.UseQuickSearchPanel = 0;
+            string[] found = null;
+            m_Program.Answer<SearchForm>(f =>
+            {
+                CMainFormHarness.Find<Control>(f, "editSearchCriteria").Text = "pw12";
+                CMainFormHarness.Click(f, "buttonSearch");
+                found = CMainFormHarness.Find<ListView>(f, "listViewSearchResults").Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text).ToArray();
+                f.Close();
+            });
+            ClickItem("barButtonSearch");
+            CMainFormHarness.Pump(() => found != null);
+            Assert.Equal(new[] { "Mail Home\\Personal" }, found);
+        }
+
+        [Theory]
+        [InlineData(CSettings.SearchFlags.sfSearchCardTitles, "MAIL", true)]
+        [InlineData(CSettings.SearchFlags.sfSearchCardTitles | CSettings.SearchFlags.sfMatchCase, "MAIL", false)]
+        [InlineData(CSettings.SearchFlags.sfSearchCardTitles, "pw1234", false)]
+        [InlineData(CSettings.SearchFlags.sfSearchFieldValues, "pw1234", true)]
+        [InlineData(CSettings.SearchFlags.sfSearchFieldValues, "second", false)]
+        [InlineData(CSettings.SearchFlags.sfSearchNoteContent, "second", true)]
+        [InlineData(CSettings.SearchFlags.sfSearchFieldNames, "passw", true)]
+        public void SearchMatchesOnlyWhatItsFlagsInclude(CSettings.SearchFlags flags, string query, bool found)
+        {
+            Start();
+            CSettings.Get.SearchState = (int)flags;
+            CSearchInterface search = new CSearchInterface();
+            Assert.True(search.Search(query, null));
+            Assert.Equal(found, search.m_SearchResults.Count > 0);
+        }
+
+        [Fact]
+        public void PasswordGeneratorFillsThePasswordField()
+        {
+            Start();
+            string generated = null;
+            m_Program.Answer<PasswordGeneratorForm>(f => { CMainFormHarness.Click(f, "btnOK"); generated = f.Result; });
+            bool pressed = false;
+            m_Program.Answer<CardEditForm>(f =>
+            {
+                if (!pressed)
+                {
+                    // Pressed once this answer has returned, so the generator that opens is
+                    // answered in turn.
+                    pressed = true;
+                    f.BeginInvoke(new Action(() => Raise(f.Controls.Find("pbPasswordGenerator", true)[0], "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0))));
+                }
+                else if (generated != null)
+                    CMainFormHarness.Click(f, "buttonSave");
+            });
+            SelectCard("Personal", "Mail");
+            ClickItem("barButtonEditSelected");
+            Assert.Equal(CSettings.Get.PGPswdLength, generated.Length);
+            Assert.Equal(generated, ((CCard)Folder(Reopen(), "Personal").ChildObjects[0]).Properties[1].Value);
+        }
+
+        [Fact]
+        public void CtrlGOpensThePasswordGenerator()
+        {
+            Start();
+            string generated = null;
+            m_Program.Answer<PasswordGeneratorForm>(f => { CMainFormHarness.Click(f, "btn_change_pswd"); generated = f.Result; f.Close(); });
+            Assert.True(PressKey(Keys.Control | Keys.G));
+            Assert.Equal(CSettings.Get.PGPswdLength, generated.Length);
+        }
+    }
+}
