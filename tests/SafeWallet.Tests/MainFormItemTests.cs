@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -391,6 +392,48 @@ namespace SafeWallet.Tests
             m_Program.Answer<PasswordGeneratorForm>(f => { CMainFormHarness.Click(f, "btn_change_pswd"); generated = f.Result; f.Close(); });
             Assert.True(PressKey(Keys.Control | Keys.G));
             Assert.Equal(CSettings.Get.PGPswdLength, generated.Length);
+        }
+
+        [Fact]
+        public void PrintedCardLandsInThePdfPrintersFile()
+        {
+            Start();
+            // The PDF printer writes each job to the file that its device names.
+            string pdf = Run("lpstat", "-v PDF").Split(new[] { ": " }, 2, StringSplitOptions.None)[1].Trim();
+            File.Delete(pdf);
+            m_Program.Answer<Form>(f =>
+            {
+                if (f is WalletLockMessage)
+                    CMainFormHarness.Click(f, "buttonOK");
+                else if (f.GetType().DeclaringType == typeof(CommonDialog))
+                {
+                    Descendants(f).OfType<ComboBox>().Single().SelectedItem = "PDF";
+                    ((Button)f.AcceptButton).PerformClick();
+                }
+            });
+            SelectCard("Personal", "Mail");
+            Field<ToolStripMenuItem>("cmiPrintCard").PerformClick();
+            Stopwatch wait = Stopwatch.StartNew();
+            while (Run("lpstat", "-o PDF") != "" && wait.Elapsed.TotalSeconds < 60)
+                System.Threading.Thread.Sleep(200);
+            string text = Run("pdftotext", "\"" + pdf + "\" -");
+            Assert.Contains("Home : Personal : Mail", text);
+            Assert.Contains("pw1234", text);
+        }
+
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        private static string Run(string program, string arguments)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
         }
     }
 }
