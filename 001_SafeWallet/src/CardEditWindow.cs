@@ -485,7 +485,7 @@ public sealed class CardEditWindow : BaseForm2
 
     private void CardEditWindow_FormClosing( object sender, FormClosingEventArgs e )
     {
-        CloseChildDialogIfExists();
+        SettingsManager.Save();
     }
 
     #region Windows Form Designer generated code

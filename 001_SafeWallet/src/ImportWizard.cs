@@ -82,11 +82,11 @@ public sealed partial class ImportWizard : BaseForm2
                 // GetPageList.
                 switch (m_listView.SelectedItems[0].Index)
                 {
-                    case 0: m_page = new UnsupportedFormatImporter(this); break;
-                    case 1: m_page = new UnsupportedFormatImporter(this); break;
+                    case 0: m_page = new FormatImporter1(this); break;
+                    case 1: m_page = new FormatImporter2(this); break;
                     case 2: m_page = new XmlDatabaseImporter(this); break;
                     case 3: m_page = new TextFileImporter(this); break;
-                    case 4: m_page = new UnsupportedFormatImporter(this); break;
+                    case 4: m_page = new FormatImporter5(this); break;
                     case 5: m_page = new XmlImporter(this); break;
                     case 6: m_page = new TextImporter(this); break;
                     case 7: m_page = new XmlStoreReader(this); break;

@@ -19,11 +19,11 @@ internal sealed class KeyValidator
             MessageBoxHelper.Show("Please provide a wallet name first.", "Please provide a wallet name first.", "A wallet name is required.", MessageBoxButtons.OK);
             return false;
         }
-        // Any result other than InvalidName or AlreadyExists counts as valid, so further
+        // Any result other than aeMAIN_WALLETS_LIBRARY_FOLDER_MISSING or aeWALLET_NAME_ALREADY_EXISTS counts as valid, so further
         // ResultCode values pass by default.
         switch (WalletStore.Instance().CheckNameUnused(name))
         {
-            case ResultCode.aeSAVE_WALLET_UNAUTHORIZED_ACCESS:
+            case ResultCode.aeMAIN_WALLETS_LIBRARY_FOLDER_MISSING:
                 MessageBoxHelper.Show("Sorry, but the wallet couldn't be created because the name contains unsupported characters.", "Sorry, but the wallet couldn't be created because the name contains unsupported characters.", "Wallet file path was denied in " + WalletStore.Instance().GetWalletsDirectory() + ".", MessageBoxButtons.OK);
                 return false;
             case ResultCode.aeWALLET_NAME_ALREADY_EXISTS:

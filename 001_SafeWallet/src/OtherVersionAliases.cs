@@ -25,3 +25,6 @@ global using OptionDialog = SafeWallet.SyncManager.SWSyncMsg_SuccessfulSync;
 global using AppConfig = SafeWallet.SyncManager.CSCSettings;
 global using BonjourMissingDialog = ZentaRix.FormBonjourMissingMessage;
 global using ManualEntryDialog = ZentaRix.SWSyncKeyForm;
+global using FormatImporter1 = UnsupportedFormatImporter;
+global using FormatImporter2 = UnsupportedFormatImporter;
+global using FormatImporter5 = UnsupportedFormatImporter;

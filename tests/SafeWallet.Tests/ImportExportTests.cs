@@ -11,15 +11,15 @@ namespace SafeWallet.Tests
 {
     // The import and export wizards driven as a user drives them: the source or the format is
     // chosen, the files are picked in the file dialogs, the new wallet gets a name and a password,
-    // then Finish. A timer answers the file dialogs and notes and closes every message box.
+    // then Finish. The harness's timer answers the file dialogs and notes and closes every
+    // message box; the harness keeps the settings in the test's folder.
     public class ImportExportTests : IDisposable
     {
         private const string PASSWORD = "Wallet#2024";
-        private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "ImportExportTests" + Guid.NewGuid().ToString("N"));
-        private readonly string m_LibraryPath = CSettings.Get.LocalWalletsLibraryPath;
+        private readonly CMainFormHarness m_Program = new CMainFormHarness();
+        private readonly string m_Folder;
         private readonly Queue<string> m_FileAnswers = new Queue<string>();
         private readonly List<string> m_Messages = new List<string>();
-        private readonly Timer m_Timer = new Timer { Interval = 50 };
         private Form m_Wizard;
         // Mono's file dialog notes each chosen file in this list of the user's; it is put back.
         private readonly string m_RecentlyUsed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".recently-used");
@@ -27,54 +27,31 @@ namespace SafeWallet.Tests
 
         public ImportExportTests()
         {
-            Directory.CreateDirectory(m_Folder);
+            m_Folder = m_Program.Folder;
             m_RecentlyUsedBefore = File.Exists(m_RecentlyUsed) ? File.ReadAllBytes(m_RecentlyUsed) : null;
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_Folder);
-            CSettings.Get.LocalWalletsLibraryPath = m_Folder;
-            m_Timer.Tick += delegate
+            m_Program.Answer<Form>(dialog =>
             {
-                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != m_Wizard).ToList())
-                {
-                    ComboBox fileName = dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox));
-                    if (fileName != null)
-                    {
-                        fileName.Text = m_FileAnswers.Dequeue();
-                        dialog.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
-                        continue;
-                    }
-                    m_Messages.Add(dialog.Text);
-                    dialog.Close();
-                }
-            };
-            m_Timer.Start();
+                if (dialog == m_Wizard)
+                    return;
+                m_Messages.Add(dialog.Text);
+                dialog.Close();
+            });
+            m_Program.AnswerFileDialog(() => m_FileAnswers.Dequeue());
         }
 
         public void Dispose()
         {
-            m_Timer.Dispose();
-            CSettings.Get.LocalWalletsLibraryPath = m_LibraryPath;
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
-            Directory.Delete(m_Folder, true);
+            m_Program.Dispose();
             if (m_RecentlyUsedBefore == null)
                 File.Delete(m_RecentlyUsed);
             else
                 File.WriteAllBytes(m_RecentlyUsed, m_RecentlyUsedBefore);
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
-        private static void Click(Control parent, string name)
-        {
-            Find<Button>(parent, name).PerformClick();
-        }
-
         private static void Next(Form wizard, int times = 1)
         {
             for (int i = 0; i < times; i++)
-                Click(wizard, "btnNextFinish");
+                CMainFormHarness.Click(wizard, "btnNextFinish");
         }
 
         // Runs the import wizard on a copy of a file of ImportData; returns the new wallet as its
@@ -91,18 +68,18 @@ namespace SafeWallet.Tests
             {
                 m_Wizard = wizard;
                 wizard.Show();
-                Find<RadioGroup>(wizard, "radioGroupWalletApp").SelectedIndex = (int)source;
+                CMainFormHarness.Find<RadioGroup>(wizard, "radioGroupWalletApp").SelectedIndex = (int)source;
                 Next(wizard, 2);
                 m_FileAnswers.Enqueue(sourceFile);
-                Click(wizard, "buttonBrowseFlexWalletFile");
+                CMainFormHarness.Click(wizard, "buttonBrowseFlexWalletFile");
                 Next(wizard);
-                Find<TextBox>(wizard, "textEditWalletName").Text = "Imported";
+                CMainFormHarness.Find<TextBox>(wizard, "textEditWalletName").Text = "Imported";
                 Next(wizard);
-                Find<TextBox>(wizard, "textPassword").Text = PASSWORD;
-                Find<TextBox>(wizard, "textPasswordConfirm").Text = PASSWORD;
+                CMainFormHarness.Find<TextBox>(wizard, "textPassword").Text = PASSWORD;
+                CMainFormHarness.Find<TextBox>(wizard, "textPasswordConfirm").Text = PASSWORD;
                 Next(wizard);
                 m_FileAnswers.Enqueue(walletFile);
-                Click(wizard, "simpleButtonFileBrowse");
+                CMainFormHarness.Click(wizard, "simpleButtonFileBrowse");
                 Next(wizard, 2);
                 if (wizard.DialogResult != DialogResult.OK)
                     return null;
@@ -123,10 +100,10 @@ namespace SafeWallet.Tests
             {
                 m_Wizard = wizard;
                 wizard.Show();
-                Find<CheckBox>(wizard, formatCheck).Checked = true;
+                CMainFormHarness.Find<CheckBox>(wizard, formatCheck).Checked = true;
                 Next(wizard);
                 m_FileAnswers.Enqueue(fileName);
-                Click(wizard, "buttonBrowse");
+                CMainFormHarness.Click(wizard, "buttonBrowse");
                 Next(wizard);
             }
             Assert.Equal(new[] { "Wallet Exported Euccessfully" }, m_Messages);

@@ -16,29 +16,19 @@ namespace SafeWallet.Tests
     // a user starts them, with the wallet file checked on disk afterwards.
     public class MainFormItemTests : IDisposable
     {
+        // Settings and the custom templates go to the test's folder (the harness).
         private readonly CMainFormHarness m_Program = new CMainFormHarness();
-        private readonly string m_OldLibraryPath = CSettings.Get.LocalWalletsLibraryPath;
-        private readonly int m_OldIncludeCards = CSettings.Get.IncludeCardsDisplay;
-        private readonly int m_OldSearchState = CSettings.Get.SearchState;
-        private readonly int m_OldUseQuickSearch = CSettings.Get.UseQuickSearchPanel;
         private string m_WalletFile;
 
         public MainFormItemTests()
         {
-            // Settings and the custom templates go to the test's folder; cards show in the list.
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_Program.Folder);
-            CSettings.Get.LocalWalletsLibraryPath = m_Program.Folder;
+            // Cards show in the list.
             CSettings.Get.IncludeCardsDisplay = CExpandedView.eicdNoFoldersCards;
         }
 
         public void Dispose()
         {
             m_Program.Dispose();
-            CSettings.Get.LocalWalletsLibraryPath = m_OldLibraryPath;
-            CSettings.Get.IncludeCardsDisplay = m_OldIncludeCards;
-            CSettings.Get.SearchState = m_OldSearchState;
-            CSettings.Get.UseQuickSearchPanel = m_OldUseQuickSearch;
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
         }
 
         // The wallet "Home" with the folders Business and Personal; Personal holds the card Mail.
@@ -338,25 +328,33 @@ namespace SafeWallet.Tests
                 f.Close();
             });
             ClickItem("barButtonSearch");
-            CMainFormHarness.Pump(() => found != null);
+            Assert.True(CMainFormHarness.Pump(() => found != null));
             Assert.Equal(new[] { "Mail Home\\Personal" }, found);
         }
 
+        // The search of the quick panel and the search dialog, over the open wallets: each card
+        // holds "key" in another place, and each flag finds only its own card.
         [Theory]
-        [InlineData(CSettings.SearchFlags.sfSearchCardTitles, "MAIL", true)]
-        [InlineData(CSettings.SearchFlags.sfSearchCardTitles | CSettings.SearchFlags.sfMatchCase, "MAIL", false)]
-        [InlineData(CSettings.SearchFlags.sfSearchCardTitles, "pw1234", false)]
-        [InlineData(CSettings.SearchFlags.sfSearchFieldValues, "pw1234", true)]
-        [InlineData(CSettings.SearchFlags.sfSearchFieldValues, "second", false)]
-        [InlineData(CSettings.SearchFlags.sfSearchNoteContent, "second", true)]
-        [InlineData(CSettings.SearchFlags.sfSearchFieldNames, "passw", true)]
-        public void SearchMatchesOnlyWhatItsFlagsInclude(CSettings.SearchFlags flags, string query, bool found)
+        [InlineData(CSettings.SearchFlags.sfSearchCardTitles, "Key Ring")]
+        [InlineData(CSettings.SearchFlags.sfSearchCardTitles | CSettings.SearchFlags.sfMatchCase, "")]
+        [InlineData(CSettings.SearchFlags.sfSearchFieldNames, "Code")]
+        [InlineData(CSettings.SearchFlags.sfSearchFieldValues, "Door")]
+        [InlineData(CSettings.SearchFlags.sfSearchNoteContent, "Memo")]
+        public void SearchMatchesOnlyWhatItsFlagsInclude(CSettings.SearchFlags flags, string found)
         {
-            Start();
+            CWallet wallet = m_Program.DataManager.AddWallet(Path.Combine(m_Program.Folder, "Home.swlt"), 1, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), CMainFormHarness.PASSWORD);
+            wallet.Caption = "Home";
+            foreach (string[] card in new[] { new[] { "Key Ring", "Number", "12" }, new[] { "Code", "Key", "12" }, new[] { "Door", "Lock", "key 12" }, new[] { "Memo", "Note", "key 12" } })
+            {
+                CCard added = new CCard(CWallet.EWalletType.wtNormal);
+                added.Caption = card[0];
+                added.AddProperty(card[1], card[2], card[0] == "Memo" ? CFileObject.EFileObjectType.botCpNote : CFileObject.EFileObjectType.botCpString);
+                wallet.Add(added);
+            }
             CSettings.Get.SearchState = (int)flags;
             CSearchInterface search = new CSearchInterface();
-            Assert.True(search.Search(query, null));
-            Assert.Equal(found, search.m_SearchResults.Count > 0);
+            Assert.True(search.Search("key", null));
+            Assert.Equal(found, string.Join(",", search.m_SearchResults.Select(r => r.Card.Caption)));
         }
 
         [Fact]

@@ -13,18 +13,14 @@ namespace SafeWallet.Tests
     // The wallet program's own jobs (start, trial and registration, new, open and close wallet,
     // wallet password and details, settings, view, auto-lock, lock to the tray, exit, Sync
     // Manager, About and Support) started from its ribbon, menus and tray as a user starts them.
-    // Each test starts from the settings of a first run, kept in the test's folder.
+    // Each test starts from the settings of a first run, kept in the test's folder (the harness).
     public class MainFormJobsTests : IDisposable
     {
         private const string STRONG_PASSWORD = "Tr4vel#Wallet9x";
-        private static readonly FieldInfo m_SettingsStore = typeof(CSettings).GetField("m_SettingsStore", BindingFlags.NonPublic | BindingFlags.Static);
         private readonly CMainFormHarness m_Program = new CMainFormHarness();
-        private readonly object m_OldSettings = m_SettingsStore.GetValue(null);
 
         public MainFormJobsTests()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_Program.Folder);
-            ReadSettingsFile();
             // A box that a test does not expect is closed, so that the test fails instead of
             // waiting.
             m_Program.AnswerMessageBox(caption => DialogResult.Cancel);
@@ -34,14 +30,6 @@ namespace SafeWallet.Tests
         public void Dispose()
         {
             m_Program.Dispose();
-            m_SettingsStore.SetValue(null, m_OldSettings);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
-        }
-
-        // The settings as the program reads them when it starts.
-        private static void ReadSettingsFile()
-        {
-            m_SettingsStore.SetValue(null, null);
         }
 
         private T Field<T>(string name)
@@ -124,6 +112,7 @@ namespace SafeWallet.Tests
         {
             string travel = MakeWallet("Travel");
             m_Program.Start(MakeWallet("Home"));
+            Assert.Equal(new[] { "Home" }, WalletsShown);
             // What Program.Main does in the second copy before it posts the message.
             new CSWInterprocessCommunication(travel);
             HandMessage("msgNewSafeWalletInstanceInitiated", 1);
@@ -131,6 +120,22 @@ namespace SafeWallet.Tests
             string walletFileName;
             new CSWInterprocessCommunication(out walletFileName);
             Assert.True(string.IsNullOrEmpty(walletFileName));
+        }
+
+        // The trial dialog as it opens this many days after the first run. The first run's date
+        // is put back before anything is checked, so that a failing test leaves no expired trial.
+        private static RegistrationForm TrialDialog(int days)
+        {
+            int firstRun = U3Interface.InitialInstallationDate;
+            try
+            {
+                U3Interface.InitialInstallationDate = CAppConvertor.DateTimeToEpochTime(DateTime.Today.AddDays(-days));
+                return new RegistrationForm(RegistrationForm.RegistrationFormPages.rfpTrial);
+            }
+            finally
+            {
+                U3Interface.InitialInstallationDate = firstRun;
+            }
         }
 
         [Fact]
@@ -159,25 +164,15 @@ namespace SafeWallet.Tests
         [Fact]
         public void TrialEndsTwelveDaysAfterTheFirstRun()
         {
-            int firstRun = U3Interface.InitialInstallationDate;
-            try
+            using (RegistrationForm lastDay = TrialDialog(11))
             {
-                U3Interface.InitialInstallationDate = CAppConvertor.DateTimeToEpochTime(DateTime.Today.AddDays(-11));
-                using (RegistrationForm lastDay = new RegistrationForm(RegistrationForm.RegistrationFormPages.rfpTrial))
-                {
-                    Assert.Equal("Trial version expire tomorrow", CMainFormHarness.Find<Label>(lastDay, "labelDaysLeft").Text);
-                    Assert.False(lastDay.resultTrialExpired);
-                }
-                U3Interface.InitialInstallationDate = CAppConvertor.DateTimeToEpochTime(DateTime.Today.AddDays(-12));
-                using (RegistrationForm expired = new RegistrationForm(RegistrationForm.RegistrationFormPages.rfpTrial))
-                {
-                    Assert.True(expired.resultTrialExpired);
-                    Assert.Equal("Exit", CMainFormHarness.Find<Button>(expired, "buttonContinueTrial").Text);
-                }
+                Assert.Equal("Trial version expire tomorrow", CMainFormHarness.Find<Label>(lastDay, "labelDaysLeft").Text);
+                Assert.False(lastDay.resultTrialExpired);
             }
-            finally
+            using (RegistrationForm expired = TrialDialog(12))
             {
-                U3Interface.InitialInstallationDate = firstRun;
+                Assert.True(expired.resultTrialExpired);
+                Assert.Equal("Exit", CMainFormHarness.Find<Button>(expired, "buttonContinueTrial").Text);
             }
         }
 
@@ -328,7 +323,7 @@ namespace SafeWallet.Tests
                 CMainFormHarness.Click(f, "buttonOK");
             });
             ClickItem("barButtonApplicationSettings");
-            ReadSettingsFile();
+            CMainFormHarness.ReadSettingsFile();
             Assert.Equal(7, CSettings.Get.AutoCloseInterval);
             Assert.Equal(1, CSettings.Get.LockWalletAction);
         }
@@ -342,15 +337,16 @@ namespace SafeWallet.Tests
             ClickItem("barButtonItemIncludeCards");
             Assert.Equal(View.Details, Field<ListView>("lvExpandView").View);
             ClickControl(Field<Control>("buttonExitSafeWallet"));
-            ReadSettingsFile();
+            CMainFormHarness.ReadSettingsFile();
             m_Program.Start(home);
             Assert.Equal(View.Details, Field<ListView>("lvExpandView").View);
             Assert.False(Field<BarCheckItem>("barButtonItemIncludeCards").Checked);
             Assert.Equal((int)CExpandedView.eicdNoCards, CSettings.Get.IncludeCardsDisplay);
         }
 
+        // One minute is six ticks; a key in between starts the idle time again.
         [Fact]
-        public void IdleProgramLocksAfterTheCountdown()
+        public void IdleProgramLocksAfterTheCountdownAndInputStartsTheIdleTimeAgain()
         {
             CSettings.Get.AutoCloseInterval = 1;
             string home = MakeWallet("Home");
@@ -360,39 +356,19 @@ namespace SafeWallet.Tests
                 if (CMainFormHarness.Find<Button>(f, "buttonCloseNow").Visible)
                     CMainFormHarness.Click(f, "buttonCloseNow");
             });
-            for (int tick = 0; tick < 7; tick++)
-                IdleTick(Field<CPreFilterMessageMonitor>("PreFilterMessageMonitor"));
+            CPreFilterMessageMonitor monitor = Field<CPreFilterMessageMonitor>("PreFilterMessageMonitor");
+            for (int tick = 0; tick < 6; tick++)
+                IdleTick(monitor);
+            Message key = Message.Create(IntPtr.Zero, (int)CPreFilterMessageMonitor.Win32Message.WM_KEYDOWN, IntPtr.Zero, IntPtr.Zero);
+            Assert.False(monitor.PreFilterMessage(ref key));
+            for (int tick = 0; tick < 6; tick++)
+                IdleTick(monitor);
+            Assert.True(m_Program.Form.Visible);
+            IdleTick(monitor);
             Assert.False(m_Program.Form.Visible);
             Assert.True(Field<NotifyIcon>("SWNotifyIcon").Visible);
             Assert.Empty(m_Program.DataManager.m_wallets);
-        }
-
-        [Fact]
-        public void IdleTimeFiresAfterTheIntervalAndInputStartsItAgain()
-        {
-            CSettings.Get.AutoCloseInterval = 2;
-            CPreFilterMessageMonitor monitor = new CPreFilterMessageMonitor();
-            try
-            {
-                int fired = 0;
-                monitor.event_IdelFired += delegate { fired++; };
-                monitor.idelInit();
-                for (int tick = 0; tick < 12; tick++)
-                    IdleTick(monitor);
-                Message key = Message.Create(IntPtr.Zero, (int)CPreFilterMessageMonitor.Win32Message.WM_KEYDOWN, IntPtr.Zero, IntPtr.Zero);
-                Assert.False(monitor.PreFilterMessage(ref key));
-                for (int tick = 0; tick < 12; tick++)
-                    IdleTick(monitor);
-                Assert.Equal(0, fired);
-                IdleTick(monitor);
-                Assert.Equal(1, fired);
-                Assert.False(monitor.idelTrackingEnabled);
-            }
-            finally
-            {
-                monitor.idelTrackingEnabled = false;
-                Application.RemoveMessageFilter(monitor);
-            }
+            Assert.False(monitor.idelTrackingEnabled);
         }
 
         [Fact]
@@ -406,7 +382,7 @@ namespace SafeWallet.Tests
             Assert.True(Field<NotifyIcon>("SWNotifyIcon").Visible);
             Assert.Empty(m_Program.DataManager.m_wallets);
             Field<ToolStripMenuItem>("unlockWalletToolStripMenuItem").PerformClick();
-            CMainFormHarness.Pump(() => Wallets.Nodes.Count > 0);
+            Assert.True(CMainFormHarness.Pump(() => Wallets.Nodes.Count > 0));
             Assert.True(m_Program.Form.Visible);
             Assert.Equal(new[] { "Home" }, WalletsShown);
         }
@@ -428,7 +404,7 @@ namespace SafeWallet.Tests
                 return DialogResult.OK;
             });
             Field<ToolStripMenuItem>("unlockWalletToolStripMenuItem").PerformClick();
-            CMainFormHarness.Pump(() => refusal != null);
+            Assert.True(CMainFormHarness.Pump(() => refusal != null));
             Application.DoEvents();
             Assert.Equal("Invalid Password", refusal);
             Assert.Empty(WalletsShown);
@@ -444,14 +420,17 @@ namespace SafeWallet.Tests
             ClickControl(Field<Control>("buttonExitSafeWallet"));
             Assert.True(m_Program.Form.IsDisposed);
             Assert.Equal(bank, Load(home).LastActiveItemGUID);
-            ReadSettingsFile();
+            CMainFormHarness.ReadSettingsFile();
             Assert.Equal(home, CSettings.Get.RecentWallet1);
         }
 
-        // Under the test host the program's folder is the host's, which holds no Sync Manager.
         [Fact]
         public void SyncManagerMissingFromTheProgramsFolderIsReported()
         {
+            // The program looks beside the running executable. Under the test run that is the
+            // test host (testhost.net48.exe in the dotnet SDK's folder), not this output folder,
+            // where the build copies SyncManager.exe; the check below makes that explicit.
+            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "SyncManager.exe")), Application.StartupPath);
             m_Program.Start(MakeWallet("Home"));
             string missing = null;
             m_Program.Answer<LORRETRAMessageBoxDefine>(f =>

@@ -15,27 +15,24 @@ using ZentaRix;
 namespace SafeWallet.Tests
 {
     // The Sync Manager's jobs, run from its window as a user runs them. Its dialogs are answered
-    // by a timer; the phone is the phone app stand-in on 127.0.0.1 or the S60 stand-in's folder.
+    // by the harness's timer, which also keeps the settings in the test's folder; the phone is
+    // the phone app stand-in on 127.0.0.1 or the S60 stand-in's folder.
     public class SyncManagerTests : IDisposable
     {
-        private const string PASSWORD = "secret1";
-        private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "SyncManagerTests" + Guid.NewGuid().ToString("N"));
+        private const string PASSWORD = CMainFormHarness.PASSWORD;
+        private readonly CMainFormHarness m_Program = new CMainFormHarness();
+        private readonly string m_Folder;
         private readonly string m_PhoneFolder;
-        private readonly CDataManager m_DataManager = CDataManager.GetDataManager();
         private FormSyncManager m_Form;
-        private readonly List<Timer> m_Answers = new List<Timer>();
 
         public SyncManagerTests()
         {
+            m_Folder = m_Program.Folder;
             m_PhoneFolder = Path.Combine(m_Folder, "phone");
             Directory.CreateDirectory(m_PhoneFolder);
-            // The Sync Manager's settings file goes to the test's folder.
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_Folder);
-            CSettings.Get.LocalWalletsLibraryPath = m_Folder;
             CSCSettings.Get.DisplaySuccessfulSyncMsg = 0;
             SyncedWalletsList.Clear();
             UnSyncedWalletsList.Clear();
-            Environment.SetEnvironmentVariable("SAFEWALLET_S60_FOLDER", null);
             StartSyncManager();
         }
 
@@ -47,10 +44,11 @@ namespace SafeWallet.Tests
 
         public void Dispose()
         {
-            m_Answers.ForEach(t => t.Dispose());
             m_Form.Dispose();
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
-            Directory.Delete(m_Folder, true);
+            m_Program.Dispose();
+            SyncedWalletsList.Clear();
+            UnSyncedWalletsList.Clear();
+            Environment.SetEnvironmentVariable("SAFEWALLET_S60_FOLDER", null);
         }
 
         // A wallet as a sync leaves it: every item unmodified.
@@ -66,14 +64,14 @@ namespace SafeWallet.Tests
                 card.ModifiedSinceLastSync = false;
                 wallet.Add(card);
             }
-            Assert.True(m_DataManager.SaveWalletToFile(wallet));
+            Assert.True(m_Program.DataManager.SaveWalletToFile(wallet));
             return fileName;
         }
 
         private CWallet Load(string fileName, string password = PASSWORD)
         {
             CWallet wallet;
-            Assert.Equal(EAppErrors.aeNoError, m_DataManager.LoadWalletFromFile(fileName, password, false, false, out wallet, CWallet.EWalletType.wtNormal, null));
+            Assert.Equal(EAppErrors.aeNoError, m_Program.DataManager.LoadWalletFromFile(fileName, password, false, false, out wallet, CWallet.EWalletType.wtNormal, null));
             return wallet;
         }
 
@@ -81,7 +79,7 @@ namespace SafeWallet.Tests
         {
             CWallet wallet = Load(fileName);
             change(wallet);
-            Assert.True(m_DataManager.SaveWalletToFile(wallet));
+            Assert.True(m_Program.DataManager.SaveWalletToFile(wallet));
         }
 
         private static void ChangeCard(CWallet wallet, string caption, string newCaption)
@@ -101,32 +99,6 @@ namespace SafeWallet.Tests
         private string[] Cards(string fileName)
         {
             return Load(fileName).ChildObjects.OfType<CCard>().Select(c => c.Caption).OrderBy(c => c).ToArray();
-        }
-
-        // Answers the next dialog of type T that opens.
-        private void Answer<T>(Action<T> answer, Func<T, bool> match = null) where T : Form
-        {
-            Timer timer = new Timer { Interval = 50 };
-            m_Answers.Add(timer);
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f)));
-                if (form == null)
-                    return;
-                timer.Stop();
-                answer(form);
-            };
-            timer.Start();
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
-        private static void Click(Control parent, string name)
-        {
-            Find<Button>(parent, name).PerformClick();
         }
 
         private void ClickTile(EListItems tile)
@@ -158,13 +130,13 @@ namespace SafeWallet.Tests
         private void SyncWithPhoneApp(int port)
         {
             ClickTile(EListItems.eli_SYNC_IPHONE);
-            Answer<SWSyncKeyForm>(keyForm =>
+            m_Program.Answer<SWSyncKeyForm>(keyForm =>
             {
-                Find<TextBox>(keyForm, "textIPAddress").Text = "127.0.0.1";
-                Find<TextBox>(keyForm, "textPort").Text = port.ToString();
-                Click(keyForm, "buttonOK");
+                CMainFormHarness.Find<TextBox>(keyForm, "textIPAddress").Text = "127.0.0.1";
+                CMainFormHarness.Find<TextBox>(keyForm, "textPort").Text = port.ToString();
+                CMainFormHarness.Click(keyForm, "buttonOK");
             });
-            Click(m_Form, "cButtonSync");
+            CMainFormHarness.Click(m_Form, "cButtonSync");
         }
 
         // S60 tile with the phone stand-in's folder, Synchronize.
@@ -172,7 +144,7 @@ namespace SafeWallet.Tests
         {
             Environment.SetEnvironmentVariable("SAFEWALLET_S60_FOLDER", m_PhoneFolder);
             ClickTile(EListItems.eli_SYNC_S60);
-            Click(m_Form, "cButtonSync");
+            CMainFormHarness.Click(m_Form, "cButtonSync");
         }
 
         private string S60WalletFolder()
@@ -199,12 +171,12 @@ namespace SafeWallet.Tests
             {
                 ClickTile(page.Key);
                 Assert.IsType(page.Value, Assert.Single(m_Form.Controls.Cast<Control>()));
-                Click(m_Form, "cButtonBack");
+                CMainFormHarness.Click(m_Form, "cButtonBack");
                 Assert.Equal(5, m_Form.Controls.OfType<LargeListItem>().Count());
             }
 
             ClickTile(EListItems.eli_SYNC_WEBOS);
-            Click(m_Form, "cButtonCancel");
+            CMainFormHarness.Click(m_Form, "cButtonCancel");
             Assert.False(m_Form.Visible);
         }
 
@@ -216,24 +188,20 @@ namespace SafeWallet.Tests
             ClickTile(EListItems.eli_CONFIGURE_WALLETS);
 
             // Add Wallet... and the file typed into the file dialog.
-            Answer<Form>(dialog =>
-            {
-                dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = fileName;
-                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            }, dialog => dialog != m_Form);
-            Click(m_Form, "buttonAddWallet");
-            Click(m_Form, "cButtonBack");
+            m_Program.AnswerFileDialog(() => fileName);
+            CMainFormHarness.Click(m_Form, "buttonAddWallet");
+            CMainFormHarness.Click(m_Form, "cButtonBack");
             ClickTile(EListItems.eli_CONFIGURE_WALLETS);
-            ListView synced = Find<ListView>(m_Form, "listViewSyncedWallets");
-            ListView unsynced = Find<ListView>(m_Form, "listViewUnsynchronizedWallets");
+            ListView synced = CMainFormHarness.Find<ListView>(m_Form, "listViewSyncedWallets");
+            ListView unsynced = CMainFormHarness.Find<ListView>(m_Form, "listViewUnsynchronizedWallets");
             Assert.Equal("Phone Wallet", unsynced.Items[0].Text);
             Assert.Equal(new[] { "Home", fileName }, new[] { synced.Items[0].Text, synced.Items[0].SubItems[1].Text });
 
             synced.Items[0].Selected = true;
-            Click(m_Form, "buttonRemoveWallet");
-            Find<TabControl>(m_Form, "xtraTabControl1").SelectedIndex = 1;
+            CMainFormHarness.Click(m_Form, "buttonRemoveWallet");
+            CMainFormHarness.Find<TabControl>(m_Form, "xtraTabControl1").SelectedIndex = 1;
             unsynced.Items[0].Selected = true;
-            Click(m_Form, "bttonRemoveUnsyncedWallet");
+            CMainFormHarness.Click(m_Form, "bttonRemoveUnsyncedWallet");
 
             Dictionary<string, string> list = new Dictionary<string, string>();
             SyncedWalletsList.GetList(ref list, false);
@@ -252,10 +220,10 @@ namespace SafeWallet.Tests
             Edit(pcFile, w => ChangeCard(w, "Bank", "Bank PC"));
             Edit(phoneFile, w => AddCard(w, "Shop"));
             CSCSettings.Get.DisplaySuccessfulSyncMsg = 1;
-            Answer<ZentaRix.SWSyncMsg_SuccessfulSync>(message =>
+            m_Program.Answer<ZentaRix.SWSyncMsg_SuccessfulSync>(message =>
             {
-                Find<CheckBox>(message, "checkDontDisplayMsgAnymore").Checked = true;
-                Click(message, "buttonClose");
+                CMainFormHarness.Find<CheckBox>(message, "checkDontDisplayMsgAnymore").Checked = true;
+                CMainFormHarness.Click(message, "buttonClose");
             });
 
             int port;
@@ -275,10 +243,10 @@ namespace SafeWallet.Tests
         public void PhoneAppThatDoesNotAnswerShowsTheConnectionError()
         {
             string caption = null;
-            Answer<LORRETRAMessageBoxDefine>(message =>
+            m_Program.Answer<LORRETRAMessageBoxDefine>(message =>
             {
                 caption = message.Caption;
-                Click(message, "cButtonOK");
+                CMainFormHarness.Click(message, "cButtonOK");
             });
 
             int port;
@@ -325,10 +293,10 @@ namespace SafeWallet.Tests
         {
             string phoneFile = MakeWallet(Path.Combine(S60WalletFolder(), "phone.SWL"), "Travel", "Hotel");
             string pcFile = Path.Combine(m_Folder, "Travel copy.swlt");
-            Answer<SWBBSyncMsg_SyncNewBBWallet>(message =>
+            m_Program.Answer<SWBBSyncMsg_SyncNewBBWallet>(message =>
             {
-                Find<TextBox>(message, "textWalletFileName").Text = pcFile;
-                Click(message, "buttonSync");
+                CMainFormHarness.Find<TextBox>(message, "textWalletFileName").Text = pcFile;
+                CMainFormHarness.Click(message, "buttonSync");
             });
 
             SyncWithS60();
@@ -344,10 +312,10 @@ namespace SafeWallet.Tests
         {
             MakeWallet(Path.Combine(S60WalletFolder(), "phone.SWL"), "Travel", "Hotel");
             int asked = 0;
-            Answer<SWBBSyncMsg_SyncNewBBWallet>(message => { asked++; Click(message, "buttonNeverSync"); });
+            m_Program.Answer<SWBBSyncMsg_SyncNewBBWallet>(message => { asked++; CMainFormHarness.Click(message, "buttonNeverSync"); });
             SyncWithS60();
             StartSyncManager();
-            Answer<SWBBSyncMsg_SyncNewBBWallet>(message => { asked++; message.Close(); });
+            m_Program.Answer<SWBBSyncMsg_SyncNewBBWallet>(message => { asked++; message.Close(); });
             SyncWithS60();
 
             Assert.Equal(1, asked);
@@ -365,7 +333,7 @@ namespace SafeWallet.Tests
             SyncedWalletsList.AddWallet(pcFile);
             Edit(pcFile, w => { w.SetPswdSalt("pc password"); w.PswdModifiedSinceLastSync = true; });
             Edit(phoneFile, w => { w.SetPswdSalt("phone password"); w.PswdModifiedSinceLastSync = true; });
-            Answer<PswdModificationSelectionForm>(form => Click(form, "buttonMobile"));
+            m_Program.Answer<PswdModificationSelectionForm>(form => CMainFormHarness.Click(form, "buttonMobile"));
 
             SyncWithS60();
 

@@ -10,9 +10,9 @@ namespace SafeWallet
 	public class FirstUseHintWindow : DevExpress.XtraEditors.XtraForm
 	{
 		private System.ComponentModel.IContainer components = null;
-		private System.Windows.Forms.Label labelTitle;
-		private System.Windows.Forms.Label labelMessage;
-		private System.Windows.Forms.CheckBox checkDoNotShowAgain;
+		protected System.Windows.Forms.Label labelTitle;
+		protected System.Windows.Forms.Label labelMessage;
+		protected System.Windows.Forms.CheckBox checkDoNotShowAgain;
 		private DevExpress.XtraEditors.SimpleButton buttonOK;
 
 		public bool dontDisplayAnymore { get { return checkDoNotShowAgain.Checked; } }

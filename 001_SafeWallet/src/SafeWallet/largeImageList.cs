@@ -8,9 +8,11 @@ namespace SafeWallet
     /// </summary>
     internal class largeImageList
     {
+        private static readonly Bitmap m_Icon = new Bitmap(32, 32);
+
         private static Bitmap Icon()
         {
-            return new Bitmap(32, 32);
+            return m_Icon;
         }
 
         internal static Bitmap _1 { get { return Icon(); } }

@@ -8,9 +8,11 @@ namespace SafeWallet
     /// </summary>
     internal class smallImageList
     {
+        private static readonly Bitmap m_Icon = new Bitmap(16, 16);
+
         private static Bitmap Icon()
         {
-            return new Bitmap(16, 16);
+            return m_Icon;
         }
 
         internal static Bitmap _1 { get { return Icon(); } }

@@ -494,10 +494,9 @@ namespace SafeWallet
       DateTime walletLastSync,
       string Password)
     {
-      if (this.m_wallets.ContainsValue(walletGuid.ToString("N")))
-        return (CWallet) null;
-      CWallet resultWallet = new CWallet(walletFileName, walletFileVersion, walletGuid, walletLastSync, false, (byte[]) null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, (byte[]) null);
-      this.m_wallets.Add(resultWallet, walletGuid.ToString("N"));
+      CWallet resultWallet = this.AddWallet(walletFileVersion, walletGuid, walletLastSync, Password, true, 0, false);
+      if (resultWallet != null)
+        resultWallet.RootFileName = walletFileName;
       return resultWallet;
     }
 
