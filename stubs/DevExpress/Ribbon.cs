@@ -50,11 +50,21 @@ namespace DevExpress.XtraBars.Ribbon
         public const int GroupCaptionHeight = 18;
     }
 
+    /// <summary>A button of the ribbon: like a ribbon's item, it leaves the keyboard focus where
+    /// it is.</summary>
+    internal class RibbonButton : Button
+    {
+        public RibbonButton()
+        {
+            SetStyle(ControlStyles.Selectable, false);
+        }
+    }
+
     /// <summary>A button that shows a bar item and clicks it.</summary>
-    internal class BarItemButton : Button
+    internal class BarItemButton : RibbonButton
     {
         private readonly BarItem m_item;
-        private readonly bool m_large;
+        private bool m_large;
         private readonly Color m_back;
         private readonly Action m_beforeClick;
 
@@ -67,16 +77,28 @@ namespace DevExpress.XtraBars.Ribbon
             FlatStyle = FlatStyle.Flat;
             FlatAppearance.BorderSize = 0;
             FlatAppearance.MouseOverBackColor = RibbonLook.Hot;
-            TextImageRelation = large ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
-            TextAlign = large ? ContentAlignment.BottomCenter : ContentAlignment.MiddleLeft;
-            ImageAlign = large ? ContentAlignment.TopCenter : ContentAlignment.MiddleLeft;
             m_item.Changed += new EventHandler(Item_Changed);
-            ShowItem();
+            Large = large;
         }
 
         public BarItem Item
         {
             get { return m_item; }
+        }
+
+        /// <summary>A large item shows its large image over its caption, a small one its image
+        /// before its caption.</summary>
+        public bool Large
+        {
+            get { return m_large; }
+            set
+            {
+                m_large = value;
+                TextImageRelation = value ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
+                TextAlign = value ? ContentAlignment.BottomCenter : ContentAlignment.MiddleLeft;
+                ImageAlign = value ? ContentAlignment.TopCenter : ContentAlignment.MiddleLeft;
+                ShowItem();
+            }
         }
 
         private void Item_Changed(object sender, EventArgs e)
@@ -96,12 +118,13 @@ namespace DevExpress.XtraBars.Ribbon
 
         /// <summary>The width the item needs: at least its LargeWidth or SmallWithTextWidth; a
         /// large item's caption wraps between words, a small one's stays on one line.</summary>
-        public int PreferredWidth()
+        public int PreferredWidth(bool large)
         {
             string caption = m_item.Caption ?? "";
-            int imageWidth = Image == null ? 0 : Image.Width;
+            Image image = large && m_item.LargeGlyph != null ? m_item.LargeGlyph : m_item.Glyph;
+            int imageWidth = image == null ? 0 : image.Width;
             int needed;
-            if (m_large)
+            if (large)
             {
                 needed = imageWidth;
                 foreach (string word in caption.Split(' '))
@@ -110,7 +133,7 @@ namespace DevExpress.XtraBars.Ribbon
             }
             else
                 needed = TextRenderer.MeasureText(caption, Font).Width + imageWidth + 16;
-            return Math.Max(needed, m_large ? m_item.LargeWidth : m_item.SmallWithTextWidth);
+            return Math.Max(needed, large ? m_item.LargeWidth : m_item.SmallWithTextWidth);
         }
 
         protected override void OnClick(EventArgs e)
@@ -130,12 +153,14 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>A page group: its items laid out in columns (a large item fills a column, small
-    /// items stack three to a column) over its caption.</summary>
+    /// items stack three to a column) over its caption. A squeezed group shows its large items
+    /// as small ones.</summary>
     internal class RibbonGroupPanel : Panel
     {
         private readonly RibbonPageGroup m_group;
         private readonly List<BarItemButton> m_buttons = new List<BarItemButton>();
         private readonly Label m_caption;
+        private bool m_squeezed;
 
         public RibbonGroupPanel(RibbonPageGroup group, ToolTip toolTip)
         {
@@ -158,6 +183,16 @@ namespace DevExpress.XtraBars.Ribbon
             Height = RibbonLook.LargeHeight + RibbonLook.GroupCaptionHeight + 8;
         }
 
+        public bool Squeezed
+        {
+            get { return m_squeezed; }
+            set
+            {
+                m_squeezed = value;
+                PerformLayout();
+            }
+        }
+
         /// <summary>An item is large when its style asks for it, or when it keeps the default
         /// style and has a large image.</summary>
         private static bool IsLarge(BarItem item)
@@ -167,11 +202,15 @@ namespace DevExpress.XtraBars.Ribbon
             return (item.RibbonStyle & RibbonItemStyles.Large) != 0;
         }
 
-        protected override void OnLayout(LayoutEventArgs levent)
+        /// <summary>The width the group needs, squeezed or not.</summary>
+        public int NeededWidth(bool squeezed)
         {
-            base.OnLayout(levent);
-            if (m_caption == null)
-                return;
+            return Arrange(squeezed, false);
+        }
+
+        /// <summary>Places the items (when apply is set) and gives the width they take.</summary>
+        private int Arrange(bool squeezed, bool apply)
+        {
             int x = 4;
             int y = 4;
             int columnWidth = 0;
@@ -180,7 +219,7 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 if (button.Item.Visibility == BarItemVisibility.Never)
                     continue;
-                bool large = IsLarge(button.Item);
+                bool large = !squeezed && IsLarge(button.Item);
                 if (large || smallInColumn == 3)
                 {
                     x += columnWidth;
@@ -188,8 +227,13 @@ namespace DevExpress.XtraBars.Ribbon
                     columnWidth = 0;
                     smallInColumn = 0;
                 }
-                int width = button.PreferredWidth();
-                button.SetBounds(x, y, width, large ? RibbonLook.LargeHeight : RibbonLook.SmallHeight);
+                int width = button.PreferredWidth(large);
+                if (apply)
+                {
+                    if (button.Large != large)
+                        button.Large = large;
+                    button.SetBounds(x, y, width, large ? RibbonLook.LargeHeight : RibbonLook.SmallHeight);
+                }
                 columnWidth = Math.Max(columnWidth, width + 2);
                 if (large)
                 {
@@ -204,7 +248,15 @@ namespace DevExpress.XtraBars.Ribbon
             }
             x += columnWidth + 4;
             int captionWidth = TextRenderer.MeasureText(m_group.Text ?? "", m_caption.Font).Width + 12;
-            int panelWidth = Math.Max(x, captionWidth);
+            return Math.Max(x, captionWidth);
+        }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            if (m_caption == null)
+                return;
+            int panelWidth = Arrange(m_squeezed, true);
             m_caption.SetBounds(0, Height - RibbonLook.GroupCaptionHeight - 2, panelWidth, RibbonLook.GroupCaptionHeight);
             if (Width != panelWidth)
                 Width = panelWidth;
@@ -217,10 +269,39 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
+    /// <summary>A page's groups from left to right. Where the page is narrower than its groups,
+    /// the groups that get narrower so are squeezed from the right until they fit.</summary>
+    internal class RibbonPageView : FlowLayoutPanel
+    {
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            List<RibbonGroupPanel> groups = new List<RibbonGroupPanel>();
+            int width = Padding.Horizontal;
+            foreach (Control control in Controls)
+            {
+                RibbonGroupPanel group = control as RibbonGroupPanel;
+                if (group == null)
+                    continue;
+                groups.Add(group);
+                width += group.NeededWidth(false) + group.Margin.Horizontal;
+            }
+            for (int i = groups.Count - 1; i >= 0; i--)
+            {
+                int saved = groups[i].NeededWidth(false) - groups[i].NeededWidth(true);
+                bool squeeze = width > ClientSize.Width && saved > 0;
+                if (squeeze)
+                    width -= saved;
+                if (groups[i].Squeezed != squeeze)
+                    groups[i].Squeezed = squeeze;
+            }
+            base.OnLayout(levent);
+        }
+    }
+
     public class RibbonControl : Control
     {
         private readonly FlowLayoutPanel m_tabRow = new FlowLayoutPanel();
-        private readonly Button m_appButton = new Button();
+        private readonly Button m_appButton = new RibbonButton();
         private readonly Label m_captionLabel = new Label();
         private readonly Panel m_body = new Panel();
         private readonly ToolTip m_toolTip = new ToolTip();
@@ -308,7 +389,7 @@ namespace DevExpress.XtraBars.Ribbon
             m_built = true;
             foreach (RibbonPage page in Pages)
             {
-                Button tab = new Button();
+                Button tab = new RibbonButton();
                 tab.Text = page.Text;
                 tab.AutoSize = true;
                 tab.FlatStyle = FlatStyle.Flat;
@@ -320,7 +401,7 @@ namespace DevExpress.XtraBars.Ribbon
                 m_tabs.Add(page, tab);
                 m_tabRow.Controls.Add(tab);
 
-                FlowLayoutPanel view = new FlowLayoutPanel();
+                FlowLayoutPanel view = new RibbonPageView();
                 view.Dock = DockStyle.Fill;
                 view.WrapContents = false;
                 view.BackColor = RibbonLook.Body;
@@ -647,7 +728,7 @@ namespace DevExpress.XtraBars.Ribbon
                 else
                 {
                     BarItemButton button = new BarItemButton(item, false, RibbonLook.TabRow, null);
-                    button.Width = button.PreferredWidth();
+                    button.Width = button.PreferredWidth(false);
                     view = button;
                 }
                 view.Dock = DockStyle.Left;

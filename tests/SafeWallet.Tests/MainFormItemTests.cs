@@ -78,6 +78,37 @@ namespace SafeWallet.Tests
             return (bool)typeof(MainForm).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_Program.Form, new object[] { msg, keys });
         }
 
+        // A click on a ribbon item's button, with the mouse messages that Windows Forms gets.
+        private void ClickRibbonButton(string name)
+        {
+            BarItem item = Field<BarItem>(name);
+            Control button = AllControls(Field<Control>("ribbonControl1")).Single(c => c.GetType().Name == "BarItemButton" && c.GetType().GetProperty("Item").GetValue(c) == item);
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (int msg in new[] { 0x201, 0x202 })
+                wndProc.Invoke(button, new object[] { Message.Create(button.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(5 | 5 << 16)) });
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+        }
+
+        // A click on the Templates button of the outlook bar.
+        private TreeView ShowTemplates()
+        {
+            Control outlookBar = CMainFormHarness.Find<Control>(m_Program.Form, "OutlookBar");
+            int buttonHeight = (int)outlookBar.GetType().GetProperty("ButtonHeight").GetValue(outlookBar);
+            Raise(outlookBar, "OnClick", new MouseEventArgs(MouseButtons.Left, 1, 5, buttonHeight + 3, 0));
+            return CMainFormHarness.Find<TreeView>(m_Program.Form, "tvTemplates");
+        }
+
+        private CWallet ReadCustomTemplates()
+        {
+            CWallet custom;
+            Assert.Equal(EAppErrors.aeNoError, m_Program.DataManager.LoadWalletFromFile(CTemplates.GetCustomTemplatesFilePath(), "SWTemplates", false, false, out custom, CWallet.EWalletType.wtCustomTemplate, null));
+            return custom;
+        }
+
         private TreeView Wallets { get { return CMainFormHarness.Find<TreeView>(m_Program.Form, "tvWallets"); } }
 
         private ListView List { get { return CMainFormHarness.Find<ListView>(m_Program.Form, "lvExpandView"); } }
@@ -194,13 +225,19 @@ namespace SafeWallet.Tests
         }
 
         [Fact]
-        public void F2EditsTheSelectedCard()
+        public void F2AndTheRibbonEditTheSelectedCard()
         {
             Start();
             m_Program.Answer<CardEditForm>(f => { CMainFormHarness.Find<Control>(f, "textBoxCardTitle").Text = "Webmail"; CMainFormHarness.Click(f, "buttonSave"); });
             SelectCard("Personal", "Mail");
             Assert.True(PressKey(Keys.F2));
             Assert.Equal(new[] { "Webmail" }, Captions(Folder(Reopen(), "Personal")));
+
+            m_Program.Answer<EditCFolderForm>(f => f.Close());
+            m_Program.Answer<CardEditForm>(f => { CMainFormHarness.Find<Control>(f, "textBoxCardTitle").Text = "Inbox"; CMainFormHarness.Click(f, "buttonSave"); });
+            SelectCard("Personal", "Webmail");
+            ClickRibbonButton("barButtonEditSelected");
+            Assert.Equal(new[] { "Inbox" }, Captions(Folder(Reopen(), "Personal")));
         }
 
         [Fact]
@@ -283,21 +320,34 @@ namespace SafeWallet.Tests
         public void FixedTemplateCopiedAndNewTemplateAreSavedAsCustomTemplates()
         {
             Start();
-            Control outlookBar = CMainFormHarness.Find<Control>(m_Program.Form, "OutlookBar");
-            int buttonHeight = (int)outlookBar.GetType().GetProperty("ButtonHeight").GetValue(outlookBar);
-            Raise(outlookBar, "OnClick", new MouseEventArgs(MouseButtons.Left, 1, 5, buttonHeight + 3, 0));
-            TreeView templates = CMainFormHarness.Find<TreeView>(m_Program.Form, "tvTemplates");
+            TreeView templates = ShowTemplates();
             SelectCard("Fixed Templates", "Credit Card", templates);
             ClickItem("barButtonCopy");
             Select(templates, "Custom Templates");
             ClickItem("barButtonPaste");
             m_Program.Answer<EditCTemplateItem>(f => { CMainFormHarness.Find<Control>(f, "textBoxTemplateCaption").Text = "Club"; CMainFormHarness.Click(f, "buttonOK"); });
             ClickItem("barButtonNewTemplate");
-
-            CWallet custom;
-            Assert.Equal(EAppErrors.aeNoError, m_Program.DataManager.LoadWalletFromFile(CTemplates.GetCustomTemplatesFilePath(), "SWTemplates", false, false, out custom, CWallet.EWalletType.wtCustomTemplate, null));
+            CWallet custom = ReadCustomTemplates();
             Assert.Equal(new[] { "Club", "Credit Card" }, Captions(custom));
             Assert.Equal(6, ((CCard)custom.ChildObjects[1]).Properties.Count);
+        }
+
+        // Removing the last template's node selects the fixed templates: the custom ones are saved.
+        [Fact]
+        public void DeletedLastCustomTemplateStaysDeleted()
+        {
+            CSettings.Get.IncludeCardsDisplay = CExpandedView.eicdNoCards;
+            Start();
+            TreeView templates = ShowTemplates();
+            Select(templates, "Custom Templates");
+            m_Program.Answer<EditCTemplateItem>(f => { CMainFormHarness.Find<Control>(f, "textBoxTemplateCaption").Text = "Club"; CMainFormHarness.Click(f, "buttonOK"); });
+            ClickItem("barButtonNewTemplate");
+            Assert.Equal(new[] { "Club" }, Captions(ReadCustomTemplates()));
+            AnswerMessageBox("Confirm Card Delete", "Yes");
+            Select(templates, "Custom Templates");
+            Select(templates, "Club");
+            ClickItem("barButtonRemove");
+            Assert.Empty(ReadCustomTemplates().ChildObjects);
         }
 
         [Fact]

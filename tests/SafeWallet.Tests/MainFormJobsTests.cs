@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -369,6 +370,40 @@ namespace SafeWallet.Tests
             Assert.True(Field<NotifyIcon>("SWNotifyIcon").Visible);
             Assert.Empty(m_Program.DataManager.m_wallets);
             Assert.False(monitor.idelTrackingEnabled);
+        }
+
+        [Fact]
+        public void CancelledLockNoticeComesAgainAfterTheInterval()
+        {
+            CSettings.Get.AutoCloseInterval = 1;
+            m_Program.Start(MakeWallet("Home"));
+            HashSet<Form> shown = new HashSet<Form>();
+            m_Program.Answer<AutoLockNotification>(f => { shown.Add(f); CMainFormHarness.Click(f, "buttonCancel"); });
+            CPreFilterMessageMonitor monitor = Field<CPreFilterMessageMonitor>("PreFilterMessageMonitor");
+            // A stopped timer does not tick.
+            for (int tick = 0; tick < 14; tick++)
+                if (monitor.idelTrackingEnabled)
+                    IdleTick(monitor);
+            Assert.Equal(2, shown.Count);
+            Assert.True(m_Program.Form.Visible);
+        }
+
+        [Fact]
+        public void AutoLockTurnedOffInTheSettingsStopsAndTurnedOnStarts()
+        {
+            m_Program.Start(MakeWallet("Home"));
+            CPreFilterMessageMonitor monitor = Field<CPreFilterMessageMonitor>("PreFilterMessageMonitor");
+            Assert.True(monitor.idelTrackingEnabled);
+            m_Program.Answer<SettingsForm>(f =>
+            {
+                CheckBox autoLock = CMainFormHarness.Find<CheckBox>(f, "checkAutoLock");
+                autoLock.Checked = !autoLock.Checked;
+                CMainFormHarness.Click(f, "buttonOK");
+            });
+            ClickItem("barButtonApplicationSettings");
+            Assert.False(monitor.idelTrackingEnabled);
+            ClickItem("barButtonApplicationSettings");
+            Assert.True(monitor.idelTrackingEnabled);
         }
 
         [Fact]

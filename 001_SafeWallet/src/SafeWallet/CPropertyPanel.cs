@@ -115,6 +115,7 @@ namespace SafeWallet
                 lblPropValue.Name = "lblPropValue";
                 lblPropValue.Text = property.Value;
                 lblPropValue.AutoEllipsis = true;
+                lblPropValue.UseMnemonic = false;
                 // Double-clicking the value copies it, the same as the copy button.
                 lblPropValue.DoubleClick += new System.EventHandler(lblPropValue_DoubleClick);
             }

@@ -6,7 +6,7 @@ namespace SafeWallet
 	/// <summary>
 	/// Picks a date, a time or both for a date/time card field. Result holds the picked value in
 	/// the text form the card properties store (Convert.ToString of a DateTime). In date mode
-	/// the time of the old value is kept, in time mode its date.
+	/// it is the date alone, in time mode the time on the old value's date.
 	/// </summary>
 	public class DateTimePickerForm : DevExpress.XtraEditors.XtraForm
 	{
@@ -17,15 +17,23 @@ namespace SafeWallet
 		private System.Windows.Forms.DateTimePicker dtpTime;
 		private DevExpress.XtraEditors.SimpleButton buttonOK;
 		private DevExpress.XtraEditors.SimpleButton buttonCancel;
+		private dtpDialogMode m_DialogMode;
 
 		public string Result
 		{
-			get { return Convert.ToString(dtpDate.Value.Date + dtpTime.Value.TimeOfDay); }
+			get
+			{
+				DateTime value = dtpDate.Value.Date;
+				if (m_DialogMode != dtpDialogMode.dtpdmDateSelection)
+					value += dtpTime.Value.TimeOfDay;
+				return Convert.ToString(value);
+			}
 		}
 
 		public DateTimePickerForm(string Value, dtpDialogMode DialogMode)
 		{
 			InitializeComponent();
+			m_DialogMode = DialogMode;
 
 			// An empty field starts at the current date and time.
 			DateTime initialValue = String.IsNullOrEmpty(Value) ? DateTime.Now : Convert.ToDateTime(Value);

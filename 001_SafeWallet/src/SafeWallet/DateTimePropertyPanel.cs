@@ -76,9 +76,9 @@ namespace SafeWallet
             }
 
             // Set panel title
-            if (m_PropertyPanelMode == EPropertyPanelMode.ppmCardEdit && lblPropValue != null)
+            if (m_PropertyPanelMode == EPropertyPanelMode.ppmCardView && lblPropValue != null)
             {
-                // This shows the same formatted text as the value box, produced by the override of
+                // The view shows the value formatted as the value box shows it, by the override of
                 // the actual panel type.
                 lblPropValue.Text = GetDateTimeValueFormat(property.Value);
             }

@@ -240,6 +240,11 @@ namespace SafeWallet
                 // Locking happens only when the notification dialog is closed with OK.
                 LockSafeWallet(false);
             }
+            else
+            {
+                // The idle time starts again after Cancel.
+                PreFilterMessageMonitor.idelInit();
+            }
         }
         //------------------------------------------------------------
         private void PreFilterMessageMonitor_event_InstanceInitiatedFired(object argsExists, EventArgs e)
@@ -914,6 +919,8 @@ namespace SafeWallet
         {
             if (!IncludeConfirmation || DevExpress.XtraEditors.XtraMessageBox.Show(LookAndFeel, "Are you sure you want to delete folder: " + syncObject.Caption + "?", "Confirm Folder Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
+                // Removing a node can select a node of another wallet, so the wallet is taken first.
+                CWallet wallet = ActiveWallet;
                 if (nodeItem != null)
                 {
                     CFolder folder = (CFolder)syncObject;
@@ -923,7 +930,7 @@ namespace SafeWallet
 
                     parent.DeleteChild(folder);
                     // The wallet is saved right after the folder is removed from its parent.
-                    SaveWalletToFile(ActiveWallet);
+                    SaveWalletToFile(wallet);
                 }
                 else
                 {
@@ -938,7 +945,7 @@ namespace SafeWallet
                     RemoveLVItem(lvItem);
                     parent.DeleteChild(folder);
 
-                    SaveWalletToFile(ActiveWallet);
+                    SaveWalletToFile(wallet);
                 }
             }
         }
@@ -953,6 +960,10 @@ namespace SafeWallet
 
             if (!IncludeConfirmation || DevExpress.XtraEditors.XtraMessageBox.Show(LookAndFeel, "Are you sure you want to delete the " + (IsTemplate ? "template" : "card") + ": " + syncObject.Caption + "?", "Confirm Card Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
+                // Removing a node can select a node of another wallet (or the fixed templates), so
+                // the wallet and its node are taken first.
+                TreeNode walletNode = ActiveWalletNode;
+                CWallet wallet = ActiveWallet;
                 if (nodeItem != null)
                 {
                     RemoveCard_RemoveCardBasedOnNode(nodeItem, card);
@@ -963,7 +974,7 @@ namespace SafeWallet
                         // The first node has already been removed, so this search now finds the
                         // remaining copy of the card under Favorites rather than the one just
                         // deleted.
-                        TreeNode favoriteTN = GetTreeNode(ActiveWalletNode, card, true);
+                        TreeNode favoriteTN = GetTreeNode(walletNode, card, true);
                         if (favoriteTN != null) //should not be null - logic to make sure the DB ha updated accordingly
                         {
                             RemoveCard_RemoveCardBasedOnNode(favoriteTN, card);
@@ -972,8 +983,8 @@ namespace SafeWallet
                 }
                 else
                 {
-                    TreeNode cardTN = GetTreeNode(ActiveWalletNode, card, true);
-                    CFolder parent = GetParentFolder(card, ActiveWallet);
+                    TreeNode cardTN = GetTreeNode(walletNode, card, true);
+                    CFolder parent = GetParentFolder(card, wallet);
 
                     if (cardTN != null)
                     {
@@ -987,19 +998,19 @@ namespace SafeWallet
                     {
                         // The card's own node was removed above, so this search can only reach the
                         // copy under Favorites. It is null when cards are not shown in the tree.
-                        TreeNode cardFavoriteTN = GetTreeNode(ActiveWalletNode, card, true);
+                        TreeNode cardFavoriteTN = GetTreeNode(walletNode, card, true);
                         if (cardFavoriteTN != null) 
                         {
                             cardFavoriteTN.Remove();
                         }
                         // Favorites keeps its own child entry for the card, so it has to be
                         // deleted there as well as from the real parent.
-                        ActiveWallet.FolderFavorites.DeleteChild(card);   
+                        wallet.FolderFavorites.DeleteChild(card);   
                     }
                 }
 
                 // A single save covers both the card and its Favorites copy.
-                SaveWalletToFile(ActiveWallet);
+                SaveWalletToFile(wallet);
             }
         }
 

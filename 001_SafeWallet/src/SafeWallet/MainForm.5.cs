@@ -506,6 +506,7 @@ namespace SafeWallet
         {
             // Snapshots taken before the dialog, so changes can be detected afterwards.
             int OldInerval = CSettings.Get.AutoCloseInterval;
+            int OldUseAutoClose = CSettings.Get.UseAutoClose;
             int OldMaskPasswordsSetting = CSettings.Get.MaskPasswords;
             int OldMaskPasswordsLenSetting = CSettings.Get.MaskPasswordsLen;
 
@@ -514,8 +515,9 @@ namespace SafeWallet
             if (settingsForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 CSettings.Save();
 
-            // if auto close interval changed, reset the auto timer.
-            if (OldInerval != CSettings.Get.AutoCloseInterval && PreFilterMessageMonitor.idelTrackingEnabled == true)
+            // if auto close interval changed, or auto close was turned on or off, reset the auto timer.
+            if ((OldInerval != CSettings.Get.AutoCloseInterval && PreFilterMessageMonitor.idelTrackingEnabled == true)
+                || OldUseAutoClose != CSettings.Get.UseAutoClose)
                 PreFilterMessageMonitor.idelInit();
 
             // Redisplays the current card so a masking change is visible at once. The last

@@ -239,7 +239,9 @@ namespace SafeWallet
 
                 if (CSettings.Get.AutoCloseSearchResults == 1)
                 {
-                    Close();
+                    // Closed after this handler returns: the click that activated the item is
+                    // not over yet and still reaches the list.
+                    BeginInvoke(new MethodInvoker(Close));
                 }
             }
         }
