@@ -7,9 +7,9 @@ using System.Xml;
 /// </summary>
 internal sealed class XmlStoreReader : ImporterBase
 {
-	// Element names of a folder and of a card in the file.
-	private const string RowDirectoryX = "directory";
-	private const string RowDataItemX = "dataitem";
+	// Element names of a folder and of a card in the file, as the export writes them.
+	private static readonly string RowDirectoryX = StringResources.DecodeString(1878198391);
+	private static readonly string RowDataItemX = StringResources.DecodeString(1878237155);
 
 	public XmlStoreReader(System.Windows.Forms.Form observer) : base(observer)
 	{

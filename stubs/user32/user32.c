@@ -18,11 +18,6 @@ int PostMessage(int hWnd, unsigned int msg, int wParam, int lParam)
 	return 1;
 }
 
-void *FindWindow(const char *className, const char *windowName)
-{
-	return 0;
-}
-
 /* Registered messages lie in 0xC000..0xFFFF; the id is a hash (FNV-1a) of the name. */
 unsigned int RegisterWindowMessage(const char *message)
 {

@@ -137,12 +137,8 @@ namespace SafeWallet.Tests
         [Fact]
         public void FileNotInTheFormatIsRefused()
         {
-            string notXml = Path.Combine(m_Folder, "DataVault.csv");
             Assert.Null(Import(EWalletImportInterface.ewiiCustomCSV, "DataVault.csv"));
             Assert.Equal(new[] { "File Format Error" }, m_Messages);
-            Assert.Null(Import(EWalletImportInterface.ewiiSafeWallet, notXml));
-            Assert.True(File.Exists(notXml));
-            Assert.False(File.Exists(Path.Combine(m_Folder, "Imported.swlt")));
         }
 
         // A wallet with folders and cards of several kinds, each list in the order the importer

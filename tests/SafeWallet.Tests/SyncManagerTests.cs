@@ -175,7 +175,7 @@ namespace SafeWallet.Tests
                 Assert.Equal(5, m_Form.Controls.OfType<LargeListItem>().Count());
             }
 
-            ClickTile(EListItems.eli_SYNC_WEBOS);
+            ClickTile(EListItems.eli_SYNC_BLACKBERRY);
             CMainFormHarness.Click(m_Form, "cButtonCancel");
             Assert.False(m_Form.Visible);
         }

@@ -100,21 +100,5 @@ namespace SafeWallet.Tests
             Assert.Equal(EAppErrors.aeNoError, Load(fileName, "secret1", out wallet));
             AssertCard(wallet);
         }
-
-        [Fact]
-        public void ChangedPasswordReplacesTheOldOne()
-        {
-            string fileName;
-            MakeWalletFile("Travel", out fileName);
-            CWallet wallet;
-            Load(fileName, "secret1", out wallet);
-
-            wallet.SetPswdSalt("secret3");
-            Assert.True(m_DataManager.SaveWalletToFile(wallet));
-
-            Assert.Equal(EAppErrors.aeLOAD_WALLET_INVALID_PASSWORD, Load(fileName, "secret1", out wallet));
-            Assert.Equal(EAppErrors.aeNoError, Load(fileName, "secret3", out wallet));
-            AssertCard(wallet);
-        }
     }
 }

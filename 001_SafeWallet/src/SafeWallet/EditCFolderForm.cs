@@ -69,13 +69,6 @@ namespace SafeWallet
 
 		private void buttonOK_Click(object sender, EventArgs e)
 		{
-			if (textFolderCaption.Text.Trim().Length == 0)
-			{
-				DevExpress.XtraEditors.XtraMessageBox.Show(LookAndFeel, "The name must include at least one character.", "Name Missing", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				textFolderCaption.Focus();
-				return;
-			}
-
 			DialogResult = DialogResult.OK;
 			Close();
 		}

@@ -53,13 +53,6 @@ namespace SafeWallet
 
 		private void buttonOK_Click(object sender, EventArgs e)
 		{
-			if (textFieldName.Text.Trim().Length == 0)
-			{
-				DevExpress.XtraEditors.XtraMessageBox.Show(LookAndFeel, "The field name must include at least one character.", "Field Name Missing", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				textFieldName.Focus();
-				return;
-			}
-
 			DialogResult = DialogResult.OK;
 			Close();
 		}

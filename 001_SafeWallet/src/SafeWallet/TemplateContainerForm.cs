@@ -95,13 +95,6 @@ namespace SafeWallet
 			if (SelectedObject == null)
 				return;
 
-			if (textCardName.Text.Trim().Length == 0)
-			{
-				DevExpress.XtraEditors.XtraMessageBox.Show(LookAndFeel, "The card name must include at least one character.", "Name Missing", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				textCardName.Focus();
-				return;
-			}
-
 			DialogResult = DialogResult.OK;
 			Close();
 		}

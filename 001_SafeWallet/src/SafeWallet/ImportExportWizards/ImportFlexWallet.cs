@@ -50,8 +50,6 @@ namespace SafeWallet.ImportExportWizards
             // Set to null so no external DTD or entity is fetched while reading the file.
             xmlReader.XmlResolver = null;
 
-            try
-            {
             while (xmlReader.Read())
             {
                 switch (xmlReader.NodeType)
@@ -75,13 +73,6 @@ namespace SafeWallet.ImportExportWizards
                 }
             }
 
-            }
-            catch
-            {
-                // A file that is not in this XML format fails the import.
-                xmlReader.Close();
-                return null;
-            }
             xmlReader.Close();
             // Each folder sorts its own children at its end tag; the top level is sorted here once
             // everything is added.

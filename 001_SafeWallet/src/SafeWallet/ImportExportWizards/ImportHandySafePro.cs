@@ -52,8 +52,6 @@ namespace SafeWallet.ImportExportWizards
 			XmlTextReader xmlReader = new XmlTextReader(srcFileName);
 			// With no resolver, external DTDs and entities named in the export are not fetched.
 			xmlReader.XmlResolver = null;
-			try
-			{
 			while (xmlReader.Read()) {
 				System.Xml.XmlNodeType nType = xmlReader.NodeType;
 				if (nType == XmlNodeType.Element) {
@@ -70,13 +68,6 @@ namespace SafeWallet.ImportExportWizards
 						Wallet.Add(importedCard);
 					}	
 				}
-			}
-			}
-			catch
-			{
-				// A file that is not in this XML format fails the import.
-				xmlReader.Close();
-				return null;
 			}
 			xmlReader.Close();
 

@@ -53,8 +53,6 @@ namespace SafeWallet.ImportExportWizards
             // read the file
             XmlTextReader xmlReader = new XmlTextReader(srcFileName);
             xmlReader.XmlResolver = null; // do not resolve external entities
-            try
-            {
             while (xmlReader.Read())
             {
                 switch (xmlReader.NodeType)
@@ -82,13 +80,6 @@ namespace SafeWallet.ImportExportWizards
                 }
             }
 
-            }
-            catch
-            {
-                // A file that is not in this XML format fails the import.
-                xmlReader.Close();
-                return null;
-            }
             xmlReader.Close();
 
             // Sorting happens once all items are in, so the saved order does not follow the file
@@ -124,8 +115,8 @@ namespace SafeWallet.ImportExportWizards
 
                 if (String.Compare(xmlReader.Name, "Icon") == 0)
                 {
-                    // A non-numeric Icon value throws FormatException, which fails the whole
-                    // import.
+                    // A non-numeric Icon value throws FormatException, and neither this method nor
+                    // ImportWallet catches it.
                     newFolder.IconIndex = Int32.Parse(xmlReader.Value);
                 }
             }
