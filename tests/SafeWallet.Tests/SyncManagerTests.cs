@@ -210,6 +210,38 @@ namespace SafeWallet.Tests
             Assert.Empty(list);
         }
 
+        // The BlackBerry add-in's call at a sync, as stubs/BlackBerryDesktop makes it.
+        [Fact]
+        public void FirstTimeMessageOpensTheBlackBerryWalletsForm()
+        {
+            string fileName = MakeWallet(Path.Combine(m_Folder, "Home.swlt"), "Home");
+            m_Program.Answer<SWSyncMsg_FirstTimeSyncConfiguration>(message =>
+            {
+                CMainFormHarness.Find<CheckBox>(message, "checkDontDisplayMsgAnymore").Checked = true;
+                CMainFormHarness.Click(message, "buttonConfigure");
+            });
+            m_Program.AnswerFileDialog(() => fileName);
+            bool answered = false;
+            m_Program.Answer<SWBBSyncManagerForm>(form =>
+            {
+                // Clicked from the form's own message loop, so that the harness's timer answers
+                // the file dialog; the form stays open until then.
+                if (answered)
+                    return;
+                answered = true;
+                form.BeginInvoke(new MethodInvoker(() =>
+                {
+                    CMainFormHarness.Click(form, "buttonAddWallet");
+                    CMainFormHarness.Click(form, "buttonClose");
+                }));
+            });
+
+            Assert.False(CSyncManagerHelperFunctions.DisplayFirstTimeSyncConfigurationIfNeeded("http://tutorial.example", "BlackBerry"));
+            Dictionary<string, string> list = new Dictionary<string, string>();
+            SyncedWalletsList.GetList(ref list, false);
+            Assert.Equal(new[] { fileName }, list.Keys);
+        }
+
         [Fact]
         public void PhoneAppSyncMergesBothWays()
         {
