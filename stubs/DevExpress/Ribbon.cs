@@ -276,6 +276,7 @@ namespace DevExpress.XtraBars.Ribbon
         protected override void OnLayout(LayoutEventArgs levent)
         {
             List<RibbonGroupPanel> groups = new List<RibbonGroupPanel>();
+            List<int> fullWidths = new List<int>();
             int width = Padding.Horizontal;
             foreach (Control control in Controls)
             {
@@ -283,11 +284,12 @@ namespace DevExpress.XtraBars.Ribbon
                 if (group == null)
                     continue;
                 groups.Add(group);
-                width += group.NeededWidth(false) + group.Margin.Horizontal;
+                fullWidths.Add(group.NeededWidth(false));
+                width += fullWidths[fullWidths.Count - 1] + group.Margin.Horizontal;
             }
             for (int i = groups.Count - 1; i >= 0; i--)
             {
-                int saved = groups[i].NeededWidth(false) - groups[i].NeededWidth(true);
+                int saved = fullWidths[i] - groups[i].NeededWidth(true);
                 bool squeeze = width > ClientSize.Width && saved > 0;
                 if (squeeze)
                     width -= saved;
