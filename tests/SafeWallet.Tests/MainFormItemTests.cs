@@ -222,6 +222,12 @@ namespace SafeWallet.Tests
             Assert.Equal("Shop", card.Caption);
             Assert.Equal(new[] { "Web Address", "Username", "Password", "Email", "Note" }, card.Properties.Select(p => p.Caption).ToArray());
             Assert.Equal("joe", card.Properties[1].Value);
+
+            // With cards in the tree, the new card's node is selected and the card is active.
+            ClickItem("barButtonItemIncludeCards");
+            Select(Wallets, "Business");
+            ClickItem("barButtonNewCard");
+            Assert.Equal("Shop", Field<CActiveObject>("activeObject").GetSyncObject().Caption);
         }
 
         [Fact]

@@ -926,6 +926,7 @@ namespace SafeWallet
                     CFolder folder = (CFolder)syncObject;
                     CFolder parent = (CFolder)nodeItem.Parent.Tag;
 
+                    tvWallets.Focus();
                     nodeItem.Remove();
 
                     parent.DeleteChild(folder);
@@ -966,6 +967,7 @@ namespace SafeWallet
                 CWallet wallet = ActiveWallet;
                 if (nodeItem != null)
                 {
+                    tvWallets.Focus();
                     RemoveCard_RemoveCardBasedOnNode(nodeItem, card);
 
                     //If this card exists under Favorites folder, it should be removed as well

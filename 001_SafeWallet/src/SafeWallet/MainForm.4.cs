@@ -936,6 +936,7 @@ namespace SafeWallet
 						{
 							if (CSettings.Get.IncludeCardsDisplay == 0)
 							{
+								tvWallets.Focus();
 								tvWallets.SelectedNode = AddFileObjectToTreeView(newCard, treeNode.Nodes, folder.ChildObjects.IndexOf(newCard));
 							}
 							else

@@ -792,6 +792,9 @@ namespace SafeWallet
                             {
                                 // set list view item selected.
                                 lvExpandView.Focus();
+                                // The form keeps the list as its active control, so that the list
+                                // has the focus again once the search dialog has closed.
+                                ActiveControl = lvExpandView;
                                 item.Selected = true; // set item
                                 lvExpandView.EnsureVisible(item.Index);
                                 return;
