@@ -19,6 +19,7 @@ namespace SafeWallet.Tests
     {
         private const string STRONG_PASSWORD = "Tr4vel#Wallet9x";
         private readonly CMainFormHarness m_Program = new CMainFormHarness();
+        private string m_PasswordRefusal;
 
         public MainFormJobsTests()
         {
@@ -48,6 +49,21 @@ namespace SafeWallet.Tests
         private static void ClickControl(Control control)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        // The password dialog gets a wrong password; the caption of the box that refuses it is kept.
+        private void AnswerWrongPassword()
+        {
+            m_Program.Answer<OpenPasswordForm>(f =>
+            {
+                CMainFormHarness.Find<Control>(f, "textPassword").Text = "wrong1";
+                CMainFormHarness.Click(f, "buttonOK");
+            });
+            m_Program.AnswerMessageBox(caption =>
+            {
+                m_PasswordRefusal = caption;
+                return DialogResult.OK;
+            });
         }
 
         private TreeView Wallets { get { return CMainFormHarness.Find<TreeView>(m_Program.Form, "tvWallets"); } }
@@ -242,19 +258,9 @@ namespace SafeWallet.Tests
         {
             string travel;
             StartWithRecent(out travel);
-            string refusal = null;
-            m_Program.Answer<OpenPasswordForm>(f =>
-            {
-                CMainFormHarness.Find<Control>(f, "textPassword").Text = "wrong1";
-                CMainFormHarness.Click(f, "buttonOK");
-            });
-            m_Program.AnswerMessageBox(caption =>
-            {
-                refusal = caption;
-                return DialogResult.OK;
-            });
+            AnswerWrongPassword();
             ClickControl(RecentLabel(travel));
-            Assert.Equal("Invalid Password", refusal);
+            Assert.Equal("Invalid Password", m_PasswordRefusal);
             Assert.Equal(new[] { "Home" }, WalletsShown);
             Assert.Single(m_Program.DataManager.m_wallets);
         }
@@ -427,21 +433,11 @@ namespace SafeWallet.Tests
         {
             m_Program.Start(MakeWallet("Home"));
             m_Program.Form.Close();
-            string refusal = null;
-            m_Program.Answer<OpenPasswordForm>(f =>
-            {
-                CMainFormHarness.Find<Control>(f, "textPassword").Text = "wrong1";
-                CMainFormHarness.Click(f, "buttonOK");
-            });
-            m_Program.AnswerMessageBox(caption =>
-            {
-                refusal = caption;
-                return DialogResult.OK;
-            });
+            AnswerWrongPassword();
             Field<ToolStripMenuItem>("unlockWalletToolStripMenuItem").PerformClick();
-            Assert.True(CMainFormHarness.Pump(() => refusal != null));
+            Assert.True(CMainFormHarness.Pump(() => m_PasswordRefusal != null));
             Application.DoEvents();
-            Assert.Equal("Invalid Password", refusal);
+            Assert.Equal("Invalid Password", m_PasswordRefusal);
             Assert.Empty(WalletsShown);
         }
 
