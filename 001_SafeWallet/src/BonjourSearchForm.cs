@@ -243,13 +243,21 @@ internal sealed class BonjourSearchForm : WizardPage
 		if (e.Service.Name == StringResources.DecodeString(1878205761))
 		{
 			// Invoke blocks until ServiceFound has run on the UI thread, so the timer is stopped
-			// before resolution begins.
-			base.Invoke(this.serviceFoundCallback, new object[]
+			// before resolution begins. A service that appears once searching has ended is ignored.
+			bool found = (bool)base.Invoke(new Func<bool>(delegate
 			{
-				e
-			});
-			e.Service.Resolved += new ServiceResolvedEventHandler(this.OnServiceResolved);
-			e.Service.Resolve();
+				if (!this.IsSearching())
+				{
+					return false;
+				}
+				this.serviceFoundCallback(e);
+				return true;
+			}));
+			if (found)
+			{
+				e.Service.Resolved += new ServiceResolvedEventHandler(this.OnServiceResolved);
+				e.Service.Resolve();
+			}
 		}
 	}
 
