@@ -168,11 +168,12 @@ public static class SettingsManager
 		if(File.Exists(SettingsFile()))
 			try
 			{
-				FileStream reader = new FileStream(SettingsFile(), FileMode.Open);
+				using (FileStream reader = new FileStream(SettingsFile(), FileMode.Open))
+				{
+					m_store = (SafeWallet.CSettingsStore)serializer.Deserialize(reader);
 
-				m_store = (SafeWallet.CSettingsStore)serializer.Deserialize(reader);
-
-				reader.Close();
+					reader.Close();
+				}
 			}
 			catch {}
 	}
