@@ -432,9 +432,11 @@ public sealed class CardEditWindow : BaseForm2
         // field's old index.
         pContainer.Controls.SetChildIndex( neighbourControl, index );
 
-        Point p = neighbourControl.Location;
-        neighbourControl.Location = selectedContainer.Location;
-        selectedContainer.Location = p;
+        Point p = up ? neighbourControl.Location : selectedContainer.Location;
+        Control upper = up ? (Control) selectedContainer : neighbourControl;
+        Control lower = up ? neighbourControl : (Control) selectedContainer;
+        upper.Location = p;
+        lower.Location = new Point( p.X, p.Y + upper.Height );
 
         pContainer.ScrollControlIntoView( (Control) selectedContainer );
 
