@@ -173,7 +173,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
             {
                 // End of line
                 columns.Add(line);
-                continue;
+                break;
             }
 
             columns.Add(line.Substring(quoted, end - quoted));
