@@ -36,6 +36,7 @@ internal sealed class DirectorySyncProvider : SyncProviderBase
 	protected override bool PushEntries(Dictionary<string, SecureContainer> p_dictEntries)
 	{
 		string strBackup, strTarget, strPlainTarget;
+		bool bPushed = true;
 		foreach (SecureContainer dbEntry in p_dictEntries.Values)
 		{
 			strBackup = BuildFilePath(m_strDirectory, dbEntry, StringResources.DecodeString(1878207849), true);
@@ -62,6 +63,7 @@ internal sealed class DirectorySyncProvider : SyncProviderBase
 				{
 					File.Copy(strBackup, strTarget, true);
 				}
+				bPushed = false;
 			}
 			else if (File.Exists(strBackup))
 			{
@@ -69,7 +71,7 @@ internal sealed class DirectorySyncProvider : SyncProviderBase
 			}
 		}
 
-		return true;
+		return bPushed;
 	}
 
 	private string BuildFilePath(string p_strDirectory, SecureContainer p_dbEntry, string p_strExtension, bool p_bScramble)
