@@ -210,11 +210,13 @@ public sealed class EntryEditorForm : BaseForm2
 	}
 
 	/// <summary>
-	/// Double-click and activation both open the editor, which does nothing when no item is
-	/// selected.
+	/// Activation opens the editor, which does nothing when no item is selected; with standard
+	/// activation a double-click already raises activation, so it does not open it again.
 	/// </summary>
 	private void lvProperties_DoubleClick(object sender, System.EventArgs e)
 	{
+		if (this.lvProperties.Activation == ItemActivation.Standard)
+			return;
 		this.bEditProperty_Click(sender, e);
 	}
 
