@@ -158,7 +158,7 @@ public sealed partial class FileEntryFactory : IEntryStore
 	}
 	public ArchiveEntry GetDirectoryEntry(String path, bool shouldMapDirectory)
 	{
-		ArchiveEntry directory = new ArchiveEntry(codec.Decode(path));
+		ArchiveEntry directory = new ArchiveEntry(codec.Encode(path));
 		directory.SetEnabled(enabled);
 		directory.SetFileSize(0L);
 		int attribs = 0;
