@@ -197,6 +197,8 @@ public sealed class FileTreeWalker {
 							// reported as an error of the directory path.
 							if (!this.OnFileError(fileName, e))
 								throw;
+							if (!this.continueWalk)
+								break;
 						}
 					}
 				}
