@@ -130,6 +130,9 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 				stringFormat.FormatFlags = StringFormatFlags.NoWrap;
 				stringFormat.LineAlignment = StringAlignment.Center;
 				e.Graphics.DrawString(mainText, font, brush, rectangle, stringFormat); 
+				stringFormat.Dispose();
+				brush.Dispose();
+				font.Dispose();
 			}
 		}
 	}
