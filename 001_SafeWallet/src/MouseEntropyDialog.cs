@@ -38,10 +38,12 @@ public sealed class MouseEntropyDialog : Form
 		progressBar.Maximum = targetLength;
 		result = string.Empty;
 		this.Capture = true;
-		Timer timer = new Timer();
+		components = new Container();
+		Timer timer = new Timer(components);
 		timer.Interval = 100;
 		timer.Tick += new EventHandler(TimerTick);
 		timer.Start();
+		this.VisibleChanged += delegate { timer.Enabled = Visible && progressBar.Value < targetLength; };
 	}
 	protected override void Dispose(bool isDisposing)
 	{
