@@ -182,7 +182,7 @@ public sealed class MouseEntropyDialog : Form
 	/// For count 10 the limit is 4294967295 - 5 = 4294967290. A count of zero throws
 	/// DivideByZeroException.
 	/// </summary>
-	private static int NextIndex(RandomNumberGenerator rng, int count)
+	internal static int NextIndex(RandomNumberGenerator rng, int count)
 	{
 		byte[] bytes = new byte[4];
 		uint limit = uint.MaxValue - (uint.MaxValue % (uint)count);

@@ -29,17 +29,15 @@ public sealed class PasswordGeneratorForm : SafeWalletControls.SafeWalletBaseDia
 
         int pswd_length = CSettings.Get.PGPswdLength;
 
-        // One random byte per character. The length comes from settings, which the track bar keeps
-        // within 2 to 32.
-        byte[] secure_pswd = new byte[pswd_length];
-        new RNGCryptoServiceProvider().GetBytes(secure_pswd);
+        // The length comes from settings, which the track bar keeps within 2 to 32.
+        RandomNumberGenerator rng = new RNGCryptoServiceProvider();
 
         for (int i = 0; i < pswd_length; i++)
         {
-            // Each random byte picks one character by its remainder modulo the set length. With
-            // upper, lower and digits on, the set holds 62 characters, so byte 200 gives 200 % 62
-            // = 14, which is 'O'. A character listed twice in the set is picked twice as often.
-            pswd_to_generate += any_valid_chars[secure_pswd[i] % any_valid_chars.Length];
+            // Each character is drawn uniformly from the set; random values that would favour
+            // some positions are discarded and drawn again. A character listed twice in the set
+            // is picked twice as often.
+            pswd_to_generate += any_valid_chars[MouseEntropyDialog.NextIndex(rng, any_valid_chars.Length)];
         }
 
         return pswd_to_generate;
