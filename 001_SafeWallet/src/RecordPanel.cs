@@ -233,6 +233,8 @@ internal sealed class RecordPanel : ContentPanel
         currentContainer = nmcat;      // current container is set
 
         // Clear previous fields
+        for (int i = fieldsPanel.Controls.Count - 1; i >= 0; i--)
+            fieldsPanel.Controls[i].Dispose();
         fieldsPanel.Controls.Clear();
         fieldsPanel.SuspendLayout();
         
@@ -497,8 +499,10 @@ internal sealed class RecordPanel : ContentPanel
 
     public void ClearControls()
     {
-        this.Controls.Clear();
-        emptyLabel.Visible = this.Controls.Count == 0;
+        for (int i = this.Controls.Count - 1; i >= 0; i--)
+            if (this.Controls[i] != emptyLabel && this.Controls[i] != layoutPanel)
+                this.Controls.RemoveAt(i);
+        emptyLabel.Visible = currentRecord == null;
     }
 
     #endregion
