@@ -205,7 +205,12 @@ namespace SafeWallet {
       CImportFunctions.SendMessage((int)this.Handle, 0xB, 0, 0);
 
       // Clear any contents of this panel
+      Control[] OldPanels = new Control[pnlCard.Controls.Count];
+      pnlCard.Controls.CopyTo(OldPanels, 0);
       pnlCard.Controls.Clear();
+      foreach(Control OldPanel in OldPanels) {
+        OldPanel.Dispose();
+      }
 
       // Suspended after the clear so that adding each property panel does not trigger a separate
       // layout pass.
