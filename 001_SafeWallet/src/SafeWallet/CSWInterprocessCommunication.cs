@@ -28,6 +28,7 @@ namespace SafeWallet
         public CSWInterprocessCommunication(string walletFileName)
         {
             // false overwrites the file, so only the latest name is kept.
+            Directory.CreateDirectory(SettingsFileFolder);
             System.IO.StreamWriter SettingsfileStream = new StreamWriter(SettingsFilePath, false);
             SettingsfileStream.WriteLine(walletFileName);
             SettingsfileStream.Close();
