@@ -46,14 +46,16 @@ namespace SafeWallet
             {
                 try
                 {
-                    FileStream fStream = new FileStream(SettingsFilePath, FileMode.Open);
-                    XmlReaderSettings readerSettings = new XmlReaderSettings();
-                    // A settings file containing a DTD throws here. The exception is caught, and
-                    // the defaults are used.
-                    readerSettings.DtdProcessing = DtdProcessing.Prohibit;
-                    XmlReader reader = XmlReader.Create(fStream, readerSettings);
-                    m_SettingsStore = (CSettingsStore)x.Deserialize(reader);
-                    fStream.Close();                    
+                    using (FileStream fStream = new FileStream(SettingsFilePath, FileMode.Open))
+                    {
+                        XmlReaderSettings readerSettings = new XmlReaderSettings();
+                        // A settings file containing a DTD throws here. The exception is caught, and
+                        // the defaults are used.
+                        readerSettings.DtdProcessing = DtdProcessing.Prohibit;
+                        XmlReader reader = XmlReader.Create(fStream, readerSettings);
+                        m_SettingsStore = (CSettingsStore)x.Deserialize(reader);
+                        fStream.Close();                    
+                    }
                 }
                 catch { }             
             }
