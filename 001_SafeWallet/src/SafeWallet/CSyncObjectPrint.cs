@@ -28,6 +28,7 @@ namespace SafeWallet
         /// </summary>
         int             printingStage;
         int             iChar;
+        bool            printingValue;
 
         public CSyncObjectPrint(CCard Card, string CardPath)
         {
@@ -63,6 +64,7 @@ namespace SafeWallet
             printingStage   = 0;
 
             iChar           = 0;
+            printingValue   = false;
         }
 
         protected override void OnPrintPage(PrintPageEventArgs e)
@@ -88,6 +90,11 @@ namespace SafeWallet
                     remainingParagraph  = remainingParagraph.Substring(1);
                     iChar++;
                 }
+                if (yPos + m_FontRegular.Height > printArea.Bottom && yPos > printArea.Top)
+                {
+                    e.HasMorePages = true;
+                    return;
+                }
                 e.Graphics.MeasureString(remainingParagraph, m_FontBold, new SizeF(printWidth, m_FontRegular.Height), printFormat, out charactersOnPage, out linesPerPage);
                 // Cut back to the last space so words are not split.
                 charactersOnPage    = this.GetClosestSpace(remainingParagraph, charactersOnPage);
@@ -100,24 +107,38 @@ namespace SafeWallet
             }
             #endregion
 
-            yPos    += (m_FontRegular.Height * 2);
+            if (printingStage == 0)
+                yPos    += (m_FontRegular.Height * 2);
             float captionWidth;
+            int stage = 0;
 
             #region Print Card Properties
             foreach (CCardProperty Property in m_Card.Properties)
             {
 
-                printingStage++;
-                iChar       = 0;
+                stage++;
+                if (stage < printingStage)
+                    continue;
+                if (stage > printingStage)
+                {
+                    printingStage = stage;
+                    iChar       = 0;
+                    printingValue = false;
+                }
                 captionWidth   = 0;
                 #region print caption
-                while (iChar < Property.Caption.Length)
+                while (!printingValue && iChar < Property.Caption.Length)
                 {
                     remainingParagraph  = Property.Caption.Substring(iChar);
                     while (remainingParagraph.Length > 0 && remainingParagraph[0] == ' ')
                     {
                         remainingParagraph  = remainingParagraph.Substring(1);
                         iChar++;
+                    }
+                    if (yPos + m_FontRegular.Height > printArea.Bottom && yPos > printArea.Top)
+                    {
+                        e.HasMorePages = true;
+                        return;
                     }
                     SizeF captionSize   = e.Graphics.MeasureString(remainingParagraph, m_FontBold, new SizeF(printWidth, m_FontRegular.Height), printFormat, out charactersOnPage, out linesPerPage);
                     charactersOnPage    = this.GetClosestSpace(remainingParagraph, charactersOnPage);
@@ -135,7 +156,11 @@ namespace SafeWallet
                 #endregion
 
                 #region print value
-                iChar       = 0;
+                if (!printingValue)
+                {
+                    printingValue = true;
+                    iChar       = 0;
+                }
 
                 while (iChar < Property.Value.Length)
                 {
@@ -144,6 +169,11 @@ namespace SafeWallet
                     {
                         remainingParagraph  = remainingParagraph.Substring(1);
                         iChar++;
+                    }
+                    if (yPos + m_FontRegular.Height > printArea.Bottom && yPos > printArea.Top)
+                    {
+                        e.HasMorePages = true;
+                        return;
                     }
                     SizeF captionSize   = e.Graphics.MeasureString(remainingParagraph, m_FontRegular, new SizeF(printWidth-captionWidth, m_FontRegular.Height), printFormat, out charactersOnPage, out linesPerPage);
                     charactersOnPage    = this.GetClosestSpace(remainingParagraph, charactersOnPage);
