@@ -52,11 +52,12 @@ namespace SafeWallet.ImportExportWizards
             CWallet outputWallet = new CWallet(outFileName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             outputWallet.Caption = WalletName;
 
+            StreamReader file = null;
             try
             {
                 // Encoding.Default is the system ANSI code page, so the same file can decode
                 // differently under other regional settings.
-                StreamReader file = new StreamReader(srcFileName, Encoding.Default); // to support european characters as well
+                file = new StreamReader(srcFileName, Encoding.Default); // to support european characters as well
 
                 // reads the lines of the file
                 String line = file.ReadLine();
@@ -101,6 +102,13 @@ namespace SafeWallet.ImportExportWizards
             catch
             {
                 return null;
+            }
+            finally
+            {
+                if (file != null)
+                {
+                    file.Close();
+                }
             }
 
             outputWallet.ChildObjects.Sort();
