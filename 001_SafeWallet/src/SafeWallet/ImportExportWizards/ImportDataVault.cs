@@ -58,6 +58,12 @@ namespace SafeWallet.ImportExportWizards
                 String CurrentLine = readStream.ReadLine();
                 while (CurrentLine != null)
                 {
+                    //Join the following lines while the record is not terminated (fields may contain line breaks)
+                    String NextLine;
+                    while (CurrentLine.StartsWith("\"") && !CurrentLine.EndsWith("\",") && (NextLine = readStream.ReadLine()) != null)
+                    {
+                        CurrentLine = CurrentLine + "\r\n" + NextLine;
+                    }
                     //Serialize line 
                     String CardName = null;
                     String CardNote = null;
