@@ -157,7 +157,8 @@ namespace SafeWallet.ImportExportWizards
 
                 if (startIndex == -1) 
                 { 
-                    tokens.Add(line); 
+                    tokens.Add(line.Substring(firstIndex, line.Length - firstIndex - ((firstIndex == 1 && line.Length > 1 && line.EndsWith("\"")) ? 1 : 0)));
+                    line = "";
                 }
                 else
                 {
