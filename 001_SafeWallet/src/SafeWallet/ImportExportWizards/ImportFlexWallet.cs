@@ -149,6 +149,9 @@ namespace SafeWallet.ImportExportWizards
             CCard newCard = new CCard(CWallet.EWalletType.wtNormal);
             newCard.Caption = "Untitled Card";
 
+            // Read before moving to the attributes; a self-closing card has no end tag.
+            bool isEmpty = xmlReader.IsEmptyElement;
+
             // No break here, so both name and template are read in whatever order they appear.
             while (xmlReader.MoveToNextAttribute())
             {
@@ -162,6 +165,11 @@ namespace SafeWallet.ImportExportWizards
                     // An unknown template keeps the icon the card already has.
                     newCard.IconIndex = this.ImportWalletFromFlexWallet2006GetTemplateMatchingIcon(xmlReader.Value, newCard.IconIndex);
                 }
+            }
+
+            if (isEmpty)
+            {
+                return newCard;
             }
 
             while (xmlReader.Read())
@@ -250,6 +258,8 @@ namespace SafeWallet.ImportExportWizards
         {
             string FlexWalletPropCaption = "Untitled Field";
             CFileObject.EFileObjectType propType = CFileObject.EFileObjectType.botCpString;
+            // Read before moving to the attributes; a self-closing field has no end tag.
+            bool isEmpty = xmlReader.IsEmptyElement;
 
             while (xmlReader.MoveToNextAttribute())
             {
@@ -268,6 +278,11 @@ namespace SafeWallet.ImportExportWizards
             // depends on propType.
             CCardProperty newCardProp = CCardPropertyFactory.GetProperty(propType);
             newCardProp.Caption = FlexWalletPropCaption;
+
+            if (isEmpty)
+            {
+                return newCardProp;
+            }
 
             while (xmlReader.Read())
             {
@@ -321,6 +336,12 @@ namespace SafeWallet.ImportExportWizards
             CCardProperty newCardProp = new CNoteCardProperty();
             // Every note gets the same caption; attributes of the notes element are not read.
             newCardProp.Caption = "Note";
+
+            // A self-closing notes element has no end tag.
+            if (xmlReader.IsEmptyElement)
+            {
+                return newCardProp;
+            }
 
             while (xmlReader.Read())
             {
