@@ -67,6 +67,8 @@ namespace SafeWallet.ImportExportWizards
                     {
                         // Sorts the folder being left, because later lines only add to the new
                         // folder.
+                        AddPendingCard(lCurrentWalletFolder, lCurrentWalletCard);
+                        lCurrentWalletCard = null;
                         lCurrentWalletFolder.ChildObjects.Sort();
                         lCurrentWalletFolder = new CFolder(CWallet.EWalletType.wtNormal);
                         lCurrentWalletFolder.IconIndex = 180;
@@ -75,7 +77,9 @@ namespace SafeWallet.ImportExportWizards
                     }
                     else if (exportFileLine.StartsWith("[Card, Icon: "))
                     {
-                        // A card is added to its folder only at the blank line that ends it.
+                        // A card is added to its folder at the blank line that ends it, or at the
+                        // next header line or the end of the file.
+                        AddPendingCard(lCurrentWalletFolder, lCurrentWalletCard);
                         lCurrentWalletCard = new CCard(CWallet.EWalletType.wtNormal);
                         lCurrentWalletCard.IconIndex = GetCardIconHandySafeFromLine(exportFileLine);
                     }
@@ -109,6 +113,8 @@ namespace SafeWallet.ImportExportWizards
                     exportFileLine = srcFile.ReadLine();
                 }
 
+                AddPendingCard(lCurrentWalletFolder, lCurrentWalletCard);
+
                 // Close the file
                 srcFile.Close();
             }
@@ -125,6 +131,14 @@ namespace SafeWallet.ImportExportWizards
             DataManager.SaveWalletToFile(importedWallet);
 
             return importedWallet;
+        }
+
+        private void AddPendingCard(CFolder folder, CCard card)
+        {
+            if (card != null && !string.IsNullOrEmpty(card.Caption))
+            {
+                folder.Add(card);
+            }
         }
 
         private CCardProperty GetCardPropertyFromLine(string Line)
