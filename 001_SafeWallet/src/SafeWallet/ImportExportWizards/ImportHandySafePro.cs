@@ -100,8 +100,14 @@ namespace SafeWallet.ImportExportWizards
 
 			// Folders with a non-zero id are skipped.
 			if (folderID != 0) {
-				// Returning here leaves the reader inside the skipped element. Its child folders
-				// and cards are then read by the caller's loop and land in the caller's container.
+				// The skipped element's content is read up to its own end tag, so the caller's
+				// loop resumes after it.
+				xmlReader.MoveToElement();
+				if (!isEmptyElement) {
+					int skipDepth = xmlReader.Depth;
+					while (xmlReader.Read() && !(xmlReader.NodeType == XmlNodeType.EndElement && xmlReader.Depth == skipDepth)) {
+					}
+				}
 				return null;
 			}
 
@@ -116,7 +122,9 @@ namespace SafeWallet.ImportExportWizards
 						case XmlNodeType.Element:
 							if (xmlReader.Name == "Folder") {
 								CFolder importedFolder = ImportWalletHandySafeProReadFolder(xmlReader);
-								folder.Add(importedFolder);
+								if (importedFolder != null) {
+									folder.Add(importedFolder);
+								}
 							}
 							if (xmlReader.Name == "Card") {
 								CCard importedCard = ImportWalletHandySafeProReadCard(xmlReader);
@@ -144,6 +152,7 @@ namespace SafeWallet.ImportExportWizards
 			CCard NewItem = new CCard(CWallet.EWalletType.wtNormal);
 			NewItem.Caption = "Untitled Card";
 			NewItem.IconIndex = 81;
+			bool isEmptyElement = xmlReader.IsEmptyElement;
 
 			while (xmlReader.MoveToNextAttribute()) {
 				if (xmlReader.Name == "name") {
@@ -153,6 +162,10 @@ namespace SafeWallet.ImportExportWizards
 					// Icons missing from the lookup map to 0.
 					NewItem.IconIndex = GetSafeWalletIconIndexFromHandySafeProIconIndex(Int32.Parse(xmlReader.Value));
 				}
+			}
+
+			if (isEmptyElement) {
+				return NewItem;
 			}
 
 			while (xmlReader.Read()) {
