@@ -175,6 +175,7 @@ namespace SafeWallet.ImportExportWizards
         {
             CCard newCard = new CCard(CWallet.EWalletType.wtNormal);
             newCard.Caption = "Untitled Card";
+            bool isEmpty = xmlReader.IsEmptyElement; // empty elements handling
 
             // read the attributes
             while (xmlReader.MoveToNextAttribute())
@@ -188,6 +189,11 @@ namespace SafeWallet.ImportExportWizards
                 {
                     newCard.IconIndex = Int32.Parse(xmlReader.Value);
                 }
+            }
+
+            if (isEmpty)
+            {
+                return newCard;
             }
 
             while (xmlReader.Read())
