@@ -247,7 +247,7 @@ namespace SafeWallet.ImportExportWizards
         {
             // Path holds the captions of the ancestors, each followed by " > ". A folder "Bank"
             // inside the wallet "Home" gives "Folder: Home > Bank".
-            Byte[] tmpBuffer = Encoding.ASCII.GetBytes("Folder: " + Path + Folder.Caption + System.Environment.NewLine + "----------------------------------------" + System.Environment.NewLine);
+            Byte[] tmpBuffer = Encoding.UTF8.GetBytes("Folder: " + Path + Folder.Caption + System.Environment.NewLine + "----------------------------------------" + System.Environment.NewLine);
             memStream.Write(tmpBuffer, 0, tmpBuffer.Length);
             foreach (CSyncObject fo in Folder.ChildObjects)
             {
@@ -265,7 +265,7 @@ namespace SafeWallet.ImportExportWizards
 
         private void txtExportCard(MemoryStream memStream, CCard Card)
         {
-            Byte[] tmpBuffer = Encoding.ASCII.GetBytes(strIndent + Card.Caption + System.Environment.NewLine);
+            Byte[] tmpBuffer = Encoding.UTF8.GetBytes(strIndent + Card.Caption + System.Environment.NewLine);
             memStream.Write(tmpBuffer, 0, tmpBuffer.Length);
             foreach (CCardProperty prop in Card.Properties)
             {
@@ -273,7 +273,7 @@ namespace SafeWallet.ImportExportWizards
                 // XML export writes every property.
                 if (!String.IsNullOrEmpty(prop.Value))
                 {
-                    tmpBuffer = Encoding.ASCII.GetBytes("    " + prop.Caption + ": " + prop.Value + System.Environment.NewLine);
+                    tmpBuffer = Encoding.UTF8.GetBytes("    " + prop.Caption + ": " + prop.Value + System.Environment.NewLine);
                     memStream.Write(tmpBuffer, 0, tmpBuffer.Length);
                 }
             }
