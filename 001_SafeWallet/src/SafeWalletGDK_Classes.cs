@@ -149,15 +149,20 @@ public sealed class MessageDialog : BaseForm2
 	{
 		this.Width = 420;
 		this.Height = 240;
-		// Measures against the 420x240 size set just above. This must run before
-		// InitializeComponent so the larger 540x300 size is in place when the controls are laid
-		// out.
-		if (!this.FitsDefaultSize(message))
+		// Measures against the 420x240 size set just above. InitializeComponent sets its own
+		// ClientSize, so the larger 540x300 size is applied again after it.
+		bool enlarge = !this.FitsDefaultSize(message);
+		if (enlarge)
 		{
 			this.Width = 540;
 			this.Height = 300;
 		}
 		this.InitializeComponent();
+		if (enlarge)
+		{
+			this.Width = 540;
+			this.Height = 300;
+		}
 		this.Text = title;
 		this.defaultButton = defaultChoice;
 		this.Caption = header;
@@ -234,6 +239,7 @@ public sealed class MessageDialog : BaseForm2
 		this.yesButton.Text = "Yes";
 		this.yesButton.UseVisualStyleBackColor = false;
 		this.yesButton.Visible = false;
+		this.noButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 		this.noButton.BackColor = System.Drawing.Color.Transparent;
 		this.noButton.DialogResult = System.Windows.Forms.DialogResult.No;
 		this.noButton.Location = new System.Drawing.Point(335, 231);
