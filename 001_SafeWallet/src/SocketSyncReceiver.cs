@@ -87,12 +87,12 @@ internal sealed class SocketSyncReceiver : SyncProviderBase
 
 		foreach (SecureContainer dbCurrent in p_dictClient.Values)
 		{
-			SendPackage(dbCurrent);
+			if (!SendPackage(dbCurrent)) { return false; }
 		}
 
 		foreach (SecureContainer dbCurrent in m_dbsReceived.Values)
 		{
-			SendPackage(dbCurrent);
+			if (!SendPackage(dbCurrent)) { return false; }
 		}
 
 		buffer = BitConverter.GetBytes(5L);
@@ -129,7 +129,7 @@ internal sealed class SocketSyncReceiver : SyncProviderBase
 		if (bSuccess)
 		{
 			msCurrent.Position = 0;
-			byte[] baCurrent = msCurrent.GetBuffer();
+			byte[] baCurrent = msCurrent.ToArray();
 			byte[] baSize = BitConverter.GetBytes((long)baCurrent.Length);
 			int nTotalSent = m_sServer.Send(baSize, 8, SocketFlags.None);
 			if (nTotalSent != 8) { return false; }
