@@ -100,12 +100,12 @@ internal sealed class SocketSyncSender :
 
         foreach (SecureContainer dbCurrent in p_dictClient.Values)
         {
-            SendPackdage(dbCurrent);
+            if (!SendPackdage(dbCurrent)) { return false; }
         }
 
         foreach (SecureContainer dbCurrent in m_dbsToRetain.Values)
         {
-            SendPackdage(dbCurrent);
+            if (!SendPackdage(dbCurrent)) { return false; }
         }
 
 		m_sClient.Close(10); // close after sending data to flush.
@@ -138,7 +138,7 @@ internal sealed class SocketSyncSender :
 		if (bSuccess)
 		{
 			msCurrent.Position = 0;
-			byte[] baCurrent = msCurrent.GetBuffer();
+			byte[] baCurrent = msCurrent.ToArray();
 			byte[] baSend = BitConverter.GetBytes(baCurrent.Length + 8L);
 			int nTotalSent = m_sClient.Send(baSend, 8, SocketFlags.None);
 			if (nTotalSent != 8) { return false; }
