@@ -26,7 +26,7 @@ public sealed class TextEditorForm : BaseForm2
 		Caption = title;
 
 		text = text.Replace("\\n", "\n");
-		text = text.Replace("\n", "\\n");
+		text = text.Replace("\r\n", "\n");
 		mNoteText.Text = text;
 
 		if (readOnly) // where the item is read only
