@@ -125,8 +125,8 @@ internal sealed class TextFileImporter : ImporterBase
                     }
                     else
                     {
-                        // Cards still without a title are discarded. A card is committed only by a
-                        // blank line following it.
+                        // Cards still without a title are discarded. A card is committed by a
+                        // blank line following it, or by the end of the file.
                         if (!string.IsNullOrEmpty(card.Caption))
                         {
                             group.Add(card);
@@ -136,6 +136,7 @@ internal sealed class TextFileImporter : ImporterBase
                 }
                 line = reader.ReadLine();
             }
+            if (card != null && !string.IsNullOrEmpty(card.Caption)) group.Add(card);
             reader.Close();
         }
         catch
@@ -222,6 +223,6 @@ internal sealed class TextFileImporter : ImporterBase
     private string GetGroupTitle(string line)
     {
         // Return the group title from the text, by stripping off the dash lines before and after.
-        return line.Substring(11, line.Length - 12);
+        return line.Trim('-', ' ');
     }
 }
