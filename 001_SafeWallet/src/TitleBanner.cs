@@ -22,8 +22,10 @@ internal sealed class TitleBanner : Control {
 		// At 90 degrees the gradient runs top to bottom, light grey at the top.
 		Brush background = new System.Drawing.Drawing2D.LinearGradientBrush(bounds, Color.FromArgb(242, 242, 242), Color.FromArgb(230, 230, 230), 90f);
 		e.Graphics.FillRectangle(background, bounds);
+		background.Dispose();
 		Pen divider = new Pen(Color.FromArgb(180, 180, 180), 1f);
 		e.Graphics.DrawLine(divider, 0, Height - 1, Width, Height - 1);
+		divider.Dispose();
 		Font font = new Font(StringResources.DecodeString(1878198237), 11f, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
 		Brush textBrush = new SolidBrush(titleColor);
 		// The title box starts 14 units in, and its width subtracts that same inset so its right
@@ -34,6 +36,9 @@ internal sealed class TitleBanner : Control {
 		format.FormatFlags = StringFormatFlags.NoWrap;
 		format.LineAlignment = StringAlignment.Near;
 		e.Graphics.DrawString(title, font, textBrush, textRect, format);
+		font.Dispose();
+		textBrush.Dispose();
+		format.Dispose();
 		font = new Font(StringResources.DecodeString(1878198237), 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));
 		textBrush = new SolidBrush(subtitleColor);
 		// The subtitle box starts at 46, below the title box's 20 to 40 span, in the same scaled
@@ -43,5 +48,8 @@ internal sealed class TitleBanner : Control {
 		format.Alignment = StringAlignment.Near;
 		format.LineAlignment = StringAlignment.Center;
 		e.Graphics.DrawString(subtitle, font, textBrush, textRect, format);
+		font.Dispose();
+		textBrush.Dispose();
+		format.Dispose();
 	}
 }
