@@ -358,6 +358,7 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	{
 		string k = StringResources.DecodeString(1878234235);
 		ItemKind kind = ItemKind.botCpString;
+		bool isEmptyElement = xtr.IsEmptyElement;
 		while (xtr.MoveToNextAttribute())
 		{
 			if (string.Compare(xtr.Name, StringResources.DecodeString(1878211093)) == 0)
@@ -369,6 +370,10 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 		}
 		BaseDataField field = FieldFactory.CreateField(kind);
 		field.SetName(k);
+		if (isEmptyElement)
+		{
+			return field;
+		}
 		while (xtr.Read())
 		{
 			switch (xtr.NodeType)
