@@ -144,6 +144,7 @@ internal sealed class XmlStoreReader : ImporterBase
 		newDataItem.Caption = "";
 
 		// Retrieve the name and icon index attributes.
+		bool isEmptyElement = reader.IsEmptyElement;
 		while (reader.MoveToNextAttribute())
 		{
 			if (string.Compare(reader.Name, "id") == 0)
@@ -162,7 +163,7 @@ internal sealed class XmlStoreReader : ImporterBase
 			}
 		}
 
-		while (reader.Read())
+		while (!isEmptyElement && reader.Read())
 		{
 			switch (reader.NodeType)
 			{
