@@ -411,10 +411,11 @@ namespace SafeWallet
           Directory.CreateDirectory(walletsMainFolder);
         FileStream fileStream = new FileStream(baseWallet.RootFileName, FileMode.Create);
         fileStream.Lock(0L, long.MaxValue);
-        this.SaveWalletFileHeaders((Stream) fileStream, baseWallet.RootFileVersion, baseWallet.RootGUID, baseWallet.RootLastSyncDate, baseWallet.Caption, baseWallet.PswdModifiedSinceLastSync, baseWallet.GetSalt(), baseWallet.LastActiveItemGUID, baseWallet.AutoValidateWalletPswd, baseWallet.PswdType, baseWallet.IncludeRecentlyUsedFolder);
+        eappErrors = this.SaveWalletFileHeaders((Stream) fileStream, baseWallet.RootFileVersion, baseWallet.RootGUID, baseWallet.RootLastSyncDate, baseWallet.Caption, baseWallet.PswdModifiedSinceLastSync, baseWallet.GetSalt(), baseWallet.LastActiveItemGUID, baseWallet.AutoValidateWalletPswd, baseWallet.PswdType, baseWallet.IncludeRecentlyUsedFolder);
         try
         {
-          baseWallet.SaveToFile((Stream) fileStream);
+          if (eappErrors == EAppErrors.aeNoError)
+            baseWallet.SaveToFile((Stream) fileStream);
         }
         finally
         {
@@ -443,10 +444,11 @@ namespace SafeWallet
       EAppErrors eappErrors = EAppErrors.aeNoError;
       try
       {
-        this.SaveWalletFileHeaders((Stream) streamWallet, Wallet.RootFileVersion, Wallet.RootGUID, Wallet.RootLastSyncDate, Wallet.Caption, Wallet.PswdModifiedSinceLastSync, Wallet.GetSalt(), Wallet.LastActiveItemGUID, Wallet.AutoValidateWalletPswd, Wallet.PswdType, Wallet.IncludeRecentlyUsedFolder);
+        eappErrors = this.SaveWalletFileHeaders((Stream) streamWallet, Wallet.RootFileVersion, Wallet.RootGUID, Wallet.RootLastSyncDate, Wallet.Caption, Wallet.PswdModifiedSinceLastSync, Wallet.GetSalt(), Wallet.LastActiveItemGUID, Wallet.AutoValidateWalletPswd, Wallet.PswdType, Wallet.IncludeRecentlyUsedFolder);
         try
         {
-          Wallet.SaveToFile((Stream) streamWallet);
+          if (eappErrors == EAppErrors.aeNoError)
+            Wallet.SaveToFile((Stream) streamWallet);
         }
         finally
         {
