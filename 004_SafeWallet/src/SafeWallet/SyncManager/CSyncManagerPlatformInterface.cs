@@ -212,6 +212,8 @@ namespace SafeWallet.SyncManager
       // Make sure entire message was received
       while (bytesReceived < bcSize)
       {
+        if (bytesReceived == 0)
+          throw new System.Net.Sockets.SocketException((Int32)System.Net.Sockets.SocketError.ConnectionReset);
         Array.ConstrainedCopy(buf, 0, pBuf, pBuf.Length - bcSize, bytesReceived);
         bcSize -= bytesReceived;
         bytesReceived = socket.Receive(buf, bcSize, System.Net.Sockets.SocketFlags.None);
