@@ -531,7 +531,7 @@ namespace SafeWallet
                 writeStream.Lock(0L, long.MaxValue);
 
                 // save the header section:
-                SaveWalletFileHeaders(writeStream, baseWallet.RootFileVersion, baseWallet.RootGUID,
+                eErr = SaveWalletFileHeaders(writeStream, baseWallet.RootFileVersion, baseWallet.RootGUID,
                     baseWallet.RootLastSyncDate, baseWallet.Caption, baseWallet.PswdModifiedSinceLastSync,
                     baseWallet.GetSalt(), baseWallet.LastActiveItemGUID);
 
@@ -540,7 +540,10 @@ namespace SafeWallet
                 try
                 {
                     // save the rest of the wallet:
-                    baseWallet.SaveToFile(writeStream);
+                    if (eErr == EAppErrors.aeNoError)
+                    {
+                        baseWallet.SaveToFile(writeStream);
+                    }
                 }
                 finally
                 {
@@ -576,13 +579,16 @@ namespace SafeWallet
             // stream.
             try
             {
-                SaveWalletFileHeaders(streamWallet, Wallet.RootFileVersion, Wallet.RootGUID,
+                eErr = SaveWalletFileHeaders(streamWallet, Wallet.RootFileVersion, Wallet.RootGUID,
                     Wallet.RootLastSyncDate, Wallet.Caption, Wallet.PswdModifiedSinceLastSync,
                     Wallet.GetSalt(), Wallet.LastActiveItemGUID);
 
                 try
                 {
-                    Wallet.SaveToFile(streamWallet);
+                    if (eErr == EAppErrors.aeNoError)
+                    {
+                        Wallet.SaveToFile(streamWallet);
+                    }
                 }
                 finally
                 {
