@@ -18,6 +18,19 @@ namespace SafeWallet
                 return false;
             return true;
         }
+
+        private static bool ReadExact(Stream readStream, byte[] ba, int count)
+        {
+            int total = 0;
+            while (total < count)
+            {
+                int n = readStream.Read(ba, total, count - total);
+                if (n <= 0)
+                    return false;
+                total += n;
+            }
+            return true;
+        }
         /// <summary>
         /// reads an int from file
         /// </summary>
@@ -29,9 +42,13 @@ namespace SafeWallet
             try
             {
                 byte[] ba = new byte[4];
-                // The byte count returned by Read is ignored, so a short read at the end of the
-                // stream yields zero-filled bytes instead of an error.
-                readStream.Read(ba, 0, 4);
+                // Reading repeats until all 4 bytes arrive; a short read at the end of the
+                // stream is reported as an error.
+                if (!ReadExact(readStream, ba, 4))
+                {
+                    Val = 0;
+                    return EAppErrors.aeERROR_READ;
+                }
                 // BitConverter uses machine byte order, which is little-endian on Windows, while
                 // strings are big-endian.
                 Val = BitConverter.ToInt32(ba, 0);
@@ -67,7 +84,8 @@ namespace SafeWallet
                     return EAppErrors.aeERROR_READ;
 
                 byte[] ba = new byte[nLen];
-                readStream.Read(ba, 0, nLen);
+                if (!ReadExact(readStream, ba, nLen))
+                    return EAppErrors.aeERROR_READ;
 
                 outVal = Encoding.BigEndianUnicode.GetString(ba);
             }
