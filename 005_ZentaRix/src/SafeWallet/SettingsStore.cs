@@ -64,11 +64,13 @@ namespace SafeWallet
                 // stay in place.
                 try
                 {
-                    FileStream rdr = new FileStream(SettingsFilePath, FileMode.Open);
-                    // XmlSerializer fills only the public read/write properties of CSettingsStore,
-                    // so a value kept only in a private field is never read from the file.
-                    m_SettingsStore = (CSettingsStore)deserializer.Deserialize(rdr);
-                    rdr.Close();
+                    using (FileStream rdr = new FileStream(SettingsFilePath, FileMode.Open))
+                    {
+                        // XmlSerializer fills only the public read/write properties of CSettingsStore,
+                        // so a value kept only in a private field is never read from the file.
+                        m_SettingsStore = (CSettingsStore)deserializer.Deserialize(rdr);
+                        rdr.Close();
+                    }
                 }
                 catch { }
             }
