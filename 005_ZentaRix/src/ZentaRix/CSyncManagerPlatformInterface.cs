@@ -118,7 +118,10 @@ namespace ZentaRix
                             {
                               MessageBox.Show("An error accoured while trying to save new wallet file locally. The destination file might be locked. Wallet synchtonization with local PC aborted.", "Problem Syncing Wallet", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                             }
-                            syncedWallets.Add(hostWallet.RootGUID.ToString("N"), hostWallet);
+                            else
+                            {
+                                syncedWallets.Add(hostWallet.RootGUID.ToString("N"), hostWallet);
+                            }
                         }
                         else if (lSWBBSyncMsg.Result == SyncNewBBWalletResult.snwrNeverSynchronize)
                         {
@@ -147,9 +150,10 @@ namespace ZentaRix
 
                         SynchronizeWallets(hostWallet, lLoadedWallet, out lNewWallet);
 
-                        CDataManager.GetDataManager().SaveWalletToFile(lNewWallet);
-
-                        syncedWallets.Add(lNewWallet.RootGUID.ToString("N"), lNewWallet);
+                        if (CDataManager.GetDataManager().SaveWalletToFile(lNewWallet))
+                        {
+                            syncedWallets.Add(lNewWallet.RootGUID.ToString("N"), lNewWallet);
+                        }
                     }
                     // Removing matched entries leaves only PC-only wallets for the loop below.
                     localWalletHeaders.Remove(hostWallet.RootGUID.ToString("N"));
