@@ -240,8 +240,8 @@ namespace ZentaRix
             CONADefinitions.CONADefinitions.CONAPI_FILE_INFO ws;
             ws = new CONADefinitions.CONADefinitions.CONAPI_FILE_INFO();
             // GetBuffer returns the whole internal buffer, which can be longer than the data
-            // written, so this size can exceed dataSize.
-            ws.iFileSize = (int) memStream.GetBuffer().Length;
+            // written, so the size is taken from the stream length instead.
+            ws.iFileSize = (int) memStream.Length;
             ws.pstrName = GetWalletFileNameOnS60(Wallet);
             Marshal.StructureToPtr(ws, wfi, false);
 
