@@ -247,7 +247,7 @@ namespace ZentaRix
             if (bRez == true)
             {
                 FullWallet.Position = 0;
-                Byte[] bytesFullWallet = FullWallet.GetBuffer();
+                Byte[] bytesFullWallet = FullWallet.ToArray();
 
                 byte[] bytesLen = System.BitConverter.GetBytes((Int64)bytesFullWallet.Length + 8);
                 int RecvSendBytes = m_socClient.Send(bytesLen, 8, System.Net.Sockets.SocketFlags.None);
