@@ -66,6 +66,16 @@ namespace SafeWallet.Tests
             target.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
         }
 
+        // A double-click on a list's row, as the mouse's messages reach the list's item area.
+        private static void DoubleClickItem(ListView list, ListViewItem item)
+        {
+            Control items = (Control)typeof(ListView).GetField("item_control", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+            Point point = items.PointToClient(list.PointToScreen(new Point(item.Bounds.X + 4, item.Bounds.Y + item.Bounds.Height / 2)));
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (int message in new[] { 0x201, 0x202, 0x203, 0x202 })
+                wndProc.Invoke(items, new object[] { Message.Create(items.Handle, message, (IntPtr)(message == 0x202 ? 0 : 1), (IntPtr)((point.Y << 16) | point.X)) });
+        }
+
         // A click on a ribbon or application menu item, as its button raises it.
         private void ClickItem(string name)
         {
@@ -336,6 +346,22 @@ namespace SafeWallet.Tests
             CWallet custom = ReadCustomTemplates();
             Assert.Equal(new[] { "Club", "Credit Card" }, Captions(custom));
             Assert.Equal(6, ((CCard)custom.ChildObjects[1]).Properties.Count);
+
+            // A double-click on a field opens its editor once.
+            int fieldEditors = 0;
+            bool doubleClicked = false;
+            m_Program.Answer<EditCTemplateFieldItem>(f => { fieldEditors++; CMainFormHarness.Click(f, "buttonCancel"); });
+            m_Program.Answer<EditCTemplateItem>(f =>
+            {
+                if (doubleClicked)
+                    return;
+                doubleClicked = true;
+                ListView fields = CMainFormHarness.Find<ListView>(f, "listViewFields");
+                f.BeginInvoke(new Action(() => { DoubleClickItem(fields, fields.Items[0]); CMainFormHarness.Click(f, "buttonCancel"); }));
+            });
+            SelectCard("Custom Templates", "Credit Card", templates);
+            ClickItem("barButtonEditSelected");
+            Assert.Equal(1, fieldEditors);
         }
 
         // Removing the last template's node selects the fixed templates: the custom ones are saved.

@@ -224,6 +224,9 @@ namespace SafeWallet
         }
         private void listViewFields_DoubleClick(object sender, EventArgs e)
         {
+            // With standard activation a double-click already raises ItemActivate.
+            if (listViewFields.Activation == ItemActivation.Standard)
+                return;
             buttonEditField_Click(sender, e);
         }
         private void listViewFields_ItemActivate(object sender, EventArgs e)
