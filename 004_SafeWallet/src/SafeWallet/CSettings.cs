@@ -43,13 +43,13 @@ namespace SafeWallet
             {
                 try
                 {
-                    // The stream is closed only on success; if Deserialize throws, the file stays
-                    // open until finalization.
-                    FileStream SettingsFileStream = new FileStream(SettingsFilePath, FileMode.Open);
-                    // Replaces the default object; elements missing from the file keep the
-                    // defaults set by the constructor.
-                    m_SettingsStore = (CSettingsStore)SettingsStoreSerializer.Deserialize(SettingsFileStream);
-                    SettingsFileStream.Close();
+                    using (FileStream SettingsFileStream = new FileStream(SettingsFilePath, FileMode.Open))
+                    {
+                        // Replaces the default object; elements missing from the file keep the
+                        // defaults set by the constructor.
+                        m_SettingsStore = (CSettingsStore)SettingsStoreSerializer.Deserialize(SettingsFileStream);
+                        SettingsFileStream.Close();
+                    }
                 }
                 catch
                 {
