@@ -9,15 +9,33 @@ namespace SafeWallet
         #region Read Methods
 
         //--------------------------------------------------------------------------
+        private static bool ReadExact(Stream readStream, Byte[] ArrBuffer, int count)
+        {
+            int total = 0;
+            while (total < count)
+            {
+                int read = readStream.Read(ArrBuffer, total, count - total);
+                if (read <= 0)
+                    return false;
+                total += read;
+            }
+            return true;
+        }
+
+        //--------------------------------------------------------------------------
         public static EAppErrors ReadInt(Stream readStream, out Int32 Val)
         {
             try
             {
                 //Extract the Value
                 Byte[] ArrBuffer = new Byte[sizeof(Int32)];
-                // The count that Read returns is not checked, so at end of stream the missing
-                // bytes stay zero and the value is still reported as read.
-                readStream.Read(ArrBuffer, 0, sizeof(Int32));
+                // Reading repeats until all the bytes arrive; a stream that ends first is a
+                // read error.
+                if (!ReadExact(readStream, ArrBuffer, sizeof(Int32)))
+                {
+                    Val = 0;
+                    return EAppErrors.aeERROR_READ;
+                }
                 // BitConverter follows the machine's byte order, which is little-endian on
                 // Windows, and WriteInt uses the same order.
                 Val = System.BitConverter.ToInt32(ArrBuffer, 0);
@@ -49,7 +67,8 @@ namespace SafeWallet
                 //Extract the Value
                 Byte[] ArrBuffer = new Byte[stringLen];
 
-                readStream.Read(ArrBuffer, 0, stringLen);
+                if (!ReadExact(readStream, ArrBuffer, stringLen))
+                    return EAppErrors.aeERROR_READ;
 
                 //the concatenated string, as stored on the file
                 outVal = System.Text.Encoding.BigEndianUnicode.GetString(ArrBuffer);
