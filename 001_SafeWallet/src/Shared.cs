@@ -179,7 +179,7 @@ sealed class EncryptedFileStore : SyncProviderBase
 		IntPtr attributesPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeInterop.CONAPI_FILE_INFO)));
 		NativeInterop.CONAPI_FILE_INFO attributes;
 		attributes = default(NativeInterop.CONAPI_FILE_INFO);
-		attributes.iFileSize = stream.GetBuffer().Length;
+		attributes.iFileSize = (int)stream.Length;
 		attributes.pstrName = GetEntryName(container);
 		Marshal.StructureToPtr(attributes, attributesPtr, false);
 		IntPtr bufferPtr = Marshal.AllocHGlobal(attributes.iFileSize);
