@@ -23,7 +23,7 @@ internal abstract class SyncProviderBase
 		if (m_dictReceived == null) { return false; }
 
 		m_dictMerged = MergeEntries(p_Owner, m_dictReceived);
-		PushEntries(m_dictMerged);
+		if (!PushEntries(m_dictMerged)) { return false; }
 
 		WalletStore.Instance().PrimaryHasher.Clear();
 		foreach (SecureContainer dbMerged in m_dictMerged.Values)
