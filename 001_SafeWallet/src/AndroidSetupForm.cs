@@ -294,13 +294,21 @@ internal sealed class AndroidSetupForm : WizardPage
 		if (e.Service.Name.Equals(this.setupPanel.GetModeName(), System.StringComparison.Ordinal))
 		{
 			// Invoke blocks until ServiceFound has stopped the timer on the UI thread, before
-			// resolution begins.
-			base.Invoke(this.serviceFoundCallback, new object[]
+			// resolution begins. A service that appears once searching has ended is ignored.
+			bool found = (bool)base.Invoke(new Func<bool>(delegate
 			{
-				e
-			});
-			e.Service.Resolved += new ServiceResolvedEventHandler(this.OnServiceResolved);
-			e.Service.Resolve();
+				if (!this.IsSearching())
+				{
+					return false;
+				}
+				this.serviceFoundCallback(e);
+				return true;
+			}));
+			if (found)
+			{
+				e.Service.Resolved += new ServiceResolvedEventHandler(this.OnServiceResolved);
+				e.Service.Resolve();
+			}
 		}
 	}
 
