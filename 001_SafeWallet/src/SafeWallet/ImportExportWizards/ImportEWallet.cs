@@ -173,10 +173,12 @@ namespace SafeWallet.ImportExportWizards
             string CardNote = "";
 
             // Now start reading the file until the next Card or Folder or End of File
-            while ((line = file.ReadLine()) != null)
+            while (true)
             {
-                // Check if we have a "Category: " key - folder - or a new Card then exit the function
-                if (GetKeyValue(line, "Category: ", ref strValue) || GetKeyValue(line, "Card Name ", ref strValue))
+                line = file.ReadLine();
+                // Check if we have a "Category: " key - folder - or a new Card or the end of the file
+                // then exit the function
+                if (line == null || GetKeyValue(line, "Category: ", ref strValue) || GetKeyValue(line, "Card Name ", ref strValue))
                 {
                     // We need to add the Note before returning so do that first
                     if (!string.IsNullOrEmpty(CardNote))
@@ -190,7 +192,8 @@ namespace SafeWallet.ImportExportWizards
                         note.Value = CardNote;
                         card.AddProperty(note);
                     }
-                    // line is left on the header so LoadFolder can act on it.
+                    // line is left on the header, or null at the end of the file, so LoadFolder can
+                    // act on it.
                     return card;
                 }
 
@@ -217,9 +220,6 @@ namespace SafeWallet.ImportExportWizards
                     card.AddProperty(property);
                 }
             }
-            // End While
-
-            return card;
         }
    
 
