@@ -51,10 +51,11 @@ namespace SafeWallet.ImportExportWizards
             ResultWallet.ChildObjects.Sort();
 
             //Open the sourceFile
+            StreamReader readStream = null;
             try
             {
                 //Open the exported CSV file and try to load the Card data
-                StreamReader readStream = new StreamReader(srcFileName);
+                readStream = new StreamReader(srcFileName);
                 String CurrentLine = readStream.ReadLine();
                 while (CurrentLine != null)
                 {
@@ -83,6 +84,13 @@ namespace SafeWallet.ImportExportWizards
             } catch
             {
                 return null;
+            }
+            finally
+            {
+                if (readStream != null)
+                {
+                    readStream.Close();
+                }
             }
 
             //Sort folder content and childs then save wallet to disk

@@ -52,11 +52,11 @@ namespace SafeWallet.ImportExportWizards
                                                  CWallet.EWalletType.wtNormal, null);
             importedWallet.Caption = WalletName;
 
+            System.IO.StreamReader srcFile = null;
             try
             {
                 // Encoding.Default reads the file in the system ANSI code page.
-                System.IO.StreamReader srcFile =
-                    new System.IO.StreamReader(srcFileName, System.Text.Encoding.Default);
+                srcFile = new System.IO.StreamReader(srcFileName, System.Text.Encoding.Default);
 
                 // An empty file makes this null, so the header check throws and the catch returns
                 // null.
@@ -118,6 +118,13 @@ namespace SafeWallet.ImportExportWizards
             }
 
             // Sort the folders and cards in the wallet.
+            finally
+            {
+                if (srcFile != null)
+                {
+                    srcFile.Close();
+                }
+            }
             importedWallet.ChildObjects.Sort();
 
             // Save the wallet to a file

@@ -52,13 +52,13 @@ namespace SafeWallet.ImportExportWizards
                                                  CWallet.EWalletType.wtNormal, null);
             importedWallet.Caption = WalletName;
 
+            System.IO.StreamReader srcFile = null;
             try
             {
                 CFolder lCurrentWalletFolder = importedWallet;
                 CCard lCurrentWalletCard = null;
 
-                System.IO.StreamReader srcFile =
-                    new System.IO.StreamReader(srcFileName, System.Text.Encoding.Default);
+                srcFile = new System.IO.StreamReader(srcFileName, System.Text.Encoding.Default);
 
                 string exportFileLine = srcFile.ReadLine();
                 while (exportFileLine != null)
@@ -121,6 +121,13 @@ namespace SafeWallet.ImportExportWizards
             catch
             {
                 return null;
+            }
+            finally
+            {
+                if (srcFile != null)
+                {
+                    srcFile.Close();
+                }
             }
 
             // Sort the folders and cards in the wallet.

@@ -78,9 +78,10 @@ namespace SafeWallet.ImportExportWizards
             CWallet nWallet = new CWallet(outFileName, (Int16)1, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             nWallet.Caption = WalletName;
 
+            StreamReader iReader = null;
             try
             {
-                StreamReader iReader = new StreamReader(srcFileName);
+                iReader = new StreamReader(srcFileName);
 
                 string Line = iReader.ReadLine();
                 // Lines that fail to parse are skipped without error, so one bad record does not
@@ -125,6 +126,13 @@ namespace SafeWallet.ImportExportWizards
             catch
             {
                 return null;
+            }
+            finally
+            {
+                if (iReader != null)
+                {
+                    iReader.Close();
+                }
             }
 
             // Sorting happens once, after every folder exists, and before saving, so the file is
