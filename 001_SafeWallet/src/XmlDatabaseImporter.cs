@@ -423,6 +423,10 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	{
 		BaseDataField field = new NoteRule();
 		field.SetName(StringResources.DecodeString(1878199014));
+		if (xtr.IsEmptyElement)
+		{
+			return field;
+		}
 		while (xtr.Read())
 		{
 			switch (xtr.NodeType)
