@@ -111,6 +111,9 @@ namespace SafeWalletControls
             sfmt.FormatFlags = StringFormatFlags.NoWrap;
             sfmt.LineAlignment = StringAlignment.Near;
             e.Graphics.DrawString(m_Caption, fnt, brsh, rect, sfmt);
+            sfmt.Dispose();
+            brsh.Dispose();
+            fnt.Dispose();
         }
 
 		private void SafeWalletBaseDialog_Resize(object sender, EventArgs e)

@@ -8,7 +8,6 @@ namespace SafeWalletControls
     public static void DrawBackgroundStripes(Graphics g, int xClient, int yClient, int cyTop, int cyBottom)
     {
 
-      // Brushes here are never disposed.
       Brush brBorder = new SolidBrush(Color.FromArgb(212, 212, 212));
 
       // Angle 90 runs the gradient top to bottom; cyTop must exceed 1 or the brush rectangle is
@@ -37,7 +36,9 @@ namespace SafeWalletControls
       // above this fill.
       toDraw = new Rectangle(0, yClient - cyBottom + 1, xClient, cyBottom - 1);
       g.FillRectangle(brBottom, toDraw);
-
+      brBottom.Dispose();
+      brTop.Dispose();
+      brBorder.Dispose();
     }
   }
 }

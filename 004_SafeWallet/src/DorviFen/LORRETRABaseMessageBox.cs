@@ -213,6 +213,9 @@ namespace DorviFen
             format.LineAlignment = StringAlignment.Near;
             e.Graphics.DrawString(m_Caption, fontTitle, MessageTitleBrush,
                rect, format);
+            format.Dispose();
+            MessageTitleBrush.Dispose();
+            fontTitle.Dispose();
         }
         #endregion
 

@@ -51,6 +51,9 @@ namespace DorviFen
             // fills the cyBottom - 1 rows below it.
             Rect = new Rectangle(0, yClient - cyBottom + 1, xClient, cyBottom - 1);
             g.FillRectangle(GbshBottomStripe, Rect);
+            GbshBottomStripe.Dispose();
+            Sep.Dispose();
+            GbshTopStripe.Dispose();
         }
         #endregion
     }
