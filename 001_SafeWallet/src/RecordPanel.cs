@@ -336,12 +336,16 @@ internal sealed class RecordPanel : ContentPanel
         tit_format.Trimming = StringTrimming.EllipsisCharacter;
         Brush orbi = new SolidBrush(FieldBase.textColor);
         e.Graphics.DrawString(recordTitle, cur_Font, orbi, rect, tit_format);
+        orbi.Dispose();
+        tit_format.Dispose();
+        cur_Font.Dispose();
 
         // bottom blue bar
         Brush orbr = new SolidBrush(FieldBase.borderColor);
         // A 1 px line on the header's last row, inset 6 px on the left and 7 px on the right.
         Rectangle rect_bot = new Rectangle(6, headerPanel.Height - 1, headerPanel.Width-13, headerPanel.Height);
         e.Graphics.FillRectangle(orbr, rect_bot);
+        orbr.Dispose();
     }
 
     //

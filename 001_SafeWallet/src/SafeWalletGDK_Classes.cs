@@ -292,6 +292,9 @@ public sealed class MessageDialog : BaseForm2
 		format.Alignment = System.Drawing.StringAlignment.Near;
 		format.LineAlignment = System.Drawing.StringAlignment.Near;
 		e.Graphics.DrawString(this.messageText, font, brush, layoutRectangle, format);
+		format.Dispose();
+		brush.Dispose();
+		font.Dispose();
 	}
 	private void MessageDialog_Shown(object sender, System.EventArgs e)
 	{
