@@ -284,7 +284,7 @@ public sealed class ExportDialog : BaseForm2
         // ExtraInfo carries the names of all ancestor folders as a prefix and starts empty at the
         // root. A folder two levels down is printed as root name, separator, parent name,
         // separator, then its own name.
-        byte[] data = Encoding.ASCII.GetBytes(StringResources.DecodeString(1878243063) + ExtraInfo + Node.Caption + StringResources.DecodeString(1878243044));
+        byte[] data = Encoding.UTF8.GetBytes(StringResources.DecodeString(1878243063) + ExtraInfo + Node.Caption + StringResources.DecodeString(1878243044));
         Mem.Write(data, 0, data.Length);
 
         foreach (DocumentNode leaf in Node.ChildObjects)
@@ -303,7 +303,7 @@ public sealed class ExportDialog : BaseForm2
 
     private void SaveToMemoryStream(MemoryStream Mem, Card Node)
     {
-        byte[] data = Encoding.ASCII.GetBytes(StringResources.DecodeString(1878242979) + Node.Caption + StringResources.DecodeString(1878242906));
+        byte[] data = Encoding.UTF8.GetBytes(StringResources.DecodeString(1878242979) + Node.Caption + StringResources.DecodeString(1878242906));
         Mem.Write(data, 0, data.Length);
 
         foreach (BaseDataField field in CardFields.Get(Node))
@@ -312,12 +312,12 @@ public sealed class ExportDialog : BaseForm2
             // field.
             if (!String.IsNullOrEmpty(field.GetText()))
             {
-                data = Encoding.ASCII.GetBytes(StringResources.DecodeString(1878242901) + field.GetName() + StringResources.DecodeString(1878242894) + field.GetText() + StringResources.DecodeString(1878242906));
+                data = Encoding.UTF8.GetBytes(StringResources.DecodeString(1878242901) + field.GetName() + StringResources.DecodeString(1878242894) + field.GetText() + StringResources.DecodeString(1878242906));
                 Mem.Write(data, 0, data.Length);
             }
         }
 
-        data = Encoding.ASCII.GetBytes(StringResources.DecodeString(1878242937));
+        data = Encoding.UTF8.GetBytes(StringResources.DecodeString(1878242937));
         Mem.Write(data, 0, data.Length);
     }
 
