@@ -121,9 +121,13 @@ namespace SafeWallet.Tests
 
         [Theory]
         [InlineData(EWalletImportInterface.ewiiDataVault, "DataVault.csv", "Business#180[] DataVault Content#180[My Bank#81{Account=12345,PIN=9876,Note=Branch note/Note}] Personal#180[]")]
+        [InlineData(EWalletImportInterface.ewiiDataVault, "DataVaultNoteOnTwoLines.csv", "Business#180[] DataVault Content#180[My Bank#81{Account=12345,PIN=9876,Note=Branch note\r\nsecond line/Note}] Personal#180[]")]
         [InlineData(EWalletImportInterface.ewiiEWallet, "eWallet.txt", "Banking#180[My Bank#4{Bank Name=First Bank,PIN=1234/Password,Note=Call on Monday\r\nand Tuesday/Note}] Web#180[Mail#81{URL=http://mail.example/Web Address}]")]
+        [InlineData(EWalletImportInterface.ewiiEWallet, "eWalletNoteOnLastCard.txt", "Web#180[Mail#81{URL=http://mail.example/Web Address,Note=Spam folder/Note}]")]
         [InlineData(EWalletImportInterface.ewiiFlexWallet, "FlexWallet.xml", "Finance#180[Old#180[] Visa#9{Number=4111,PIN=1234/Password,Note=Gold card/Note}]")]
+        [InlineData(EWalletImportInterface.ewiiFlexWallet, "FlexWalletEmptyElements.xml", "Finance#180[Amex#9{Note=Green/Note} Blank#9{} Visa#9{Number=,PIN=1234/Password,Note=/Note}]")]
         [InlineData(EWalletImportInterface.ewiiHandySafe, "HandySafe.txt", "Bank#180[Savings#81{Name=Savings,Password=pw1/Password,Note=Joint/Note}]")]
+        [InlineData(EWalletImportInterface.ewiiHandySafe, "HandySafeCardsWithoutBlankLine.txt", "Bank#180[Savings#81{Name=Savings}] Shop#180[Loan#81{Name=Loan,Password=pw2/Password}]")]
         [InlineData(EWalletImportInterface.ewiiHandySafePro, "HandySafePro.xml", "Bank#180[Savings#5{Account=12345/Numeric,PIN=1234/Password,Note=Joint/Note}]")]
         [InlineData(EWalletImportInterface.ewiiMiniSafe, "MiniSafe.txt", "Internet#180[Mail#91{Username=joe,Password=pw1/Password,URL=http://mail.example/Web Address,Note=Spam folder/Note}]")]
         [InlineData(EWalletImportInterface.ewiiEvriVik, "EvriVik.csv", "Home, misc#180[Gym#81{Field 1=1234,Field 2=abc,Category=Sport,Note=Locker note/Note}]")]
@@ -149,6 +153,7 @@ namespace SafeWallet.Tests
             wallet.Caption = "Home";
             CFolder bank = wallet.AddFolder("Bank", 5, Guid.NewGuid());
             bank.AddFolder("Old", 180, Guid.NewGuid());
+            AddCard(bank, "Café", 81);
             AddCard(bank, "Visa", 9, "Number", "4111", CFileObject.EFileObjectType.botCpString, "PIN", "1234", CFileObject.EFileObjectType.botCpPassword);
             AddCard(wallet, "Ideas", 190, "Note", "a < b & c\r\nline 2", CFileObject.EFileObjectType.botCpNote);
             AddCard(wallet, "Mail", 91, "Site", "http://mail.example", CFileObject.EFileObjectType.botCpWebAddress, "Email", "joe@mail.example", CFileObject.EFileObjectType.botCpEmail,
@@ -183,7 +188,7 @@ namespace SafeWallet.Tests
             Export(MakeWallet(), "checkFileFormatTXT", txtFile);
             string line = "----------------------------------------";
             Assert.Equal(string.Join(Environment.NewLine, "Folder: Home", line, "Folder: Home > Favorites", line, "Folder: Home > Bank", line,
-                "Folder: Home > Bank > Old", line, "  Visa", "    Number: 4111", "    PIN: 1234", line, "  Ideas", "    Note: a < b & c\r\nline 2", line,
+                "Folder: Home > Bank > Old", line, "  Café", line, "  Visa", "    Number: 4111", "    PIN: 1234", line, "  Ideas", "    Note: a < b & c\r\nline 2", line,
                 "  Mail", "    Site: http://mail.example", "    Email: joe@mail.example", "    Phone: 555 1234", "    Count: 42", line, ""), File.ReadAllText(txtFile));
         }
     }
