@@ -492,6 +492,9 @@ namespace SafeWallet.Tests
                 }
             });
             SelectCard("Personal", "Mail");
+            // A note longer than a page goes on to the next page.
+            CCard mail = (CCard)Field<CActiveObject>("activeObject").GetSyncObject();
+            mail.Properties.First(p => p.Caption == "Note").Value = string.Join("\r\n", Enumerable.Range(1, 90).Select(i => "line " + i));
             Field<ToolStripMenuItem>("cmiPrintCard").PerformClick();
             Stopwatch wait = Stopwatch.StartNew();
             while (Run("lpstat", "-o PDF") != "" && wait.Elapsed.TotalSeconds < 60)
@@ -499,6 +502,7 @@ namespace SafeWallet.Tests
             string text = Run("pdftotext", "\"" + pdf + "\" -");
             Assert.Contains("Home : Personal : Mail", text);
             Assert.Contains("pw1234", text);
+            Assert.Contains("line 90", text);
         }
 
         private static IEnumerable<Control> Descendants(Control parent)
