@@ -170,8 +170,8 @@ namespace ZentaRix
             }
             catch
             {
-                FormPCSuiteMissingMessage mg = new FormPCSuiteMissingMessage();
-                mg.ShowDialog();
+                FormPCSuiteMissingMessage pcSuiteMissingForm = new FormPCSuiteMissingMessage();
+                pcSuiteMissingForm.ShowDialog();
                 return false;
             }
 
@@ -290,10 +290,10 @@ namespace ZentaRix
             {
                 S60ComboBoxItem item = (S60ComboBoxItem)cComboBoxDevicesList.Items[cComboBoxDevicesList.SelectedIndex];
                 CSyncManagerSeries60Interface syncManager = new CSyncManagerSeries60Interface(item.SerialNumber);
-                bool syncBroken = syncManager.Sync();
+                bool syncSucceeded = syncManager.Sync();
                 // The success message appears only when the setting is 1. If the dialog returns
                 // false, the setting drops to 0 and is saved, so the message stops appearing.
-                if (syncBroken && CSCSettings.Get.DisplaySuccessfulSyncMsg == 1)
+                if (syncSucceeded && CSCSettings.Get.DisplaySuccessfulSyncMsg == 1)
                 {
                     if(!CSyncManagerHelperFunctions.DisplaySuccessfulSync() )
                     {
@@ -330,7 +330,7 @@ namespace ZentaRix
             int nextY = platformSyncPage_paintTitle(e);
             
             Font fnt = new Font("Tahoma", 9.5f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            Brush pen = new SolidBrush(RGB_CONTENT);
+            Brush brush = new SolidBrush(RGB_CONTENT);
 
             StringFormat fmt = new StringFormat();
             fmt.Alignment = StringAlignment.Near;
@@ -339,25 +339,25 @@ namespace ZentaRix
 
             RectangleF rctText = new RectangleF(76, nextY + 24, Width - 86, 18);
 
-            e.Graphics.DrawString("Exit SafeWallet on your S60 phone if it is running. Press Menu -> Exit to do so", fnt, pen, rctText, fmt);
+            e.Graphics.DrawString("Exit SafeWallet on your S60 phone if it is running. Press Menu -> Exit to do so", fnt, brush, rctText, fmt);
             rctText.Offset(0, 42); 
             
-            e.Graphics.DrawString("Establish a connection with your S60 smartphone via Nokia PC Suite", fnt, pen, rctText, fmt);
+            e.Graphics.DrawString("Establish a connection with your S60 smartphone via Nokia PC Suite", fnt, brush, rctText, fmt);
             rctText.Offset(0, 42);
             
-            e.Graphics.DrawString("Choose your phone from the list box below and press Synchronize to start syncing", fnt, pen, rctText, fmt);
+            e.Graphics.DrawString("Choose your phone from the list box below and press Synchronize to start syncing", fnt, brush, rctText, fmt);
 
             Font fntNumbers = new Font("Tahoma", 18, FontStyle.Bold, GraphicsUnit.Point, 0);
             fmt.Alignment = StringAlignment.Center;
             rctText = new RectangleF(0, nextY + 18, 76, 40);
 
-            e.Graphics.DrawString("1", fntNumbers, pen, rctText, fmt);
+            e.Graphics.DrawString("1", fntNumbers, brush, rctText, fmt);
             rctText.Offset(0, 42); 
             
-            e.Graphics.DrawString("2", fntNumbers, pen, rctText, fmt);
+            e.Graphics.DrawString("2", fntNumbers, brush, rctText, fmt);
             rctText.Offset(0, 42);
             
-            e.Graphics.DrawString("3", fntNumbers, pen, rctText, fmt);
+            e.Graphics.DrawString("3", fntNumbers, brush, rctText, fmt);
 
             platformSyncPage_paintBottomSeparator(e);              
         }
