@@ -77,18 +77,18 @@ namespace ZentaRix
             SyncedWalletsList.GetList(ref localWallets, true);
 
             Dictionary<string, string> localWalletHeaders = new Dictionary<string, string>();
-            string headerFilePath, dataFilePath;
-            // Lookups below use the host RootGUID in "N" format, so the data file path returned
-            // here must be in that same form. When data paths are duplicated, the first wallet
+            string walletName, walletGUID;
+            // Lookups below use the host RootGUID in "N" format, so the wallet GUID returned
+            // here must be in that same form. When wallet GUIDs are duplicated, the first wallet
             // file wins.
             foreach (string walletFilePath in localWallets.Keys)
             {
                 if (!CDataManager.GetDataManager().GetWalletHeaders(
-                                       walletFilePath, out headerFilePath, out dataFilePath)) continue;
-                if (string.IsNullOrEmpty(dataFilePath)) continue;
-                if (!localWalletHeaders.ContainsKey(dataFilePath))
+                                       walletFilePath, out walletName, out walletGUID)) continue;
+                if (string.IsNullOrEmpty(walletGUID)) continue;
+                if (!localWalletHeaders.ContainsKey(walletGUID))
                 {
-                    localWalletHeaders.Add(dataFilePath, walletFilePath);
+                    localWalletHeaders.Add(walletGUID, walletFilePath);
                 }
             }
 
@@ -202,12 +202,12 @@ namespace ZentaRix
                 lUsePCPsswd = (lPswdModificationForm.Result == PswdModificationSelectionForm.WalletVersion.wvPC);
             }
             DateTime lUtcNow = DateTime.Now.ToUniversalTime();
-            CWallet lCopyMobileWallet = new CWallet(pcWallet.RootFileName, pcWallet.RootFileVersion, pcWallet.RootGUID, lUtcNow, false, (lUsePCPsswd ? pcWallet.GetSalt() : mobileWallet.GetSalt()), null,  pcWallet.LastActiveItemGUID , CWallet.EWalletType.wtSyncedWallet, null);
+            CWallet lMergedWallet = new CWallet(pcWallet.RootFileName, pcWallet.RootFileVersion, pcWallet.RootGUID, lUtcNow, false, (lUsePCPsswd ? pcWallet.GetSalt() : mobileWallet.GetSalt()), null,  pcWallet.LastActiveItemGUID , CWallet.EWalletType.wtSyncedWallet, null);
             //collect all folders.
-            GetSycedFolder(mobileWallet, pcWallet, lCopyMobileWallet);
-            lCopyMobileWallet.Caption = pcWallet.Caption;
-            lCopyMobileWallet.eoCipherKeyBlock = (lUsePCPsswd ? pcWallet.eoCipherKeyBlock : mobileWallet.eoCipherKeyBlock);
-            dstWallet = lCopyMobileWallet;
+            GetSyncedFolder(mobileWallet, pcWallet, lMergedWallet);
+            lMergedWallet.Caption = pcWallet.Caption;
+            lMergedWallet.eoCipherKeyBlock = (lUsePCPsswd ? pcWallet.eoCipherKeyBlock : mobileWallet.eoCipherKeyBlock);
+            dstWallet = lMergedWallet;
         }
         /// <summary>
         /// Folder1 is the device side and Folder2 the PC side. Content comes from Folder1 if it
@@ -216,7 +216,7 @@ namespace ZentaRix
         /// children. An unmatched child is kept only if it was modified, and children that are
         /// neither folders nor cards are ignored.
         /// </summary>
-        private static void GetSycedFolder(CFolder Folder1, CFolder Folder2, CFolder resultFolder)
+        private static void GetSyncedFolder(CFolder Folder1, CFolder Folder2, CFolder resultFolder)
         {
             if (Folder1.ModifiedSinceLastSync)
             {
@@ -238,7 +238,7 @@ namespace ZentaRix
                     if (match != null)
                     {
                         CFolder newFolder = new CFolder(lSyncObj.ItemGuid, CWallet.EWalletType.wtSyncedWallet);
-                        GetSycedFolder((CFolder)lSyncObj, (CFolder)match, newFolder);
+                        GetSyncedFolder((CFolder)lSyncObj, (CFolder)match, newFolder);
                         resultFolder.Add(newFolder);
                         Folder2.ChildObjects.Remove(match);
                     }
