@@ -362,7 +362,7 @@ public sealed class ZipArchiveWriter : CryptoWriteStream
 			if (m_lSize >= 0)
 			{
 				base.FinishWriting();
-				csize = pipeline.GetTotalIn();
+				csize = pipeline.GetTotalOut();
 			}
 			else
 			{

@@ -131,7 +131,7 @@ public sealed class ZlibDeflater
 	/// <summary>
 	/// Gets the number of input bytes processed so far.
 	/// </summary>
-	public long GetTotalOut()
+	public long GetTotalIn()
 	{
 		return engine.BytesRead();
 	}
@@ -139,7 +139,7 @@ public sealed class ZlibDeflater
 	/// <summary>
 	/// Gets the number of output bytes so far.
 	/// </summary>
-	public long GetTotalIn()
+	public long GetTotalOut()
 	{
 		return totalOut;
 	}
