@@ -163,7 +163,7 @@ namespace ZentaRix
             // Set to true only once Bonjour browsing has started. While it stays false, the user
             // is asked for an address instead. A 64-bit process never browses and always goes to
             // the address dialog.
-            bool bManualSync = false;
+            bool bBrowsingStarted = false;
 
             SetStatus("Searching for iPhone/iPod Touch device in WiFi network", true);
 
@@ -180,7 +180,7 @@ namespace ZentaRix
                     // used.
                     m_pNsConnection = null;
                     m_nsBrowser.SearchForService("_cocoaforsci._tcp.", "");
-                    bManualSync = true;
+                    bBrowsingStarted = true;
                 }
                 catch
                 {
@@ -190,12 +190,12 @@ namespace ZentaRix
                     // also falls through to it.
                     if (CSCSettings.Get.DisplayMissingBonjourMsg == 1)
                     {
-                        FormBonjourMissingMessage XView = new FormBonjourMissingMessage();
-                        DialogResult res = XView.ShowDialog();
+                        FormBonjourMissingMessage bonjourMissingForm = new FormBonjourMissingMessage();
+                        DialogResult res = bonjourMissingForm.ShowDialog();
 
                         // The choice is saved regardless of the dialog result, even when the user
                         // cancels.
-                        if (XView.DontDisplayMsgAgain)
+                        if (bonjourMissingForm.DontDisplayMsgAgain)
                         {
                             CSCSettings.Get.DisplayMissingBonjourMsg = 0;
                             CSCSettings.Save();
@@ -210,7 +210,7 @@ namespace ZentaRix
                 }
             }
 
-            if (!bManualSync)
+            if (!bBrowsingStarted)
             {
                 // The manual path runs inside the click handler, so connecting and syncing block
                 // the UI until they return.
