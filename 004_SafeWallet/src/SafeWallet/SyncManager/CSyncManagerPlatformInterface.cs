@@ -176,12 +176,12 @@ namespace SafeWallet.SyncManager
         usePCPswd = (form.Result == PswdModificationSelectionForm.WalletVersion.wvPC);
       }
 
-      DateTime MidnightToday = DateTime.Now.ToUniversalTime();
-      var wallet = new CWallet(pcWallet.RootFileVersion, pcWallet.RootGUID, MidnightToday, false, usePCPswd ? pcWallet.GetSalt() : mobileWallet.GetSalt(), // both should have the same version
+      DateTime lastSyncDate = DateTime.Now.ToUniversalTime();
+      var wallet = new CWallet(pcWallet.RootFileVersion, pcWallet.RootGUID, lastSyncDate, false, usePCPswd ? pcWallet.GetSalt() : mobileWallet.GetSalt(), // both should have the same version
                                null, pcWallet.LastActiveItemGUID, CWallet.EWalletType.wtSyncedWallet, null, pcWallet.AutoValidateWalletPswd, pcWallet.PswdType, false);
 
       // Copy dynamic data to new wallet:
-      SyncCoreFunctions.GetSycedFolder(mobileWallet, pcWallet, wallet, false);
+      SyncCoreFunctions.GetSyncedFolder(mobileWallet, pcWallet, wallet, false);
       wallet.Caption = pcWallet.Caption;
       // The key block comes from the same side as the salt so the two stay paired.
       wallet.eoCipherKeyBlock = usePCPswd ? pcWallet.eoCipherKeyBlock : mobileWallet.eoCipherKeyBlock;

@@ -16,7 +16,7 @@ namespace SafeWallet.SyncManager
     /// otherwise they are dropped. Children of Folder1 that are neither folders nor cards are
     /// ignored.
     /// </summary>
-    public static void GetSycedFolder(CFolder Folder1, CFolder Folder2, CFolder resultFolder, Boolean performMerge)
+    public static void GetSyncedFolder(CFolder Folder1, CFolder Folder2, CFolder resultFolder, Boolean performMerge)
     {
       // Folder1's content wins only when it changed since the last sync; otherwise Folder2's
       // content is used.
@@ -40,7 +40,7 @@ namespace SafeWallet.SyncManager
           if (destSyncObj != null)
           {
             var resultSyncObj = new CFolder(syncObj.ItemGuid, CWallet.EWalletType.wtSyncedWallet);
-            GetSycedFolder((CFolder) syncObj, (CFolder) destSyncObj, resultSyncObj, performMerge);
+            GetSyncedFolder((CFolder) syncObj, (CFolder) destSyncObj, resultSyncObj, performMerge);
             resultFolder.Add(resultSyncObj);
             // Removing the match leaves only unmatched Folder2 children for the final loop.
             Folder2.ChildObjects.Remove(destSyncObj);
@@ -133,11 +133,11 @@ namespace SafeWallet.SyncManager
         return false;
       }
 
-      DateTime MidnightToday = DateTime.Now.ToUniversalTime();
-      var wallet = new CWallet(localFile.RootFileVersion, localFile.RootGUID, MidnightToday, false, localFile.GetSalt(), // both should have the same version
+      DateTime lastSyncDate = DateTime.Now.ToUniversalTime();
+      var wallet = new CWallet(localFile.RootFileVersion, localFile.RootGUID, lastSyncDate, false, localFile.GetSalt(), // both should have the same version
                                null, localFile.LastActiveItemGUID, CWallet.EWalletType.wtSyncedWallet, null, true, 0, false);
 
-      GetSycedFolder(dropboxFile, localFile, wallet, true);
+      GetSyncedFolder(dropboxFile, localFile, wallet, true);
       wallet.Caption = localFile.Caption;
       wallet.eoCipherKeyBlock = localFile.eoCipherKeyBlock;
 
