@@ -136,8 +136,8 @@ namespace ZentaRix
                     // In this frame the first 4 bytes are the wallet count, not a message type. A
                     // zero or negative count skips the loop, and the wallet dictionary is returned
                     // with no entries added.
-                    Int64 MsgType = System.BitConverter.ToInt32(bytesResponse, 0);
-                    for (int i = 0; i < MsgType; ++i)
+                    Int64 NumWallets = System.BitConverter.ToInt32(bytesResponse, 0);
+                    for (int i = 0; i < NumWallets; ++i)
                     {
                         bytesResponseLength = new byte[8];
 
@@ -148,19 +148,19 @@ namespace ZentaRix
                         }
 
                         responseLength = System.BitConverter.ToInt64(bytesResponseLength, 0);
-                        byte[] bytesGUIDResponse = ReceiveExact(responseLength);
-                        if (bytesGUIDResponse == null)
+                        byte[] bytesWalletResponse = ReceiveExact(responseLength);
+                        if (bytesWalletResponse == null)
                         {
                             return null;
                         }
 
-                        MemoryStream GUIDResponse = new MemoryStream();
-                        GUIDResponse.Write(bytesGUIDResponse, 0, bytesGUIDResponse.Length);
-                        GUIDResponse.Position = 0;
+                        MemoryStream walletResponse = new MemoryStream();
+                        walletResponse.Write(bytesWalletResponse, 0, bytesWalletResponse.Length);
+                        walletResponse.Position = 0;
 
                         CWallet Wallet = null;
 
-                        EAppErrors res = CDataManager.GetDataManager().LoadWalletStructureFromMemory(GUIDResponse, out Wallet, CWallet.EWalletType.wtSyncedWallet);
+                        EAppErrors res = CDataManager.GetDataManager().LoadWalletStructureFromMemory(walletResponse, out Wallet, CWallet.EWalletType.wtSyncedWallet);
 
                         if (res != EAppErrors.aeNoError)
                         {
@@ -210,8 +210,8 @@ namespace ZentaRix
                 // covers both sets. The count is a 4-byte int, unlike the 8-byte lengths.
                 int NumWallets = syncedWallets.Count + m_iPhoneWallets.Count;
 
-                byte[] bytesGUIDsLen = System.BitConverter.GetBytes(NumWallets);
-                RecvSendBytes = m_socClient.Send(bytesGUIDsLen, 4, System.Net.Sockets.SocketFlags.None);
+                byte[] bytesNumWallets = System.BitConverter.GetBytes(NumWallets);
+                RecvSendBytes = m_socClient.Send(bytesNumWallets, 4, System.Net.Sockets.SocketFlags.None);
                 if (RecvSendBytes != 4)
                 {
                     return false;
