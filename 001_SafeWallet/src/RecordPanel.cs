@@ -223,14 +223,14 @@ internal sealed class RecordPanel : ContentPanel
     /// <summary>
     /// Display the fields of a record
     /// </summary>
-    public void ShowRecord(SecureContainer nmcat, Card item, ImageList stockimages, bool isAuthorized)
+    public void ShowRecord(SecureContainer wallet, Card item, ImageList stockimages, bool isAuthorized)
     {
         // Suspend redrawing while the fields are rebuilt
-        SafeWallet.CImportFunctions.SendMessage((int)this.Handle, 11u, 0, 0);
+        SafeWallet.CImportFunctions.SendMessage((int)this.Handle, SafeWallet.CImportFunctions.WM_SETREDRAW, 0, 0);
 
         // item must not be null, since its title, icon and fields are read below.
         currentRecord = item;          // current record is set
-        currentContainer = nmcat;      // current container is set
+        currentContainer = wallet;     // current container is set
 
         // Clear previous fields
         for (int i = fieldsPanel.Controls.Count - 1; i >= 0; i--)
@@ -276,31 +276,31 @@ internal sealed class RecordPanel : ContentPanel
             emptyLabel.Visible = false;
             // Turns redrawing back on, or the page stays frozen. Refresh then paints what was
             // skipped in the meantime.
-            SafeWallet.CImportFunctions.SendMessage((int)this.Handle, 11u, 1, 0);
+            SafeWallet.CImportFunctions.SendMessage((int)this.Handle, SafeWallet.CImportFunctions.WM_SETREDRAW, 1, 0);
             Refresh();
         }
     }
 
-    private void AddCredentialFields(CredentialCard ici)
+    private void AddCredentialFields(CredentialCard credentialCard)
     {
         BaseDataField section1 = new TextField();
         section1.SetName(StringResources.DecodeString(1878211722));
-        section1.SetText(ici.GetLogin());
+        section1.SetText(credentialCard.GetLogin());
         AddField(section1, FieldBase.FieldMode.View);
 
         BaseDataField section2 = new TextField();
         section2.SetName(StringResources.DecodeString(1878211769));
-        section2.SetText(ici.GetPassword());
+        section2.SetText(credentialCard.GetPassword());
         AddField(section2, FieldBase.FieldMode.View);
 
         BaseDataField section3 = new TextField();
         section3.SetName(StringResources.DecodeString(1878211763));
-        section3.SetText(ici.GetWebAddress());
+        section3.SetText(credentialCard.GetWebAddress());
         AddField(section3, FieldBase.FieldMode.View);
         
         BaseDataField section4 = new PasswordRule();
         section4.SetName(StringResources.DecodeString(1878199078));
-        section4.SetText(ici.GetNote());
+        section4.SetText(credentialCard.GetNote());
         AddField(section4, FieldBase.FieldMode.View);
     }
 
@@ -318,9 +318,9 @@ internal sealed class RecordPanel : ContentPanel
         // lock icon in top-right corner
         if (showLockIcon)
         {
-            Bitmap iaa = ImageResources2.Image021();
-            e.Graphics.DrawImage(iaa, headerPanel.Width - iaa.Width - 10, headerPanel.Height / 2 - iaa.Height / 2, iaa.Width, iaa.Height);
-            iaa.Dispose();
+            Bitmap lockImage = ImageResources2.Image021();
+            e.Graphics.DrawImage(lockImage, headerPanel.Width - lockImage.Width - 10, headerPanel.Height / 2 - lockImage.Height / 2, lockImage.Width, lockImage.Height);
+            lockImage.Dispose();
         }
 
         // With the lock icon shown, the title loses 50 px on the right so its ellipsis stops
@@ -334,18 +334,18 @@ internal sealed class RecordPanel : ContentPanel
         tit_format.FormatFlags = StringFormatFlags.NoWrap;
         tit_format.LineAlignment = StringAlignment.Center;
         tit_format.Trimming = StringTrimming.EllipsisCharacter;
-        Brush orbi = new SolidBrush(FieldBase.textColor);
-        e.Graphics.DrawString(recordTitle, cur_Font, orbi, rect, tit_format);
-        orbi.Dispose();
+        Brush titleBrush = new SolidBrush(FieldBase.textColor);
+        e.Graphics.DrawString(recordTitle, cur_Font, titleBrush, rect, tit_format);
+        titleBrush.Dispose();
         tit_format.Dispose();
         cur_Font.Dispose();
 
         // bottom blue bar
-        Brush orbr = new SolidBrush(FieldBase.borderColor);
+        Brush bottomLineBrush = new SolidBrush(FieldBase.borderColor);
         // A 1 px line on the header's last row, inset 6 px on the left and 7 px on the right.
         Rectangle rect_bot = new Rectangle(6, headerPanel.Height - 1, headerPanel.Width-13, headerPanel.Height);
-        e.Graphics.FillRectangle(orbr, rect_bot);
-        orbr.Dispose();
+        e.Graphics.FillRectangle(bottomLineBrush, rect_bot);
+        bottomLineBrush.Dispose();
     }
 
     //
@@ -541,15 +541,15 @@ internal sealed class RecordPanel : ContentPanel
             // draw the toasty rectangle
             Rectangle rect = new Rectangle(0, this.Height - statusHeight, this.Width, DpiScaler.ScaleY(24));
 
-            Brush orbi;
-            orbi = new LinearGradientBrush(rect, Color.FromArgb(255, 227, 96), Color.FromArgb(226, 198, 8), 90);
-            e.Graphics.FillRectangle(orbi, rect);
+            Brush toastBrush;
+            toastBrush = new LinearGradientBrush(rect, Color.FromArgb(255, 227, 96), Color.FromArgb(226, 198, 8), 90);
+            e.Graphics.FillRectangle(toastBrush, rect);
 
             // line above rectangle
             Rectangle rect_top = new Rectangle(0, this.Height - statusHeight, this.Width, 1);
 
-            Brush orbr = new SolidBrush(Color.FromArgb(201, 147, 0));
-            e.Graphics.FillRectangle(orbr, rect_top);
+            Brush topLineBrush = new SolidBrush(Color.FromArgb(201, 147, 0));
+            e.Graphics.FillRectangle(topLineBrush, rect_top);
 
             // text
             Font cur_Font = new Font(StringResources.DecodeString(1878198237), 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
@@ -557,10 +557,10 @@ internal sealed class RecordPanel : ContentPanel
             tit_format.Alignment = StringAlignment.Center;
             tit_format.FormatFlags = StringFormatFlags.NoWrap;
             tit_format.LineAlignment = StringAlignment.Center;
-            Brush tbr = new SolidBrush(Color.FromArgb(66, 55, 7));
+            Brush textBrush = new SolidBrush(Color.FromArgb(66, 55, 7));
             // Moved down 1 px so the text clears the top line.
             rect.Offset(0, 1);
-            e.Graphics.DrawString(statusText, cur_Font, tbr, rect, tit_format);
+            e.Graphics.DrawString(statusText, cur_Font, textBrush, rect, tit_format);
         }
     }
 
