@@ -26,7 +26,7 @@ public sealed class NumericField : TextField2
     /// </summary>
     protected override void SettingsTextBox_TextChanged(object sender, EventArgs e)
     {
-        int _k = inputBox.SelectionStart;
+        int _caretPos = inputBox.SelectionStart;
         string _text = String.Empty;
         bool valid = true;
         for (int j = 0; j < inputBox.Text.Length; j++)
@@ -46,7 +46,7 @@ public sealed class NumericField : TextField2
             // Assigning Text raises TextChanged again. That inner pass finds valid text and hides
             // the tooltip, and only then does the tooltip below appear for 5 seconds.
             inputBox.Text = _text;
-            inputBox.SelectionStart = Math.Max(0, _k - 1);
+            inputBox.SelectionStart = Math.Max(0, _caretPos - 1);
             _tooltip.Show(StringResources.DecodeString(1878141065), inputBox, 20, 24 , 5000);
         }
         else
