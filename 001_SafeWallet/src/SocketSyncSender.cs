@@ -100,12 +100,12 @@ internal sealed class SocketSyncSender :
 
         foreach (SecureContainer dbCurrent in p_dictClient.Values)
         {
-            if (!SendPackdage(dbCurrent)) { return false; }
+            if (!SendPackage(dbCurrent)) { return false; }
         }
 
         foreach (SecureContainer dbCurrent in m_dbsToRetain.Values)
         {
-            if (!SendPackdage(dbCurrent)) { return false; }
+            if (!SendPackage(dbCurrent)) { return false; }
         }
 
 		m_sClient.Close(10); // close after sending data to flush.
@@ -130,7 +130,7 @@ internal sealed class SocketSyncSender :
 		return msPackage;
 	}
 
-	private bool SendPackdage(SecureContainer p_dbCurrent)
+	private bool SendPackage(SecureContainer p_dbCurrent)
 	{
 		MemoryStream msCurrent = new MemoryStream();
 		Int32 dwSize = 0;
