@@ -25,7 +25,7 @@ namespace ZentaRix
         private string S60_WALLETS_FOLDER_E = @"\\e:\Data\Others\SafeWallet\";
         private string S60_WALLET_FILES_EXTENSION = "SWL";
 
-        private CONAFileSystem.CONAFileSystem pCONADeviceManagement = new CONAFileSystem.CONAFileSystem();
+        private CONAFileSystem.CONAFileSystem pCONAFileSystem = new CONAFileSystem.CONAFileSystem();
                                          
         public CSyncManagerSeries60Interface(string deviceSerialNumber)
         {
@@ -41,24 +41,24 @@ namespace ZentaRix
             int hDevice = 0;
             int numUnits = 1;
             int bitFlag = 0;
-            int iStatus = (int)pCONADeviceManagement.CONAOpenFS(m_deviceSerialNumber, ref numUnits, ref hDevice, ref bitFlag);
+            int iStatus = (int)pCONAFileSystem.CONAOpenFS(m_deviceSerialNumber, ref numUnits, ref hDevice, ref bitFlag);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToAccessS60DeviceErrorDefault);
                 return null;
             }
 
-            int pFileInfo = 0;
+            int findOptions = 0;
             int hFindHandle = 0;
 
             m_walletsFolder = S60_WALLETS_FOLDER_C;
 
-            iStatus = (int)pCONADeviceManagement.CONAFindBegin(hDevice, pFileInfo, ref hFindHandle, S60_WALLETS_FOLDER_C);
+            iStatus = (int)pCONAFileSystem.CONAFindBegin(hDevice, findOptions, ref hFindHandle, S60_WALLETS_FOLDER_C);
             if (iStatus == (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileNotFound)
             {   // try to check on E drive the wallets folder
                 // e.g. some memory cards can be set on different memory drive
                 m_walletsFolder = S60_WALLETS_FOLDER_E;
-                iStatus = (int)pCONADeviceManagement.CONAFindBegin(hDevice, pFileInfo, ref hFindHandle, S60_WALLETS_FOLDER_E);
+                iStatus = (int)pCONAFileSystem.CONAFindBegin(hDevice, findOptions, ref hFindHandle, S60_WALLETS_FOLDER_E);
                 if (iStatus == (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileNotFound)
                 {
                     m_walletsFolder = "";
@@ -81,14 +81,14 @@ namespace ZentaRix
                 return null;
             }
 
-            iStatus = (int)pCONADeviceManagement.CONAFindEnd(hFindHandle);
+            iStatus = (int)pCONAFileSystem.CONAFindEnd(hFindHandle);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToFinishScanningDeviceWalletsErrorDefault);
                 return null;
             }
 
-            iStatus = (int)pCONADeviceManagement.CONACloseFS(hDevice);
+            iStatus = (int)pCONAFileSystem.CONACloseFS(hDevice);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToCloseDeviceWalletsErrorDefault);
@@ -105,7 +105,7 @@ namespace ZentaRix
         public bool SearchForWalletsOnDevice(int hFindHandle, Dictionary<string, CWallet> walletsS60, string lookUpExtension, int hFS)
         {
             IntPtr pFileInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CONADefinitions.CONADefinitions.CONAPI_FILE_INFO)));
-            int result = (int)pCONADeviceManagement.CONAFindNextFile(hFindHandle, pFileInfo);
+            int result = (int)pCONAFileSystem.CONAFindNextFile(hFindHandle, pFileInfo);
             while (result == (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSSuccess)
             {
                 CONADefinitions.CONADefinitions.CONAPI_FILE_INFO nextFileInfo = (CONADefinitions.CONADefinitions.CONAPI_FILE_INFO) Marshal.PtrToStructure(pFileInfo, typeof(CONADefinitions.CONADefinitions.CONAPI_FILE_INFO));
@@ -120,13 +120,13 @@ namespace ZentaRix
                 }
                 // Must be freed before each CONAFindNextFile, because the same buffer is reused
                 // for every entry.
-                result = (int)pCONADeviceManagement.CONAFreeFileInfoStructure(pFileInfo);
+                result = (int)pCONAFileSystem.CONAFreeFileInfoStructure(pFileInfo);
                 if (result != 0)
                 {
                     ErrorMsg.Show(EAppErrors.aeFailedToReleaseTheFileInfoStructureErrorDefault);
                     return false;
                 }
-                result = (int)pCONADeviceManagement.CONAFindNextFile(hFindHandle, pFileInfo);
+                result = (int)pCONAFileSystem.CONAFindNextFile(hFindHandle, pFileInfo);
             }
             // Running out of files is the normal end; any other non-success code is a scan error.
             if ((result != (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSNoMoreFiles) &
@@ -151,7 +151,7 @@ namespace ZentaRix
                 return null;
             }
             IntPtr pWalletBuffer = Marshal.AllocHGlobal(FileInfo.iFileSize);
-            int result = (int)pCONADeviceManagement.CONAReadFile(hFS, pFileInfo, ref pWalletBuffer, FileInfo.iFileSize, m_walletsFolder);
+            int result = (int)pCONAFileSystem.CONAReadFile(hFS, pFileInfo, ref pWalletBuffer, FileInfo.iFileSize, m_walletsFolder);
             if (result != 0)
             {
                 Marshal.FreeHGlobal(pWalletBuffer);
@@ -185,7 +185,7 @@ namespace ZentaRix
             int hDevice = 0;
             int numUnits = 1;
             int bitFlag = 0;
-            int iStatus = (int)pCONADeviceManagement.CONAOpenFS(m_deviceSerialNumber, ref numUnits, ref hDevice, ref bitFlag);
+            int iStatus = (int)pCONAFileSystem.CONAOpenFS(m_deviceSerialNumber, ref numUnits, ref hDevice, ref bitFlag);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToOpenDeviceForWritingSyncedWalletsErrorDefault);
@@ -196,7 +196,7 @@ namespace ZentaRix
             {
                 WriteCWalletToS60Device(hDevice, wallet);
             }
-            iStatus = (int)pCONADeviceManagement.CONACloseFS(hDevice);
+            iStatus = (int)pCONAFileSystem.CONACloseFS(hDevice);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToWriteSyncedWalletsFilesErrorDefault);
@@ -223,39 +223,39 @@ namespace ZentaRix
                 return false;
             }
 
-            int result = (int)pCONADeviceManagement.CONADeleteFile(hFS, GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
+            int result = (int)pCONAFileSystem.CONADeleteFile(hFS, GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
             if (result != 0 && result != (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileDoesNotExists)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToDeleteTheBackupWalletFileErrorDefault);
                 return false;
             }
-            result = (int)pCONADeviceManagement.CONARenameFile(hFS, GetWalletFileNameOnS60(Wallet), GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
+            result = (int)pCONAFileSystem.CONARenameFile(hFS, GetWalletFileNameOnS60(Wallet), GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
             if (result != 0 && result != (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileDoesNotExists)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToRenameTheOldWalletFileFoldersErrorDefault);
                 return false;
             }
 
-            IntPtr wfi = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CONADefinitions.CONADefinitions.CONAPI_FILE_INFO)));
-            CONADefinitions.CONADefinitions.CONAPI_FILE_INFO ws;
-            ws = new CONADefinitions.CONADefinitions.CONAPI_FILE_INFO();
+            IntPtr pWalletFileInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CONADefinitions.CONADefinitions.CONAPI_FILE_INFO)));
+            CONADefinitions.CONADefinitions.CONAPI_FILE_INFO walletFileInfo;
+            walletFileInfo = new CONADefinitions.CONADefinitions.CONAPI_FILE_INFO();
             // GetBuffer returns the whole internal buffer, which can be longer than the data
             // written, so the size is taken from the stream length instead.
-            ws.iFileSize = (int) memStream.Length;
-            ws.pstrName = GetWalletFileNameOnS60(Wallet);
-            Marshal.StructureToPtr(ws, wfi, false);
+            walletFileInfo.iFileSize = (int) memStream.Length;
+            walletFileInfo.pstrName = GetWalletFileNameOnS60(Wallet);
+            Marshal.StructureToPtr(walletFileInfo, pWalletFileInfo, false);
 
-            IntPtr pWallet = Marshal.AllocHGlobal(ws.iFileSize);
-            Marshal.Copy(memStream.GetBuffer(), 0, pWallet, ws.iFileSize);
+            IntPtr pWallet = Marshal.AllocHGlobal(walletFileInfo.iFileSize);
+            Marshal.Copy(memStream.GetBuffer(), 0, pWallet, walletFileInfo.iFileSize);
 
-            result = (int)pCONADeviceManagement.CONAWriteFile(hFS, wfi, pWallet, m_walletsFolder);
+            result = (int)pCONAFileSystem.CONAWriteFile(hFS, pWalletFileInfo, pWallet, m_walletsFolder);
             if (result != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToWriteTheNewWalletFileErrorDefault);
                 return false;
             }
 
-            result = (int)pCONADeviceManagement.CONADeleteFile(hFS, GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
+            result = (int)pCONAFileSystem.CONADeleteFile(hFS, GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
             if (result != 0 && result != (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileDoesNotExists)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToDeleteTheBackupWalletFileAfterWriteErrorDefault);
