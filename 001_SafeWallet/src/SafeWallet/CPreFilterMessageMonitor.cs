@@ -26,31 +26,31 @@ namespace SafeWallet
 			WM_MOUSEWHEEL	= 0x020A
 		}
 
-		private EventHandler _eventhandler0;
+		private EventHandler idleFiredHandlers;
 		public event EventHandler event_IdelFired
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { _eventhandler0 += value; }
+			add { idleFiredHandlers += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { _eventhandler0 -= value; }
+			remove { idleFiredHandlers -= value; }
 		}
 
-		private EventHandler _eventhandler1;
+		private EventHandler instanceInitiatedHandlers;
 		public event EventHandler event_InstanceInitiatedFired
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { _eventhandler1 += value; }
+			add { instanceInitiatedHandlers += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { _eventhandler1 -= value; }
+			remove { instanceInitiatedHandlers -= value; }
 		}
 
-		private EventHandler _eventhandler2;
+		private EventHandler walletSyncFinishedHandlers;
 		public event EventHandler event_WalletSyncFinished
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { _eventhandler2 += value; }
+			add { walletSyncFinishedHandlers += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { _eventhandler2 -= value; }
+			remove { walletSyncFinishedHandlers -= value; }
 		}
 		
 		private int idelCounter;
@@ -67,9 +67,9 @@ namespace SafeWallet
 
 		public CPreFilterMessageMonitor()
 		{
-			_eventhandler0 = null;
-			_eventhandler1 = null;
-			_eventhandler2 = null;
+			idleFiredHandlers = null;
+			instanceInitiatedHandlers = null;
+			walletSyncFinishedHandlers = null;
 
 			idelCounter = 0;
 			idelTimer = new System.Windows.Forms.Timer();
@@ -88,34 +88,33 @@ namespace SafeWallet
 		{
 			if(wm_msgNewSafeWalletInstanceInitiated==m.Msg)
 			{
-				if(this._eventhandler1!=null)
+				if(this.instanceInitiatedHandlers!=null)
 				{
-					int mPassedValue = (int) m.WParam;
+					int walletFilePassed = (int) m.WParam;
 					
 					// WParam is 1 only when the second copy has handed over a wallet file first.
-					if(mPassedValue > 0)
+					if(walletFilePassed > 0)
 					{
 						//create temp interprocess communication instance and 
 						//retrieve the wallet name
 						string sPassedWalletFile;
-						CSWInterprocessCommunication 
-							iPX= new CSWInterprocessCommunication(out sPassedWalletFile);
+						new CSWInterprocessCommunication(out sPassedWalletFile);
 
 						//add the wallet to last opened wallets list
 						CDataManager.GetDataManager().AddWalletToLastOpenedWallets(sPassedWalletFile);
 					}
 
 					// The sender is the boxed WParam value, not this monitor.
-					this._eventhandler1(mPassedValue,null);
+					this.instanceInitiatedHandlers(walletFilePassed,null);
 				}
 				// Returning true consumes the message so nothing else dispatches it.
 				return true;
 			}
 			else if(wm_msgWalletSyncCompleted==m.Msg)
 			{
-				if(this._eventhandler2!=null)
+				if(this.walletSyncFinishedHandlers!=null)
 				{
-					this._eventhandler2(this, null);
+					this.walletSyncFinishedHandlers(this, null);
 				}
 				return true;
 			}
@@ -154,14 +153,14 @@ namespace SafeWallet
 				return;
 			}
 
-			if(_eventhandler0 != null)
+			if(idleFiredHandlers != null)
 			{
 				// Stop and reset before raising so the handler runs once per idle period. With no
 				// handler attached the timer keeps running at the limit.
 				idelTimer.Enabled = false;
 				idelCounter = 0;
 
-				_eventhandler0(this,e);
+				idleFiredHandlers(this,e);
 			}
 		}
 
