@@ -35,7 +35,7 @@ namespace SafeWallet
 
 			bool bNewInstance;
 			
-			Mutex mtx_0 = new Mutex(true,"newSafeWalletInstance",out bNewInstance);
+			Mutex singleInstanceMutex = new Mutex(true,"newSafeWalletInstance",out bNewInstance);
 			if(!bNewInstance)
 			{
 				if(!string.IsNullOrEmpty(sPassedWalletFile))
@@ -46,13 +46,13 @@ namespace SafeWallet
 				}
 
 				uint wm_msgNewSafeWalletInstanceInitiated = CImportFunctions.RegisterWindowMessage("msgNewSafeWalletInstanceInitiated");
-				// 0xffff broadcasts to all top-level windows. WParam 1 marks that a file was
+				// HWND_BROADCAST posts to all top-level windows. WParam 1 marks that a file was
 				// passed.
 				CImportFunctions.PostMessage(
-					(int)0xffff,
+					CImportFunctions.HWND_BROADCAST,
 					wm_msgNewSafeWalletInstanceInitiated,
 					(string.IsNullOrEmpty(sPassedWalletFile) ? 0 : 1),
-					(int)0x0);
+					0);
 
 				return;
 			}
@@ -60,7 +60,7 @@ namespace SafeWallet
 
 			Application.Run(new MainForm(sPassedWalletFile));
 
-			mtx_0.ReleaseMutex();
+			singleInstanceMutex.ReleaseMutex();
 		}
 	}
 }
