@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using OutlookStyleControls;
-using clipr = System.Text.RegularExpressions;
 
 namespace SafeWallet
 {
