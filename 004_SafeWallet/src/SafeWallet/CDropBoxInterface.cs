@@ -15,11 +15,11 @@ namespace SafeWallet
                 Microsoft.Win32.RegistryKey CU = Microsoft.Win32.Registry.CurrentUser;
                 if (CU != null)
                 {
-                    Microsoft.Win32.RegistryKey SBSK = CU.OpenSubKey(@"Software\Dropbox", false);
+                    Microsoft.Win32.RegistryKey dropboxKey = CU.OpenSubKey(@"Software\Dropbox", false);
                     // When the key is missing, the Close call on null throws, but Res has already
                     // been set to false and the catch keeps it.
-                    Res =  SBSK != null;
-                    SBSK.Close();
+                    Res =  dropboxKey != null;
+                    dropboxKey.Close();
 
                     CU.Close();
                 }
