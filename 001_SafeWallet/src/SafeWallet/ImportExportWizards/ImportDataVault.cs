@@ -45,7 +45,7 @@ namespace SafeWallet.ImportExportWizards
             CWallet ResultWallet = new CWallet(outFileName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             ResultWallet.Caption = WalletName;
             //Create the folder where we're going to put all the stuff being imported, then create the default folders
-            CFolder wotImportFolder = ResultWallet.AddFolder("DataVault Content", 180, Guid.NewGuid());
+            CFolder importFolder = ResultWallet.AddFolder("DataVault Content", 180, Guid.NewGuid());
             ResultWallet.AddFolder("Business", 180, Guid.NewGuid());
             ResultWallet.AddFolder("Personal", 180, Guid.NewGuid());
             ResultWallet.ChildObjects.Sort();
@@ -76,7 +76,7 @@ namespace SafeWallet.ImportExportWizards
                         CCard NewCard = new CCard(CWallet.EWalletType.wtNormal);
                         NewCard.Caption = CardName;
                         NewCard.IconIndex = (int)PopulateDataVaultCardFields(NewCard, CardFields, CardNote);
-                        wotImportFolder.Add(NewCard);
+                        importFolder.Add(NewCard);
                     }
                     CurrentLine = readStream.ReadLine();
                 }
@@ -114,8 +114,8 @@ namespace SafeWallet.ImportExportWizards
 
             line = line.Remove(0, 1);//remove initial \"
             line = line.Remove(line.Length-2, 2); //remove final \",
-            String[] deliterOptions = new String[]{"\",\""};
-            String[] cardData = line.Split(deliterOptions, 22, StringSplitOptions.None); //Split the line into 22 sections (good enough – avoid splitting by single ' " ')
+            String[] delimiters = new String[]{"\",\""};
+            String[] cardData = line.Split(delimiters, 22, StringSplitOptions.None); //Split the line into 22 sections (good enough – avoid splitting by single ' " ')
             if (cardData.Length != 22)
             {
                 return false;
