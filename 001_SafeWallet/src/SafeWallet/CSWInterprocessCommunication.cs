@@ -9,7 +9,7 @@ namespace SafeWallet
     /// </summary>
     class CSWInterprocessCommunication
     {
-        private string SettingsFilePath
+        private string IntercommunicationFilePath
         {
             get
             {
@@ -29,9 +29,9 @@ namespace SafeWallet
         {
             // false overwrites the file, so only the latest name is kept.
             Directory.CreateDirectory(SettingsFileFolder);
-            System.IO.StreamWriter SettingsfileStream = new StreamWriter(SettingsFilePath, false);
-            SettingsfileStream.WriteLine(walletFileName);
-            SettingsfileStream.Close();
+            System.IO.StreamWriter writer = new StreamWriter(IntercommunicationFilePath, false);
+            writer.WriteLine(walletFileName);
+            writer.Close();
         }
 
         public CSWInterprocessCommunication(out string walletFileName)
@@ -40,9 +40,9 @@ namespace SafeWallet
             try
             {
 
-                System.IO.StreamReader SettingsfileStream = new StreamReader(SettingsFilePath);
-                walletFileName = SettingsfileStream.ReadLine();
-                SettingsfileStream.Close();
+                System.IO.StreamReader reader = new StreamReader(IntercommunicationFilePath);
+                walletFileName = reader.ReadLine();
+                reader.Close();
             }
             catch
             {
@@ -50,7 +50,7 @@ namespace SafeWallet
 
             // Runs even if the read failed, and File.Delete does not throw when the file is
             // missing. An empty file leaves walletFileName null.
-            System.IO.File.Delete(SettingsFilePath);
+            System.IO.File.Delete(IntercommunicationFilePath);
         }
     }
 }
