@@ -13,7 +13,7 @@ namespace ZentaRix
     {
         private System.ComponentModel.IContainer components;
 
-        private LinkLabel linkBonjourDownload;
+        private LinkLabel linkPCSuiteDownload;
         private Button buttonContinueSync;
         private Label labelDlgText;
 
@@ -21,7 +21,7 @@ namespace ZentaRix
         {
             InitializeComponent();
         }
-        private void linkBonjourDownload_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void linkPCSuiteDownload_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // Only opens the download page. The dialog stays open, so the user can still press OK
             // afterwards.
@@ -57,21 +57,21 @@ namespace ZentaRix
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormPCSuiteMissingMessage));
-            this.linkBonjourDownload = new System.Windows.Forms.LinkLabel();
+            this.linkPCSuiteDownload = new System.Windows.Forms.LinkLabel();
             this.buttonContinueSync = new System.Windows.Forms.Button();
             this.labelDlgText = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
-            // linkBonjourDownload
+            // linkPCSuiteDownload
             // 
-            this.linkBonjourDownload.AutoSize = true;
-            this.linkBonjourDownload.Location = new System.Drawing.Point(100, 148);
-            this.linkBonjourDownload.Name = "linkBonjourDownload";
-            this.linkBonjourDownload.Size = new System.Drawing.Size(187, 13);
-            this.linkBonjourDownload.TabIndex = 26;
-            this.linkBonjourDownload.TabStop = true;
-            this.linkBonjourDownload.Text = "Click here to download Nokia PC Suite";
-            this.linkBonjourDownload.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkBonjourDownload_LinkClicked);
+            this.linkPCSuiteDownload.AutoSize = true;
+            this.linkPCSuiteDownload.Location = new System.Drawing.Point(100, 148);
+            this.linkPCSuiteDownload.Name = "linkPCSuiteDownload";
+            this.linkPCSuiteDownload.Size = new System.Drawing.Size(187, 13);
+            this.linkPCSuiteDownload.TabIndex = 26;
+            this.linkPCSuiteDownload.TabStop = true;
+            this.linkPCSuiteDownload.Text = "Click here to download Nokia PC Suite";
+            this.linkPCSuiteDownload.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkPCSuiteDownload_LinkClicked);
             // 
             // buttonContinueSync
             // 
@@ -99,7 +99,7 @@ namespace ZentaRix
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Caption = "Nokia PC Suite Missing";
             this.ClientSize = new System.Drawing.Size(512, 226);
-            this.Controls.Add(this.linkBonjourDownload);
+            this.Controls.Add(this.linkPCSuiteDownload);
             this.Controls.Add(this.buttonContinueSync);
             this.Controls.Add(this.labelDlgText);
             this.MessageImage = ((System.Drawing.Image)(resources.GetObject("$this.MessageImage")));
