@@ -19,7 +19,7 @@ namespace SyncManager
             Application.SetCompatibleTextRenderingDefault(false);
 
             bool bNewInstance;
-            Mutex mtx_0 = new Mutex(true, "newSWSyncCenterInstance", out bNewInstance);
+            Mutex singleInstanceMutex = new Mutex(true, "newSWSyncCenterInstance", out bNewInstance);
             if (!bNewInstance)
             {
                 uint wm_msgNewSWSyncCenterInstanceInitiated = CImportFunctions.RegisterWindowMessage("msgNewSWSyncCenterInstanceInitiated");
@@ -29,7 +29,7 @@ namespace SyncManager
 
             Application.Run(new FormSyncManager());
 
-            mtx_0.ReleaseMutex();
+            singleInstanceMutex.ReleaseMutex();
         }
     }
 }
