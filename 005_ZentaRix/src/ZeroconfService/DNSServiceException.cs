@@ -10,40 +10,40 @@ namespace ZeroconfService
 	/// </summary>
 	public class DNSServiceException : Exception
 	{
-		string s;
-		string f;
-		DNSServiceErrorType e;
+		string message;
+		string function;
+		DNSServiceErrorType errorType;
 
-		internal DNSServiceException(string s)
+		internal DNSServiceException(string message)
 		{
-			this.s = s;
+			this.message = message;
 		}
 
         internal DNSServiceException(string function, DNSServiceErrorType error)
 		{
-			this.e = error;
-			this.f = function;
-			this.s = String.Format("An error occured in the function '{0}': {1}", function, error);
+			this.errorType = error;
+			this.function = function;
+			this.message = String.Format("An error occured in the function '{0}': {1}", function, error);
 		}
 
 		public override string ToString()
 		{
-			return s;
+			return message;
 		}
 
 		public override string Message
 		{
-			get { return s; }
+			get { return message; }
 		}
 
 		public string Function
 		{
-			get { return f; }
+			get { return function; }
 		}
 
         public DNSServiceErrorType ErrorType
 		{
-			get { return e; }
+			get { return errorType; }
 		}
 	}
 }
