@@ -102,9 +102,9 @@ namespace SafeWallet {
                     // position, which is where the tree node is inserted.
                     this.ActiveWallet.FolderFavorites.ChildObjects.Sort();
 
-                    // Cards are mirrored in the tree only when IncludeCardsDisplay is 0, so the
-                    // tree is updated only then.
-                    if (CSettings.Get.IncludeCardsDisplay == 0) {
+                    // Cards are mirrored in the tree only when IncludeCardsDisplay is eicdNoCards, so
+                    // the tree is updated only then.
+                    if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards) {
                         TreeNode node = GetTreeNode(this.ActiveWalletNode, this.ActiveWallet.FolderFavorites, true);
                         if (node != null) {
                             AddCardToTreeView(Card, node.Nodes, this.ActiveWallet.FolderFavorites.ChildObjects.IndexOf(Card));
@@ -122,7 +122,7 @@ namespace SafeWallet {
                         }
                     }
 
-                    if (CSettings.Get.IncludeCardsDisplay == 0) {
+                    if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards) {
                         TreeNode node = GetTreeNode(this.ActiveWalletNode, this.ActiveWallet.FolderFavorites, true);
                         if (node != null) {
                             TreeNode nodeCard = GetTreeNode(node, Card, true);

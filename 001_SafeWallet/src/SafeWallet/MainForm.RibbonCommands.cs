@@ -83,9 +83,9 @@ namespace SafeWallet
                     DestinationParentFolder.Add(FileObjectToInsert);
                     DestinationParentFolder.ChildObjects.Sort();
 
-                    // When IncludeCardsDisplay is 0, cards live as tree nodes. Otherwise they are
-                    // shown only in the list view, and the tree holds folders alone.
-                    if (CSettings.Get.IncludeCardsDisplay == 0)
+                    // When IncludeCardsDisplay is eicdNoCards, cards live as tree nodes. Otherwise they
+                    // are shown only in the list view, and the tree holds folders alone.
+                    if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards)
                     {
                         // Add card to tree view
                         tvWallets.SelectedNode = AddFileObjectToTreeView(
@@ -556,11 +556,11 @@ namespace SafeWallet
         {
             // change action according to inclusion checkbox state.
 
-            CSettings.Get.IncludeCardsDisplay = CSettings.Get.IncludeCardsDisplay == 0 ? 1 : 0;
+            CSettings.Get.IncludeCardsDisplay = CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards ? CExpandedView.eicdNoFoldersCards : CExpandedView.eicdNoCards;
 
             // The left panel is visible only when cards are included. The no-items text changes to
             // match what the list holds.
-            splitContainerRightSide.Panel1Collapsed = CSettings.Get.IncludeCardsDisplay == 0; // show/hide left panel.
+            splitContainerRightSide.Panel1Collapsed = CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards; // show/hide left panel.
 
             lvExpandView.SetNoItemsLabel(splitContainerRightSide.Panel1Collapsed == true ? "No Items Available" : "No Cards Available");
             lvExpandView.ItemsClear();
@@ -587,7 +587,7 @@ namespace SafeWallet
             foreach (CWallet CurrentWallet in m_dataManager.m_wallets.Keys)
             {
                 // The whole tree is rebuilt because card nodes exist only when IncludeCardsDisplay
-                // is 0. Existing nodes would not match the new mode.
+                // is eicdNoCards. Existing nodes would not match the new mode.
                 AddCRootToTreeView(CurrentWallet, tvWallets);
             }
 
@@ -704,7 +704,7 @@ namespace SafeWallet
             // At most one search form exists. It is set back to null when the wallet locks.
             if (searchForm == null)
             {
-                if (CSettings.Get.IncludeCardsDisplay == 1)
+                if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoFoldersCards)
                     lvExpandView.Focus();
 
                 searchForm = new SearchForm(imageListSmall, SearchInterface, this);
@@ -752,7 +752,7 @@ namespace SafeWallet
 
             // In tree mode the card's own node is selected. Otherwise the folder holding the card
             // is selected, then the matching list item. If no match is found, nothing changes.
-            if (CSettings.Get.IncludeCardsDisplay == 0)
+            if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards)
             {
                 //
                 // Use tree view...

@@ -242,7 +242,7 @@ namespace SafeWallet
 
 			// 0 means cards are shown as nodes in the wallet tree. Otherwise they only appear in
 			// the list view.
-			if (CSettings.Get.IncludeCardsDisplay == 0)
+			if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards)
 			{
 				if (tvWallets.SelectedNode.Tag is CCard)
 				{
@@ -326,7 +326,7 @@ namespace SafeWallet
 			findNode = lvExpandView.GetItemAt(e.X, e.Y);
 			if (findNode == null) return;
 
-            if (CSettings.Get.IncludeCardsDisplay == 1 && barButtonEditSelected.Enabled)
+            if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoFoldersCards && barButtonEditSelected.Enabled)
             {
                 barButtonEditSelected_ItemClick(sender, null);
 				return;
@@ -773,7 +773,7 @@ namespace SafeWallet
 				// the custom folder.
 				Templates.CustomTemplatesFolder.ChildObjects.Sort();
 
-				if(CSettings.Get.IncludeCardsDisplay == 1)
+				if(CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoFoldersCards)
 				{
 					ListViewItem viewItem = InsertSyncObjToExpandView(card, true, false);
 					ExpandCardContent(card);
@@ -933,7 +933,7 @@ namespace SafeWallet
 
 						if (SaveWalletToFile(ActiveWallet))
 						{
-							if (CSettings.Get.IncludeCardsDisplay == 0)
+							if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards)
 							{
 								tvWallets.Focus();
 								tvWallets.SelectedNode = AddFileObjectToTreeView(newCard, treeNode.Nodes, folder.ChildObjects.IndexOf(newCard));
@@ -967,7 +967,7 @@ namespace SafeWallet
 		{
 			if (OutlookBar.SelectedButton == OutlookBar.Buttons[1])
 			{
-				if (CSettings.Get.IncludeCardsDisplay == 1)
+				if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoFoldersCards)
 				{
 					if(lvExpandView.SelectedItems.Count > 0 && lvExpandView.SelectedItems[0].Tag is CCard)
 					{
