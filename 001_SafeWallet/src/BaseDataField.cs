@@ -20,12 +20,12 @@ public abstract class BaseDataField : DataItem
 	/// <summary>
 	/// Write the body of the data to the stream.
 	/// </summary>
-	protected abstract ResultCode ReadValue(Stream stream);
+	protected abstract ResultCode WriteValue(Stream stream);
 
 	/// <summary>
 	/// Read the body of the data from the stream.
 	/// </summary>
-	protected abstract ResultCode ReadFreshValue(Stream stream);
+	protected abstract ResultCode ReadValue(Stream stream);
 
 	/// <summary>
 	/// Continue copying data in derived classes.
@@ -110,23 +110,23 @@ public abstract class BaseDataField : DataItem
 	/// Write the data to the stream.
 	/// </summary>
 	/// <returns><code>ResultCode.aeNoError</code> if succeeded; corresponding error code otherwise.</returns>
-	public ResultCode Read(Stream stream)
+	public ResultCode Write(Stream stream)
 	{
 		ResultCode ret = ResultCode.aeNoError;
 
-		// The name goes to the stream before the value. ReadWithoutText reads them back in that
+		// The name goes to the stream before the value. Read reads them back in that
 		// same order, so both methods must change together.
 		if ((ret = BinaryRecordBase.WriteString(stream, name)) != ResultCode.aeNoError)
 			return ret;
 
-		return ReadValue(stream);
+		return WriteValue(stream);
 	}
 
 	/// <summary>
 	/// Read the data from the stream.
 	/// </summary>
 	/// <returns><code>ResultCode.aeNoError</code> if succeeded; corresponding error code otherwise.</returns>
-	public ResultCode ReadWithoutText(Stream stream)
+	public ResultCode Read(Stream stream)
 	{
 		//clean data
 		text = null;
@@ -137,7 +137,7 @@ public abstract class BaseDataField : DataItem
 		if (ret != ResultCode.aeNoError)
 			return ret;
 
-		return ReadFreshValue(stream);
+		return ReadValue(stream);
 	}
 
 	/// <summary>

@@ -44,7 +44,7 @@ public class DateTimeField : BaseDataField
     /// Writes the text to the stream, using the NotSet marker for empty text. Text that does not
     /// parse makes Convert.ToDateTime throw, so Validate should pass first.
     /// </summary>
-    protected override ResultCode ReadValue(Stream stream)
+    protected override ResultCode WriteValue(Stream stream)
     {
         DateTime univ = UnixTime.NotSet();
         if (!string.IsNullOrEmpty(text))
@@ -54,7 +54,7 @@ public class DateTimeField : BaseDataField
         return BinaryRecordBase.WriteDateTime(stream, univ);
     }
 
-    protected override ResultCode ReadFreshValue(Stream stream)
+    protected override ResultCode ReadValue(Stream stream)
     {
         DateTime univ;
         ResultCode returnCode = BinaryRecordBase.ReadDateTime(stream, out univ);
@@ -70,7 +70,7 @@ public class DateTimeField : BaseDataField
         }
         else
         {
-            // The text is formatted in the current culture, matching how Validate and ReadValue
+            // The text is formatted in the current culture, matching how Validate and WriteValue
             // parse it.
             text = Convert.ToString(univ);
         }

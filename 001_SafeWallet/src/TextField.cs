@@ -40,7 +40,7 @@ public class TextField : BaseDataField
 	/// Write the body of the string data to the stream.
 	/// </summary>
 	/// <returns><code>ResultCode.aeNoError</code> if succeeded; corresponding error code otherwise.</returns>
-	protected override ResultCode ReadValue(Stream stream)
+	protected override ResultCode WriteValue(Stream stream)
 	{
 		return BinaryRecordBase.WriteString(stream, text);
 	}
@@ -49,7 +49,7 @@ public class TextField : BaseDataField
 	/// Read the body of the string data from the stream.
 	/// </summary>
 	/// <returns><code>ResultCode.aeNoError</code> if succeeded; corresponding error code otherwise.</returns>
-	protected override ResultCode ReadFreshValue(Stream stream)
+	protected override ResultCode ReadValue(Stream stream)
 	{
 		return BinaryRecordBase.ReadString(stream, out text);
 	}
