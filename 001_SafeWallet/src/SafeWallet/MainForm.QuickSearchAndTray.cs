@@ -133,7 +133,7 @@ namespace SafeWallet {
                     }
                 }
 				
-				pnlCardContainer.ShowCard(Card, imageListLarge, OutlookBar.SelectedButton == OutlookBar.Buttons[1]);
+				pnlCardContainer.ShowCard(Card, imageListLarge, OutlookBar.SelectedButton == OutlookBar.Buttons[(int)OutlookBarButtonIndex.Templates]);
                 UpdateToggleFavoriteContextMenuItemText(Card);
                 // Saving also clears the quick-search results.
                 this.SaveWalletToFile(this.ActiveWallet);

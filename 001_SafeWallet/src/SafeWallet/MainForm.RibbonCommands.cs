@@ -26,7 +26,7 @@ namespace SafeWallet
             // and the destination's Tag must be a CFolder, because it is cast below.
             TreeNode DestinationParentNode = null;
 
-            if (OutlookBar.SelectedButton == OutlookBar.Buttons[1])
+            if (OutlookBar.SelectedButton == OutlookBar.Buttons[(int)OutlookBarButtonIndex.Templates])
             {
                 //
                 // List mode is Template, paste new template item
@@ -197,7 +197,7 @@ namespace SafeWallet
 
             // The clipboard was cleared above, so it never refers to an item removed here. In
             // template mode only cards are removed.
-            if (OutlookBar.SelectedButton == OutlookBar.Buttons[1])
+            if (OutlookBar.SelectedButton == OutlookBar.Buttons[(int)OutlookBarButtonIndex.Templates])
             {
                 RemoveCard(activeObject.GetSyncObject(), activeObject.GetTreeNode(), activeObject.GetListViewItem(), true);
                 return;
@@ -524,7 +524,7 @@ namespace SafeWallet
             // argument passes whether template mode is active.
             if (OldMaskPasswordsSetting != CSettings.Get.MaskPasswords || OldMaskPasswordsLenSetting != CSettings.Get.MaskPasswordsLen)
                 if (activeObject.GetSyncObject() is CCard)
-                    pnlCardContainer.ShowCard((CCard)activeObject.GetSyncObject(), imageListLarge, OutlookBar.SelectedButton == OutlookBar.Buttons[1]);
+                    pnlCardContainer.ShowCard((CCard)activeObject.GetSyncObject(), imageListLarge, OutlookBar.SelectedButton == OutlookBar.Buttons[(int)OutlookBarButtonIndex.Templates]);
 
             // change quick search panel display state.
             SetQuickSearchPanelShowState((CSettings.Get.QuickSearchVisible == 1)
@@ -597,7 +597,7 @@ namespace SafeWallet
             //
             // Re select the currently selected node in current mode.
             //
-            System.Windows.Forms.TreeView ActiveTree = (OutlookBar.SelectedButton == OutlookBar.Buttons[0]) ? tvWallets : tvTemplates;
+            System.Windows.Forms.TreeView ActiveTree = (OutlookBar.SelectedButton == OutlookBar.Buttons[(int)OutlookBarButtonIndex.Wallets]) ? tvWallets : tvTemplates;
 
             // Selecting the first root refreshes the views. An empty tree is left without a
             // selection.
@@ -742,11 +742,11 @@ namespace SafeWallet
         public void SelectCardItem(CCard Card)
         {
             // change to list mode.
-            if (OutlookBar.SelectedButton != OutlookBar.Buttons[0])
+            if (OutlookBar.SelectedButton != OutlookBar.Buttons[(int)OutlookBarButtonIndex.Wallets])
             {
                 // Switching programmatically does not run the button's click path, so
                 // OutlookBar_Click is called directly with null arguments.
-                OutlookBar.SelectedButton = OutlookBar.Buttons[0];
+                OutlookBar.SelectedButton = OutlookBar.Buttons[(int)OutlookBarButtonIndex.Wallets];
                 OutlookBar_Click(null, null);
             }
 

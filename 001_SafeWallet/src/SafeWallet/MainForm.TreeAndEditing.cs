@@ -332,7 +332,7 @@ namespace SafeWallet
 				return;
             }
 
-			useTreeView = OutlookBar.SelectedButton == OutlookBar.Buttons[1] ? tvTemplates : tvWallets;
+			useTreeView = OutlookBar.SelectedButton == OutlookBar.Buttons[(int)OutlookBarButtonIndex.Templates] ? tvTemplates : tvWallets;
 
 			foreach (TreeNode wTNode in useTreeView.SelectedNode.Nodes)
 			{
@@ -965,7 +965,7 @@ namespace SafeWallet
 
 		private void barButtonEditSelected_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			if (OutlookBar.SelectedButton == OutlookBar.Buttons[1])
+			if (OutlookBar.SelectedButton == OutlookBar.Buttons[(int)OutlookBarButtonIndex.Templates])
 			{
 				if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoFoldersCards)
 				{
