@@ -48,8 +48,7 @@ namespace ZentaRix
                 return null;
             }
 
-            Byte[] bytesRequest = new Byte[8];
-            bytesRequest = System.BitConverter.GetBytes((Int64)eSWMessageRequest.eSWMessageRequest_RootGUIDs);
+            Byte[] bytesRequest = System.BitConverter.GetBytes((Int64)eSWMessageRequest.eSWMessageRequest_RootGUIDs);
             SendRecvdBytes = m_socClient.Send(bytesRequest, 8, System.Net.Sockets.SocketFlags.None);
             if (SendRecvdBytes != 8)
             {
@@ -190,8 +189,7 @@ namespace ZentaRix
                 return false;
             }
 
-            Byte[] bytesRequest = new Byte[8];
-            bytesRequest = System.BitConverter.GetBytes((Int64)eSWMessageRequest.eSWMessageRequest_UpdateWallets);
+            Byte[] bytesRequest = System.BitConverter.GetBytes((Int64)eSWMessageRequest.eSWMessageRequest_UpdateWallets);
             RecvSendBytes = m_socClient.Send(bytesRequest, 8, System.Net.Sockets.SocketFlags.None);
             if (RecvSendBytes != 8)
             {

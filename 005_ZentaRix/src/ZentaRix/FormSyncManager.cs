@@ -54,11 +54,11 @@ namespace ZentaRix
                 case ESyncManagerPages.smpMAIN_PAGE:
                     // The last argument is both the click id and the row slot. Row 3 is drawn at y
                     // = 3 * 86 = 258.
-                    pushListItem("Sync wallets with iPhone/iPod Touch", "Use this option to sync your wallets with your iPhone or iPod Touch.", "logo_iphone.png", 0);
-                    pushListItem("Sync wallets with Symbian S60 phone", "Use this option to sync your wallets with your Symbian S60 smart phone. Symbian S60 phones are usually Nokia phones, and can also be Samsung, Sony Ericsson, LG and more.","logo_s60.png" , 1);
-                    pushListItem("Sync wallets with WebOS phone", "Use this option to sync your wallets with your WebOS smart phone. WebOS phones in cludes the Palm Pre and Palm Pixi or newer phones to be released from Palm.", "logo_webos.png", 2);
-                    pushListItem("Sync wallets with BlackBerry phone", "Use this option to sync your wallets with your BlackBerry.", "logo_blackberry.png", 3);
-                    pushListItem("Configure Wallets for Synchronization", "Configure which wallets will be synced/not synced each time you sync SafeWallet with your smart phone. Wallets that are not included in the synced list won't be synced with your smart phone.", "configure_syncing.png", 4);
+                    pushListItem("Sync wallets with iPhone/iPod Touch", "Use this option to sync your wallets with your iPhone or iPod Touch.", "logo_iphone.png", (int)EListItems.eli_SYNC_IPHONE);
+                    pushListItem("Sync wallets with Symbian S60 phone", "Use this option to sync your wallets with your Symbian S60 smart phone. Symbian S60 phones are usually Nokia phones, and can also be Samsung, Sony Ericsson, LG and more.","logo_s60.png" , (int)EListItems.eli_SYNC_S60);
+                    pushListItem("Sync wallets with WebOS phone", "Use this option to sync your wallets with your WebOS smart phone. WebOS phones in cludes the Palm Pre and Palm Pixi or newer phones to be released from Palm.", "logo_webos.png", (int)EListItems.eli_SYNC_WEBOS);
+                    pushListItem("Sync wallets with BlackBerry phone", "Use this option to sync your wallets with your BlackBerry.", "logo_blackberry.png", (int)EListItems.eli_SYNC_BLACKBERRY);
+                    pushListItem("Configure Wallets for Synchronization", "Configure which wallets will be synced/not synced each time you sync SafeWallet with your smart phone. Wallets that are not included in the synced list won't be synced with your smart phone.", "configure_syncing.png", (int)EListItems.eli_CONFIGURE_WALLETS);
                     break;
                 case ESyncManagerPages.smpSYNC_IPHONE:
                     // Each platform page fills the whole client area.
@@ -93,8 +93,7 @@ namespace ZentaRix
         /**********************************/
         private void listItem_MouseClick(object sender, MouseEventArgs e)
         {
-            // The id is the index given to pushListItem, so indices 0 to 4 must stay in step with
-            // the EListItems values. An unmatched id falls through the switch and nothing happens.
+            // An unmatched id falls through the switch and nothing happens.
             EListItems LI = (EListItems)(((LargeListItem)sender).GetItemId());
             switch (LI)
             {

@@ -78,7 +78,7 @@ namespace ZentaRix
             Image img = new Bitmap(istream);
             istream.Close();
             // Centres the 60x60 picture vertically: with Height 80 it is drawn from y 10 to 70.
-            e.Graphics.DrawImage((Image)img, 8, Height / 2 - 30, 60, 60);
+            e.Graphics.DrawImage(img, 8, Height / 2 - 30, 60, 60);
             img.Dispose();
 
 
