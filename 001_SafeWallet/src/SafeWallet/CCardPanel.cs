@@ -202,7 +202,7 @@ namespace SafeWallet {
     // Template cards always show even the empty properties
     public void ShowCard(CCard Card, System.Windows.Forms.ImageList imageListLarge, bool TemplateCard) {
       // Prevent the UI from flashing while updating it
-      CImportFunctions.SendMessage((int)this.Handle, 0xB, 0, 0);
+      CImportFunctions.SendMessage((int)this.Handle, CImportFunctions.WM_SETREDRAW, 0, 0);
 
       // Clear any contents of this panel
       Control[] OldPanels = new Control[pnlCard.Controls.Count];
@@ -279,7 +279,7 @@ namespace SafeWallet {
       pnlCard.Visible = panelSeparatorContainer.Visible = pnlTitle.Visible = true;
       labelNoItems.Visible = false;
 
-      CImportFunctions.SendMessage((int)this.Handle, 0xB, 1, 0);
+      CImportFunctions.SendMessage((int)this.Handle, CImportFunctions.WM_SETREDRAW, 1, 0);
       // Redrawing was off during the update, so a full repaint is forced once it is back on.
       this.Refresh();
     }

@@ -765,7 +765,7 @@ namespace SafeWallet
         {
             // This must stay paired with the redraw-on message at the end, so the list is not
             // repainted once per added item.
-            CImportFunctions.SendMessage((int)lvExpandView.Handle, 11, 0, 0); //WM_SETREDRAW off
+            CImportFunctions.SendMessage((int)lvExpandView.Handle, CImportFunctions.WM_SETREDRAW, 0, 0); //redraw off
             pnlCardContainer.ClearCard();
             
             if (HideDateModifiedColumn)
@@ -814,7 +814,7 @@ namespace SafeWallet
             }
             
             lvExpandView.BringToFront();
-            CImportFunctions.SendMessage((int)lvExpandView.Handle, 11, 1, 0); //WM_SETREDRAW on
+            CImportFunctions.SendMessage((int)lvExpandView.Handle, CImportFunctions.WM_SETREDRAW, 1, 0); //redraw on
             lvExpandView.Refresh();
         }
         /// <summary>
