@@ -338,9 +338,9 @@ namespace SafeWallet
             barButtonItemViewSmallIcons.Down = true;
             barButtonItemViewLargeIcons.Down = false;
             barButtonItemViewDetails.Down = false;
-            // The three view handlers keep exactly one Down flag set. The stored value 0, 1 or 2
-            // must match the layout applied.
-            CSettings.Get.ViewLayout = 0; // list layout
+            // The three view handlers keep exactly one Down flag set. The stored ELayoutType must
+            // match the layout applied.
+            CSettings.Get.ViewLayout = (int)CExpandedView.ELayoutType.ltTiles; // list layout
         }
 
         private void barButtonItemViewLargeIcons_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -350,7 +350,7 @@ namespace SafeWallet
             barButtonItemViewSmallIcons.Down = false;
             barButtonItemViewLargeIcons.Down = true;
             barButtonItemViewDetails.Down = false;
-            CSettings.Get.ViewLayout = 1; // icons layout
+            CSettings.Get.ViewLayout = (int)CExpandedView.ELayoutType.ltLargeIcon; // icons layout
         }
 
         private void barButtonItemViewDetails_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -361,7 +361,7 @@ namespace SafeWallet
             barButtonItemViewSmallIcons.Down = false;
             barButtonItemViewLargeIcons.Down = false;
             barButtonItemViewDetails.Down = true;
-            CSettings.Get.ViewLayout = 2; // details layout
+            CSettings.Get.ViewLayout = (int)CExpandedView.ELayoutType.ltDetails; // details layout
         }
 
         private void MainForm_Resize(object sender, System.EventArgs e)
