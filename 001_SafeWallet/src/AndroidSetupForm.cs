@@ -108,12 +108,12 @@ internal sealed class AndroidSetupForm : WizardPage
 	private void OnTimeout(object sender, EventArgs e)
 	{
 		this.SetSearching(false);
-		ManualEntryDialog i = new ManualEntryDialog();
-		i.ShowDialog();
-		if (i.DialogResult == DialogResult.OK)
+		ManualEntryDialog manualEntry = new ManualEntryDialog();
+		manualEntry.ShowDialog();
+		if (manualEntry.DialogResult == DialogResult.OK)
 		{
 			this.UpdateStatus(StringResources.DecodeString(1878205189), true);
-			bool success = this.ConnectAndSync(i.SyncKeyIPAddress, i.SyncKeyPort);
+			bool success = this.ConnectAndSync(manualEntry.SyncKeyIPAddress, manualEntry.SyncKeyPort);
 			base.RaiseResult((!success) ? DialogResult.Cancel : DialogResult.OK);
 			return;
 		}
@@ -183,12 +183,12 @@ internal sealed class AndroidSetupForm : WizardPage
 					return;
 				}
 			}
-			ManualEntryDialog i = new ManualEntryDialog();
-			i.ShowDialog();
-			if (i.DialogResult == DialogResult.OK)
+			ManualEntryDialog manualEntry = new ManualEntryDialog();
+			manualEntry.ShowDialog();
+			if (manualEntry.DialogResult == DialogResult.OK)
 			{
 				this.UpdateStatus(StringResources.DecodeString(1878205189), true);
-				bool success = this.ConnectAndSync(i.SyncKeyIPAddress, i.SyncKeyPort);
+				bool success = this.ConnectAndSync(manualEntry.SyncKeyIPAddress, manualEntry.SyncKeyPort);
 				base.RaiseResult((!success) ? DialogResult.Cancel : DialogResult.OK);
 			}
 			else

@@ -114,12 +114,12 @@ internal sealed class BonjourSearchForm : WizardPage
 	private void OnTimeout(object sender, EventArgs e)
 	{
 		this.SetSearching(false);
-		ManualEntryDialog i = new ManualEntryDialog();
-		i.ShowDialog(base.GetOwner());
-		if (i.DialogResult == DialogResult.OK)
+		ManualEntryDialog manualEntry = new ManualEntryDialog();
+		manualEntry.ShowDialog(base.GetOwner());
+		if (manualEntry.DialogResult == DialogResult.OK)
 		{
 			this.UpdateStatus(StringResources.DecodeString(1878206328), true);
-			bool success = this.ConnectAndSync(i.SyncKeyIPAddress, i.SyncKeyPort);
+			bool success = this.ConnectAndSync(manualEntry.SyncKeyIPAddress, manualEntry.SyncKeyPort);
 			base.RaiseResult((!success) ? DialogResult.Cancel : DialogResult.OK);
 			return;
 		}
@@ -139,26 +139,26 @@ internal sealed class BonjourSearchForm : WizardPage
 	private void OnFormPaint(object sender, PaintEventArgs e)
 	{
 		int text_top = base.PaintHeader(e);
-		Font fnt = new Font(StringResources.DecodeString(1878198237), 9.5f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
-		Brush brb = new SolidBrush(base.AccentColor);
+		Font textFont = new Font(StringResources.DecodeString(1878198237), 9.5f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+		Brush textBrush = new SolidBrush(base.AccentColor);
 		StringFormat sf = new StringFormat();
 		sf.Alignment = StringAlignment.Near;
 		sf.FormatFlags = StringFormatFlags.NoWrap;
 		sf.LineAlignment = StringAlignment.Near;
-		RectangleF rct = new RectangleF((float)(DpiScaler.ScaleX(76)), (float)(text_top + DpiScaler.ScaleY(24)), (float)(this.Width - DpiScaler.ScaleX(86)), (float)(DpiScaler.ScaleY(18)));
-		e.Graphics.DrawString(StringResources.DecodeString(1878206167), fnt, brb, rct, sf);
-		rct.Offset(0f, (float)(DpiScaler.ScaleY(42)));
-		e.Graphics.DrawString(StringResources.DecodeString(1878206139), fnt, brb, rct, sf);
-		rct.Offset(0f, (float)(DpiScaler.ScaleY(42)));
-		e.Graphics.DrawString(StringResources.DecodeString(1878206051), fnt, brb, rct, sf);
-		Font hnt = new Font(StringResources.DecodeString(1878198237), 18f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+		RectangleF textRect = new RectangleF((float)(DpiScaler.ScaleX(76)), (float)(text_top + DpiScaler.ScaleY(24)), (float)(this.Width - DpiScaler.ScaleX(86)), (float)(DpiScaler.ScaleY(18)));
+		e.Graphics.DrawString(StringResources.DecodeString(1878206167), textFont, textBrush, textRect, sf);
+		textRect.Offset(0f, (float)(DpiScaler.ScaleY(42)));
+		e.Graphics.DrawString(StringResources.DecodeString(1878206139), textFont, textBrush, textRect, sf);
+		textRect.Offset(0f, (float)(DpiScaler.ScaleY(42)));
+		e.Graphics.DrawString(StringResources.DecodeString(1878206051), textFont, textBrush, textRect, sf);
+		Font numberFont = new Font(StringResources.DecodeString(1878198237), 18f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
 		sf.Alignment = StringAlignment.Center;
-		rct = new RectangleF(0f, (float)(text_top + DpiScaler.ScaleY(18)), (float)(DpiScaler.ScaleX(76)), (float)(DpiScaler.ScaleY(40)));
-		e.Graphics.DrawString(StringResources.DecodeString(1878200910), hnt, brb, rct, sf);
-		rct.Offset(0f, (float)(DpiScaler.ScaleY(42)));
-		e.Graphics.DrawString(StringResources.DecodeString(1878205993), hnt, brb, rct, sf);
-		rct.Offset(0f, (float)(DpiScaler.ScaleY(42)));
-		e.Graphics.DrawString(StringResources.DecodeString(1878205985), hnt, brb, rct, sf);
+		textRect = new RectangleF(0f, (float)(text_top + DpiScaler.ScaleY(18)), (float)(DpiScaler.ScaleX(76)), (float)(DpiScaler.ScaleY(40)));
+		e.Graphics.DrawString(StringResources.DecodeString(1878200910), numberFont, textBrush, textRect, sf);
+		textRect.Offset(0f, (float)(DpiScaler.ScaleY(42)));
+		e.Graphics.DrawString(StringResources.DecodeString(1878205993), numberFont, textBrush, textRect, sf);
+		textRect.Offset(0f, (float)(DpiScaler.ScaleY(42)));
+		e.Graphics.DrawString(StringResources.DecodeString(1878205985), numberFont, textBrush, textRect, sf);
 		this.PaintFooter(e);
 	}
 
@@ -205,12 +205,12 @@ internal sealed class BonjourSearchForm : WizardPage
 					return;
 				}
 			}
-			ManualEntryDialog i = new ManualEntryDialog();
-			i.ShowDialog(base.GetOwner());
-			if (i.DialogResult == DialogResult.OK)
+			ManualEntryDialog manualEntry = new ManualEntryDialog();
+			manualEntry.ShowDialog(base.GetOwner());
+			if (manualEntry.DialogResult == DialogResult.OK)
 			{
 				this.UpdateStatus(StringResources.DecodeString(1878206328), true);
-				bool success = this.ConnectAndSync(i.SyncKeyIPAddress, i.SyncKeyPort);
+				bool success = this.ConnectAndSync(manualEntry.SyncKeyIPAddress, manualEntry.SyncKeyPort);
 				base.RaiseResult((!success) ? DialogResult.Cancel : DialogResult.OK);
 			}
 			else
