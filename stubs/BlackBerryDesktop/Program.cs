@@ -1,8 +1,8 @@
 // Stands in for BlackBerry Desktop Manager, the host program that loads SafeWallet's BlackBerry
-// add-in (a program that can't be had here). It plays the add-in's part at a BlackBerry sync and
-// no more: the Sync Manager's first-time message (Configure Wallets opens the BlackBerry wallets
-// form), then the successful-sync message, each while its setting asks for it, keeping the
-// answer. No wallet is synced.
+// add-in. It plays the add-in's part at a BlackBerry sync and no more: the Sync Manager's
+// first-time message (Configure Wallets opens the BlackBerry wallets form), then the
+// successful-sync message, each while its setting asks for it, keeping the answer. No wallet is
+// synced.
 using System;
 using System.Windows.Forms;
 using SWBBSyncManager;

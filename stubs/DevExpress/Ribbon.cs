@@ -1,8 +1,8 @@
-// Stand-in for the DevExpress WinForms controls (a library no registry serves), written from
-// the program's calls: the ribbon of DevExpress.XtraBars.Ribbon. The ribbon shows a row of page
-// tabs after an application button, and the selected page's groups of item buttons; the
-// application button opens the application menu; the status bar shows its items; a RibbonForm
-// hands its key strokes to the ribbon, which clicks the item whose ItemShortcut they are.
+// Stand-in for the DevExpress WinForms controls, with the members the program uses: the ribbon
+// of DevExpress.XtraBars.Ribbon. The ribbon shows a row of page tabs after an application
+// button, and the selected page's groups of item buttons; the application button opens the
+// application menu; the status bar shows its items; a RibbonForm hands its key strokes to the
+// ribbon, which clicks the item whose ItemShortcut they are.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,6 +1,6 @@
-// Stand-in for the DevExpress WinForms controls (a library no registry serves), written from
-// the program's calls: the appearance, tool-tip and alignment types of DevExpress.Utils and the
-// look-and-feel settings of DevExpress.LookAndFeel. They hold what the forms set on them.
+// Stand-in for the DevExpress WinForms controls, with the members the program uses: the
+// appearance, tool-tip and alignment types of DevExpress.Utils and the look-and-feel settings
+// of DevExpress.LookAndFeel. They hold what the forms set on them.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;

@@ -1,7 +1,7 @@
-// Stand-in for the DevExpress WinForms controls (a library no registry serves), written from
-// the program's calls: the bar items of DevExpress.XtraBars (the commands a ribbon, its
-// application menu and its status bar show), their click events and shortcuts, and the
-// controller components, which hold what is set on them.
+// Stand-in for the DevExpress WinForms controls, with the members the program uses: the bar
+// items of DevExpress.XtraBars (the commands a ribbon, its application menu and its status bar
+// show), their click events and shortcuts, and the controller components, which hold what is
+// set on them.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -1,6 +1,6 @@
-// Stand-in for the DevExpress WinForms controls (a library no registry serves), written from
-// the program's calls: the editors, buttons, panels, labels and forms of DevExpress.XtraEditors,
-// each a thin subclass of the Windows Forms control that does the same work.
+// Stand-in for the DevExpress WinForms controls, with the members the program uses: the
+// editors, buttons, panels, labels and forms of DevExpress.XtraEditors, each a thin subclass of
+// the Windows Forms control that does the same work.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,6 +1,5 @@
-// Stand-in for the DevExpress WinForms controls (a library no registry serves), written from
-// the program's calls: the tab control and tab pages of DevExpress.XtraTab, over the Windows
-// Forms TabControl and TabPage.
+// Stand-in for the DevExpress WinForms controls, with the members the program uses: the tab
+// control and tab pages of DevExpress.XtraTab, over the Windows Forms TabControl and TabPage.
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
