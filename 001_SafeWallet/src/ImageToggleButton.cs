@@ -10,14 +10,14 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 	private System.ComponentModel.IContainer components;
 
 	private Boolean isMouseDown = false;
-	private Boolean isButtonQualified = false;
+	private Boolean isMouseOver = false;
 	private MouseEventActionHandler buttonClicked;
 
 	/// <summary>
 	/// This is the checked state. It selects icon64 over icon when painting, and only SetChecked
 	/// changes it.
 	/// </summary>
-	private bool applyFilter;
+	private bool isChecked;
 	private Image icon;
 	private Image icon64;
 	private string mainText;
@@ -28,7 +28,7 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 	public ImageToggleButton()
 	{ 
 		isMouseDown = false;
-		applyFilter = false;
+		isChecked = false;
 
 		InitializeComponent();
 	}
@@ -100,7 +100,7 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 	private void Event_Paint(object sender, PaintEventArgs e)
 	{
 		// Background
-		if (isButtonQualified || isMouseDown)
+		if (isMouseOver || isMouseDown)
 		{
 			// A pressed button draws a yellow fill and a hovered one a blue fill. The bitmap is
 			// rebuilt at the client size on each paint and disposed straight after drawing.
@@ -110,7 +110,7 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 		}
 
 		// Icon
-		Image img = applyFilter ? icon64 : icon;
+		Image img = isChecked ? icon64 : icon;
 		if (img != null)
 		{
 			// The icon is centred horizontally, 6 pixels from the top. For an 80-pixel-wide button
@@ -121,7 +121,7 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 			if (!string.IsNullOrEmpty(mainText))
 			{
 				Font font = new Font("Segoe UI", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
-				Brush brush = new SolidBrush(isButtonQualified ? Color.White : Color.Black); 
+				Brush brush = new SolidBrush(isMouseOver ? Color.White : Color.Black); 
 				// The text sits in a single-line band over the bottom 20 pixels, centred both
 				// ways.
 				RectangleF rectangle = new RectangleF(0, (ClientRectangle.Bottom - 20), (ClientRectangle.Width), 20);
@@ -138,26 +138,26 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 	}
 
 	// Called when the mouse enters or hovers over the button. 
-	// This method changes the "isButtonQualified" mem. var. of this object
+	// This method changes the "isMouseOver" mem. var. of this object
 	// and calls Refresh() to highlight the button.
 	private void Event_MouseEnter(object sender, System.EventArgs e)
 	{
 		// This handler is also wired to MouseHover, and the guard keeps repeated hover events from
 		// redrawing each time.
-		if (!isButtonQualified)
+		if (!isMouseOver)
 		{
-			isButtonQualified = true;
+			isMouseOver = true;
 			Refresh();
 		}                
 	}
 
 	// Called when the mouse leaves the button. 
-	// This method changes the "isButtonQualified" mem. var. of this object and redraws the button.
+	// This method changes the "isMouseOver" mem. var. of this object and redraws the button.
 	private void Event_MouseLeave(object sender, System.EventArgs e)
 	{
-		if (isButtonQualified)
+		if (isMouseOver)
 		{
-			isButtonQualified = false;
+			isMouseOver = false;
 			Refresh();
 		}
 	}
@@ -196,7 +196,7 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 	/// </summary>
 	public bool GetChecked()
 	{
-		return applyFilter;
+		return isChecked;
 	}
 
 	/// <summary>
@@ -204,7 +204,7 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 	/// </summary>
 	public void SetChecked(bool value)
 	{
-		applyFilter = value;
+		isChecked = value;
 		// Invalidate followed by Update repaints at once rather than waiting for the next paint
 		// cycle.
 		Invalidate();
