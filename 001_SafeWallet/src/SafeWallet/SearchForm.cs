@@ -59,14 +59,14 @@ namespace SafeWallet
             SetSearchOptionsCollapseState(CSettings.Get.OptionsExpanded == 1);
 
             //Populate options selection
-            checkMatchCase.Checked = (CSettings.Get.SearchState & 0x01) != 0;
-            // Each option owns one bit of SearchState: 0x01 match case, 0x02 titles, 0x04 field
-            // names, 0x08 field values, 0x10 notes. Setting Checked here can raise the
+            checkMatchCase.Checked = (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfMatchCase) != 0;
+            // Each option owns one CSettings.SearchFlags bit of SearchState: match case, titles,
+            // field names, field values, notes. Setting Checked here can raise the
             // CheckedChanged handlers, but they only write back the bit just read.
-            checkSearchCardTitles.Checked = (CSettings.Get.SearchState & 0x02) != 0;
-            checkSearchFieldNames.Checked = (CSettings.Get.SearchState & 0x04) != 0;
-            checkSearchFieldValues.Checked = (CSettings.Get.SearchState & 0x08) != 0;
-            checkNotesContent.Checked = (CSettings.Get.SearchState & 0x10) != 0;
+            checkSearchCardTitles.Checked = (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfSearchCardTitles) != 0;
+            checkSearchFieldNames.Checked = (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfSearchFieldNames) != 0;
+            checkSearchFieldValues.Checked = (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfSearchFieldValues) != 0;
+            checkNotesContent.Checked = (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfSearchNoteContent) != 0;
         }
 
         private void SetSearchOptionsCollapseState(bool Expanded)
@@ -101,13 +101,13 @@ namespace SafeWallet
         {
             if (checkMatchCase.Checked)
             {
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | 0x01);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | (int)CSettings.SearchFlags.sfMatchCase);
             }
             else
             {
                 // The byte is promoted to int for the mask, so the cast keeps only the low eight
                 // bits; all other option bits survive.
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~0x01);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~(int)CSettings.SearchFlags.sfMatchCase);
             }
         }
 
@@ -115,11 +115,11 @@ namespace SafeWallet
         {
             if (checkSearchCardTitles.Checked)
             {
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | 0x02);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | (int)CSettings.SearchFlags.sfSearchCardTitles);
             }
             else
             {
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~0x02);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~(int)CSettings.SearchFlags.sfSearchCardTitles);
             }
         }
 
@@ -127,11 +127,11 @@ namespace SafeWallet
         {
             if (checkSearchFieldNames.Checked)
             {
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | 0x04);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | (int)CSettings.SearchFlags.sfSearchFieldNames);
             }
             else
             {
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~0x04);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~(int)CSettings.SearchFlags.sfSearchFieldNames);
             }
         }
 
@@ -139,11 +139,11 @@ namespace SafeWallet
         {
             if (checkSearchFieldValues.Checked)
             {
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | 0x08);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | (int)CSettings.SearchFlags.sfSearchFieldValues);
             }
             else
             {
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~0x08);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~(int)CSettings.SearchFlags.sfSearchFieldValues);
             }
         }
 
@@ -151,11 +151,11 @@ namespace SafeWallet
         {
             if (checkNotesContent.Checked)
             {
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | 0x10);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState | (int)CSettings.SearchFlags.sfSearchNoteContent);
             }
             else
             {
-                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~0x10);
+                CSettings.Get.SearchState = (byte) (CSettings.Get.SearchState & ~(int)CSettings.SearchFlags.sfSearchNoteContent);
             }
         }
 

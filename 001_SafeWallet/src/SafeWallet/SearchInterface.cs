@@ -147,7 +147,7 @@ namespace SafeWallet
 
         /// <summary>
         /// Lowercasing the query and each searched text gives a case-insensitive match unless the
-        /// match-case flag (0x1) is set.
+        /// match-case flag (sfMatchCase) is set.
         /// </summary>
         void SearchCard(CCard Card, String Path, String strSearch)
         {
@@ -186,8 +186,8 @@ namespace SafeWallet
                             return true;
                     }
 
-                    // A note property is matched only under the note-content flag (0x10), never
-                    // under the field-value flag (0x8).
+                    // A note property is matched only under the note-content flag
+                    // (sfSearchNoteContent), never under the field-value flag (sfSearchFieldValues).
                     if (sSearchFieldValues() && Property.ObjectType != CFileObject.EFileObjectType.botCpNote)
                     {
                         lStrSearch = sMatchCase() ? Property.Value : Property.Value.ToLower();
@@ -215,27 +215,27 @@ namespace SafeWallet
         /// </summary>
         public bool sMatchCase()
         {
-            return (CSettings.Get.SearchState & 0x1) != 0;
+            return (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfMatchCase) != 0;
         }
 
         public bool sSearchCardTitles()
         {
-            return (CSettings.Get.SearchState & 0x2) != 0;
+            return (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfSearchCardTitles) != 0;
         }
 
         public bool sSearchFieldNames()
         {
-            return (CSettings.Get.SearchState & 0x4) != 0;
+            return (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfSearchFieldNames) != 0;
         }
 
         public bool sSearchFieldValues()
         {
-            return (CSettings.Get.SearchState & 0x8) != 0;
+            return (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfSearchFieldValues) != 0;
         }
 
         public bool sSearchNoteContent()
         {
-            return (CSettings.Get.SearchState & 0x10) != 0;
+            return (CSettings.Get.SearchState & (int)CSettings.SearchFlags.sfSearchNoteContent) != 0;
         }
     }
 }
