@@ -76,7 +76,7 @@ namespace SafeWallet
         {
             m_ModifiedSinceLastSync = true;
             m_LastModificationDate = DateTime.Now;
-            IconIndex = 81;
+            IconIndex = (int)EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
             m_WalletType = lWalletType;
         }
 

@@ -49,7 +49,7 @@ namespace SafeWallet.ImportExportWizards
         /// </summary>
         public override CWallet ImportWallet(String srcFileName, String outFileName, String Password, String WalletName)
         {
-            CWallet outputWallet = new CWallet(outFileName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
+            CWallet outputWallet = new CWallet(outFileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             outputWallet.Caption = WalletName;
 
             StreamReader file = null;
@@ -126,7 +126,7 @@ namespace SafeWallet.ImportExportWizards
             newFolder.Caption = folderCaption;
             // The icon comes from the value column. A non-numeric value or one outside 1..262
             // keeps the default, e.g. "300" stays 180.
-            newFolder.IconIndex = 180;
+            newFolder.IconIndex = (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX;
             if (!String.IsNullOrEmpty(folderIcon))
             {
                 try
@@ -202,7 +202,7 @@ namespace SafeWallet.ImportExportWizards
         {
             CCard newCard = new CCard(CWallet.EWalletType.wtNormal);
             newCard.Caption = cardCaption;
-            newCard.IconIndex = 81;
+            newCard.IconIndex = (int)EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
             if (!String.IsNullOrEmpty(cardIcon))
             {
                 try

@@ -42,12 +42,12 @@ namespace SafeWallet.ImportExportWizards
         public override CWallet ImportWallet(string srcFileName, string outFileName, string Password, string WalletName)
         {
             //Create the Wallet
-            CWallet ResultWallet = new CWallet(outFileName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
+            CWallet ResultWallet = new CWallet(outFileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             ResultWallet.Caption = WalletName;
             //Create the folder where we're going to put all the stuff being imported, then create the default folders
-            CFolder importFolder = ResultWallet.AddFolder("DataVault Content", 180, Guid.NewGuid());
-            ResultWallet.AddFolder("Business", 180, Guid.NewGuid());
-            ResultWallet.AddFolder("Personal", 180, Guid.NewGuid());
+            CFolder importFolder = ResultWallet.AddFolder("DataVault Content", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
+            ResultWallet.AddFolder("Business", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
+            ResultWallet.AddFolder("Personal", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
             ResultWallet.ChildObjects.Sort();
 
             //Open the sourceFile

@@ -45,7 +45,7 @@ namespace SafeWallet.ImportExportWizards
         /// </summary>
         public override CWallet ImportWallet(string srcFileName, string outFileName, string Password, string WalletName)
         {
-            CWallet wallet = new CWallet(outFileName, 1, Guid.NewGuid(), DateTime.MinValue,
+            CWallet wallet = new CWallet(outFileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue,
                 false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
 
             //give wallet proper Name
@@ -114,7 +114,7 @@ namespace SafeWallet.ImportExportWizards
             CFolder folder = new CFolder(CWallet.EWalletType.wtNormal);
             folder.Caption = FolderName;
             // Every imported folder gets this fixed icon; card types only change card icons.
-            folder.IconIndex = 180;
+            folder.IconIndex = (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 
             string strValue = "";
             // This reads past the "Category: " line that named this folder. Without it the test

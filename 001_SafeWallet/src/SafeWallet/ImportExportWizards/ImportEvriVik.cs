@@ -46,7 +46,7 @@ namespace SafeWallet.ImportExportWizards
                                               string Password, string WalletName)
         {
             CWallet importedWallet = new CWallet(outFileName,
-                                                 1,
+                                                 CDataManager.CURRENT_WALLET_FILE_VERSION,
                                                  Guid.NewGuid(), DateTime.MinValue, false,
                                                  null, Password, Guid.Empty,
                                                  CWallet.EWalletType.wtNormal, null);
@@ -94,7 +94,7 @@ namespace SafeWallet.ImportExportWizards
                         {
                             WalletFolder = new CFolder(CWallet.EWalletType.wtNormal);
                             WalletFolder.Caption = FolderName;
-                            WalletFolder.IconIndex = 180;
+                            WalletFolder.IconIndex = (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX;
                             importedWallet.Add(WalletFolder);
                         }
                         #endregion
@@ -208,7 +208,7 @@ namespace SafeWallet.ImportExportWizards
             PopulateEvriVikSingleCardField(Card, CFileObject.EFileObjectType.botCpNote, "Note", CardNote);
 
             // Every EvriVik card gets icon index 81.
-            return 81;
+            return (int)EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
         }
 
         private void PopulateEvriVikSingleCardField(CCard Card, CFileObject.EFileObjectType FieldType, string FieldName, string FieldValue)

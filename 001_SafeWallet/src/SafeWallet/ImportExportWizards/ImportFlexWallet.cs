@@ -43,7 +43,7 @@ namespace SafeWallet.ImportExportWizards
 
         public override CWallet ImportWallet(string srcFileName,string outFileName,string Password,string WalletName)
         {
-            CWallet newWallet = new CWallet(outFileName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
+            CWallet newWallet = new CWallet(outFileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             newWallet.Caption = WalletName;
 
             XmlTextReader xmlReader = new XmlTextReader(srcFileName);
@@ -85,7 +85,7 @@ namespace SafeWallet.ImportExportWizards
         {
             CFolder newFolder = new CFolder(CWallet.EWalletType.wtNormal);
             newFolder.Caption = "Untitled Folder";
-            newFolder.IconIndex = 180;
+            newFolder.IconIndex = (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 
             // Must be read before moving to the attributes, because on an attribute node
             // IsEmptyElement is false. A self-closing category has no end tag, so without the

@@ -46,7 +46,7 @@ namespace SafeWallet.ImportExportWizards
         {
 
             CWallet importedWallet = new CWallet(outFileName,
-                                                 1,
+                                                 CDataManager.CURRENT_WALLET_FILE_VERSION,
                                                  Guid.NewGuid(), DateTime.MinValue, false,
                                                  null, Password, Guid.Empty,
                                                  CWallet.EWalletType.wtNormal, null);
@@ -71,7 +71,7 @@ namespace SafeWallet.ImportExportWizards
                         lCurrentWalletCard = null;
                         lCurrentWalletFolder.ChildObjects.Sort();
                         lCurrentWalletFolder = new CFolder(CWallet.EWalletType.wtNormal);
-                        lCurrentWalletFolder.IconIndex = 180;
+                        lCurrentWalletFolder.IconIndex = (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX;
                         lCurrentWalletFolder.Caption = GetFolderNameHandySafeFromLine(exportFileLine);
                         importedWallet.Add(lCurrentWalletFolder);
                     }
@@ -196,7 +196,7 @@ namespace SafeWallet.ImportExportWizards
         private int GetCardIconHandySafeFromLine(string Line)
         {
             // Every Handy Safe card gets icon index 81, whatever the line says.
-            return 81;
+            return (int)EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
         }
 
         private string GetFolderNameHandySafeFromLine(string Line)

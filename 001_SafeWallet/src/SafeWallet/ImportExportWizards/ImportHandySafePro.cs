@@ -44,7 +44,7 @@ namespace SafeWallet.ImportExportWizards
 
 		public override CWallet ImportWallet(string srcFileName, string outFileName, string Password, string WalletName)
 		{
-			CWallet Wallet = new CWallet(outFileName, 1, System.Guid.NewGuid(), DateTime.MinValue,
+			CWallet Wallet = new CWallet(outFileName, CDataManager.CURRENT_WALLET_FILE_VERSION, System.Guid.NewGuid(), DateTime.MinValue,
 										 false, null, Password, System.Guid.Empty, CWallet.EWalletType.wtNormal, null);
 			Wallet.Caption = WalletName;
 
@@ -114,7 +114,7 @@ namespace SafeWallet.ImportExportWizards
 			// create new folder
 			CFolder folder = new CFolder(CWallet.EWalletType.wtNormal);
 			folder.Caption = folderCaption;
-			folder.IconIndex = 180;
+			folder.IconIndex = (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 
 			if (!isEmptyElement) {
 				while (xmlReader.Read()) {
@@ -151,7 +151,7 @@ namespace SafeWallet.ImportExportWizards
 		{
 			CCard NewItem = new CCard(CWallet.EWalletType.wtNormal);
 			NewItem.Caption = "Untitled Card";
-			NewItem.IconIndex = 81;
+			NewItem.IconIndex = (int)EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
 			bool isEmptyElement = xmlReader.IsEmptyElement;
 
 			while (xmlReader.MoveToNextAttribute()) {

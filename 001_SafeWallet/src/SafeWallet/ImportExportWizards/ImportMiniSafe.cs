@@ -75,7 +75,7 @@ namespace SafeWallet.ImportExportWizards
         {
             // The new wallet takes the caller's target path and password. The caption is set
             // separately, just below.
-            CWallet nWallet = new CWallet(outFileName, (Int16)1, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
+            CWallet nWallet = new CWallet(outFileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             nWallet.Caption = WalletName;
 
             StreamReader iReader = null;
@@ -110,7 +110,7 @@ namespace SafeWallet.ImportExportWizards
                         {
                             nFolder = new CFolder(CWallet.EWalletType.wtNormal);
                             nFolder.Caption = FolderName;
-                            nFolder.IconIndex = 180;
+                            nFolder.IconIndex = (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX;
                             nWallet.Add(nFolder);
                         }
 

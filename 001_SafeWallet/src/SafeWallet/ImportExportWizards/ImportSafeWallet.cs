@@ -47,7 +47,7 @@ namespace SafeWallet.ImportExportWizards
         /// </summary>
         public override CWallet ImportWallet(String srcFileName, String outFileName, String Password, String WalletName)
         {
-            CWallet outputWallet = new CWallet(outFileName, 1, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
+            CWallet outputWallet = new CWallet(outFileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             outputWallet.Caption = WalletName;
 
             // read the file
@@ -100,7 +100,7 @@ namespace SafeWallet.ImportExportWizards
             CFolder newFolder = new CFolder(CWallet.EWalletType.wtNormal);
             newFolder.Caption = "Untitled Folder";
             // The default icon is 180 when no Icon attribute is present.
-            newFolder.IconIndex = 180;
+            newFolder.IconIndex = (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX;
             // This must be read before moving to the attributes, because IsEmptyElement reports on
             // the current node and an attribute node is never empty.
             bool isEmpty = xmlReader.IsEmptyElement; // empty elements handling
