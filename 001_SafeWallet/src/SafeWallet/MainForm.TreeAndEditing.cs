@@ -817,11 +817,11 @@ namespace SafeWallet
 			if (DialogResult.Cancel == dlgResult)
 				return;
 
-			CWallet newWallet = m_dataManager.AddWallet(wizard.FileName, 1, Guid.NewGuid(),	CAppConvertor.EpochTimeToDateTime(int.MinValue), wizard.Password);
+			CWallet newWallet = m_dataManager.AddWallet(wizard.FileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(),	CAppConvertor.EpochTimeMinValue, wizard.Password);
 			newWallet.Caption = wizard.WalletName;
 
-			newWallet.AddFolder("Business", 180, Guid.NewGuid());
-			newWallet.AddFolder("Personal", 180, Guid.NewGuid());
+			newWallet.AddFolder("Business", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
+			newWallet.AddFolder("Personal", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
 			newWallet.ChildObjects.Sort();
 
 			// Saved before the wallet is added to the tree.

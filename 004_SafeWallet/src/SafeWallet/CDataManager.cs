@@ -136,7 +136,7 @@ namespace SafeWallet
       {
         int FileVersion = 0;
         Guid GUID = new Guid();
-        DateTime LastSyncDate = CAppConvertor.EpochTimeToDateTime(int.MinValue);
+        DateTime LastSyncDate = CAppConvertor.EpochTimeMinValue;
         string Caption;
         byte[] walletSalt;
         bool PswdModifiedSinceLastSync;
