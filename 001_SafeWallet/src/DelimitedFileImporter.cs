@@ -117,7 +117,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
                     {
                         group = new Folder(SecureContainer.EWalletType.wtNormal);
                         group.Caption = groupName;
-                        group.IconIndex = 180;
+                        group.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
                         wallet.Add(group);
                     }
 
@@ -215,7 +215,7 @@ internal sealed class DelimitedFileImporter : ImporterBase
         AddField(card, ItemKind.botCpNote, "Group", notes);
 
         // No expiry present
-        return 81;
+        return (int)SafeWallet.EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
     }
 
     /// <summary>

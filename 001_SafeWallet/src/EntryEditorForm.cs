@@ -43,7 +43,7 @@ public sealed class EntryEditorForm : BaseForm2
 			this.tbFolderName.Text = StringResources.DecodeString(1878198342);
 			// New entries start on icon 81, so the large image list passed in must hold at least
 			// 82 images.
-			this.SetImageIndex(81);
+			this.SetImageIndex((int)SafeWallet.EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX);
 		}
 		else
 		{

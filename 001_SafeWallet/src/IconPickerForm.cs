@@ -75,7 +75,7 @@ public sealed class IconPickerForm : BaseForm2
 	private void PopulateImageList()
 	{
 		// Numbering starts at 1, so image index 0 is never offered for selection.
-		for (int iImage = 1; iImage <= 262; ++iImage)
+		for (int iImage = (int)SafeWallet.EObjectIconIndexes.oiiSTORE_START_INDEX; iImage <= (int)SafeWallet.EObjectIconIndexes.oiiSTORE_END_INDEX; ++iImage)
 		{
 			lvwImages.Items.Add(StringForImage(iImage), iImage);
 			// Items are numbered from 0 and images from 1, so image n is item n - 1. For example,

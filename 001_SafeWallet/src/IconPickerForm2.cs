@@ -40,7 +40,7 @@ public sealed class IconPickerForm2 : BaseForm2
         nameTextBox.Text = folder != null ? folder.Caption : parentFolder.GetDefaultNewItemName(StringResources.DecodeString(1878241994));
 
         // New folders start at a fixed default index, which must exist in largeImageList.
-        SetIconIndex(folder != null ? folder.IconIndex : 180);
+        SetIconIndex(folder != null ? folder.IconIndex : (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX);
     }
 
     protected override void Dispose(bool disposing)

@@ -170,7 +170,7 @@ sealed class SqliteImporter : ImporterBase
         // yields a folder with them.
         Folder insForm = new Folder(default(SecureContainer.EWalletType));
         insForm.Caption = StringResources.DecodeString(1878231212);
-        insForm.IconIndex = 180;
+        insForm.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 
         try
         {
@@ -234,7 +234,7 @@ sealed class SqliteImporter : ImporterBase
         // card. 81 is also the value getIconIndex returns when nothing matches.
         Card insForm = new Card(default(SecureContainer.EWalletType));
         insForm.Caption = StringResources.DecodeString(1878231122);
-        insForm.IconIndex = 81;
+        insForm.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
         try
         {
             // A title column may hold DBNull, and that case is checked here. The notes column is
@@ -602,7 +602,7 @@ sealed class SqliteImporter : ImporterBase
 
         // Any id that matches none of the sequences gets icon 81, the same default a card starts
         // with.
-        return 81;
+        return (int)SafeWallet.EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
     }
 
     private string decrypt(byte[] keyResult, byte[] data)

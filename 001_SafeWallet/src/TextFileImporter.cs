@@ -95,7 +95,7 @@ internal sealed class TextFileImporter : ImporterBase
                     // Sort out the previous group
                     group.ChildObjects.Sort();
                     group = new Folder(SecureContainer.EWalletType.wtNormal);
-                    group.IconIndex = 180;
+                    group.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
                     group.Caption = GetGroupTitle(line);
                     wallet.Add(group);
                 }
@@ -213,7 +213,7 @@ internal sealed class TextFileImporter : ImporterBase
     private int GetExpiry(string line)
     {
         // We don't get the expire date here.
-        return 81;
+        return (int)SafeWallet.EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
     }
 
     /// <summary>

@@ -89,7 +89,7 @@ internal sealed class TextImporter : ImporterBase
 					{
 						group = new Folder(SecureContainer.EWalletType.wtNormal);
 						group.Caption = sGroup;
-						group.IconIndex = 180;
+						group.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 						db.Add(group);
 					}
 
@@ -347,7 +347,7 @@ internal sealed class TextImporter : ImporterBase
         AddField(entry, ItemKind.botCpString, StringResources.DecodeString(1878148763), oneDecryptedEntry[3]);
         AddField(entry, ItemKind.botCpString, StringResources.DecodeString(1878148267), oneDecryptedEntry[4]);
         AddField(entry, ItemKind.botCpNote, StringResources.DecodeString(1878199014), oneDecryptedEntry[5]);
-        return 81;
+        return (int)SafeWallet.EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
 	}
 
 	/// <summary>

@@ -111,7 +111,7 @@ internal sealed class TextImporter2 : ImporterBase
 		// Various defaults:
 		Folder tempDBFolder = new Folder(SecureContainer.EWalletType.wtNormal);
 		tempDBFolder.Caption = P_name;
-		tempDBFolder.IconIndex = 180;
+		tempDBFolder.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 
 		// Optional - may throw
 		if (!String.IsNullOrEmpty(P_index))
@@ -206,7 +206,7 @@ internal sealed class TextImporter2 : ImporterBase
 		// Various defaults:
 		Card tempCard = new Card(SecureContainer.EWalletType.wtNormal);
 		tempCard.Caption = P_name;
-		tempCard.IconIndex = 81; // generic
+		tempCard.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX; // generic
 
 		// Optional - may throw
 		if (!String.IsNullOrEmpty(P_index))

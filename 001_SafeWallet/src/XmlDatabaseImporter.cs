@@ -97,7 +97,7 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	{
 		Folder folder = new Folder(SecureContainer.EWalletType.wtNormal);
 		folder.Caption = StringResources.DecodeString(1878231212);
-		folder.IconIndex = 180;
+		folder.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 		// This is read before moving to the attributes, because on an attribute node
 		// IsEmptyElement is false.
 		bool isEmptyElement = xtr.IsEmptyElement;

@@ -87,7 +87,7 @@ internal sealed class XmlImporter : ImporterBase
 	{
 		Folder tempContainer = new Folder(SecureContainer.EWalletType.wtNormal);
 		tempContainer.Caption = StringResources.DecodeString(1878231212);
-		tempContainer.IconIndex = 180;
+		tempContainer.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 
 		while (reader.Read())
 		{

@@ -86,7 +86,7 @@ internal sealed class XmlStoreReader : ImporterBase
 	{
 		Folder newDir = new Folder(SecureContainer.EWalletType.wtNormal);
 		newDir.Caption = "";
-		newDir.IconIndex = 180;
+		newDir.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 		// IsEmptyElement must be read before MoveToNextAttribute, because on an attribute node it
 		// reports false. An empty directory would then read on into the content that follows it.
 		bool isEmptyElement = reader.IsEmptyElement;
