@@ -189,10 +189,10 @@ public sealed class ExportDialog : BaseForm2
                         switch ((ItemKind)leaf.ObjectType)
                         {
                             case ItemKind.botFolder:
-                                SaveLeaf(Writer, (Folder)(object)leaf);
+                                SaveLeaf(Writer, (Folder)leaf);
                                 break;
                             case ItemKind.botCard:
-                                SaveLeaf(Writer, (Card)(object)leaf);
+                                SaveLeaf(Writer, (Card)leaf);
                                 break;
                         }
                     }
@@ -242,10 +242,10 @@ public sealed class ExportDialog : BaseForm2
                 switch ((ItemKind)leaf.ObjectType)
                 {
                     case ItemKind.botFolder:
-                        SaveLeaf(Writer, (Folder)(object)leaf);
+                        SaveLeaf(Writer, (Folder)leaf);
                         break;
                     case ItemKind.botCard:
-                        SaveLeaf(Writer, (Card)(object)leaf);
+                        SaveLeaf(Writer, (Card)leaf);
                         break;
                 }
             }
@@ -292,10 +292,10 @@ public sealed class ExportDialog : BaseForm2
             switch ((ItemKind)leaf.ObjectType)
             {
                 case ItemKind.botFolder:
-                    SaveToMemoryStream(Mem, (Folder)(object)leaf, ExtraInfo + Node.Caption + StringResources.DecodeString(1878242985));
+                    SaveToMemoryStream(Mem, (Folder)leaf, ExtraInfo + Node.Caption + StringResources.DecodeString(1878242985));
                     break;
                 case ItemKind.botCard:
-                    SaveToMemoryStream(Mem, (Card)(object)leaf);
+                    SaveToMemoryStream(Mem, (Card)leaf);
                     break;
             }
         }
@@ -524,7 +524,7 @@ public sealed class ExportDialog : BaseForm2
         this.Controls.Add(this.btnNext);
         this.Controls.Add(this.pageStorage);
         this.Controls.Add(this.pageSelectFile);
-        this.MessageImage = (Image)ImageResources2.Image077();
+        this.MessageImage = ImageResources2.Image077();
         this.Name = StringResources.DecodeString(1878242319);
         this.Text = StringResources.DecodeString(1878242402);
         this.pageSelectFile.ResumeLayout(false);
