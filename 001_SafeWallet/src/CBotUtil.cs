@@ -42,7 +42,7 @@ public static class EnvironmentHelper
 				Microsoft.Win32.RegistryKey oRSubKey = oRKey.OpenSubKey(@"Software\Brisanix-Midenor\SafeWallet", false);
 				if(oRSubKey != null)
 				{
-					iStorage = (int)oRSubKey.GetValue("Storage", (object) iStorage);
+					iStorage = (int)oRSubKey.GetValue("Storage", iStorage);
 					oRSubKey.Close();
 				}
 
@@ -71,7 +71,7 @@ public static class EnvironmentHelper
 				Microsoft.Win32.RegistryKey oRSubKey = oRKey.CreateSubKey(@"Software\Brisanix-Midenor\SafeWallet");
 				if(oRSubKey != null)
 				{
-					oRSubKey.SetValue("Storage", (object) iStorage);
+					oRSubKey.SetValue("Storage", iStorage);
 					oRSubKey.Close();
 				}
 
