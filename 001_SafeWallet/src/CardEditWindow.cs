@@ -181,7 +181,7 @@ public sealed class CardEditWindow : BaseForm2
             return;
         }
 
-        int index = pContainer.Controls.IndexOf( (Control) selectedContainer );
+        int index = pContainer.Controls.IndexOf( selectedContainer );
         // Up is also refused when the field above has a divider, so nothing passes above it. Down
         // is bounded only by the end of the list.
         btnUp.Enabled = ( index > 0 ) && !( (FieldBase) pContainer.Controls[ index - 1 ] ).HasDivider();
@@ -363,12 +363,12 @@ public sealed class CardEditWindow : BaseForm2
                     // Index and location are captured before removal. Add appends at the end, and
                     // SetChildIndex moves the new control back into the old slot so collection
                     // order matches the screen.
-                    int index = pContainer.Controls.IndexOf( (Control) selectedContainer );
+                    int index = pContainer.Controls.IndexOf( selectedContainer );
                     Point location = selectedContainer.Location;
-                    pContainer.Controls.Remove( (Control) selectedContainer );
+                    pContainer.Controls.Remove( selectedContainer );
 
                     FieldBase container = CreateField( field, location, false );
-                    pContainer.Controls.SetChildIndex( (Control) container, index );
+                    pContainer.Controls.SetChildIndex( container, index );
                     FieldSelected( container );
 
                     selectedContainer = container;
@@ -384,8 +384,8 @@ public sealed class CardEditWindow : BaseForm2
     /// </summary>
     private void btnRemove_Click( object sender, EventArgs e )
     {
-        int index = pContainer.Controls.IndexOf( (Control) selectedContainer );
-        pContainer.Controls.Remove( (Control) selectedContainer );
+        int index = pContainer.Controls.IndexOf( selectedContainer );
+        pContainer.Controls.Remove( selectedContainer );
         selectedContainer = null;
 
         if ( pContainer.Controls.Count > index )
@@ -425,7 +425,7 @@ public sealed class CardEditWindow : BaseForm2
 
         // Set positive or negative step value:
         int step = up ? -1 : 1;
-        int index = pContainer.Controls.IndexOf( (Control) selectedContainer );
+        int index = pContainer.Controls.IndexOf( selectedContainer );
         Control neighbourControl = pContainer.Controls[ index + step ];
         pContainer.Controls.SetChildIndex( selectedContainer, index + step );
         // The first call shifts the neighbour by one, and this call pins it at the selected
@@ -438,7 +438,7 @@ public sealed class CardEditWindow : BaseForm2
         upper.Location = p;
         lower.Location = new Point( p.X, p.Y + upper.Height );
 
-        pContainer.ScrollControlIntoView( (Control) selectedContainer );
+        pContainer.ScrollControlIntoView( selectedContainer );
 
         UpdateButtons();
 
