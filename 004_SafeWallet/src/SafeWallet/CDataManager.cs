@@ -60,20 +60,20 @@ namespace SafeWallet
       byte[] pswdSalt)
     {
       EAppErrors eappErrors = EAppErrors.aeNoError;
-      resultWallet = (CWallet) null;
-      CWallet Wallet = (CWallet) null;
-      FileStream fileStream = (FileStream) null;
+      resultWallet = null;
+      CWallet Wallet = null;
+      FileStream fileStream = null;
       try
       {
         fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-        eappErrors = this.LoadWalletFromStreamEx((Stream) fileStream, userPassword, fileName, out Wallet, stringVerification, walletType, pswdSalt);
+        eappErrors = this.LoadWalletFromStreamEx(fileStream, userPassword, fileName, out Wallet, stringVerification, walletType, pswdSalt);
         fileStream.Close();
       }
       catch (Exception ex)
       {
         if (fileStream != null)
           fileStream.Close();
-        Console.WriteLine("LoadWalletFromFile::exception {0}", (object) ex.Message);
+        Console.WriteLine("LoadWalletFromFile::exception {0}", ex.Message);
         return EAppErrors.aeLOAD_WALLET_INVALID_FILE_FORMAT;
       }
       if (eappErrors != EAppErrors.aeNoError)
@@ -97,15 +97,15 @@ namespace SafeWallet
       CWallet.EWalletType walletType)
     {
       EAppErrors eappErrors = EAppErrors.aeNoError;
-      resultWallet = (CWallet) null;
-      CWallet Wallet = (CWallet) null;
+      resultWallet = null;
+      CWallet Wallet = null;
       try
       {
-        eappErrors = this.LoadWalletFromStreamEx((Stream) memoryStream, (string) null, (string) null, out Wallet, false, walletType, (byte[]) null);
+        eappErrors = this.LoadWalletFromStreamEx(memoryStream, null, null, out Wallet, false, walletType, null);
       }
       catch (Exception ex)
       {
-        Console.WriteLine("LoadWalletFromFile::exception {0}", (object) ex.Message);
+        Console.WriteLine("LoadWalletFromFile::exception {0}", ex.Message);
         return EAppErrors.aeLOAD_WALLET_INVALID_FILE_FORMAT;
       }
       if (eappErrors != EAppErrors.aeNoError)
@@ -131,7 +131,7 @@ namespace SafeWallet
       byte[] pswdSalt)
     {
       EAppErrors eappErrors = EAppErrors.aeNoError;
-      Wallet = (CWallet) null;
+      Wallet = null;
       try
       {
         int FileVersion = 0;
@@ -162,22 +162,22 @@ namespace SafeWallet
       }
       catch (IndexOutOfRangeException ex)
       {
-        Console.WriteLine("LoadWalletFromStreamEx::IndexOutOfRangeException exception: {0}", (object) ex.Message);
+        Console.WriteLine("LoadWalletFromStreamEx::IndexOutOfRangeException exception: {0}", ex.Message);
         return EAppErrors.aeLOAD_WALLET_INVALID_FILE_FORMAT;
       }
       catch (CryptographicException ex)
       {
-        Console.WriteLine("LoadWalletFromStreamEx::CryptographicException exception: {0}", (object) ex.Message);
+        Console.WriteLine("LoadWalletFromStreamEx::CryptographicException exception: {0}", ex.Message);
         return EAppErrors.aeLOAD_WALLET_INVALID_FILE_FORMAT;
       }
       catch (UnauthorizedAccessException ex)
       {
-        Console.WriteLine("LoadWalletFromStreamEx::UnauthorizedAccessException exception: {0}", (object) ex.Message);
+        Console.WriteLine("LoadWalletFromStreamEx::UnauthorizedAccessException exception: {0}", ex.Message);
         return EAppErrors.aeLOAD_WALLET_UNAUTHORIZED_ACCESS;
       }
       catch (Exception ex)
       {
-        Console.WriteLine("LoadWalletFromStreamEx::exception: {0}", (object) ex.Message);
+        Console.WriteLine("LoadWalletFromStreamEx::exception: {0}", ex.Message);
         return EAppErrors.aeLOAD_WALLET_INVALID_FILE_FORMAT;
       }
       return eappErrors;
@@ -204,7 +204,7 @@ namespace SafeWallet
       EAppErrors eappErrors = EAppErrors.aeNoError;
       FileVersion = 0;
       GUID = Guid.NewGuid();
-      walletSalt = (byte[]) null;
+      walletSalt = null;
       LastSyncDate = DateTime.MinValue;
       Caption = "";
       PswdModifiedSinceLastSync = false;
@@ -411,11 +411,11 @@ namespace SafeWallet
           Directory.CreateDirectory(walletsMainFolder);
         FileStream fileStream = new FileStream(baseWallet.RootFileName, FileMode.Create);
         fileStream.Lock(0L, long.MaxValue);
-        eappErrors = this.SaveWalletFileHeaders((Stream) fileStream, baseWallet.RootFileVersion, baseWallet.RootGUID, baseWallet.RootLastSyncDate, baseWallet.Caption, baseWallet.PswdModifiedSinceLastSync, baseWallet.GetSalt(), baseWallet.LastActiveItemGUID, baseWallet.AutoValidateWalletPswd, baseWallet.PswdType, baseWallet.IncludeRecentlyUsedFolder);
+        eappErrors = this.SaveWalletFileHeaders(fileStream, baseWallet.RootFileVersion, baseWallet.RootGUID, baseWallet.RootLastSyncDate, baseWallet.Caption, baseWallet.PswdModifiedSinceLastSync, baseWallet.GetSalt(), baseWallet.LastActiveItemGUID, baseWallet.AutoValidateWalletPswd, baseWallet.PswdType, baseWallet.IncludeRecentlyUsedFolder);
         try
         {
           if (eappErrors == EAppErrors.aeNoError)
-            baseWallet.SaveToFile((Stream) fileStream);
+            baseWallet.SaveToFile(fileStream);
         }
         finally
         {
@@ -444,11 +444,11 @@ namespace SafeWallet
       EAppErrors eappErrors = EAppErrors.aeNoError;
       try
       {
-        eappErrors = this.SaveWalletFileHeaders((Stream) streamWallet, Wallet.RootFileVersion, Wallet.RootGUID, Wallet.RootLastSyncDate, Wallet.Caption, Wallet.PswdModifiedSinceLastSync, Wallet.GetSalt(), Wallet.LastActiveItemGUID, Wallet.AutoValidateWalletPswd, Wallet.PswdType, Wallet.IncludeRecentlyUsedFolder);
+        eappErrors = this.SaveWalletFileHeaders(streamWallet, Wallet.RootFileVersion, Wallet.RootGUID, Wallet.RootLastSyncDate, Wallet.Caption, Wallet.PswdModifiedSinceLastSync, Wallet.GetSalt(), Wallet.LastActiveItemGUID, Wallet.AutoValidateWalletPswd, Wallet.PswdType, Wallet.IncludeRecentlyUsedFolder);
         try
         {
           if (eappErrors == EAppErrors.aeNoError)
-            Wallet.SaveToFile((Stream) streamWallet);
+            Wallet.SaveToFile(streamWallet);
         }
         finally
         {
@@ -480,8 +480,8 @@ namespace SafeWallet
       bool IncludeRecentlyUsedFolder)
     {
       if (this.m_wallets.ContainsValue(walletGuid.ToString("N")))
-        return (CWallet) null;
-      CWallet resultWallet = new CWallet(walletFileVersion, walletGuid, walletLastSync, false, (byte[]) null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, (byte[]) null, AutoValidateWalletPswd, PswdType, IncludeRecentlyUsedFolder);
+        return null;
+      CWallet resultWallet = new CWallet(walletFileVersion, walletGuid, walletLastSync, false, null, Password, Guid.Empty, CWallet.EWalletType.wtNormal, null, AutoValidateWalletPswd, PswdType, IncludeRecentlyUsedFolder);
       this.m_wallets.Add(resultWallet, walletGuid.ToString("N"));
       return resultWallet;
     }
@@ -566,7 +566,7 @@ namespace SafeWallet
       if (this.m_wallets.ContainsKey(Wallet))
         this.m_wallets.Remove(Wallet);
       this.SaveWalletToFile(Wallet);
-      Wallet = (CWallet) null;
+      Wallet = null;
       return EAppErrors.aeNoError;
     }
 
@@ -605,7 +605,7 @@ namespace SafeWallet
       walletGuid = "";
       walletAutoValidate = true;
       walletPswdType = 0;
-      FileStream fileStream = (FileStream) null;
+      FileStream fileStream = null;
       try
       {
         fileStream = new FileStream(fileName, FileMode.Open);
@@ -613,10 +613,10 @@ namespace SafeWallet
         Guid GUID;
         DateTime LastSyncDate;
         bool PswdModifiedSinceLastSync;
-        byte[] walletSalt = (byte[]) null;
+        byte[] walletSalt = null;
         Guid LastActiveItemGUID;
         bool IncludeRecentlyUsedFolder;
-        if (this.ReadWalletFileHeaders((Stream) fileStream, out FileVersion, out GUID, out LastSyncDate, out walletName, out PswdModifiedSinceLastSync, out walletSalt, out LastActiveItemGUID, out walletAutoValidate, out walletPswdType, out IncludeRecentlyUsedFolder) != EAppErrors.aeNoError)
+        if (this.ReadWalletFileHeaders(fileStream, out FileVersion, out GUID, out LastSyncDate, out walletName, out PswdModifiedSinceLastSync, out walletSalt, out LastActiveItemGUID, out walletAutoValidate, out walletPswdType, out IncludeRecentlyUsedFolder) != EAppErrors.aeNoError)
         {
           fileStream.Close();
           return false;

@@ -83,14 +83,14 @@ namespace SafeWallet
                                     CFolder loadFolder = new CFolder(ownerWallet.WalletType);
                                     result = loadFolder.LoadFromFile(readingStream, walletCipherKey, childObject.Size, ownerWallet);
                                     if (result != EAppErrors.aeNoError) return result;
-                                    m_ChildObjects.Add((CSyncObject)loadFolder);
+                                    m_ChildObjects.Add(loadFolder);
                                     break;
 
                                 case CFileObject.EFileObjectType.botCard:
                                     CCard loadCard = new CCard(ownerWallet.WalletType);
                                     result = loadCard.LoadFromFile(readingStream, walletCipherKey, childObject.Size, ownerWallet);
                                     if (result != EAppErrors.aeNoError) return result;
-                                    m_ChildObjects.Add((CSyncObject)loadCard);
+                                    m_ChildObjects.Add(loadCard);
                                     if (loadCard.FavoriteCard)
                                     {
                                         if (ownerWallet.FolderFavorites != null) ownerWallet.FolderFavorites.Add(loadCard);

@@ -74,7 +74,7 @@ namespace SafeWallet
       get
       {
         this.VerifyInit();
-        return (CFolder) this.CustomTemplates;
+        return this.CustomTemplates;
       }
     }
 
@@ -83,7 +83,7 @@ namespace SafeWallet
       get
       {
         this.VerifyInit();
-        return (CFolder) this.FixedTemplates;
+        return this.FixedTemplates;
       }
     }
 
@@ -164,13 +164,13 @@ namespace SafeWallet
       CWallet.EWalletType walletType,
       EObjectIconIndexes IconIndex)
     {
-      walletTemplates = (CWallet) null;
+      walletTemplates = null;
       if (!Directory.Exists(srcFolder))
         Directory.CreateDirectory(srcFolder);
       string filePath = Path.Combine(srcFolder, srcFileName);
-      if (CDataManager.GetDataManager().LoadWalletFromFile(filePath, this.STR_TEMPLATES_PSWD, false, false, out walletTemplates, walletType, (byte[]) null) != EAppErrors.aeNoError || walletTemplates == null)
+      if (CDataManager.GetDataManager().LoadWalletFromFile(filePath, this.STR_TEMPLATES_PSWD, false, false, out walletTemplates, walletType, null) != EAppErrors.aeNoError || walletTemplates == null)
       {
-        walletTemplates = new CWallet(1, defaultGuid, CAppConvertor.EpochTimeMinValue, false, (byte[]) null, this.STR_TEMPLATES_PSWD, Guid.Empty, walletType, (byte[]) null, true, 0, false);
+        walletTemplates = new CWallet(1, defaultGuid, CAppConvertor.EpochTimeMinValue, false, null, this.STR_TEMPLATES_PSWD, Guid.Empty, walletType, null, true, 0, false);
         walletTemplates.Caption = defaultCaption;
       }
       walletTemplates.IconIndex = (int) IconIndex;
@@ -193,7 +193,7 @@ namespace SafeWallet
     /// </summary>
     public void ResetCustomTemplates()
     {
-      this.CustomTemplates = (CWallet) null;
+      this.CustomTemplates = null;
       this.Initialized = false;
     }
   }
