@@ -129,7 +129,6 @@ public sealed class HexConverter
 		if((strHex.Length > 2) || (strHex.Length <= 0))
 			throw new ArgumentException( StringResources.DecodeString(1878231869) );
 		// A single character is also accepted. For example, "F" gives 15.
-		byte sum = byte.Parse(strHex,System.Globalization.NumberStyles.HexNumber);
-		return sum;
+		return byte.Parse(strHex,System.Globalization.NumberStyles.HexNumber);
 	}
 }

@@ -5,9 +5,7 @@ public static class ItemFactory
 	/// </summary>
 	public static DocumentNode CreateItem(ItemKind P_type, SecureContainer.EWalletType P_cardtype)
 	{
-		ItemKind tmpDBLeaf = P_type;
-
-		switch (tmpDBLeaf)
+		switch (P_type)
 		{
 			case ItemKind.botFolder:
 				return new Folder(P_cardtype);

@@ -19,14 +19,12 @@ public static class UnixTime
     public static int ToUnixTime(DateTime lpUnixDateTime)
     {
         TimeSpan elapsedTime = lpUnixDateTime - new DateTime(1970, 1, 1);
-        int num = (int)elapsedTime.TotalSeconds;
-        return num;
+        return (int)elapsedTime.TotalSeconds;
     }
 
     public static DateTime FromUnixTime(int timestamp)
     {
         DateTime start = new DateTime(1970, 1, 1);
-        DateTime univ = start.AddSeconds((double)timestamp);
-        return univ;
+        return start.AddSeconds((double)timestamp);
     }
 }
