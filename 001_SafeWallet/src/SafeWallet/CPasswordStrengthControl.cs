@@ -73,7 +73,6 @@ namespace SafeWallet {
                 Binding = "Very high";
             }
 
-            Pen p1 = new Pen(Color.FromArgb(255, 0, 0), 1);
             Font f = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             RectangleF rectf = new RectangleF(0, 0, Width, Height);
             StringFormat stringFormat = new StringFormat();

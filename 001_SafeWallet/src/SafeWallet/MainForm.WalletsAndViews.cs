@@ -275,7 +275,6 @@ namespace SafeWallet
             
             Guid SelectedRootNodeGuid =ActiveWallet.RootGUID;
             TreeNode ReloadSelectingNode = null;
-            Guid gSelection = activeObject.GetSyncObject().ItemGuid;
 
             //Close wallets
             List<string> FilesToReopen = new List<string>();

@@ -47,7 +47,6 @@ namespace SafeWallet
             }
             
 
-            string connStr = @"Data Source=" + sqliteFileName + @";Version=3;New=False;Compress=True;";
             DataTable dT = new DataTable();
             
             try

@@ -203,8 +203,6 @@ namespace SafeWallet
 
         public override EAppErrors SaveToFileEx(Stream writingStream, byte[] walletCipherKey)
         {
-            CFileObject savingObject = new CFileObject();
-
             //we should save child objects!...but they should be written to memory first
             EAppErrors result;
             MemoryStream objectSaveStream = new MemoryStream();
