@@ -5,8 +5,8 @@ namespace SafeWalletControls
 {
   internal static class DPIScale
   {
-    static float m_xScale = (float)1.0;
-    static float m_yScale = (float)1.0;
+    static float m_xScale = 1.0F;
+    static float m_yScale = 1.0F;
 
     public static void Init(Graphics g)
     {
