@@ -54,7 +54,7 @@ namespace SafeWallet.Tests
         public string MakeWallet(string caption)
         {
             string fileName = Path.Combine(Folder, caption + ".swlt");
-            CWallet wallet = DataManager.AddWallet(fileName, 1, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), PASSWORD);
+            CWallet wallet = DataManager.AddWallet(fileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), PASSWORD);
             wallet.Caption = caption;
             DataManager.SaveWalletToFile(wallet);
             DataManager.CloseWallet(ref wallet);

@@ -149,10 +149,10 @@ namespace SafeWallet.Tests
         // sorts it.
         private CWallet MakeWallet()
         {
-            CWallet wallet = new CWallet(Path.Combine(m_Folder, "Home.swlt"), 1, Guid.NewGuid(), DateTime.MinValue, false, null, PASSWORD, Guid.Empty, CWallet.EWalletType.wtNormal, null);
+            CWallet wallet = new CWallet(Path.Combine(m_Folder, "Home.swlt"), CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, PASSWORD, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             wallet.Caption = "Home";
             CFolder bank = wallet.AddFolder("Bank", 5, Guid.NewGuid());
-            bank.AddFolder("Old", 180, Guid.NewGuid());
+            bank.AddFolder("Old", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
             AddCard(bank, "Café", 81);
             AddCard(bank, "Visa", 9, "Number", "4111", CFileObject.EFileObjectType.botCpString, "PIN", "1234", CFileObject.EFileObjectType.botCpPassword);
             AddCard(wallet, "Ideas", 190, "Note", "a < b & c\r\nline 2", CFileObject.EFileObjectType.botCpNote);

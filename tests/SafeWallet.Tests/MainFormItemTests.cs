@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using Xunit;
+using static SafeWallet.CPreFilterMessageMonitor.Win32Message;
 
 namespace SafeWallet.Tests
 {
@@ -35,15 +36,15 @@ namespace SafeWallet.Tests
         private void Start()
         {
             m_WalletFile = Path.Combine(m_Program.Folder, "Home.swlt");
-            CWallet wallet = m_Program.DataManager.AddWallet(m_WalletFile, 1, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), CMainFormHarness.PASSWORD);
+            CWallet wallet = m_Program.DataManager.AddWallet(m_WalletFile, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), CMainFormHarness.PASSWORD);
             wallet.Caption = "Home";
-            wallet.AddFolder("Business", 180, Guid.NewGuid());
+            wallet.AddFolder("Business", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
             CCard card = new CCard(CWallet.EWalletType.wtNormal);
             card.Caption = "Mail";
             card.AddProperty("Web Address", "http://mail.example.com", CFileObject.EFileObjectType.botCpWebAddress);
             card.AddProperty("Password", "pw1234", CFileObject.EFileObjectType.botCpPassword);
             card.AddProperty("Note", "first\r\nsecond", CFileObject.EFileObjectType.botCpNote);
-            wallet.AddFolder("Personal", 180, Guid.NewGuid()).Add(card);
+            wallet.AddFolder("Personal", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid()).Add(card);
             m_Program.DataManager.CloseWallet(ref wallet);
             m_Program.Start(m_WalletFile);
 
@@ -66,14 +67,15 @@ namespace SafeWallet.Tests
             target.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
         }
 
-        // A double-click on a list's row, as the mouse's messages reach the list's item area.
+        // A double-click on a list's row, as the mouse's messages reach the list's item area
+        // (0x203 is the double-click message).
         private static void DoubleClickItem(ListView list, ListViewItem item)
         {
             Control items = (Control)typeof(ListView).GetField("item_control", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
             Point point = items.PointToClient(list.PointToScreen(new Point(item.Bounds.X + 4, item.Bounds.Y + item.Bounds.Height / 2)));
             MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-            foreach (int message in new[] { 0x201, 0x202, 0x203, 0x202 })
-                wndProc.Invoke(items, new object[] { Message.Create(items.Handle, message, (IntPtr)(message == 0x202 ? 0 : 1), (IntPtr)((point.Y << 16) | point.X)) });
+            foreach (int message in new[] { (int)WM_LBUTTONDOWN, (int)WM_LBUTTONUP, 0x203, (int)WM_LBUTTONUP })
+                wndProc.Invoke(items, new object[] { Message.Create(items.Handle, message, (IntPtr)(message == (int)WM_LBUTTONUP ? 0 : 1), (IntPtr)((point.Y << 16) | point.X)) });
         }
 
         // A click on a ribbon or application menu item, as its button raises it.
@@ -84,7 +86,7 @@ namespace SafeWallet.Tests
 
         private bool PressKey(Keys keys)
         {
-            Message msg = Message.Create(m_Program.Form.Handle, 0x100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero);
+            Message msg = Message.Create(m_Program.Form.Handle, (int)WM_KEYDOWN, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero);
             return (bool)typeof(MainForm).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_Program.Form, new object[] { msg, keys });
         }
 
@@ -94,8 +96,8 @@ namespace SafeWallet.Tests
             BarItem item = Field<BarItem>(name);
             Control button = AllControls(Field<Control>("ribbonControl1")).Single(c => c.GetType().Name == "BarItemButton" && c.GetType().GetProperty("Item").GetValue(c) == item);
             MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-            foreach (int msg in new[] { 0x201, 0x202 })
-                wndProc.Invoke(button, new object[] { Message.Create(button.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(5 | 5 << 16)) });
+            foreach (int msg in new[] { (int)WM_LBUTTONDOWN, (int)WM_LBUTTONUP })
+                wndProc.Invoke(button, new object[] { Message.Create(button.Handle, msg, (IntPtr)(msg == (int)WM_LBUTTONDOWN ? 1 : 0), (IntPtr)(5 | 5 << 16)) });
         }
 
         private static IEnumerable<Control> AllControls(Control parent)
@@ -424,7 +426,7 @@ namespace SafeWallet.Tests
         [InlineData(CSettings.SearchFlags.sfSearchNoteContent, "Memo")]
         public void SearchMatchesOnlyWhatItsFlagsInclude(CSettings.SearchFlags flags, string found)
         {
-            CWallet wallet = m_Program.DataManager.AddWallet(Path.Combine(m_Program.Folder, "Home.swlt"), 1, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), CMainFormHarness.PASSWORD);
+            CWallet wallet = m_Program.DataManager.AddWallet(Path.Combine(m_Program.Folder, "Home.swlt"), CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), CMainFormHarness.PASSWORD);
             wallet.Caption = "Home";
             foreach (string[] card in new[] { new[] { "Key Ring", "Number", "12" }, new[] { "Code", "Key", "12" }, new[] { "Door", "Lock", "key 12" }, new[] { "Memo", "Note", "key 12" } })
             {
@@ -487,7 +489,7 @@ namespace SafeWallet.Tests
                     CMainFormHarness.Click(f, "buttonOK");
                 else if (f.GetType().DeclaringType == typeof(CommonDialog))
                 {
-                    Descendants(f).OfType<ComboBox>().Single().SelectedItem = "PDF";
+                    AllControls(f).OfType<ComboBox>().Single().SelectedItem = "PDF";
                     ((Button)f.AcceptButton).PerformClick();
                 }
             });
@@ -503,11 +505,6 @@ namespace SafeWallet.Tests
             Assert.Contains("Home : Personal : Mail", text);
             Assert.Contains("pw1234", text);
             Assert.Contains("line 90", text);
-        }
-
-        private static IEnumerable<Control> Descendants(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         private static string Run(string program, string arguments)

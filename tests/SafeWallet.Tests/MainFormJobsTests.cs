@@ -83,7 +83,7 @@ namespace SafeWallet.Tests
             string fileName = m_Program.MakeWallet(caption);
             CWallet wallet = Load(fileName);
             foreach (string folder in folders)
-                wallet.AddFolder(folder, 180, Guid.NewGuid());
+                wallet.AddFolder(folder, (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
             Assert.True(m_Program.DataManager.SaveWalletToFile(wallet));
             return fileName;
         }
@@ -481,7 +481,7 @@ namespace SafeWallet.Tests
             Select(Wallets.Nodes[0]);
             // The Sync Manager writes the synced wallet to its file.
             CWallet synced = Load(home);
-            synced.AddFolder("Synced", 180, Guid.NewGuid());
+            synced.AddFolder("Synced", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
             Assert.True(m_Program.DataManager.SaveWalletToFile(synced));
             HandMessage("msgSafeWalletSyncOperationCompleted", 0);
             Assert.Contains("Synced", Wallets.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));

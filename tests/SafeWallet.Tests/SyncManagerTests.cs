@@ -54,13 +54,13 @@ namespace SafeWallet.Tests
         // A wallet as a sync leaves it: every item unmodified.
         private string MakeWallet(string fileName, string caption, params string[] cards)
         {
-            CWallet wallet = new CWallet(fileName, 1, Guid.NewGuid(), DateTime.UtcNow, false, null, PASSWORD, Guid.Empty, CWallet.EWalletType.wtNormal, null);
+            CWallet wallet = new CWallet(fileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.UtcNow, false, null, PASSWORD, Guid.Empty, CWallet.EWalletType.wtNormal, null);
             wallet.Caption = caption;
             wallet.ModifiedSinceLastSync = false;
-            foreach (string caption2 in cards)
+            foreach (string cardCaption in cards)
             {
                 CCard card = new CCard(CWallet.EWalletType.wtNormal);
-                card.Caption = caption2;
+                card.Caption = cardCaption;
                 card.ModifiedSinceLastSync = false;
                 wallet.Add(card);
             }

@@ -24,9 +24,9 @@ namespace SafeWallet.Tests
         private void MakeWalletFile(string caption, out string fileName)
         {
             fileName = Path.Combine(m_Folder, caption + ".swlt");
-            CWallet wallet = m_DataManager.AddWallet(fileName, 1, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), "secret1");
+            CWallet wallet = m_DataManager.AddWallet(fileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), CAppConvertor.EpochTimeToDateTime(int.MinValue), "secret1");
             wallet.Caption = caption;
-            CFolder folder = wallet.AddFolder("Bank", 180, Guid.NewGuid());
+            CFolder folder = wallet.AddFolder("Bank", (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX, Guid.NewGuid());
             CCard card = new CCard(CWallet.EWalletType.wtNormal);
             card.Caption = "Visa";
             card.AddProperty("Number", "4111", CFileObject.EFileObjectType.botCpString);
