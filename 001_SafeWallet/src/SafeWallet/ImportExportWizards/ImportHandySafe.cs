@@ -102,10 +102,7 @@ namespace SafeWallet.ImportExportWizards
                         {
                             // A card with no caption, meaning no property lines were read, is
                             // dropped.
-                            if (!string.IsNullOrEmpty(lCurrentWalletCard.Caption))
-                            {
-                                lCurrentWalletFolder.Add(lCurrentWalletCard);
-                            }
+                            AddPendingCard(lCurrentWalletFolder, lCurrentWalletCard);
                             lCurrentWalletCard = null;
                         }
                     }
