@@ -73,9 +73,16 @@ namespace SafeWallet.Tests
         {
             Control items = (Control)typeof(ListView).GetField("item_control", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
             Point point = items.PointToClient(list.PointToScreen(new Point(item.Bounds.X + 4, item.Bounds.Y + item.Bounds.Height / 2)));
+            SendMouseMessages(items, point, (int)WM_LBUTTONDOWN, (int)WM_LBUTTONUP, 0x203, (int)WM_LBUTTONUP);
+        }
+
+        // The left button's messages at a point of the control, the button held down in all but
+        // the button-up ones.
+        private static void SendMouseMessages(Control control, Point point, params int[] messages)
+        {
             MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-            foreach (int message in new[] { (int)WM_LBUTTONDOWN, (int)WM_LBUTTONUP, 0x203, (int)WM_LBUTTONUP })
-                wndProc.Invoke(items, new object[] { Message.Create(items.Handle, message, (IntPtr)(message == (int)WM_LBUTTONUP ? 0 : 1), (IntPtr)((point.Y << 16) | point.X)) });
+            foreach (int message in messages)
+                wndProc.Invoke(control, new object[] { Message.Create(control.Handle, message, (IntPtr)(message == (int)WM_LBUTTONUP ? 0 : 1), (IntPtr)((point.Y << 16) | point.X)) });
         }
 
         // A click on a ribbon or application menu item, as its button raises it.
@@ -95,9 +102,7 @@ namespace SafeWallet.Tests
         {
             BarItem item = Field<BarItem>(name);
             Control button = AllControls(Field<Control>("ribbonControl1")).Single(c => c.GetType().Name == "BarItemButton" && c.GetType().GetProperty("Item").GetValue(c) == item);
-            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-            foreach (int msg in new[] { (int)WM_LBUTTONDOWN, (int)WM_LBUTTONUP })
-                wndProc.Invoke(button, new object[] { Message.Create(button.Handle, msg, (IntPtr)(msg == (int)WM_LBUTTONDOWN ? 1 : 0), (IntPtr)(5 | 5 << 16)) });
+            SendMouseMessages(button, new Point(5, 5), (int)WM_LBUTTONDOWN, (int)WM_LBUTTONUP);
         }
 
         private static IEnumerable<Control> AllControls(Control parent)
