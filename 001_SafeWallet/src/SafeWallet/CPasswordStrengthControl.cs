@@ -25,7 +25,7 @@ namespace SafeWallet {
         /// </summary>
         private int GetPasswordStrength(string Password) {
             //Half a point per character to a maximum of 5 points
-            float pnts1 = (float)Math.Min(Password.Length / 2, 5);
+            float lengthPoints = (float)Math.Min(Password.Length / 2, 5);
             
             //Contains
             int upper = 0, lower = 0, digits = 0, special = 0;
@@ -42,35 +42,35 @@ namespace SafeWallet {
                     special += 1;
             }
             
-            float pnts2 = 0;
-            pnts2 += upper >= 2 ? 4 : (upper >= 1 ? 3 : 0);    //upper: 4 > 3 > 0
-            pnts2 += lower >= 2 ? 4 : (lower >= 1 ? 3 : 0);    //lower: 4 > 3 > 0
-            pnts2 += digits >= 2 ? 3 : (digits >= 1 ? 2 : 0);  //digits: 3 > 2 > 0
-            pnts2 += special >= 2 ? 3 : (special >= 1 ? 2 : 0);//special: 3 > 2 > 0
+            float classPoints = 0;
+            classPoints += upper >= 2 ? 4 : (upper >= 1 ? 3 : 0);    //upper: 4 > 3 > 0
+            classPoints += lower >= 2 ? 4 : (lower >= 1 ? 3 : 0);    //lower: 4 > 3 > 0
+            classPoints += digits >= 2 ? 3 : (digits >= 1 ? 2 : 0);  //digits: 3 > 2 > 0
+            classPoints += special >= 2 ? 3 : (special >= 1 ? 2 : 0);//special: 3 > 2 > 0
             
             //More then 10 points result in 10 points.
-            pnts2 = Math.Min(pnts2, 10);
+            classPoints = Math.Min(classPoints, 10);
             
             //Calculate the Score: (Specials / 5) * Length
-            float pnts = (pnts2 / 5) * pnts1;
+            float score = (classPoints / 5) * lengthPoints;
 
             //10 Points == 100
-            return (int)(pnts * 10);
+            return (int)(score * 10);
         }
 
         private void CPasswordStrengthControl_Paint(object sender, PaintEventArgs e) {
-            string Binding = "";
+            string strengthText = "";
             // Bounds are inclusive: 20 still reads "Very low", 21 reads "Low".
             if (this.Position <= 20) {
-                Binding = "Very low";
+                strengthText = "Very low";
             } else if (this.Position <= 40) {
-                Binding = "Low";
+                strengthText = "Low";
             } else if (this.Position <= 60) {
-                Binding = "Medium";
+                strengthText = "Medium";
             } else if (this.Position <= 80) {
-                Binding = "High";
+                strengthText = "High";
             } else {
-                Binding = "Very high";
+                strengthText = "Very high";
             }
 
             Font f = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
@@ -80,7 +80,7 @@ namespace SafeWallet {
             stringFormat.Alignment = StringAlignment.Center;
             stringFormat.FormatFlags = StringFormatFlags.NoWrap;
             stringFormat.LineAlignment = StringAlignment.Center;
-            e.Graphics.DrawString(Binding, f, Brushes.Black, rectf, stringFormat);
+            e.Graphics.DrawString(strengthText, f, Brushes.Black, rectf, stringFormat);
 
             this.Properties.StartColor = Color.Black;
             this.Properties.EndColor = Color.Black;
