@@ -9,9 +9,9 @@ internal sealed class ErrorReporter
 	/// Only the wrong-version and missing-local-database results show a message; any other code
 	/// shows nothing.
 	/// </summary>
-	public static void ShowError(ResultCode bmp)
+	public static void ShowError(ResultCode code)
 	{
-		switch (bmp)
+		switch (code)
 		{
 			case ResultCode.aeFILE_VERSION_IS_NOT_SUPPORTED:
 				MessageBoxHelper.Show(StringResources.DecodeString(1878137670),
