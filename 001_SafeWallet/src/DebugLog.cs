@@ -13,9 +13,9 @@ public sealed class DebugLog
 	[System.Diagnostics.Conditional("LOG")]
 	public static void WriteLog(String P_msg, String P_path)
 	{
-		StreamWriter qsw = File.AppendText(P_path);
-		String tempDate = DateTime.Now.ToString(StringResources.DecodeString(1878141744)) + StringResources.DecodeString(1878141649) + P_msg;
-		qsw.WriteLine(tempDate);
-		qsw.Close();
+		StreamWriter writer = File.AppendText(P_path);
+		String line = DateTime.Now.ToString(StringResources.DecodeString(1878141744)) + StringResources.DecodeString(1878141649) + P_msg;
+		writer.WriteLine(line);
+		writer.Close();
 	}
 }
