@@ -70,9 +70,9 @@ namespace SafeWallet
             if (slidingCounter == SLIDE_STEPS)
             {
                 this.SetBounds(waRect.Width - this.Width, waRect.Height - originCy, this.Width, originCy);
-                foreach (Control f in this.Controls)
+                foreach (Control control in this.Controls)
                 {
-                    f.Show();
+                    control.Show();
                 }
                 timerSlidingEffect.Stop();
             }
@@ -108,9 +108,9 @@ namespace SafeWallet
             // The snapshot must be taken before the controls are hidden; Paint draws it while they
             // stay hidden.
             this.DrawToBitmap(osBitmap, this.ClientRectangle);
-            foreach (Control f in this.Controls)
+            foreach (Control control in this.Controls)
             {
-                f.Hide();
+                control.Hide();
             }
             timerSlidingEffect.Start();
         }
