@@ -21,24 +21,24 @@ public static class CacheMerger
 
 		// port records of common databases.
 
-		DocumentNode lrfsThis;
-		Folder bdbSource;
-		DocumentNode lrfsPartner;
+		DocumentNode lrfMatch;
+		Folder bdbMerged;
+		DocumentNode lrfKept;
 
 		foreach (DocumentNode lrfThis in p_bdbFrom.ChildObjects)
 		{
 			if ((lrfThis is Folder) || (lrfThis is LoginFolder) || (lrfThis is IgnoreFolderItem))
 			{
-				lrfsThis = FindById(p_bdbTo.ChildObjects, lrfThis.ItemGuid);
+				lrfMatch = FindById(p_bdbTo.ChildObjects, lrfThis.ItemGuid);
 
-				if (lrfsThis != null)
+				if (lrfMatch != null)
 				{
-					bdbSource = CreateFolder(lrfThis);
+					bdbMerged = CreateFolder(lrfThis);
 
-					MergeFolders(lrfThis as Folder, lrfsThis as Folder, bdbSource, p_bNew);
-					p_bdbNew.Add(bdbSource);
+					MergeFolders(lrfThis as Folder, lrfMatch as Folder, bdbMerged, p_bNew);
+					p_bdbNew.Add(bdbMerged);
 
-					p_bdbTo.ChildObjects.Remove(lrfsThis);
+					p_bdbTo.ChildObjects.Remove(lrfMatch);
 				}
 				else if (lrfThis.ModifiedSinceLastSync || p_bNew)
 				{
@@ -49,30 +49,30 @@ public static class CacheMerger
 			}
 			else if ((lrfThis is Card) || (lrfThis is ListItemData))
 			{
-				lrfsThis = FindById(p_bdbTo.ChildObjects, lrfThis.ItemGuid);
+				lrfMatch = FindById(p_bdbTo.ChildObjects, lrfThis.ItemGuid);
 
-				if (lrfsThis != null)
+				if (lrfMatch != null)
 				{
-					lrfsPartner = null;
+					lrfKept = null;
 
-					if (lrfsThis.ModifiedSinceLastSync && lrfThis.ModifiedSinceLastSync)
+					if (lrfMatch.ModifiedSinceLastSync && lrfThis.ModifiedSinceLastSync)
 					{
-						lrfsPartner = lrfsThis;
+						lrfKept = lrfMatch;
 					}
-					else if (lrfsThis.ModifiedSinceLastSync)
+					else if (lrfMatch.ModifiedSinceLastSync)
 					{
-						lrfsPartner = lrfsThis;
+						lrfKept = lrfMatch;
 					}
 					else
 					{
-						lrfsPartner = lrfThis;
+						lrfKept = lrfThis;
 					}
 
-					lrfsPartner.ModifiedSinceLastSync = false;
+					lrfKept.ModifiedSinceLastSync = false;
 
-					p_bdbNew.Add(lrfsPartner);
+					p_bdbNew.Add(lrfKept);
 
-					p_bdbTo.ChildObjects.Remove(lrfsThis);
+					p_bdbTo.ChildObjects.Remove(lrfMatch);
 				}
 				else if (lrfThis.ModifiedSinceLastSync || p_bNew)
 				{
