@@ -55,22 +55,22 @@ namespace ZentaRix
             Brush brush = new SolidBrush(RGB_ACTIVE_TITLE);
             // Text starts at x 75, right of the 60-pixel picture drawn at x 8, and keeps a
             // 10-pixel right margin (Width - 85 + 75 = Width - 10).
-            RectangleF rectDes = new RectangleF(75, 14, Width - 85, 16);
-            StringFormat format1 = new System.Drawing.StringFormat();
-            format1.Alignment = StringAlignment.Near;
+            RectangleF textRect = new RectangleF(75, 14, Width - 85, 16);
+            StringFormat format = new System.Drawing.StringFormat();
+            format.Alignment = StringAlignment.Near;
             // The title stays on one line and is clipped to the 16-pixel band.
-            format1.FormatFlags = StringFormatFlags.NoWrap;
-            format1.LineAlignment = StringAlignment.Near;
-            e.Graphics.DrawString(this.itemTitle, fnt, brush, rectDes, format1);
+            format.FormatFlags = StringFormatFlags.NoWrap;
+            format.LineAlignment = StringAlignment.Near;
+            e.Graphics.DrawString(this.itemTitle, fnt, brush, textRect, format);
 
             fnt = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             brush = new SolidBrush(RGB_ACTIVE_DESCRIPTION);
             // The description may wrap within a 48-pixel band starting at y 42.
-            rectDes = new RectangleF(75, 42, Width - 85, 48);
-            format1 = new StringFormat();
-            format1.Alignment = StringAlignment.Near;
-            format1.LineAlignment = StringAlignment.Near;
-            e.Graphics.DrawString(this.itemDescription, fnt, brush, rectDes, format1);
+            textRect = new RectangleF(75, 42, Width - 85, 48);
+            format = new StringFormat();
+            format.Alignment = StringAlignment.Near;
+            format.LineAlignment = StringAlignment.Near;
+            e.Graphics.DrawString(this.itemDescription, fnt, brush, textRect, format);
 
             // The image name is a manifest resource name in this assembly; the picture is reloaded
             // from it on every paint.
