@@ -80,14 +80,14 @@ namespace ZentaRix
         /// </summary>
         protected int platformSyncPage_paintTitle(PaintEventArgs e)
         {
-            Brush br1 = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, 0, this.Width, 84), System.Drawing.Color.FromArgb(242, 242, 242),
+            Brush gradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, 0, this.Width, 84), System.Drawing.Color.FromArgb(242, 242, 242),
                 System.Drawing.Color.FromArgb(230, 230, 230), 90.0F);
             Rectangle r = new Rectangle(0, 0, this.Width, 84);
-            e.Graphics.FillRectangle(br1, r);
+            e.Graphics.FillRectangle(gradientBrush, r);
 
-            Brush br2 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(212, 212, 212));
+            Brush lineBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(212, 212, 212));
             r = new Rectangle(0, 84, this.Width, 1);
-            e.Graphics.FillRectangle(br2, r);
+            e.Graphics.FillRectangle(lineBrush, r);
 
             Font txtFont = new System.Drawing.Font("Tahoma", 12.0F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             Brush txtBrush = new System.Drawing.SolidBrush(RGB_TITLE);
@@ -114,18 +114,18 @@ namespace ZentaRix
         protected void platformSyncPage_paintBottomSeparator(PaintEventArgs e)
         {
             ///// do the footer
-            Brush br2 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(212, 212, 212));
+            Brush lineBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(212, 212, 212));
             // The footer line sits 60 px above the bottom, with the gradient filling the 59 rows
             // below it. For example, at Height 400 the line is at y=340 and the fill covers
             // 341..399.
             Rectangle r = new Rectangle(0, this.ClientRectangle.Height - 60, this.Width, 1);
-            e.Graphics.FillRectangle(br2, r);
+            e.Graphics.FillRectangle(lineBrush, r);
 
-            Brush br1 = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, this.ClientRectangle.Height - 62,
+            Brush gradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, this.ClientRectangle.Height - 62,
                     this.ClientRectangle.Width, 61), System.Drawing.Color.FromArgb(242, 242, 242),
                 System.Drawing.Color.FromArgb(230, 230, 230), 90.0F);
             r = new Rectangle(0, this.ClientRectangle.Height - 59, this.ClientRectangle.Width, 59);
-            e.Graphics.FillRectangle(br1, r);
+            e.Graphics.FillRectangle(gradientBrush, r);
         }
     }
 }
