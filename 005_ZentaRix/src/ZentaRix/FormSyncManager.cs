@@ -94,8 +94,8 @@ namespace ZentaRix
         private void listItem_MouseClick(object sender, MouseEventArgs e)
         {
             // An unmatched id falls through the switch and nothing happens.
-            EListItems LI = (EListItems)(((LargeListItem)sender).GetItemId());
-            switch (LI)
+            EListItems clickedItem = (EListItems)(((LargeListItem)sender).GetItemId());
+            switch (clickedItem)
             {
                 case EListItems.eli_SYNC_IPHONE: ShowPage(ESyncManagerPages.smpSYNC_IPHONE); break;
                 case EListItems.eli_SYNC_S60: ShowPage(ESyncManagerPages.smpSYNC_S60); break;
