@@ -209,19 +209,19 @@ internal sealed class AndroidSetupForm : WizardPage
 	private void SearchRemovableDrives()
 	{
 		this.UpdateStatus(StringResources.DecodeString(1878205100), true);
-		bool found_available_aphone_drive = false;
-		bool found_active_cphone_drive = false;
+		bool foundRemovableDrive = false;
+		bool foundReadyDrive = false;
 		DriveInfo[] drives = DriveInfo.GetDrives();
 		foreach (DriveInfo drive in drives)
 		{
 			if (drive.DriveType == DriveType.Removable)
 			{
 				this.UpdateStatus(StringResources.DecodeString(1878205055), true);
-				found_available_aphone_drive = true;
+				foundRemovableDrive = true;
 				if (drive.IsReady)
 				{
 					this.UpdateStatus(StringResources.DecodeString(1878204986), true);
-					found_active_cphone_drive = true;
+					foundReadyDrive = true;
 					// RootDirectory prints as the drive root with its trailing separator, so the
 					// folder name is appended directly.
 					string path = drive.RootDirectory + StringResources.DecodeString(1878204916);
@@ -239,11 +239,11 @@ internal sealed class AndroidSetupForm : WizardPage
 		}
 		// The message reports the furthest stage reached: no removable drive, none ready, or ready
 		// drives without the folder or whose sync failed.
-		if (!found_available_aphone_drive)
+		if (!foundRemovableDrive)
 		{
 			MessageBoxHelper.Show(StringResources.DecodeString(1878204842), StringResources.DecodeString(1878204842), StringResources.DecodeString(1878204745), MessageBoxButtons.OK);
 		}
-		else if (!found_active_cphone_drive)
+		else if (!foundReadyDrive)
 		{
 			MessageBoxHelper.Show(StringResources.DecodeString(1878204640), StringResources.DecodeString(1878204640), StringResources.DecodeString(1878204554), MessageBoxButtons.OK);
 		}
