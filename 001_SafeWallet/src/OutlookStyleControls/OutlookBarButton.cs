@@ -158,11 +158,11 @@ namespace OutlookStyleControls
 			brush.Dispose();
 			if (this.text.Length > 0)
 			{
-				grafP.DrawString(this.GetText(), this.bar.Font, Brushes.Black, (float) 36f, (float) ((intTop + (this.GetItemHeight() / 2)) - (this.bar.Font.Height / 2)));
+				grafP.DrawString(this.GetText(), this.bar.Font, Brushes.Black, 36f, (float) ((intTop + (this.GetItemHeight() / 2)) - (this.bar.Font.Height / 2)));
 			}
 			if (this.image != null)
 			{
-				grafP.DrawImage(this.image, (int) (0x12 - (this.image.Width / 2)), (int) ((intTop + (this.GetItemHeight() / 2)) - (this.image.Height / 2)), this.image.Width, this.image.Height);
+				grafP.DrawImage(this.image, 0x12 - (this.image.Width / 2), (intTop + (this.GetItemHeight() / 2)) - (this.image.Height / 2), this.image.Width, this.image.Height);
 			}
 		}
 	}
