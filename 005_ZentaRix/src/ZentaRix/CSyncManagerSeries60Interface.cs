@@ -41,7 +41,7 @@ namespace ZentaRix
             int hDevice = 0;
             int numUnits = 1;
             int bitFlag = 0;
-            int iStatus = (int)pCONAFileSystem.CONAOpenFS(m_deviceSerialNumber, ref numUnits, ref hDevice, ref bitFlag);
+            int iStatus = pCONAFileSystem.CONAOpenFS(m_deviceSerialNumber, ref numUnits, ref hDevice, ref bitFlag);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToAccessS60DeviceErrorDefault);
@@ -53,12 +53,12 @@ namespace ZentaRix
 
             m_walletsFolder = S60_WALLETS_FOLDER_C;
 
-            iStatus = (int)pCONAFileSystem.CONAFindBegin(hDevice, findOptions, ref hFindHandle, S60_WALLETS_FOLDER_C);
+            iStatus = pCONAFileSystem.CONAFindBegin(hDevice, findOptions, ref hFindHandle, S60_WALLETS_FOLDER_C);
             if (iStatus == (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileNotFound)
             {   // try to check on E drive the wallets folder
                 // e.g. some memory cards can be set on different memory drive
                 m_walletsFolder = S60_WALLETS_FOLDER_E;
-                iStatus = (int)pCONAFileSystem.CONAFindBegin(hDevice, findOptions, ref hFindHandle, S60_WALLETS_FOLDER_E);
+                iStatus = pCONAFileSystem.CONAFindBegin(hDevice, findOptions, ref hFindHandle, S60_WALLETS_FOLDER_E);
                 if (iStatus == (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileNotFound)
                 {
                     m_walletsFolder = "";
@@ -81,14 +81,14 @@ namespace ZentaRix
                 return null;
             }
 
-            iStatus = (int)pCONAFileSystem.CONAFindEnd(hFindHandle);
+            iStatus = pCONAFileSystem.CONAFindEnd(hFindHandle);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToFinishScanningDeviceWalletsErrorDefault);
                 return null;
             }
 
-            iStatus = (int)pCONAFileSystem.CONACloseFS(hDevice);
+            iStatus = pCONAFileSystem.CONACloseFS(hDevice);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToCloseDeviceWalletsErrorDefault);
@@ -105,7 +105,7 @@ namespace ZentaRix
         public bool SearchForWalletsOnDevice(int hFindHandle, Dictionary<string, CWallet> walletsS60, string lookUpExtension, int hFS)
         {
             IntPtr pFileInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CONADefinitions.CONADefinitions.CONAPI_FILE_INFO)));
-            int result = (int)pCONAFileSystem.CONAFindNextFile(hFindHandle, pFileInfo);
+            int result = pCONAFileSystem.CONAFindNextFile(hFindHandle, pFileInfo);
             while (result == (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSSuccess)
             {
                 CONADefinitions.CONADefinitions.CONAPI_FILE_INFO nextFileInfo = (CONADefinitions.CONADefinitions.CONAPI_FILE_INFO) Marshal.PtrToStructure(pFileInfo, typeof(CONADefinitions.CONADefinitions.CONAPI_FILE_INFO));
@@ -120,13 +120,13 @@ namespace ZentaRix
                 }
                 // Must be freed before each CONAFindNextFile, because the same buffer is reused
                 // for every entry.
-                result = (int)pCONAFileSystem.CONAFreeFileInfoStructure(pFileInfo);
+                result = pCONAFileSystem.CONAFreeFileInfoStructure(pFileInfo);
                 if (result != 0)
                 {
                     ErrorMsg.Show(EAppErrors.aeFailedToReleaseTheFileInfoStructureErrorDefault);
                     return false;
                 }
-                result = (int)pCONAFileSystem.CONAFindNextFile(hFindHandle, pFileInfo);
+                result = pCONAFileSystem.CONAFindNextFile(hFindHandle, pFileInfo);
             }
             // Running out of files is the normal end; any other non-success code is a scan error.
             if ((result != (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSNoMoreFiles) &
@@ -151,7 +151,7 @@ namespace ZentaRix
                 return null;
             }
             IntPtr pWalletBuffer = Marshal.AllocHGlobal(FileInfo.iFileSize);
-            int result = (int)pCONAFileSystem.CONAReadFile(hFS, pFileInfo, ref pWalletBuffer, FileInfo.iFileSize, m_walletsFolder);
+            int result = pCONAFileSystem.CONAReadFile(hFS, pFileInfo, ref pWalletBuffer, FileInfo.iFileSize, m_walletsFolder);
             if (result != 0)
             {
                 Marshal.FreeHGlobal(pWalletBuffer);
@@ -185,7 +185,7 @@ namespace ZentaRix
             int hDevice = 0;
             int numUnits = 1;
             int bitFlag = 0;
-            int iStatus = (int)pCONAFileSystem.CONAOpenFS(m_deviceSerialNumber, ref numUnits, ref hDevice, ref bitFlag);
+            int iStatus = pCONAFileSystem.CONAOpenFS(m_deviceSerialNumber, ref numUnits, ref hDevice, ref bitFlag);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToOpenDeviceForWritingSyncedWalletsErrorDefault);
@@ -196,7 +196,7 @@ namespace ZentaRix
             {
                 WriteCWalletToS60Device(hDevice, wallet);
             }
-            iStatus = (int)pCONAFileSystem.CONACloseFS(hDevice);
+            iStatus = pCONAFileSystem.CONACloseFS(hDevice);
             if (iStatus != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToWriteSyncedWalletsFilesErrorDefault);
@@ -223,13 +223,13 @@ namespace ZentaRix
                 return false;
             }
 
-            int result = (int)pCONAFileSystem.CONADeleteFile(hFS, GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
+            int result = pCONAFileSystem.CONADeleteFile(hFS, GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
             if (result != 0 && result != (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileDoesNotExists)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToDeleteTheBackupWalletFileErrorDefault);
                 return false;
             }
-            result = (int)pCONAFileSystem.CONARenameFile(hFS, GetWalletFileNameOnS60(Wallet), GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
+            result = pCONAFileSystem.CONARenameFile(hFS, GetWalletFileNameOnS60(Wallet), GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
             if (result != 0 && result != (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileDoesNotExists)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToRenameTheOldWalletFileFoldersErrorDefault);
@@ -248,14 +248,14 @@ namespace ZentaRix
             IntPtr pWallet = Marshal.AllocHGlobal(walletFileInfo.iFileSize);
             Marshal.Copy(memStream.GetBuffer(), 0, pWallet, walletFileInfo.iFileSize);
 
-            result = (int)pCONAFileSystem.CONAWriteFile(hFS, pWalletFileInfo, pWallet, m_walletsFolder);
+            result = pCONAFileSystem.CONAWriteFile(hFS, pWalletFileInfo, pWallet, m_walletsFolder);
             if (result != 0)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToWriteTheNewWalletFileErrorDefault);
                 return false;
             }
 
-            result = (int)pCONAFileSystem.CONADeleteFile(hFS, GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
+            result = pCONAFileSystem.CONADeleteFile(hFS, GetWalletBAKFileNameOnS60(Wallet), m_walletsFolder);
             if (result != 0 && result != (int)CONADefinitions.CONADefinitions.CONAResult.aeFFSFileDoesNotExists)
             {
                 ErrorMsg.Show(EAppErrors.aeFailedToDeleteTheBackupWalletFileAfterWriteErrorDefault);
