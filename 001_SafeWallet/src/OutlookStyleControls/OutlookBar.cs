@@ -11,7 +11,7 @@ namespace OutlookStyleControls
 	public sealed partial class OutlookBar : UserControl
 	{
 		public ButtonCollection Buttons { get; private set; }
-		protected OutlookBarButton SelectedButton2 = null;
+		protected OutlookBarButton m_SelectedButton = null;
 		protected int HoveredIndex = -1;
 		/// <summary>
 		/// Rows are ButtonHeight pixels plus a 1-pixel gap, and the first row starts at y = 1;
@@ -123,15 +123,15 @@ namespace OutlookStyleControls
 
 		public OutlookBarButton GetSelectedButton()
 		{
-			return SelectedButton2;
+			return m_SelectedButton;
 		}
 
 		public void SetSelectedButton(OutlookBarButton value)
 		{
 			// The redraw has to run before the field is replaced, because it needs the previous
 			// button to repaint it as unselected.
-			SetActiveButton(SelectedButton2, value);
-			SelectedButton2 = value;
+			SetActiveButton(m_SelectedButton, value);
+			m_SelectedButton = value;
 		}
 
 		public OutlookBar.ButtonCollection GetButtons()
@@ -278,7 +278,7 @@ namespace OutlookStyleControls
 			foreach (OutlookBarButton button in GetButtons())
 			{
 				button.Draw(e.Graphics, 0, yButtonPosition,
-					button.Equals(SelectedButton2), false);
+					button.Equals(m_SelectedButton), false);
 				// This advances by each item's own height, while the hit-test and hover formulas
 				// use ButtonHeight. The two must stay equal for clicks to land on the drawn
 				// button.
@@ -313,7 +313,7 @@ namespace OutlookStyleControls
             // GetSelectedButton.
             SetSelectedButton(button);
 
-            ButtonClickEventArgs oClickEventArgs = new ButtonClickEventArgs(SelectedButton2, oMouseEventArgs);
+            ButtonClickEventArgs oClickEventArgs = new ButtonClickEventArgs(m_SelectedButton, oMouseEventArgs);
             if (mButtonClicked != null)
             {
                 mButtonClicked(this, oClickEventArgs);
@@ -335,7 +335,7 @@ namespace OutlookStyleControls
                 OutlookBarButton button = Buttons.Item(HoveredIndex);
                 // Passing the selected state keeps the selected button highlighted once the hover
                 // look is removed.
-                button.Draw(oGraphics, 0, HoveredIndex * ButtonHeight + HoveredIndex + 1, button.Equals(SelectedButton2), false);
+                button.Draw(oGraphics, 0, HoveredIndex * ButtonHeight + HoveredIndex + 1, button.Equals(m_SelectedButton), false);
 
                 HoveredIndex = -1;
                 oGraphics.Dispose();
@@ -360,12 +360,12 @@ namespace OutlookStyleControls
                     if (HoveredIndex >= 0)
                     {
                         OutlookBarButton oButton = Buttons.Item(HoveredIndex);
-                        oButton.Draw(oGraphics, 0, HoveredIndex * ButtonHeight + HoveredIndex + 1, oButton.Equals(SelectedButton2), false);
+                        oButton.Draw(oGraphics, 0, HoveredIndex * ButtonHeight + HoveredIndex + 1, oButton.Equals(m_SelectedButton), false);
                     }
 
                     // highlight new button
                     OutlookBarButton newButton = Buttons.Item(nButtonIndex);
-                    newButton.Draw(oGraphics, 0, nButtonIndex * ButtonHeight + nButtonIndex + 1, newButton.Equals(SelectedButton2), true);
+                    newButton.Draw(oGraphics, 0, nButtonIndex * ButtonHeight + nButtonIndex + 1, newButton.Equals(m_SelectedButton), true);
 
                     HoveredIndex = nButtonIndex;
                     oGraphics.Dispose();
@@ -376,7 +376,7 @@ namespace OutlookStyleControls
                     {
                         Graphics oGraphics = Graphics.FromHwnd(this.Handle);
                         OutlookBarButton oButton = Buttons.Item(HoveredIndex);
-                        oButton.Draw(oGraphics, 0, HoveredIndex * ButtonHeight + HoveredIndex + 1, oButton.Equals(SelectedButton2), false);
+                        oButton.Draw(oGraphics, 0, HoveredIndex * ButtonHeight + HoveredIndex + 1, oButton.Equals(m_SelectedButton), false);
                         HoveredIndex = -1;
                         oGraphics.Dispose();
                     }
