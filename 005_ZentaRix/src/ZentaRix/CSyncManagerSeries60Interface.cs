@@ -158,12 +158,12 @@ namespace ZentaRix
                 ErrorMsg.Show(EAppErrors.aeFailedToReadWalletErrorDefault);
                 return null;
             }
-            byte[] pWallet = new byte[FileInfo.iFileSize];
-            Marshal.Copy(pWalletBuffer, pWallet, 0, FileInfo.iFileSize);
+            byte[] walletBytes = new byte[FileInfo.iFileSize];
+            Marshal.Copy(pWalletBuffer, walletBytes, 0, FileInfo.iFileSize);
             Marshal.FreeHGlobal(pWalletBuffer);
 
             MemoryStream memStream = new MemoryStream();
-            memStream.Write(pWallet, 0, FileInfo.iFileSize);
+            memStream.Write(walletBytes, 0, FileInfo.iFileSize);
             memStream.Position = 0;
 
             CWallet readWallet;
