@@ -144,14 +144,14 @@ namespace ZentaRix
             try
             {
                 iStatus = 0;
-                iStatus = (int)pCONADeviceManagement.DMAPI_Initialize(pCONADeviceManagement.DMAPI_VERSION_32, 0);
+                iStatus = pCONADeviceManagement.DMAPI_Initialize(pCONADeviceManagement.DMAPI_VERSION_32, 0);
                 if (iStatus != 0)
                 {
                     ErrorMsg.Show(EAppErrors.aeFailedToInitializePCSConnectivityErrorDefault);
                     return false;
                 }
 
-                iStatus = (int)pCONADeviceManagement.CONAOpenDM(ref m_hDMHandle);
+                iStatus = pCONADeviceManagement.CONAOpenDM(ref m_hDMHandle);
                 if (iStatus != 0)
                 {
                     ErrorMsg.Show(EAppErrors.aeFailedToOpenDeviceManagerErrorDefault);
@@ -161,7 +161,7 @@ namespace ZentaRix
                 // Stored in the static field before registering, so the same delegate can be
                 // unregistered on Dispose.
                 pDeviceNotifyCallback = new CONADefinitions.CONADefinitions.DeviceNotifyCallbackDelegate(DeviceNotifyCallback);
-                iStatus = (int)pCONADeviceManagement.CONARegisterNotifyCallback(m_hDMHandle, dmDEFAULT_NOTIFICATIONS, pDeviceNotifyCallback);
+                iStatus = pCONADeviceManagement.CONARegisterNotifyCallback(m_hDMHandle, dmDEFAULT_NOTIFICATIONS, pDeviceNotifyCallback);
                 if (iStatus != 0)
                 {
                     ErrorMsg.Show(EAppErrors.aeFailedToRegisterNotificationCallbackErrorDefault);
@@ -228,7 +228,7 @@ namespace ZentaRix
                 int tmpIdx = cComboBoxDevicesList.SelectedIndex;
                 cComboBoxDevicesList.Items.Clear();
                 int iCount = 0;
-                iStatus = (int)pCONADeviceManagement.CONAGetDeviceCount(m_hDMHandle, ref iCount);
+                iStatus = pCONADeviceManagement.CONAGetDeviceCount(m_hDMHandle, ref iCount);
                 if (iStatus != 0)
                 {
                     ErrorMsg.Show(EAppErrors.aeFailedToGetDeviceCountFromDeviceManagerErrorDefault);
@@ -242,7 +242,7 @@ namespace ZentaRix
                     // An unmanaged buffer sized for iCount structures, which CONAGetDevices fills
                     // in place.
                     ConnectedDevicesPtr = Marshal.AllocHGlobal(iCount * Marshal.SizeOf(typeof(CONADefinitions.CONADefinitions.CONAPI_DEVICE)));
-                    iStatus = (int)pCONADeviceManagement.CONAGetDevices(m_hDMHandle, ref iCount, ConnectedDevicesPtr);
+                    iStatus = pCONADeviceManagement.CONAGetDevices(m_hDMHandle, ref iCount, ConnectedDevicesPtr);
                     if (iStatus != 0)
                     {
                         ErrorMsg.Show(EAppErrors.aeFailedToGetConnectedDevicesFromDeviceManagerErrorDefault);
@@ -260,7 +260,7 @@ namespace ZentaRix
                     }
                     // Frees the strings the API allocated inside each structure. The outer buffer
                     // is released separately with FreeHGlobal afterwards.
-                    iStatus = (int)pCONADeviceManagement.CONAFreeDeviceStructure(iCount, ConnectedDevicesPtr);
+                    iStatus = pCONADeviceManagement.CONAFreeDeviceStructure(iCount, ConnectedDevicesPtr);
                     if (iStatus != 0)
                     {
                         ErrorMsg.Show(EAppErrors.aeFailedToReleaseTheConnectedDevicesArrayErrorDefault);
@@ -374,12 +374,12 @@ namespace ZentaRix
                 int iStatus;
                 if (m_hDMHandle != 0)
                 {
-                    iStatus = (int)pCONADeviceManagement.CONARegisterNotifyCallback(m_hDMHandle, dmEND_NOTIFICATIONS, pDeviceNotifyCallback);
+                    iStatus = pCONADeviceManagement.CONARegisterNotifyCallback(m_hDMHandle, dmEND_NOTIFICATIONS, pDeviceNotifyCallback);
                     if (iStatus != 0)
                     {
                         return;
                     }
-                    iStatus = (int)pCONADeviceManagement.CONACloseDM(m_hDMHandle);
+                    iStatus = pCONADeviceManagement.CONACloseDM(m_hDMHandle);
                     if (iStatus != 0)
                     {
                         return;
@@ -388,7 +388,7 @@ namespace ZentaRix
                     m_hDMHandle = 0;
                 }
 
-                iStatus = (int)pCONADeviceManagement.DMAPI_Terminate(0);
+                iStatus = pCONADeviceManagement.DMAPI_Terminate(0);
                 if (iStatus != 0)
                 {
                     return;
