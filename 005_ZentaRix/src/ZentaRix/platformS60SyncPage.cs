@@ -225,7 +225,7 @@ namespace ZentaRix
             {
                 int iStatus = 0;
                 // The index is saved before Clear, because clearing resets SelectedIndex to -1.
-                int tmpIdx = cComboBoxDevicesList.SelectedIndex;
+                int previousIndex = cComboBoxDevicesList.SelectedIndex;
                 cComboBoxDevicesList.Items.Clear();
                 int iCount = 0;
                 iStatus = pCONADeviceManagement.CONAGetDeviceCount(m_hDMHandle, ref iCount);
@@ -268,13 +268,13 @@ namespace ZentaRix
                     }
                     Marshal.FreeHGlobal(ConnectedDevicesPtr);
                 }
-                if (tmpIdx == -1)
+                if (previousIndex == -1)
                 {
                     if (cComboBoxDevicesList.Items.Count > 0)
                         cComboBoxDevicesList.SelectedIndex = 0;
                 }
-                else if (tmpIdx < cComboBoxDevicesList.Items.Count)
-                    cComboBoxDevicesList.SelectedIndex = tmpIdx;
+                else if (previousIndex < cComboBoxDevicesList.Items.Count)
+                    cComboBoxDevicesList.SelectedIndex = previousIndex;
             }
             catch (Exception)
             {
