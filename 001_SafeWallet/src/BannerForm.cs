@@ -76,9 +76,9 @@ public abstract class BannerForm : Form
 		Rectangle rect = new Rectangle(0, 0, Width, 84);
 		e.Graphics.FillRectangle(brush, rect);
 
-		Brush brush2 = new SolidBrush(Color.FromArgb(212, 212, 212));
+		Brush lineBrush = new SolidBrush(Color.FromArgb(212, 212, 212));
 		rect = new Rectangle(0, 84, Width, 1);
-		e.Graphics.FillRectangle(brush2, rect);
+		e.Graphics.FillRectangle(lineBrush, rect);
 
 		Font captionFont = new Font("Tahoma", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
 		Brush captionTextBrush = new SolidBrush(primaryColor);
@@ -103,10 +103,10 @@ public abstract class BannerForm : Form
 
 	protected void DrawFooter(PaintEventArgs e)
 	{
-		Brush aLineBrush = new SolidBrush(Color.FromArgb(212, 212, 212));
+		Brush lineBrush = new SolidBrush(Color.FromArgb(212, 212, 212));
 		// The footer is the bottom 60 px of the client area, starting with a 1 px line.
 		Rectangle rect = new Rectangle(0, ClientRectangle.Height - 60, Width, 1);
-		e.Graphics.FillRectangle(aLineBrush, rect);
+		e.Graphics.FillRectangle(lineBrush, rect);
 
 		Brush brush = new LinearGradientBrush(new Rectangle(0, ClientRectangle.Height - 62, ClientRectangle.Width, 61), Color.FromArgb(242, 242, 242), Color.FromArgb(230, 230, 230), 90f);
 		rect = new Rectangle(0, ClientRectangle.Height - 59, ClientRectangle.Width, 59);
@@ -398,14 +398,14 @@ public sealed class TreeListDragDropHandler
 		TreeNode tn = tree.GetNodeAt(p);
 		if (tn != null && tn.Tag != null)
 		{
-			Folder folderInfo = FindOwnerFolder(item);
-			if (folderInfo == null)
+			Folder ownerFolder = FindOwnerFolder(item);
+			if (ownerFolder == null)
 			{
 				return false;
 			}
 			// The item is detached from its old folder, tree node and list row before being added
 			// to the target, so it is never shown twice.
-			folderInfo.ChildObjects.Remove(item);
+			ownerFolder.ChildObjects.Remove(item);
 			
 			TreeNode treeNode = FindTreeNode(item);
 			if (treeNode != null)
@@ -419,21 +419,21 @@ public sealed class TreeListDragDropHandler
 				listView.Items.Remove(listViewItem);
 			}
 			
-			TreeNode treeNode2 = (tn.Tag is Folder) ? tn : tn.Parent;
-			Folder folderInfo2 = (Folder)treeNode2.Tag;
+			TreeNode targetNode = (tn.Tag is Folder) ? tn : tn.Parent;
+			Folder targetFolder = (Folder)targetNode.Tag;
 			
-			folderInfo2.ChildObjects.Add(item);
+			targetFolder.ChildObjects.Add(item);
 			// Sort runs before IndexOf so the new tree node is inserted at the item's sorted
 			// position.
-			folderInfo2.ChildObjects.Sort();
-			mainForm.AddFileObjectToTreeView(item, treeNode2.Nodes, folderInfo2.ChildObjects.IndexOf(item));
+			targetFolder.ChildObjects.Sort();
+			mainForm.AddFileObjectToTreeView(item, targetNode.Nodes, targetFolder.ChildObjects.IndexOf(item));
 			
 			if (treeView.SelectedNode != null && treeView.SelectedNode.Tag is Folder)
 			{
-				Folder folderInfo3 = (Folder)treeView.SelectedNode.Tag;
+				Folder selectedFolder = (Folder)treeView.SelectedNode.Tag;
 				// The list shows the selected folder's contents, so the item is re-added only if
 				// it landed there.
-				if (folderInfo3.ChildObjects.Contains(item))
+				if (selectedFolder.ChildObjects.Contains(item))
 				{
 					mainForm.InsertSyncObjToExpandView(item, false, false);
 				}
@@ -474,12 +474,12 @@ public sealed class TreeListDragDropHandler
 	
 	public bool MoveToListView(ListView list, Point p, DocumentNode item)
 	{
-		Folder folderInfo = FindOwnerFolder(item);
-		if (folderInfo == null)
+		Folder ownerFolder = FindOwnerFolder(item);
+		if (ownerFolder == null)
 		{
 			return false;
 		}
-		folderInfo.ChildObjects.Remove(item);
+		ownerFolder.ChildObjects.Remove(item);
 		
 		TreeNode treeNode = FindTreeNode(item);
 		if (treeNode != null)
@@ -508,15 +508,15 @@ public sealed class TreeListDragDropHandler
 
 		// Looked up before the item is added. The target folder's node must be present in the
 		// tree.
-		TreeNode treeNode2 = FindTreeNode(targetFolder);
+		TreeNode targetNode = FindTreeNode(targetFolder);
 		targetFolder.ChildObjects.Add(item);
 		targetFolder.ChildObjects.Sort();
-		mainForm.AddFileObjectToTreeView(item, treeNode2.Nodes, targetFolder.ChildObjects.IndexOf(item));
+		mainForm.AddFileObjectToTreeView(item, targetNode.Nodes, targetFolder.ChildObjects.IndexOf(item));
 		
 		if (treeView.SelectedNode != null && treeView.SelectedNode.Tag is Folder)
 		{
-			Folder folderInfo3 = (Folder)treeView.SelectedNode.Tag;
-			if (folderInfo3.ChildObjects.Contains(item))
+			Folder selectedFolder = (Folder)treeView.SelectedNode.Tag;
+			if (selectedFolder.ChildObjects.Contains(item))
 			{
 				mainForm.InsertSyncObjToExpandView(item, false, false);
 			}
