@@ -13,7 +13,7 @@ namespace SafeWallet
 		/// <summary>
 		/// Icon of the folders that a new wallet starts with.
 		/// </summary>
-		private const int DEFAULT_FOLDER_ICON_INDEX = 180;
+		private const int DEFAULT_FOLDER_ICON_INDEX = (int)EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 
 		private System.ComponentModel.IContainer components = null;
 		private ImageList m_ImageListLarge, m_ImageListSmall;
