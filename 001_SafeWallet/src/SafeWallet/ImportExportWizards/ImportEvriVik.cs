@@ -128,8 +128,7 @@ namespace SafeWallet.ImportExportWizards
             importedWallet.ChildObjects.Sort();
 
             // Save the wallet to a file
-            CDataManager DataManager = CDataManager.GetDataManager();
-            DataManager.SaveWalletToFile(importedWallet);
+            CDataManager.GetDataManager().SaveWalletToFile(importedWallet);
 
             return importedWallet;
         }
