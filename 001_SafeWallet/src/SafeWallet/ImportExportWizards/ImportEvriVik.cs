@@ -159,21 +159,21 @@ namespace SafeWallet.ImportExportWizards
                 }
 
                 int firstIndex = (line[0] == '\"') ? 1 : 0;
-                int startIndex = line.IndexOf((firstIndex == 1) ? "\"," : ",");
+                int separatorIndex = line.IndexOf((firstIndex == 1) ? "\"," : ",");
 
-                if (startIndex == -1) 
+                if (separatorIndex == -1) 
                 { 
                     tokens.Add(line.Substring(firstIndex, line.Length - firstIndex - ((firstIndex == 1 && line.Length > 1 && line.EndsWith("\"")) ? 1 : 0)));
                     line = "";
                 }
                 else
                 {
-                    tokens.Add(line.Substring(firstIndex, (startIndex - firstIndex)));
+                    tokens.Add(line.Substring(firstIndex, (separatorIndex - firstIndex)));
                     // Skips the token, its closing quote if any, and the comma. For "a,b",c the
                     // quote-comma is at 4, the token is "a,b", 6 characters are skipped, and "c"
                     // remains. For ab,c the comma is at 2, the token is "ab", and 3 characters are
                     // skipped.
-                    int charsSkip = startIndex + firstIndex + 1;
+                    int charsSkip = separatorIndex + firstIndex + 1;
                     line = line.Substring(charsSkip, line.Length - charsSkip);
                 }
             }
