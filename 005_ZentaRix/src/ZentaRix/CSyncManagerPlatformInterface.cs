@@ -210,37 +210,37 @@ namespace ZentaRix
             dstWallet = lMergedWallet;
         }
         /// <summary>
-        /// Folder1 is the device side and Folder2 the PC side. Content comes from Folder1 if it
-        /// changed there, otherwise from Folder2. Matched children are removed from
-        /// Folder2.ChildObjects, so the PC wallet is altered, and the final loop sees only PC-only
+        /// mobileFolder is the device side and pcFolder the PC side. Content comes from
+        /// mobileFolder if it changed there, otherwise from pcFolder. Matched children are removed from
+        /// pcFolder.ChildObjects, so the PC wallet is altered, and the final loop sees only PC-only
         /// children. An unmatched child is kept only if it was modified, and children that are
         /// neither folders nor cards are ignored.
         /// </summary>
-        private static void GetSyncedFolder(CFolder Folder1, CFolder Folder2, CFolder resultFolder)
+        private static void GetSyncedFolder(CFolder mobileFolder, CFolder pcFolder, CFolder resultFolder)
         {
-            if (Folder1.ModifiedSinceLastSync)
+            if (mobileFolder.ModifiedSinceLastSync)
             {
-                resultFolder.eoContent = Folder1.eoContent;
+                resultFolder.eoContent = mobileFolder.eoContent;
             }
             else
             {
-                resultFolder.eoContent = Folder2.eoContent;
+                resultFolder.eoContent = pcFolder.eoContent;
             }
 
             // Clearing the flags makes the merged state the baseline for the next sync.
             resultFolder.ModifiedSinceLastSync = false;
 
-            foreach (CSyncObject lSyncObj in Folder1.ChildObjects)
+            foreach (CSyncObject lSyncObj in mobileFolder.ChildObjects)
             {
                 if (lSyncObj is CFolder)
                 {
-                    CSyncObject match = GetSyncObjByGUID(Folder2.ChildObjects, lSyncObj.ItemGuid);
+                    CSyncObject match = GetSyncObjByGUID(pcFolder.ChildObjects, lSyncObj.ItemGuid);
                     if (match != null)
                     {
                         CFolder newFolder = new CFolder(lSyncObj.ItemGuid, CWallet.EWalletType.wtSyncedWallet);
                         GetSyncedFolder((CFolder)lSyncObj, (CFolder)match, newFolder);
                         resultFolder.Add(newFolder);
-                        Folder2.ChildObjects.Remove(match);
+                        pcFolder.ChildObjects.Remove(match);
                     }
                     else
                     {
@@ -253,7 +253,7 @@ namespace ZentaRix
                 }
                 else if (lSyncObj is CCard)
                 {
-                    CSyncObject match = GetSyncObjByGUID(Folder2.ChildObjects, lSyncObj.ItemGuid);
+                    CSyncObject match = GetSyncObjByGUID(pcFolder.ChildObjects, lSyncObj.ItemGuid);
                     if (match != null)
                     {
                         CCard newCard = null;
@@ -274,7 +274,7 @@ namespace ZentaRix
                         }
                         newCard.ModifiedSinceLastSync=false;
                         resultFolder.Add(newCard);
-                        Folder2.ChildObjects.Remove(match);
+                        pcFolder.ChildObjects.Remove(match);
                     }
                     else
                     {
@@ -287,7 +287,7 @@ namespace ZentaRix
                 }
             }
 
-            foreach (CSyncObject lSyncObj in Folder2.ChildObjects)
+            foreach (CSyncObject lSyncObj in pcFolder.ChildObjects)
             {
                 if (lSyncObj.ModifiedSinceLastSync)
                 {
@@ -301,13 +301,13 @@ namespace ZentaRix
         /// Linear search that returns the first object with this ItemGuid, or null if there is
         /// none.
         /// </summary>
-        private static CSyncObject GetSyncObjByGUID(List<CSyncObject> Objs, Guid lookupGuid)
+        private static CSyncObject GetSyncObjByGUID(List<CSyncObject> syncObjects, Guid lookupGuid)
         {
-            foreach (CSyncObject Obj in Objs)
+            foreach (CSyncObject syncObject in syncObjects)
             {
-                if (Obj.ItemGuid == lookupGuid)
+                if (syncObject.ItemGuid == lookupGuid)
                 {
-                    return Obj;
+                    return syncObject;
                 }
             }
             return null;
