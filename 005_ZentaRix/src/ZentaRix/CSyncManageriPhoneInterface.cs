@@ -32,8 +32,8 @@ namespace ZentaRix
         /// </summary>
         protected override Dictionary<string, CWallet> GetHostWallets()
         {
-            int SendRecvdBytes;
-            int RecvRecvdBytes;
+            int SentBytes;
+            int ReceivedBytes;
 
             // Request wallet info from host:
             // Send structure:
@@ -42,21 +42,21 @@ namespace ZentaRix
             // - eMsgSenderAppVersion   bytes: 8
             byte[] bytesMessageRequest = System.BitConverter.GetBytes((Int64)16);
             // Anything other than the full 8 bytes aborts the exchange.
-            SendRecvdBytes = m_socClient.Send(bytesMessageRequest, 8, System.Net.Sockets.SocketFlags.None);
-            if (SendRecvdBytes != 8)
+            SentBytes = m_socClient.Send(bytesMessageRequest, 8, System.Net.Sockets.SocketFlags.None);
+            if (SentBytes != 8)
             {
                 return null;
             }
 
             Byte[] bytesRequest = System.BitConverter.GetBytes((Int64)eSWMessageRequest.eSWMessageRequest_RootGUIDs);
-            SendRecvdBytes = m_socClient.Send(bytesRequest, 8, System.Net.Sockets.SocketFlags.None);
-            if (SendRecvdBytes != 8)
+            SentBytes = m_socClient.Send(bytesRequest, 8, System.Net.Sockets.SocketFlags.None);
+            if (SentBytes != 8)
             {
                 return null;
             }
 
-            SendRecvdBytes = m_socClient.Send(bytesRequest, 8, System.Net.Sockets.SocketFlags.None);
-            if (SendRecvdBytes != 8)
+            SentBytes = m_socClient.Send(bytesRequest, 8, System.Net.Sockets.SocketFlags.None);
+            if (SentBytes != 8)
             {
                 return null;
             }
@@ -65,8 +65,8 @@ namespace ZentaRix
             // receive message request response
             byte[] bytesResponseLength = new byte[8];
 
-            RecvRecvdBytes = m_socClient.Receive(bytesResponseLength, 8, System.Net.Sockets.SocketFlags.None);
-            if (RecvRecvdBytes != 8)
+            ReceivedBytes = m_socClient.Receive(bytesResponseLength, 8, System.Net.Sockets.SocketFlags.None);
+            if (ReceivedBytes != 8)
             {
                 return null;
             }
@@ -92,8 +92,8 @@ namespace ZentaRix
             // receive number of wallets
             bytesResponseLength = new byte[8];
 
-            RecvRecvdBytes = m_socClient.Receive(bytesResponseLength, 8, System.Net.Sockets.SocketFlags.None);
-            if (RecvRecvdBytes != 8)
+            ReceivedBytes = m_socClient.Receive(bytesResponseLength, 8, System.Net.Sockets.SocketFlags.None);
+            if (ReceivedBytes != 8)
             {
                 return null;
             }
@@ -118,8 +118,8 @@ namespace ZentaRix
             {
                 bytesResponseLength = new byte[8];
 
-                RecvRecvdBytes = m_socClient.Receive(bytesResponseLength, 8, System.Net.Sockets.SocketFlags.None);
-                if (RecvRecvdBytes != 8)
+                ReceivedBytes = m_socClient.Receive(bytesResponseLength, 8, System.Net.Sockets.SocketFlags.None);
+                if (ReceivedBytes != 8)
                 {
                     return null;
                 }
@@ -140,8 +140,8 @@ namespace ZentaRix
                     {
                         bytesResponseLength = new byte[8];
 
-                        RecvRecvdBytes = m_socClient.Receive(bytesResponseLength, 8, System.Net.Sockets.SocketFlags.None);
-                        if (RecvRecvdBytes != 8)
+                        ReceivedBytes = m_socClient.Receive(bytesResponseLength, 8, System.Net.Sockets.SocketFlags.None);
+                        if (ReceivedBytes != 8)
                         {
                             return null;
                         }
@@ -179,19 +179,19 @@ namespace ZentaRix
 
         protected override bool DumpSyncedWalletsToHost(Dictionary<string, CWallet> syncedWallets)
         {
-            int RecvSendBytes;
+            int SentBytes;
 
             // Add synced wallets:
             byte[] bytesMessageRequest = System.BitConverter.GetBytes((Int64)12);
-            RecvSendBytes = m_socClient.Send(bytesMessageRequest, 8, System.Net.Sockets.SocketFlags.None);
-            if (RecvSendBytes != 8)
+            SentBytes = m_socClient.Send(bytesMessageRequest, 8, System.Net.Sockets.SocketFlags.None);
+            if (SentBytes != 8)
             {
                 return false;
             }
 
             Byte[] bytesRequest = System.BitConverter.GetBytes((Int64)eSWMessageRequest.eSWMessageRequest_UpdateWallets);
-            RecvSendBytes = m_socClient.Send(bytesRequest, 8, System.Net.Sockets.SocketFlags.None);
-            if (RecvSendBytes != 8)
+            SentBytes = m_socClient.Send(bytesRequest, 8, System.Net.Sockets.SocketFlags.None);
+            if (SentBytes != 8)
             {
                 return false;
             }
@@ -209,8 +209,8 @@ namespace ZentaRix
                 int NumWallets = syncedWallets.Count + m_iPhoneWallets.Count;
 
                 byte[] bytesNumWallets = System.BitConverter.GetBytes(NumWallets);
-                RecvSendBytes = m_socClient.Send(bytesNumWallets, 4, System.Net.Sockets.SocketFlags.None);
-                if (RecvSendBytes != 4)
+                SentBytes = m_socClient.Send(bytesNumWallets, 4, System.Net.Sockets.SocketFlags.None);
+                if (SentBytes != 4)
                 {
                     return false;
                 }
@@ -248,21 +248,21 @@ namespace ZentaRix
                 Byte[] bytesFullWallet = FullWallet.ToArray();
 
                 byte[] bytesLen = System.BitConverter.GetBytes((Int64)bytesFullWallet.Length + 8);
-                int RecvSendBytes = m_socClient.Send(bytesLen, 8, System.Net.Sockets.SocketFlags.None);
-                if (RecvSendBytes != 8)
+                int SentBytes = m_socClient.Send(bytesLen, 8, System.Net.Sockets.SocketFlags.None);
+                if (SentBytes != 8)
                 {
                     return false;
                 }
 
                 bytesLen = System.BitConverter.GetBytes((Int64)eSWMessageResponse.eSWMessageResponse_Wallet);
-                RecvSendBytes = m_socClient.Send(bytesLen, 8, System.Net.Sockets.SocketFlags.None);
-                if (RecvSendBytes != 8)
+                SentBytes = m_socClient.Send(bytesLen, 8, System.Net.Sockets.SocketFlags.None);
+                if (SentBytes != 8)
                 {
                     return false;
                 }
 
-                RecvSendBytes = m_socClient.Send(bytesFullWallet, bytesFullWallet.Length, System.Net.Sockets.SocketFlags.None);
-                if (RecvSendBytes != bytesFullWallet.Length)
+                SentBytes = m_socClient.Send(bytesFullWallet, bytesFullWallet.Length, System.Net.Sockets.SocketFlags.None);
+                if (SentBytes != bytesFullWallet.Length)
                 {
                     return false;
                 }
