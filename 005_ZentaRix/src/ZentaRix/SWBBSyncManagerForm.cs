@@ -291,9 +291,9 @@ namespace ZentaRix
             UnSyncedWalletsList.GetList(ref unsyncList);
             foreach (string key in unsyncList.Keys)
             {
-                ListViewItem importOrderedItem = new ListViewItem(unsyncList[key], 0);
-                importOrderedItem.SubItems.Add(key);
-                listViewUnsynchronizedWallets.ItemsAdd(importOrderedItem, listViewUnsynchronizedWallets.Items.Count);
+                ListViewItem walletItem = new ListViewItem(unsyncList[key], 0);
+                walletItem.SubItems.Add(key);
+                listViewUnsynchronizedWallets.ItemsAdd(walletItem, listViewUnsynchronizedWallets.Items.Count);
             }
         }
 
@@ -315,12 +315,12 @@ namespace ZentaRix
                 return false;
             }
             // Image index 0 is the only image in imageListWalletIcon.
-            ListViewItem importOrderedItem = new ListViewItem(WalletName, 0);
-            importOrderedItem.SubItems.Add(fileNameWallet);
+            ListViewItem walletItem = new ListViewItem(WalletName, 0);
+            walletItem.SubItems.Add(fileNameWallet);
             // The GUID goes in a third sub-item that no column shows. It is kept only so
             // IsWalletExistsInSyncedWalletsList can compare GUIDs.
-            importOrderedItem.SubItems.Add(walletGUID);
-            listViewSyncedWallets.ItemsAdd(importOrderedItem, listViewSyncedWallets.Items.Count);
+            walletItem.SubItems.Add(walletGUID);
+            listViewSyncedWallets.ItemsAdd(walletItem, listViewSyncedWallets.Items.Count);
             return true;
         }
 
