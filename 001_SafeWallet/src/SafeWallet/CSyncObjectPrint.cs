@@ -77,13 +77,13 @@ namespace SafeWallet
             int             linesPerPage;
             string          remainingParagraph;
 
-            string          temp;
+            string          title;
 
             #region Print Card Title
-            temp                = m_CardPath + " : " + m_Card.Caption;
-            while(iChar < temp.Length && printingStage == 0)
+            title               = m_CardPath + " : " + m_Card.Caption;
+            while(iChar < title.Length && printingStage == 0)
             {
-                remainingParagraph  = temp.Substring(iChar);
+                remainingParagraph  = title.Substring(iChar);
                 // Leading spaces are skipped but counted in iChar, so lines start on a word.
                 while (remainingParagraph.Length > 0 && remainingParagraph[0] == ' ')
                 {
@@ -175,7 +175,7 @@ namespace SafeWallet
                         e.HasMorePages = true;
                         return;
                     }
-                    SizeF captionSize   = e.Graphics.MeasureString(remainingParagraph, m_FontRegular, new SizeF(printWidth-captionWidth, m_FontRegular.Height), printFormat, out charactersOnPage, out linesPerPage);
+                    SizeF valueSize     = e.Graphics.MeasureString(remainingParagraph, m_FontRegular, new SizeF(printWidth-captionWidth, m_FontRegular.Height), printFormat, out charactersOnPage, out linesPerPage);
                     charactersOnPage    = this.GetClosestSpace(remainingParagraph, charactersOnPage);
 
                     e.Graphics.DrawString(remainingParagraph.Substring(0, charactersOnPage), m_FontRegular, Brushes.Black,
