@@ -155,8 +155,7 @@ namespace SafeWallet
 
             if (IsCardApplyCritiria(Card, lSearch))
             {
-                CSearchResultItem SearchResultsItem = new CSearchResultItem(Card, Path);
-                m_SearchResults.AddLast(SearchResultsItem);
+                m_SearchResults.AddLast(new CSearchResultItem(Card, Path));
             }
         }
 
