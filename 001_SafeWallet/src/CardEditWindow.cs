@@ -30,8 +30,8 @@ public sealed class CardEditWindow : BaseForm2
         // The size is stored as two words packed into one int, and each half is clamped to
         // MinimumSize. For example, a stored width of 500 with a minimum of 620 opens the window
         // at 620.
-        int uiScale = SettingsManager.Current().CardEditWindowSize;
-        Size = new Size( Math.Max( WordPacker.UnpackLowWord( uiScale ), MinimumSize.Width ), Math.Max( WordPacker.UnpackHighWord( uiScale ), MinimumSize.Height ) );
+        int packedSize = SettingsManager.Current().CardEditWindowSize;
+        Size = new Size( Math.Max( WordPacker.UnpackLowWord( packedSize ), MinimumSize.Width ), Math.Max( WordPacker.UnpackHighWord( packedSize ), MinimumSize.Height ) );
 
         // The designer fixes the icon box at 32x32, so it is scaled here for the current DPI.
         pbCardIcon.Size = new Size( DpiScaler.ScaleX( 32 ), DpiScaler.ScaleY( 32 ) );
@@ -96,10 +96,10 @@ public sealed class CardEditWindow : BaseForm2
         tbName.Text = card.Caption;
         SetIconIndex( card.IconIndex );
 
-        CredentialCard template = card as CredentialCard;
-        if ( template != null )
+        CredentialCard credentialCard = card as CredentialCard;
+        if ( credentialCard != null )
         {
-            SetFillData( template );
+            SetFillData( credentialCard );
         }
 
         foreach ( BaseDataField field in CardFields.Get(card) )
@@ -320,8 +320,7 @@ public sealed class CardEditWindow : BaseForm2
             // A new field starts with empty text, is appended at the end and becomes the
             // selection.
             BaseDataField fieldTemplate = FieldFactory.CreateField( window.SelectedFieldName, string.Empty, (ItemKind)window.SelectedFieldType );
-            Point p = startPosition;
-            FieldBase container = CreateField( fieldTemplate, p, false );
+            FieldBase container = CreateField( fieldTemplate, startPosition, false );
             FieldSelected( container );
         }
     }
@@ -333,16 +332,16 @@ public sealed class CardEditWindow : BaseForm2
     {
         if ( selectedContainer != null )
         {
-            BaseDataField fieldTemplate = selectedContainer.GetItemData();
-            EntryEditForm window = new EntryEditForm( fieldTemplate.GetName(), (SafeWallet.CFileObject.EFileObjectType)fieldTemplate.GetFieldKind() );
+            BaseDataField oldField = selectedContainer.GetItemData();
+            EntryEditForm window = new EntryEditForm( oldField.GetName(), (SafeWallet.CFileObject.EFileObjectType)oldField.GetFieldKind() );
 
             if ( OpenChildDialog( window ) == DialogResult.OK )
             {
-                string str = fieldTemplate.GetText();
+                string str = oldField.GetText();
                 // When switching to the upper-case kind, the existing text is converted to match.
                 if ( (ItemKind)window.SelectedFieldType == ItemKind.botCpUpperCaseString )
                 {
-                    str = fieldTemplate.GetText().ToUpper();
+                    str = oldField.GetText().ToUpper();
                 }
 
                 BaseDataField field = FieldFactory.CreateField( window.SelectedFieldName, str, (ItemKind)window.SelectedFieldType );
@@ -352,7 +351,7 @@ public sealed class CardEditWindow : BaseForm2
                 if ( !field.Validate() )
                 {
                     string information = StringResources.DecodeString( 1878211700 ) +
-                        BaseDataField.GetTypeName( fieldTemplate.GetFieldKind() ) + StringResources.DecodeString( 1878211606 ) +
+                        BaseDataField.GetTypeName( oldField.GetFieldKind() ) + StringResources.DecodeString( 1878211606 ) +
                         BaseDataField.GetTypeName( field.GetFieldKind() ) + StringResources.DecodeString( 1878211587 );
 
                     MessageBoxHelper.Show( StringResources.DecodeString( 1878211666 ), StringResources.DecodeString( 1878211666 ), information, MessageBoxButtons.OK );
@@ -433,8 +432,8 @@ public sealed class CardEditWindow : BaseForm2
         pContainer.Controls.SetChildIndex( neighbourControl, index );
 
         Point p = up ? neighbourControl.Location : selectedContainer.Location;
-        Control upper = up ? (Control) selectedContainer : neighbourControl;
-        Control lower = up ? neighbourControl : (Control) selectedContainer;
+        Control upper = up ? selectedContainer : neighbourControl;
+        Control lower = up ? neighbourControl : selectedContainer;
         upper.Location = p;
         lower.Location = new Point( p.X, p.Y + upper.Height );
 
