@@ -13,9 +13,8 @@ namespace SafeWallet
         
         public static System.DateTime EpochTimeToDateTime(int Val)
         {
-            System.DateTime defaultDate = new System.DateTime(1970,1,1);
-            System.DateTime toDate = defaultDate.AddSeconds(Val);
-            return toDate;      
+            System.DateTime epochStart = new System.DateTime(1970,1,1);
+            return epochStart.AddSeconds(Val);
         }
         
         /// <summary>
