@@ -63,15 +63,13 @@ namespace SafeWallet.ImportExportWizards
                         if (String.Compare(xmlReader.Name, "Folder") == 0)
                         {
                             // read the folder
-                            CFolder folder = ImportWalletSafeWalletReadFolder(xmlReader);
-                            outputWallet.Add(folder);
+                            outputWallet.Add(ImportWalletSafeWalletReadFolder(xmlReader));
                         }
 
                         if (String.Compare(xmlReader.Name, "Card") == 0)
                         {
                             // read the card
-                            CCard card = ImportWalletSafeWalletReadCard(xmlReader);
-                            outputWallet.Add(card);
+                            outputWallet.Add(ImportWalletSafeWalletReadCard(xmlReader));
                         }
 
                         break;
@@ -132,15 +130,13 @@ namespace SafeWallet.ImportExportWizards
                             if (String.Compare(xmlReader.Name, "Folder") == 0)
                             {
                                 // read the folder
-                                CFolder folder = ImportWalletSafeWalletReadFolder(xmlReader);
-                                newFolder.Add(folder);
+                                newFolder.Add(ImportWalletSafeWalletReadFolder(xmlReader));
                             }
 
                             if (String.Compare(xmlReader.Name, "Card") == 0)
                             {
                                 // read the card
-                                CCard card = ImportWalletSafeWalletReadCard(xmlReader);
-                                newFolder.Add(card);
+                                newFolder.Add(ImportWalletSafeWalletReadCard(xmlReader));
                             }
 
                             break;
