@@ -170,7 +170,7 @@ namespace SafeWallet
       string filePath = Path.Combine(srcFolder, srcFileName);
       if (CDataManager.GetDataManager().LoadWalletFromFile(filePath, this.STR_TEMPLATES_PSWD, false, false, out walletTemplates, walletType, null) != EAppErrors.aeNoError || walletTemplates == null)
       {
-        walletTemplates = new CWallet(1, defaultGuid, CAppConvertor.EpochTimeMinValue, false, null, this.STR_TEMPLATES_PSWD, Guid.Empty, walletType, null, true, 0, false);
+        walletTemplates = new CWallet(CDataManager.CURRENT_WALLET_FILE_VERSION, defaultGuid, CAppConvertor.EpochTimeMinValue, false, null, this.STR_TEMPLATES_PSWD, Guid.Empty, walletType, null, true, 0, false);
         walletTemplates.Caption = defaultCaption;
       }
       walletTemplates.IconIndex = (int) IconIndex;
