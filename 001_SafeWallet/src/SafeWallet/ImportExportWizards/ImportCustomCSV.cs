@@ -132,7 +132,7 @@ namespace SafeWallet.ImportExportWizards
                 try
                 {
                     int iIconIndex = Convert.ToInt32(folderIcon);
-                    if (iIconIndex >= 1 && iIconIndex <= 262)
+                    if (iIconIndex >= (int)EObjectIconIndexes.oiiSTORE_START_INDEX && iIconIndex <= (int)EObjectIconIndexes.oiiSTORE_END_INDEX)
                     {
                         newFolder.IconIndex = iIconIndex;
                     }
@@ -208,7 +208,7 @@ namespace SafeWallet.ImportExportWizards
                 try
                 {
                     int iIconIndex = Convert.ToInt32(cardIcon);
-                    if (iIconIndex >= 1 && iIconIndex <= 262)
+                    if (iIconIndex >= (int)EObjectIconIndexes.oiiSTORE_START_INDEX && iIconIndex <= (int)EObjectIconIndexes.oiiSTORE_END_INDEX)
                     {
                         newCard.IconIndex = iIconIndex;
                     }
