@@ -10,40 +10,40 @@ namespace SafeWallet.SyncManager
   public static class SyncCoreFunctions
   {
     /// <summary>
-    /// Merges Folder1 and Folder2 into resultFolder and clears ModifiedSinceLastSync on everything
-    /// taken. Matched children are removed from Folder2.ChildObjects, so the call changes Folder2.
+    /// Merges srcFolder and destFolder into resultFolder and clears ModifiedSinceLastSync on everything
+    /// taken. Matched children are removed from destFolder.ChildObjects, so the call changes destFolder.
     /// Children found on one side only are kept only if modified or if performMerge is set;
-    /// otherwise they are dropped. Children of Folder1 that are neither folders nor cards are
+    /// otherwise they are dropped. Children of srcFolder that are neither folders nor cards are
     /// ignored.
     /// </summary>
-    public static void GetSyncedFolder(CFolder Folder1, CFolder Folder2, CFolder resultFolder, Boolean performMerge)
+    public static void GetSyncedFolder(CFolder srcFolder, CFolder destFolder, CFolder resultFolder, Boolean performMerge)
     {
-      // Folder1's content wins only when it changed since the last sync; otherwise Folder2's
+      // srcFolder's content wins only when it changed since the last sync; otherwise destFolder's
       // content is used.
-      if (Folder1.ModifiedSinceLastSync)
+      if (srcFolder.ModifiedSinceLastSync)
       {
-        resultFolder.eoContent = Folder1.eoContent;
+        resultFolder.eoContent = srcFolder.eoContent;
       }
       else
       {
-        resultFolder.eoContent = Folder2.eoContent;
+        resultFolder.eoContent = destFolder.eoContent;
       }
 
       resultFolder.ModifiedSinceLastSync = false;
 
-      foreach (CSyncObject syncObj in Folder1.ChildObjects)
+      foreach (CSyncObject syncObj in srcFolder.ChildObjects)
       {
         if (syncObj is CFolder)
         {
-          CSyncObject destSyncObj = GetSyncObjByGUID(Folder2.ChildObjects, syncObj.ItemGuid);
+          CSyncObject destSyncObj = GetSyncObjByGUID(destFolder.ChildObjects, syncObj.ItemGuid);
 
           if (destSyncObj != null)
           {
             var resultSyncObj = new CFolder(syncObj.ItemGuid, CWallet.EWalletType.wtSyncedWallet);
             GetSyncedFolder((CFolder) syncObj, (CFolder) destSyncObj, resultSyncObj, performMerge);
             resultFolder.Add(resultSyncObj);
-            // Removing the match leaves only unmatched Folder2 children for the final loop.
-            Folder2.ChildObjects.Remove(destSyncObj);
+            // Removing the match leaves only unmatched destFolder children for the final loop.
+            destFolder.ChildObjects.Remove(destSyncObj);
           }
           else if (syncObj.ModifiedSinceLastSync || performMerge)
           {
@@ -53,13 +53,13 @@ namespace SafeWallet.SyncManager
         }
         else if (syncObj is CCard)
         {
-          CSyncObject destSyncObj = GetSyncObjByGUID(Folder2.ChildObjects, syncObj.ItemGuid);
+          CSyncObject destSyncObj = GetSyncObjByGUID(destFolder.ChildObjects, syncObj.ItemGuid);
 
           if (destSyncObj != null)
           {
             CCard resultCard = null;
 
-            // When both cards changed, the Folder2 card wins.
+            // When both cards changed, the destFolder card wins.
             if (destSyncObj.ModifiedSinceLastSync && syncObj.ModifiedSinceLastSync)
             {
               resultCard = (CCard) destSyncObj; // use dst wallet
@@ -75,7 +75,7 @@ namespace SafeWallet.SyncManager
 
             resultCard.ModifiedSinceLastSync = false;
             resultFolder.Add(resultCard);
-            Folder2.ChildObjects.Remove(destSyncObj);
+            destFolder.ChildObjects.Remove(destSyncObj);
           }
           else if (syncObj.ModifiedSinceLastSync || performMerge)
           {
@@ -86,7 +86,7 @@ namespace SafeWallet.SyncManager
       }
 
       // add the remaining objects:
-      foreach (CSyncObject syncObj in Folder2.ChildObjects)
+      foreach (CSyncObject syncObj in destFolder.ChildObjects)
       {
         if (syncObj.ModifiedSinceLastSync || performMerge)
         {
@@ -112,7 +112,7 @@ namespace SafeWallet.SyncManager
 
     /// <summary>
     /// Returns false without writing if either file fails to load. performMerge is set, so no item
-    /// is dropped. The Dropbox file is Folder1, so the local card wins conflicts, and the salt, key
+    /// is dropped. The Dropbox file is srcFolder, so the local card wins conflicts, and the salt, key
     /// block and caption come from the local file.
     /// </summary>
     public static Boolean MergeCustomTemplatesFiles(String localWalletFilePath, String dropboxWalletFilePath)
