@@ -62,7 +62,7 @@ public class DateTimeField2 : FieldBase
     {
         // The key goes to the field's own handlers first, then Enter opens the picker.
         this.OnKeyDown(e);
-        if (e.KeyValue == 13)
+        if (e.KeyValue == (int)System.Windows.Forms.Keys.Return)
         {
             this.OpenPicker();
         }
