@@ -14,7 +14,7 @@ namespace ZentaRix
         /// </summary>
         protected static bool GetList(ref Dictionary<string, string> dataWallets, string regpath_DataStoreKey)
         {
-            string[] rks;
+            string[] valueNames;
             bool bSuccess = false;
 
             dataWallets.Clear();
@@ -25,14 +25,14 @@ namespace ZentaRix
                 RegistryKey rkStoreItems = rkRoot.OpenSubKey(regpath_DataStoreKey, false);
                 if (rkStoreItems != null)
                 {
-                    rks = rkStoreItems.GetValueNames();
-                    foreach (string rk in rks)
+                    valueNames = rkStoreItems.GetValueNames();
+                    foreach (string valueName in valueNames)
                     {
                         // Throws if a value is not a string, and Add throws on a duplicate key.
-                        string shortName = (string)rkStoreItems.GetValue(rk);
+                        string shortName = (string)rkStoreItems.GetValue(valueName);
                         // the switch of guid and value is because Guid was used instead of file name
                         // was done this way to avoid removing entries saved on the registry
-                        dataWallets.Add(rk, shortName);
+                        dataWallets.Add(valueName, shortName);
                     }
                     rkStoreItems.Close();
                     bSuccess = true;
