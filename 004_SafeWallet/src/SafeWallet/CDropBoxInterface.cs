@@ -47,7 +47,7 @@ namespace SafeWallet
             }
             
 
-            DataTable dT = new DataTable();
+            DataTable configTable = new DataTable();
             
             try
             {
@@ -62,32 +62,32 @@ namespace SafeWallet
                 SQLiteDataReader reader = cmd.ExecuteReader();
                 // Any failure while opening or querying is swallowed, which leaves the table empty
                 // and leads to the default folders below.
-                dT.Load(reader);
+                configTable.Load(reader);
                 
                 reader.Close();
                 conn.Close();
             }
             catch { }
             
-            if (dT.Rows.Count > 0)
+            if (configTable.Rows.Count > 0)
             {
                 if (IsV0DB)
                 {
-                    string sValue = (string)dT.Rows[0]["value"];
+                    string sValue = (string)configTable.Rows[0]["value"];
                     
                     // dropbox adds some weird string at the start, probably JSON related.
                     // We need to chop this off and detransform the unicode chars.
-                    byte[] tmpB = Convert.FromBase64String(sValue);
-                    string sTmp = System.Text.Encoding.UTF7.GetString(tmpB);
-                    dropboxFolder = sTmp.Substring(0, sTmp.IndexOf("\n"));
+                    byte[] valueBytes = Convert.FromBase64String(sValue);
+                    string sDecoded = System.Text.Encoding.UTF7.GetString(valueBytes);
+                    dropboxFolder = sDecoded.Substring(0, sDecoded.IndexOf("\n"));
                     dropboxFolder = dropboxFolder.Substring(1, dropboxFolder.Length - 1);
                     dropboxFolder = dropboxFolder.Replace("\\u005C", @"\");                
                 }
                 else
                 {
                     // v1 dropbox uses blobs.
-                    byte[] tmpB = (byte[])dT.Rows[0]["value"];
-                    dropboxFolder = System.Text.Encoding.UTF8.GetString(tmpB);
+                    byte[] valueBytes = (byte[])configTable.Rows[0]["value"];
+                    dropboxFolder = System.Text.Encoding.UTF8.GetString(valueBytes);
                 }
             }
             else
