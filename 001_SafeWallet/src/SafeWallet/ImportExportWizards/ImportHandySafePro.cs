@@ -53,8 +53,7 @@ namespace SafeWallet.ImportExportWizards
 			// With no resolver, external DTDs and entities named in the export are not fetched.
 			xmlReader.XmlResolver = null;
 			while (xmlReader.Read()) {
-				System.Xml.XmlNodeType nType = xmlReader.NodeType;
-				if (nType == XmlNodeType.Element) {
+				if (xmlReader.NodeType == XmlNodeType.Element) {
 					// Each read helper advances the reader to its element's end tag, so nested
 					// folders and cards are not seen again by this loop.
 					if (xmlReader.Name == "Folder") {
@@ -64,8 +63,7 @@ namespace SafeWallet.ImportExportWizards
 						}
 					}
 					if (xmlReader.Name == "Card") {
-						CCard importedCard = ImportWalletHandySafeProReadCard(xmlReader);
-						Wallet.Add(importedCard);
+						Wallet.Add(ImportWalletHandySafeProReadCard(xmlReader));
 					}	
 				}
 			}
@@ -127,8 +125,7 @@ namespace SafeWallet.ImportExportWizards
 								}
 							}
 							if (xmlReader.Name == "Card") {
-								CCard importedCard = ImportWalletHandySafeProReadCard(xmlReader);
-								folder.Add(importedCard);
+								folder.Add(ImportWalletHandySafeProReadCard(xmlReader));
 							}	
 							break;				
 						case XmlNodeType.EndElement:
@@ -248,8 +245,7 @@ namespace SafeWallet.ImportExportWizards
 
 			// ReadString leaves the reader on the Field end tag. The card loop passes over it
 			// because only a Card end tag stops it.
-			String val = xmlReader.ReadString();
-			return CCardPropertyFactory.GetProperty(pName, val, pType);
+			return CCardPropertyFactory.GetProperty(pName, xmlReader.ReadString(), pType);
 		}
 
 		private CCardProperty ImportWalletHandySafeProReadNote(XmlTextReader xmlReader)
