@@ -218,11 +218,11 @@ namespace SafeWallet
 
         public bool ValidateWalletPathInWalletsLibrary(string walletFullPath)
         {
-            string validThisPath = WalletPathToWalletsLibraryFullPath(walletFullPath);
+            string libraryFullPath = WalletPathToWalletsLibraryFullPath(walletFullPath);
 
             // True only when the file already sits in the library under its Guid name; paths are
             // compared as text, without resolving them.
-            return String.Compare(validThisPath, walletFullPath, true) == 0;
+            return String.Compare(libraryFullPath, walletFullPath, true) == 0;
         }
 
         public string WalletPathToWalletsLibraryFileName(string walletPath)
