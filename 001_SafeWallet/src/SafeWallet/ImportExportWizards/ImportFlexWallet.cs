@@ -59,14 +59,12 @@ namespace SafeWallet.ImportExportWizards
                         // by the recursive readers.
                         if (string.Compare(xmlReader.Name, "category") == 0)
                         {
-                            CFolder newFolder = this.ImportWalletFromFlexWallet2006ReadFolder(xmlReader);
-                            newWallet.Add(newFolder);
+                            newWallet.Add(this.ImportWalletFromFlexWallet2006ReadFolder(xmlReader));
                         }
 
                         if (string.Compare(xmlReader.Name, "card") == 0)
                         {
-                            CCard newCard = this.ImportWalletFromFlexWallet2006ReadCard(xmlReader);
-                            newWallet.Add(newCard);
+                            newWallet.Add(this.ImportWalletFromFlexWallet2006ReadCard(xmlReader));
                         }
 
                         break;
@@ -115,14 +113,12 @@ namespace SafeWallet.ImportExportWizards
                     case XmlNodeType.Element:
                         if (string.Compare(xmlReader.Name, "category") == 0)
                         {
-                            CFolder newSubFolder = this.ImportWalletFromFlexWallet2006ReadFolder(xmlReader);
-                            newFolder.Add(newSubFolder);
+                            newFolder.Add(this.ImportWalletFromFlexWallet2006ReadFolder(xmlReader));
                         }
 
                         if (string.Compare(xmlReader.Name, "card") == 0)
                         {
-                            CCard newCard = this.ImportWalletFromFlexWallet2006ReadCard(xmlReader);
-                            newFolder.Add(newCard);
+                            newFolder.Add(this.ImportWalletFromFlexWallet2006ReadCard(xmlReader));
                         }
 
                         break;
@@ -181,16 +177,14 @@ namespace SafeWallet.ImportExportWizards
 
                         if (string.Compare(xmlReader.Name, "field") == 0)
                         {
-                            CCardProperty newCardProperty = this.ImportWalletFromFlexWallet2006ReadProperty(xmlReader);
-                            newCard.AddProperty(newCardProperty);
+                            newCard.AddProperty(this.ImportWalletFromFlexWallet2006ReadProperty(xmlReader));
                         }
 
                         // Elements other than field and notes, and any text directly in the card,
                         // are ignored.
                         if (string.Compare(xmlReader.Name, "notes") == 0)
                         {
-                            CCardProperty newCardProperty = this.ImportWalletFromFlexWallet2006ReadNote(xmlReader);
-                            newCard.AddProperty(newCardProperty);
+                            newCard.AddProperty(this.ImportWalletFromFlexWallet2006ReadNote(xmlReader));
                         }
 
                         break;
