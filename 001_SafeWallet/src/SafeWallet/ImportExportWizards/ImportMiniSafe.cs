@@ -373,7 +373,7 @@ namespace SafeWallet.ImportExportWizards
                 PopulateMiniSafeSingleCardField(Card, CFileObject.EFileObjectType.botCpString, "Untitled 5", CardFields[4]);
                 PopulateMiniSafeSingleCardField(Card, CFileObject.EFileObjectType.botCpNote, "Note", CardFields[5]);
 
-                return 81;
+                return (int)EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
             }
         }
 
