@@ -368,14 +368,14 @@ internal sealed class DevicePickerForm : WizardPage
 		tempRctF.Offset(0, DpiScaler.ScaleY(42));
 		e.Graphics.DrawString(StringResources.DecodeString(1878218585), tempFont, tempBrush, tempRctF, tempStrFormat);
 
-		Font tempFont2 = new Font(StringResources.DecodeString(1878198237), 18.0F, FontStyle.Bold, GraphicsUnit.Point, (Byte)0);
+		Font tempNumberFont = new Font(StringResources.DecodeString(1878198237), 18.0F, FontStyle.Bold, GraphicsUnit.Point, (Byte)0);
 		tempStrFormat.Alignment = StringAlignment.Center;
 		tempRctF = new RectangleF(0, tempHeight + DpiScaler.ScaleY(18), DpiScaler.ScaleX(76), DpiScaler.ScaleY(40));
-		e.Graphics.DrawString(StringResources.DecodeString(1878200910), tempFont2, tempBrush, tempRctF, tempStrFormat);
+		e.Graphics.DrawString(StringResources.DecodeString(1878200910), tempNumberFont, tempBrush, tempRctF, tempStrFormat);
 		tempRctF.Offset(0, DpiScaler.ScaleY(42));
-		e.Graphics.DrawString(StringResources.DecodeString(1878205993), tempFont2, tempBrush, tempRctF, tempStrFormat);
+		e.Graphics.DrawString(StringResources.DecodeString(1878205993), tempNumberFont, tempBrush, tempRctF, tempStrFormat);
 		tempRctF.Offset(0, DpiScaler.ScaleY(42));
-		e.Graphics.DrawString(StringResources.DecodeString(1878205985), tempFont2, tempBrush, tempRctF, tempStrFormat);
+		e.Graphics.DrawString(StringResources.DecodeString(1878205985), tempNumberFont, tempBrush, tempRctF, tempStrFormat);
 
 		this.PaintFooter(e);
 	}
