@@ -76,8 +76,7 @@ namespace SafeWallet.ImportExportWizards
                         // tests that same line again and opens the next folder from it. An extra
                         // ReadLine here would lose the following category header and so every card
                         // under it.
-                        CFolder folder = LoadFolder(ref line, file, strValue);
-                        wallet.Add(folder);
+                        wallet.Add(LoadFolder(ref line, file, strValue));
                     }
                     else
                         line = file.ReadLine();
@@ -216,8 +215,7 @@ namespace SafeWallet.ImportExportWizards
                     // A line that matches no known key still becomes a property, captioned "Other"
                     // and holding the whole line. Continuation lines of multi-line fields other
                     // than the note each become a separate property this way.
-                    CCardProperty property = GetCardProperty(line);
-                    card.AddProperty(property);
+                    card.AddProperty(GetCardProperty(line));
                 }
             }
         }
