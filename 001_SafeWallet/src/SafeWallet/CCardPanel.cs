@@ -237,7 +237,7 @@ namespace SafeWallet {
           pictureBoxFavoriteIcon.TabStop = false;
 
           // And show it
-          pictureBoxFavoriteIcon.Image = imageListLarge.Images[176];
+          pictureBoxFavoriteIcon.Image = imageListLarge.Images[(int)EObjectIconIndexes.oiiFAVORITES_FOLDER];
           pnlTitle.ColumnCount = 3;
           pnlTitle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50));
           pnlTitle.Controls.Add(pictureBoxFavoriteIcon, 2, 0);
