@@ -28,14 +28,14 @@ public sealed class EntryEditorForm : BaseForm2
 	private System.Windows.Forms.Button btnCancel;
 	private System.Windows.Forms.Label label1;
 
-	public EntryEditorForm(Card pm, ImageList ilarge, ImageList ismall)
+	public EntryEditorForm(Card card, ImageList ilarge, ImageList ismall)
 	{
 		this.largeImages = ilarge;
 		this.smallImages = ismall;
 
 		InitializeComponent();
 
-		if (pm == null)
+		if (card == null)
 		{
 			string title = StringResources.DecodeString(1878244756);
 			Caption = title;
@@ -48,11 +48,11 @@ public sealed class EntryEditorForm : BaseForm2
 		else
 		{
 			this.Text = StringResources.DecodeString(1878137878);
-			Caption = StringResources.DecodeString(1878137914) + pm.Caption;
-			this.tbFolderName.Text = pm.Caption;
+			Caption = StringResources.DecodeString(1878137914) + card.Caption;
+			this.tbFolderName.Text = card.Caption;
 
-			this.SetImageIndex(pm.IconIndex);
-			foreach (BaseDataField field in CardFields.Get(pm))
+			this.SetImageIndex(card.IconIndex);
+			foreach (BaseDataField field in CardFields.Get(card))
 			{
 				ListViewItem lvi = new ListViewItem(field.GetName());
 				lvi.SubItems.Add(BaseDataField.GetTypeName(field.GetFieldKind()));
@@ -96,13 +96,13 @@ public sealed class EntryEditorForm : BaseForm2
 	private void bAddProperty_Click(object sender, System.EventArgs e)
 	{
 		// Add form
-		EntryEditForm myItem = new EntryEditForm(StringResources.DecodeString(1878198342), SafeWallet.CFileObject.EFileObjectType.botCpString);
-		if (OpenChildDialog(myItem) == DialogResult.OK)
+		EntryEditForm fieldDlg = new EntryEditForm(StringResources.DecodeString(1878198342), SafeWallet.CFileObject.EFileObjectType.botCpString);
+		if (OpenChildDialog(fieldDlg) == DialogResult.OK)
 		{
-			ListViewItem lvi1 = new ListViewItem(myItem.SelectedFieldName);
-			lvi1.SubItems.Add(BaseDataField.GetTypeName((ItemKind)myItem.SelectedFieldType));
-			lvi1.Tag = (ItemKind)myItem.SelectedFieldType;
-			this.lvProperties.Items.Add(lvi1);
+			ListViewItem lvi = new ListViewItem(fieldDlg.SelectedFieldName);
+			lvi.SubItems.Add(BaseDataField.GetTypeName((ItemKind)fieldDlg.SelectedFieldType));
+			lvi.Tag = (ItemKind)fieldDlg.SelectedFieldType;
+			this.lvProperties.Items.Add(lvi);
 		}
 	}
 
@@ -112,12 +112,12 @@ public sealed class EntryEditorForm : BaseForm2
 		if (this.lvProperties.SelectedItems.Count > 0)
 		{
 			ListViewItem lvi = this.lvProperties.SelectedItems[0];
-			EntryEditForm myItem = new EntryEditForm(lvi.Text, (SafeWallet.CFileObject.EFileObjectType)(ItemKind)lvi.Tag);
-			if (OpenChildDialog(myItem) == DialogResult.OK)
+			EntryEditForm fieldDlg = new EntryEditForm(lvi.Text, (SafeWallet.CFileObject.EFileObjectType)(ItemKind)lvi.Tag);
+			if (OpenChildDialog(fieldDlg) == DialogResult.OK)
 			{
-				lvi.Text = myItem.SelectedFieldName;
-				lvi.SubItems[1].Text = BaseDataField.GetTypeName((ItemKind)myItem.SelectedFieldType);
-				lvi.Tag = (ItemKind)myItem.SelectedFieldType;
+				lvi.Text = fieldDlg.SelectedFieldName;
+				lvi.SubItems[1].Text = BaseDataField.GetTypeName((ItemKind)fieldDlg.SelectedFieldType);
+				lvi.Tag = (ItemKind)fieldDlg.SelectedFieldType;
 			}
 			this.lvProperties.Focus();
 		}
@@ -145,15 +145,15 @@ public sealed class EntryEditorForm : BaseForm2
 		if (this.lvProperties.SelectedItems.Count > 0)
 		{
 			ListViewItem lvi = this.lvProperties.SelectedItems[0];
-			int num = lvi.Index;
+			int index = lvi.Index;
 			this.lvProperties.Items.Remove(lvi);
 			// Selects the item that took the removed one's place, or the new last item. Example:
 			// removing index 2 of 3 leaves 2 items, so index 1 is selected. Emptying the list
 			// gives -1 and selects nothing.
-			if (this.lvProperties.Items.Count <= num)
-				num = this.lvProperties.Items.Count - 1;
-			if (num >= 0)
-				this.lvProperties.Items[num].Selected = true;
+			if (this.lvProperties.Items.Count <= index)
+				index = this.lvProperties.Items.Count - 1;
+			if (index >= 0)
+				this.lvProperties.Items[index].Selected = true;
 			this.lvProperties.Focus();
 		}
 	}
@@ -179,16 +179,16 @@ public sealed class EntryEditorForm : BaseForm2
 		if (this.lvProperties.SelectedItems.Count > 0)
 		{
 			ListViewItem lviCurrent = this.lvProperties.SelectedItems[0];
-			int num0 = lviCurrent.Index;
+			int currentIndex = lviCurrent.Index;
 
 			// Moving past either end does nothing but refocus the list.
-			if ((bUp && (num0 > 0)) || (!bUp && (num0 < this.lvProperties.Items.Count - 1)))
+			if ((bUp && (currentIndex > 0)) || (!bUp && (currentIndex < this.lvProperties.Items.Count - 1)))
 			{
 				// Copy the item and subitems
-				int num1 = bUp ? (num0 - 1) : (num0 + 1);
-				var lviOther = this.lvProperties.Items[num1];
-				var lviCurrent2 = (ListViewItem)lviCurrent.Clone();
-				var lviOther2 = (ListViewItem)lviOther.Clone();
+				int otherIndex = bUp ? (currentIndex - 1) : (currentIndex + 1);
+				var lviOther = this.lvProperties.Items[otherIndex];
+				var lviCurrentCopy = (ListViewItem)lviCurrent.Clone();
+				var lviOtherCopy = (ListViewItem)lviOther.Clone();
 
 				// Swap the elements
 				this.lvProperties.Items.Remove(lviCurrent);
@@ -196,13 +196,13 @@ public sealed class EntryEditorForm : BaseForm2
 				// Up from 3: items 3 and 2 are removed, the current clone goes to 2 and the other
 				// to 3. Down from 1: the other clone goes to 1 and the current clone to 2.
 				if (bUp)
-					this.lvProperties.Items.Insert(num1, lviCurrent2);
-				this.lvProperties.Items.Insert(num0, lviOther2);
+					this.lvProperties.Items.Insert(otherIndex, lviCurrentCopy);
+				this.lvProperties.Items.Insert(currentIndex, lviOtherCopy);
 				if (!bUp)
-					this.lvProperties.Items.Insert(num1, lviCurrent2);
+					this.lvProperties.Items.Insert(otherIndex, lviCurrentCopy);
 
 				// Refresh selected
-				this.lvProperties.Items[num1].Selected = true;
+				this.lvProperties.Items[otherIndex].Selected = true;
 			}
 
 			this.lvProperties.Focus();
