@@ -39,7 +39,7 @@ public sealed class EditableTextField : TextField2
     {
         // Enter, digits and letters (48–90), Delete, Backspace and Space open the editor. The key
         // is passed along to the editor, and the base handler still runs afterwards.
-        if (e.KeyValue == 13 || (e.KeyValue >= 48 && e.KeyValue <= 90 || e.KeyValue == 46 || e.KeyValue == 8 || e.KeyValue == 32))
+        if (e.KeyValue == (int)Keys.Return || (e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.Z || e.KeyValue == (int)Keys.Delete || e.KeyValue == (int)Keys.Back || e.KeyValue == (int)Keys.Space))
         {
             OpenEditor(GetItemData(), e);
             e.Handled = true;
