@@ -173,7 +173,7 @@ namespace SafeWallet
                 pbCopyValue.TabStop = true;
                 // Image indices used across panels: 0 copy, 1 expand note, 3 password generator.
                 // The list must be long enough for the panel type.
-                pbCopyValue.Image = m_imageList.Images[0];
+                pbCopyValue.Image = m_imageList.Images[(int)ECardViewIconIndexes.cviiCOPY_TO_CLIPBOARD];
                 // Copies on press. The border shows the pressed state until the button is released
                 // or the pointer leaves.
                 pbCopyValue.MouseDown += new MouseEventHandler(pbCopyValue_Click);
@@ -447,7 +447,7 @@ namespace SafeWallet
                 pbPasswordGenerator.Padding = new Padding(1);
                 pbPasswordGenerator.Name = "pbPasswordGenerator";
                 pbPasswordGenerator.TabStop = true;
-                pbPasswordGenerator.Image = m_imageList.Images[3];
+                pbPasswordGenerator.Image = m_imageList.Images[(int)ECardViewIconIndexes.cviiOPEN_PASS_GENERATOR];
                 pbPasswordGenerator.MouseDown += new MouseEventHandler(pbPasswordGenerator_MouseDown);
                 pbPasswordGenerator.MouseUp += new MouseEventHandler(pbPasswordGenerator_MouseUp);
                 pbPasswordGenerator.MouseLeave += new EventHandler(pbPasswordGenerator_MouseLeave);
@@ -608,7 +608,7 @@ namespace SafeWallet
         {
             // Enter or key codes 48 to 90 (Keys.D0 through Keys.Z) open the full note, since
             // nothing can be typed into the read-only box.
-            if (e.KeyValue == 13 || (e.KeyValue >= 48 && e.KeyValue <= 90)) OpenNotePreviewForm(Property);
+            if (e.KeyValue == (int)Keys.Enter || (e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.Z)) OpenNotePreviewForm(Property);
 
             base.txtPropValue_KeyDown(sender, e);
         }
@@ -645,7 +645,7 @@ namespace SafeWallet
                 pbExpandNoteContent.Padding = new Padding(1);
                 pbExpandNoteContent.Name = "pbExpandNoteContent";
                 pbExpandNoteContent.TabStop = true;
-                pbExpandNoteContent.Image = m_imageList.Images[1];
+                pbExpandNoteContent.Image = m_imageList.Images[(int)ECardViewIconIndexes.cviiEXPAND_NOTE_CONTENT];
                 pbExpandNoteContent.MouseDown += new MouseEventHandler(pbExpandNoteContent_MouseDown);
                 pbExpandNoteContent.MouseUp += new MouseEventHandler(pbExpandNoteContent_MouseUp);
                 pbExpandNoteContent.MouseLeave += new EventHandler(pbExpandNoteContent_MouseLeave);
