@@ -619,8 +619,7 @@ namespace SafeWallet
             if (string.IsNullOrEmpty(NoteContent)) return null;
 
             // Dropping '\r' makes "\r\n" and "\n" line breaks split alike; "a\r\nb" gives "a...".
-            string s = NoteContent.Replace("\r", "");
-            string[] noteLines = s.Split('\n');
+            string[] noteLines = NoteContent.Replace("\r", "").Split('\n');
             if (noteLines.Length > 0)
                 return noteLines[0] + (noteLines.Length > 1 ? "..." : "");
             else
