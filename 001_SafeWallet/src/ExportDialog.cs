@@ -95,26 +95,26 @@ public sealed class ExportDialog : BaseForm2
 
     private string GetSafeFilename(string BaseName, string Ext)
     {
-        string outputdir = String.Empty;
+        string outputPath = String.Empty;
         // Personal is the user's Documents folder, where the suggested file is placed.
-        string filepath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+        string documentsDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
         string name = CleanFilename(BaseName);
 
         string filename = name + StringResources.DecodeString(1878198009) + Ext;
-        outputdir = filepath + StringResources.DecodeString(1878233404) + filename;
+        outputPath = documentsDir + StringResources.DecodeString(1878233404) + filename;
         int i = 2;
         // The first candidate has no number. If that file exists, numbers start at 2 and go up by
         // one until a free name is found. For example, with the plain and 2 variants taken, 3 is
         // returned.
-        while (File.Exists(outputdir))
+        while (File.Exists(outputPath))
         {
             filename = name + StringResources.DecodeString(1878243231) + i.ToString() + StringResources.DecodeString(1878243223) + Ext;
-            outputdir = filepath + StringResources.DecodeString(1878233404) + filename;
+            outputPath = documentsDir + StringResources.DecodeString(1878233404) + filename;
             i++;
         }
 
-        return outputdir;
+        return outputPath;
     }
 
     private string CleanFilename(string BaseName)
@@ -201,7 +201,7 @@ public sealed class ExportDialog : BaseForm2
                     
                     break;
                 case ExportFormat.Text:
-                    SaveToMemoryStream(TempStream, (Folder)tree, String.Empty);
+                    SaveToMemoryStream(TempStream, tree, String.Empty);
                     break;
             }
 
