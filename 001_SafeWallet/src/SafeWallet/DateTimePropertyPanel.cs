@@ -244,8 +244,8 @@ namespace SafeWallet
                 // Convert.ToDateTime parses with the current culture and throws FormatException on
                 // text it cannot read. A stored value written under another culture's format can
                 // therefore fail here. Null and empty never reach this line.
-                DateTime m_dtValue = Convert.ToDateTime(Value);
-                return m_dtValue.ToShortDateString() + " " + m_dtValue.ToShortTimeString();
+                DateTime dtValue = Convert.ToDateTime(Value);
+                return dtValue.ToShortDateString() + " " + dtValue.ToShortTimeString();
             }
         }
 
