@@ -137,7 +137,7 @@ namespace SafeWallet
                 ((System.ComponentModel.ISupportInitialize)pbDateTimePicker).EndInit();
                 // The returned offset accumulates leftwards for the buttons placed after this one.
                 // Here it grows by the 20-pixel button plus a 6-pixel gap, so 30 becomes 56.
-                ActionButtonsRightX += pbDateTimePicker.Size.Width + 6;
+                ActionButtonsRightX += pbDateTimePicker.Size.Width + MARGIN_SIZE_ACTION_BUTTONS;
             }
 
             return ActionButtonsRightX;
