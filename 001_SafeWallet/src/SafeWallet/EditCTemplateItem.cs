@@ -108,20 +108,20 @@ namespace SafeWallet
 		}
         private void buttonModifyIcon_Click(object sender, EventArgs e)
         {
-            IconSelectionForm TempForm = new IconSelectionForm(m_ImageListSmall, m_ImageListLarge);
-            if (TempForm.ShowDialog(this)==DialogResult.OK)
+            IconSelectionForm IconForm = new IconSelectionForm(m_ImageListSmall, m_ImageListLarge);
+            if (IconForm.ShowDialog(this)==DialogResult.OK)
             {
-                this.IconIndex = TempForm.SelectedIconIndex;
+                this.IconIndex = IconForm.SelectedIconIndex;
             }
         }
         private void buttonNewField_Click(object sender, EventArgs e)
         {
-            EditCTemplateFieldItem TempForm = new EditCTemplateFieldItem(@"Untitled", CFileObject.EFileObjectType.botCpString);
-            if (TempForm.ShowDialog(this)==DialogResult.OK)
+            EditCTemplateFieldItem FieldForm = new EditCTemplateFieldItem(@"Untitled", CFileObject.EFileObjectType.botCpString);
+            if (FieldForm.ShowDialog(this)==DialogResult.OK)
             {
-                ListViewItem NewItem = new ListViewItem(TempForm.SelectedFieldName);
-                NewItem.SubItems.Add(CCardProperty.GetCardPropertyTypeCaption(TempForm.SelectedFieldType));
-                NewItem.Tag = TempForm.SelectedFieldType;
+                ListViewItem NewItem = new ListViewItem(FieldForm.SelectedFieldName);
+                NewItem.SubItems.Add(CCardProperty.GetCardPropertyTypeCaption(FieldForm.SelectedFieldType));
+                NewItem.Tag = FieldForm.SelectedFieldType;
                 listViewFields.Items.Add(NewItem);
             }
         }
@@ -130,12 +130,12 @@ namespace SafeWallet
             if (listViewFields.SelectedItems.Count > 0)
             {
                 ListViewItem CurrentItem = listViewFields.SelectedItems[0];
-                EditCTemplateFieldItem TempForm = new EditCTemplateFieldItem(CurrentItem.Text, (CFileObject.EFileObjectType)(CurrentItem.Tag));
-                if (TempForm.ShowDialog(this) == DialogResult.OK)
+                EditCTemplateFieldItem FieldForm = new EditCTemplateFieldItem(CurrentItem.Text, (CFileObject.EFileObjectType)(CurrentItem.Tag));
+                if (FieldForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    CurrentItem.Text = TempForm.SelectedFieldName;
-                    CurrentItem.SubItems[1].Text = CCardProperty.GetCardPropertyTypeCaption(TempForm.SelectedFieldType);
-                    CurrentItem.Tag = TempForm.SelectedFieldType;
+                    CurrentItem.Text = FieldForm.SelectedFieldName;
+                    CurrentItem.SubItems[1].Text = CCardProperty.GetCardPropertyTypeCaption(FieldForm.SelectedFieldType);
+                    CurrentItem.Tag = FieldForm.SelectedFieldType;
                 }
                 listViewFields.Focus();
             }
