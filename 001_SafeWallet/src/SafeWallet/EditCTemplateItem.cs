@@ -82,7 +82,7 @@ namespace SafeWallet
             {
                 textBoxTemplateCaption.Text = @"Untitled";
                 // A new template needs the large image list to hold at least 82 images.
-                this.IconIndex = 81;
+                this.IconIndex = (int)EObjectIconIndexes.oiiDEFAULT_TEMPLATE_ICON_IDX;
             }
             else
             {
