@@ -125,7 +125,7 @@ namespace SafeWallet
             //      Software Icons: 155 - 207
             //      Transportation Icons: 208 - 262
 
-            for (int imgCounter = 1; imgCounter <= 262; imgCounter++)
+            for (int imgCounter = (int)EObjectIconIndexes.oiiSTORE_START_INDEX; imgCounter <= (int)EObjectIconIndexes.oiiSTORE_END_INDEX; imgCounter++)
             {
                 // All three lists get their items in the same order, so the item at position n - 1
                 // is image n in every view. The selection syncing and SelectedIconIndex both rely
