@@ -148,59 +148,59 @@ namespace SafeWallet
 
         private CPropertyPanel AddPropertyControlPanel(CCardProperty property) 
 	    {
-            CPropertyPanel prop = null;
+            CPropertyPanel propPanel = null;
 
             // creates the proper card property edit panel for the card implementation
             switch (property.ObjectType)
             {
                 case CFileObject.EFileObjectType.botCpString:
-                    prop = new CStringPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CStringPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpNumeric:
-                    prop = new CNumericPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CNumericPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpDate:
-                    prop = new CDatePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CDatePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpTime:
-                    prop = new CTimePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CTimePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpDateTime:
-                    prop = new CDateTimePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CDateTimePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpUpperCaseString:
-                    prop = new CUpperCasePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CUpperCasePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpPassword:
-                    prop = new CPasswordPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CPasswordPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpWebAddress:
-                    prop = new CWebAddressPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CWebAddressPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpEmail:
-                    prop = new CEmailPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CEmailPropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpPhoneNumber:
-                    prop = new CPhonePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CPhonePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
 
                 case CFileObject.EFileObjectType.botCpNote:
-                    prop = new CNotePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
+                    propPanel = new CNotePropertyPanel(property, this.pnlCardProperties.ClientSize.Width, CPropertyPanel.EPropertyPanelMode.ppmCardEdit, m_imageListCardDetails);
                     break;
             }
 
             // A property type with no matching panel is not shown, so that field does not appear
             // in CardPanels.
-            if (prop == null) return null;
+            if (propPanel == null) return null;
 
             // Compute new control position
             Control lastControl = (pnlCardProperties.Controls.Count > 0) ? pnlCardProperties.Controls[pnlCardProperties.Controls.Count - 1] : null;
@@ -208,25 +208,25 @@ namespace SafeWallet
             {
                 // Stacks the panel under the last one. Example: the last panel at y=40 with height
                 // 30 puts this one at y=70.
-                prop.Location = new Point(0, lastControl.Location.Y + lastControl.Size.Height);
+                propPanel.Location = new Point(0, lastControl.Location.Y + lastControl.Size.Height);
             }
             else
             {
-                prop.Location = new Point(0, 0);
+                propPanel.Location = new Point(0, 0);
             }
 
             // Set the panel name
-            prop.Name = "pnlProperty" + pnlCardProperties.Controls.Count.ToString();
+            propPanel.Name = "pnlProperty" + pnlCardProperties.Controls.Count.ToString();
 
-            prop.MouseClick += new MouseEventHandler(Panel_MouseClick);
-            prop.GotFocus += new EventHandler(Panel_GotFocus);
+            propPanel.MouseClick += new MouseEventHandler(Panel_MouseClick);
+            propPanel.GotFocus += new EventHandler(Panel_GotFocus);
             // Escape pressed inside a field panel cancels the whole dialog.
-            prop.KeyDown += new KeyEventHandler(CardEditForm_KeyDown);
+            propPanel.KeyDown += new KeyEventHandler(CardEditForm_KeyDown);
 
             // Add the control
-            this.pnlCardProperties.Controls.Add(prop);
+            this.pnlCardProperties.Controls.Add(propPanel);
 
-            return prop;
+            return propPanel;
         }
 
         #endregion // Methods
@@ -265,11 +265,11 @@ namespace SafeWallet
         private void buttonModfiyIcon_Click(object sender, EventArgs e)
         {
             // Show the icon selection form
-            IconSelectionForm f = new IconSelectionForm(m_ImageListSmall, m_ImageListLarge);
+            IconSelectionForm iconForm = new IconSelectionForm(m_ImageListSmall, m_ImageListLarge);
             // The icon changes only when the selection dialog returns OK.
-            if (f.ShowDialog(this) == DialogResult.OK)
+            if (iconForm.ShowDialog(this) == DialogResult.OK)
             {
-                this.CardIconIndex = f.SelectedIconIndex;
+                this.CardIconIndex = iconForm.SelectedIconIndex;
             }
         }
 
@@ -289,11 +289,11 @@ namespace SafeWallet
         private void buttonNewField_Click(object sender, System.EventArgs e)
         {
             // Define new field
-            EditCTemplateFieldItem f = new EditCTemplateFieldItem("Untitled", CFileObject.EFileObjectType.botCpString);
-            if (f.ShowDialog(this) == DialogResult.OK)
+            EditCTemplateFieldItem fieldForm = new EditCTemplateFieldItem("Untitled", CFileObject.EFileObjectType.botCpString);
+            if (fieldForm.ShowDialog(this) == DialogResult.OK)
             {
                 // Create and add a new property panel
-                CCardProperty prop = CCardPropertyFactory.GetProperty(f.SelectedFieldName, "", f.SelectedFieldType);
+                CCardProperty prop = CCardPropertyFactory.GetProperty(fieldForm.SelectedFieldName, "", fieldForm.SelectedFieldType);
                 CPropertyPanel panel = this.AddPropertyControlPanel(prop);
                 this.ChangeSelectedPanel(panel);
             }
@@ -304,19 +304,19 @@ namespace SafeWallet
             if (m_selectedPanel != null)
             {	
 	            CCardProperty prop = m_selectedPanel.Property;
-	            EditCTemplateFieldItem f = new EditCTemplateFieldItem(prop.Caption, prop.ObjectType);
-	            if (f.ShowDialog(this) == DialogResult.OK)
+	            EditCTemplateFieldItem fieldForm = new EditCTemplateFieldItem(prop.Caption, prop.ObjectType);
+	            if (fieldForm.ShowDialog(this) == DialogResult.OK)
 	            {	
 		            // The old value carries over to the new type. Only a change to upper-case text
 		            // rewrites it first.
 		            string newValue = prop.Value;
-		            if (f.SelectedFieldType == CFileObject.EFileObjectType.botCpUpperCaseString)
+		            if (fieldForm.SelectedFieldType == CFileObject.EFileObjectType.botCpUpperCaseString)
 		            {
 			            // Convert to Uppercase
 			            newValue = prop.Value.ToUpper();
 		            }
 		            // Create a new card property with the same type of old one
-		            CCardProperty newProp = CCardPropertyFactory.GetProperty(f.SelectedFieldName, newValue, f.SelectedFieldType);
+		            CCardProperty newProp = CCardPropertyFactory.GetProperty(fieldForm.SelectedFieldName, newValue, fieldForm.SelectedFieldType);
 		            // Try to convert old property value on new one
 		            if (!newProp.Validate())
 		            {
