@@ -31,9 +31,9 @@ public abstract partial class FieldBase : ContentPanel {
     /// only draws the title. Header rows are shorter and show the field's type name instead of a
     /// value.
     /// </summary>
-    public FieldBase(BaseDataField _tag, int _w, FieldMode _type, ImageList _imageList, ClickHandler _click, bool _brd) {
+    public FieldBase(BaseDataField _tag, int _width, FieldMode _mode, ImageList _imageList, ClickHandler _click, bool _hasDivider) {
         Tag = _tag;
-        mode = _type;
+        mode = _mode;
         iconList = _imageList;
         clickHandler = _click;
         Padding = new Padding(0);
@@ -44,7 +44,7 @@ public abstract partial class FieldBase : ContentPanel {
         ForeColor = SystemColors.ControlText;
         // Header rows are 36 units tall and all others 54, both scaled for DPI. Painting splits
         // this height at the middle: title above, value below.
-        Size = new Size(_w, mode == FieldMode.Header ? DpiScaler.ScaleY(36) : DpiScaler.ScaleY(54));
+        Size = new Size(_width, mode == FieldMode.Header ? DpiScaler.ScaleY(36) : DpiScaler.ScaleY(54));
         TabStop = true;
         Visible = true;
         Paint += _OnPaint;
@@ -63,7 +63,7 @@ public abstract partial class FieldBase : ContentPanel {
         // Title and value are read once here. Painting uses these fields, not the data item.
         _ItemTitle = _tag.GetName();
         _ItemCaption = _tag.GetText();
-        hasDivider = _brd;
+        hasDivider = _hasDivider;
     }
     #endregion
 
@@ -176,11 +176,11 @@ public abstract partial class FieldBase : ContentPanel {
             if (mode == FieldMode.Header)
             {
               Font _captionFont = new Font(StringResources.DecodeString(1878198237), 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-                string _balanceString = BaseDataField.GetTypeName(GetItemData().GetFieldKind()) + StringResources.DecodeString(1878141161);
+                string _typeString = BaseDataField.GetTypeName(GetItemData().GetFieldKind()) + StringResources.DecodeString(1878141161);
                 // This reuses the format after the title is already drawn. Setting it earlier
                 // would right-align the title as well.
                 stringFormat.Alignment = StringAlignment.Far;
-                e.Graphics.DrawString(_balanceString, _captionFont, brush, _titleRect, stringFormat);
+                e.Graphics.DrawString(_typeString, _captionFont, brush, _titleRect, stringFormat);
             }
             // Only view rows draw a value and overlay; header rows show just the title and type
             // name.
@@ -292,11 +292,11 @@ public abstract partial class FieldBase : ContentPanel {
         }
     }
 
-    void DrawRoundedRectangle(Graphics gfx, float x, float y, float width, float height, bool mouseClick)
+    void DrawRoundedRectangle(Graphics gfx, float x, float y, float width, float height, bool pressed)
     {
         // Pressed uses the yellow pair of colours, hover the blue pair. The bitmap is built per
         // paint and disposed right after drawing.
-        Bitmap _bitmap = RoundedBitmapFactory.CreateRoundedBitmap(baseBackColor, (int)width, (int)height, mouseClick ? Color.FromArgb(255, 221, 51) : Color.FromArgb(50, 152, 254), mouseClick ? Color.FromArgb(255, 187, 3) : Color.FromArgb(59, 130, 243));
+        Bitmap _bitmap = RoundedBitmapFactory.CreateRoundedBitmap(baseBackColor, (int)width, (int)height, pressed ? Color.FromArgb(255, 221, 51) : Color.FromArgb(50, 152, 254), pressed ? Color.FromArgb(255, 187, 3) : Color.FromArgb(59, 130, 243));
         gfx.DrawImage(_bitmap, x, y, width, height);
         _bitmap.Dispose();
     }
@@ -315,7 +315,7 @@ public abstract partial class FieldBase : ContentPanel {
 
     protected abstract void OnSuspendLayout();
 
-    protected abstract void OnResumeLayout(bool by);
+    protected abstract void OnResumeLayout(bool performLayout);
 
     protected abstract void OnPerformLayout();
 
@@ -331,12 +331,12 @@ public abstract partial class FieldBase : ContentPanel {
         OnSuspendLayout();
     }
 
-    public void ResumeContentLayout(bool by)
+    public void ResumeContentLayout(bool performLayout)
     {
-        this.ResumeLayout(by);
+        this.ResumeLayout(performLayout);
         if (contentPanel != null)
-            contentPanel.ResumeLayout(by);
-        OnResumeLayout(by);
+            contentPanel.ResumeLayout(performLayout);
+        OnResumeLayout(performLayout);
     }
 
     public void PerformContentLayout() {
