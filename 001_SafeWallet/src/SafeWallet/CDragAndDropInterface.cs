@@ -53,7 +53,7 @@ namespace SafeWallet
         {
             CSyncObject SyncObject = null;
             bool bAllowDrag = false;
-            object Item = (object) e.Item;
+            object Item = e.Item;
             if (Item is TreeNode)
             {
                 // A card node may be dragged only when its parent node's folder is a normal
@@ -150,8 +150,8 @@ namespace SafeWallet
             }
             if (Data.GetData(typeof(ListViewItem)) != null)
             {
-                ListViewItem node = (ListViewItem) Data.GetData(typeof(ListViewItem));
-                return (CSyncObject) node.Tag;                
+                ListViewItem item = (ListViewItem) Data.GetData(typeof(ListViewItem));
+                return (CSyncObject) item.Tag;                
             }
             return null;
         }
