@@ -10,7 +10,7 @@ public class DateTimeField2 : FieldBase
     public System.Windows.Forms.MaskedTextBox valueBox;
     public System.Windows.Forms.PictureBox calendarButton;
 
-    public DateTimeField2(BaseDataField dataField, int position, FieldBase.FieldMode fieldMode, System.Windows.Forms.ImageList images, FieldBase.ClickHandler clickHandler, bool isLast) : base(dataField, position, fieldMode, images, clickHandler, isLast)
+    public DateTimeField2(BaseDataField dataField, int width, FieldBase.FieldMode fieldMode, System.Windows.Forms.ImageList images, FieldBase.ClickHandler clickHandler, bool hasDivider) : base(dataField, width, fieldMode, images, clickHandler, hasDivider)
     {
         // Controls are built only in Edit mode. In other modes valueBox and calendarButton stay
         // null, which is why the overrides below check for null.

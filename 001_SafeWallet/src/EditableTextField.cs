@@ -9,7 +9,7 @@ public sealed class EditableTextField : TextField2
 {
     private System.Windows.Forms.PictureBox editButton;
 
-    public EditableTextField(BaseDataField dataField, int position, FieldBase.FieldMode fieldMode, System.Windows.Forms.ImageList images, FieldBase.ClickHandler clickHandler, bool isLast) : base(dataField, position, fieldMode, images, clickHandler, isLast)
+    public EditableTextField(BaseDataField dataField, int width, FieldBase.FieldMode fieldMode, System.Windows.Forms.ImageList images, FieldBase.ClickHandler clickHandler, bool hasDivider) : base(dataField, width, fieldMode, images, clickHandler, hasDivider)
     {
         // The edit button exists only in Edit mode. In other modes editButton stays null and its
         // handlers are never attached.

@@ -6,7 +6,7 @@ public class LinkField : TextField2
 {
     #region Constructors
 
-    public LinkField(BaseDataField _tag, int _w, FieldMode _type, ImageList _imageList, ClickHandler _click, bool _brd) : base(_tag, _w, _type, _imageList, _click, _brd)
+    public LinkField(BaseDataField _tag, int _width, FieldMode _mode, ImageList _imageList, ClickHandler _click, bool _hasDivider) : base(_tag, _width, _mode, _imageList, _click, _hasDivider)
     {
       
     }
@@ -34,8 +34,8 @@ public class LinkField : TextField2
     {
             // The hit zone is the rightmost 46 units at full height. A non-empty value is passed
             // to Process.Start and any failure is ignored.
-            Rectangle _copyButton = new Rectangle(this.ClientRectangle.Width - DpiScaler.ScaleX(46), 0, DpiScaler.ScaleX(46), this.ClientRectangle.Height);
-            if (_copyButton.Contains(e.Location))
+            Rectangle _linkButton = new Rectangle(this.ClientRectangle.Width - DpiScaler.ScaleX(46), 0, DpiScaler.ScaleX(46), this.ClientRectangle.Height);
+            if (_linkButton.Contains(e.Location))
             {
                 if (_ItemCaption.Length > 0)
                 {
