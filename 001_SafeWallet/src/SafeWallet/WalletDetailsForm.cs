@@ -47,8 +47,7 @@ namespace SafeWallet
 			labelWalletVersion.Text = Wallet.RootFileVersion.ToString();
 
 			System.IO.FileInfo fi = new System.IO.FileInfo(Wallet.RootFileName);
-			long walletFileSize = fi.Length;
-			labelFileSize.Text = FileSizeToString(walletFileSize);
+			labelFileSize.Text = FileSizeToString(fi.Length);
 
 			editFilePath.Text = Wallet.RootFileName;
 		}
