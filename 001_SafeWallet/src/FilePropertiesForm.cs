@@ -85,23 +85,23 @@ public sealed partial class FilePropertiesForm : BaseForm2
 
         if (size > teraByte)
         {
-            double iSize = ((double)size) / ((double)teraByte);
-            return iSize.ToString("0.## TB");
+            double scaledSize = ((double)size) / ((double)teraByte);
+            return scaledSize.ToString("0.## TB");
         }
         else if (size > gigaByte)
         {
-            double iSize = ((double)size) / ((double)gigaByte);
-            return iSize.ToString("0.## GB");
+            double scaledSize = ((double)size) / ((double)gigaByte);
+            return scaledSize.ToString("0.## GB");
         }
         else if (size > megaByte)
         {
-            double iSize = ((double)size) / ((double)megaByte);
-            return iSize.ToString("0.## MB");
+            double scaledSize = ((double)size) / ((double)megaByte);
+            return scaledSize.ToString("0.## MB");
         }
         else if (size > kiloByte)
         {
-            double iSize = ((double)size) / ((double)kiloByte);
-            return iSize.ToString("0.## KB");
+            double scaledSize = ((double)size) / ((double)kiloByte);
+            return scaledSize.ToString("0.## KB");
         }
         else { 
             return size + " B";
