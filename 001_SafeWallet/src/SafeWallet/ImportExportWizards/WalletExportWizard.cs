@@ -144,7 +144,6 @@ namespace SafeWallet.ImportExportWizards
             MemoryStream memStream;
             XmlTextWriter xmlWriter;
             FileStream walletExportFileStream;
-            Int32 memStreamLength;
             try
             {
                 memStream = new MemoryStream();
@@ -183,8 +182,7 @@ namespace SafeWallet.ImportExportWizards
                 // FileMode.CreateNew throws if the file already exists, so an existing file is
                 // never overwritten and the export returns false instead.
                 walletExportFileStream = new FileStream(FileName, FileMode.CreateNew);
-                memStreamLength = (int)memStream.Length;
-                walletExportFileStream.Write(memStream.ToArray(), 0, memStreamLength);
+                walletExportFileStream.Write(memStream.ToArray(), 0, (int)memStream.Length);
                 walletExportFileStream.Flush();
                 walletExportFileStream.Close();
                 memStream.Close();
