@@ -52,20 +52,20 @@ public sealed class HexConverter
 			s=s.Substring(0,s.Length-1);
 		}
 
-		int tt=s.Length/2;
-		byte[] B=new byte[tt];
+		int byteCount=s.Length/2;
+		byte[] bytes=new byte[byteCount];
 		int k=0;
-		string ch;
-		for(int i=0;(i<B.Length);i++)
+		string hex;
+		for(int i=0;(i<bytes.Length);i++)
 		{
-			char[] t=new Char[2];
-			t[0]=s[k];
-			t[1]=s[k+1];
-			ch=new string(t);
-			B[i]=ConvertByteToHex(ch);
+			char[] pair=new Char[2];
+			pair[0]=s[k];
+			pair[1]=s[k+1];
+			hex=new string(pair);
+			bytes[i]=ConvertHexToByte(hex);
 			k+=2;
 		}
-		return B;
+		return bytes;
 	}
 
 	/// <summary>
@@ -75,10 +75,10 @@ public sealed class HexConverter
 	/// <returns>the HEX represenation of the byte array</returns>
 	public static string BytesToHex(byte[] buff)
 	{
-		StringBuilder ss=new StringBuilder();
+		StringBuilder sb=new StringBuilder();
 		for(int i=0;i<buff.Length;i++)
-			ss.Append(buff[i].ToString(StringResources.DecodeString(1878231810)));
-		return ss.ToString();
+			sb.Append(buff[i].ToString(StringResources.DecodeString(1878231810)));
+		return sb.ToString();
 	}
 
 	/// <summary>
@@ -106,17 +106,17 @@ public sealed class HexConverter
 	/// </summary>
 	public static bool IsHexDigit(char C)
 	{
-		int numA=Convert.ToInt32('A');
-		int num0=Convert.ToInt32('0');
-		int num;
+		int codeA=Convert.ToInt32('A');
+		int code0=Convert.ToInt32('0');
+		int code;
 
 		// Upper-casing makes 'a'..'f' valid too. The accepted ranges are 'A' up to 'A'+5 and '0'
 		// up to '0'+9.
 		C=char.ToUpper(C);
-		num=Convert.ToInt32(C);
-		if(num >= numA && num < (numA+6))
+		code=Convert.ToInt32(C);
+		if(code >= codeA && code < (codeA+6))
 			return true;
-		if(num >= num0 && num < (num0+10))
+		if(code >= code0 && code < (code0+10))
 			return true;
 		return false;
 	}
@@ -124,7 +124,7 @@ public sealed class HexConverter
 	/// <summary>
 	/// Converts a 2 character hex string to a byte
 	/// </summary>
-	private static byte ConvertByteToHex(string strHex)
+	private static byte ConvertHexToByte(string strHex)
 	{
 		if((strHex.Length > 2) || (strHex.Length <= 0))
 			throw new ArgumentException( StringResources.DecodeString(1878231869) );
