@@ -65,14 +65,14 @@ public sealed class FileTreeWalker {
 	private bool OnDirectoryError(string message, Exception ex)
 	{
 		MouseItemEventHandler h = this.DirectoryError;
-		bool b = (h != null);
-		if (b)
+		bool hasHandler = (h != null);
+		if (hasHandler)
 		{
 			ExceptionEventArgs e = new ExceptionEventArgs(message, ex);
 			h(this, e);
 			this.continueWalk = e.IsHandled();
 		}
-		return b;
+		return hasHandler;
 	}
 
 	/// <summary>
@@ -84,14 +84,14 @@ public sealed class FileTreeWalker {
 	private bool OnFileError(string message, Exception ex)
 	{
 		MouseItemActionHandler h = this.FileError;
-		bool b = (h != null);
-		if (b)
+		bool hasHandler = (h != null);
+		if (hasHandler)
 		{
 			ExceptionEventArgs e = new ExceptionEventArgs(message, ex);
 			h(this, e);
 			this.continueWalk = e.IsHandled();
 		}
-		return b;
+		return hasHandler;
 	}
 
 	/// <summary>
