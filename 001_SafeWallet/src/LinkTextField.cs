@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// </summary>
 public sealed class LinkTextField : LinkField
 {
-    public LinkTextField(BaseDataField dataField, int position, FieldBase.FieldMode fieldMode, System.Windows.Forms.ImageList images, FieldBase.ClickHandler clickHandler, bool isLast) : base(dataField, position, fieldMode, images, clickHandler, isLast)
+    public LinkTextField(BaseDataField dataField, int width, FieldBase.FieldMode fieldMode, System.Windows.Forms.ImageList images, FieldBase.ClickHandler clickHandler, bool hasDivider) : base(dataField, width, fieldMode, images, clickHandler, hasDivider)
     {
     }
 

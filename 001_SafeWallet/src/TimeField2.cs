@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// </summary>
 public sealed class TimeField2 : DateTimeField2
 {
-    public TimeField2(BaseDataField dataField, int position, FieldBase.FieldMode fieldMode, System.Windows.Forms.ImageList images, FieldBase.ClickHandler clickHandler, bool isLast) : base(dataField, position, fieldMode, images, clickHandler, isLast)
+    public TimeField2(BaseDataField dataField, int width, FieldBase.FieldMode fieldMode, System.Windows.Forms.ImageList images, FieldBase.ClickHandler clickHandler, bool hasDivider) : base(dataField, width, fieldMode, images, clickHandler, hasDivider)
     {
     }
 
