@@ -5,7 +5,7 @@ using System.Windows.Forms;
 public sealed class ModuleLoader
 {
 	static ModuleLoader obStashMgr;
-	private const int StashOptions = 214;
+	private const int StashIconIndex = (int)SafeWallet.EObjectIconIndexes.oiiTEMPLATES_ICON_IDX;
 	private Boolean m_boInit;
 	private SecureContainer m_obNewStash;
 	private SecureContainer m_obCurrStash;
@@ -90,11 +90,11 @@ public sealed class ModuleLoader
 
 			// Open or create the current stash
 			if (m_obCurrStash == null)
-				LoadStash(out m_obCurrStash, Application.StartupPath, BotCurrentStashFilename(), BotCurrentStashIdentifier(), m_sCurrFriendlyName, SecureContainer.EWalletType.wtFixedTemplate, StashOptions);
+				LoadStash(out m_obCurrStash, Application.StartupPath, BotCurrentStashFilename(), BotCurrentStashIdentifier(), m_sCurrFriendlyName, SecureContainer.EWalletType.wtFixedTemplate, StashIconIndex);
 
 			// Open or create the new stash
 			if (m_obNewStash == null)
-				LoadStash(out m_obNewStash, WalletStore.Instance().GetWalletsDirectory(), GetApplicationModuleFileName(), ModuleGuid(), m_sNewFriendlyName, SecureContainer.EWalletType.wtCustomTemplate, StashOptions);
+				LoadStash(out m_obNewStash, WalletStore.Instance().GetWalletsDirectory(), GetApplicationModuleFileName(), ModuleGuid(), m_sNewFriendlyName, SecureContainer.EWalletType.wtCustomTemplate, StashIconIndex);
 
 			m_boInit = true;
 		}
@@ -147,7 +147,7 @@ public sealed class ModuleLoader
 	/// Any failed load, whether the file is missing, unreadable or wrong, silently replaces the
 	/// stash with a fresh empty one under the given id and name.
 	/// </summary>
-	private void LoadStash(out SecureContainer obStash, String sFolder, String sFile, System.Guid uidId, String sFriendlyName, SecureContainer.EWalletType kind, int iOptions)
+	private void LoadStash(out SecureContainer obStash, String sFolder, String sFile, System.Guid uidId, String sFriendlyName, SecureContainer.EWalletType kind, int iIconIndex)
 	{
 		if (!Directory.Exists(sFolder))
 			Directory.CreateDirectory(sFolder);
@@ -159,8 +159,8 @@ public sealed class ModuleLoader
 		if (result != ResultCode.aeNoError)
 			obStash = new SecureContainer(1, uidId, UnixTime.NotSet(), false, null, m_sStashPass, System.Guid.Empty, kind, null, true, 0, false) { Caption = sFriendlyName };
 
-		// Options are applied to both loaded and fresh stashes.
-		obStash.IconIndex = iOptions;
+		// The icon is applied to both loaded and fresh stashes.
+		obStash.IconIndex = iIconIndex;
 	}
 
 
