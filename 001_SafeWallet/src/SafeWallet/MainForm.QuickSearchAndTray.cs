@@ -82,7 +82,7 @@ namespace SafeWallet {
         private void cmiToggleFavorite_Click(object sender, EventArgs e) {
             CCard Card = null;
 
-            if (Convert.ToBoolean(lvExpandView.Focused)) {
+            if (lvExpandView.Focused) {
                 if (lvExpandView.SelectedItems.Count > 0)
                     Card = (CCard)lvExpandView.SelectedItems[0].Tag;
             } else {
@@ -169,7 +169,7 @@ namespace SafeWallet {
                 PrintDialog printDialog = new PrintDialog();
 
                 printDialog.Document = cardPrint;
-                if (Convert.ToBoolean(printDialog.ShowDialog() == DialogResult.OK)) {
+                if (printDialog.ShowDialog() == DialogResult.OK) {
                     cardPrint.Print();
                 };
             }
