@@ -225,8 +225,7 @@ namespace SafeWallet {
             } else {
                 // Wraps to the first result after the last one.
                 if (!SearchInterface.SelecteNextCard()) {
-                    LinkedListNode<CSearchResultItem> FirstCard = SearchInterface.m_SearchResults.First;
-                    SearchInterface.SetSelectedCard(FirstCard.Value.Card);
+                    SearchInterface.SetSelectedCard(SearchInterface.m_SearchResults.First.Value.Card);
                 }
 
                 // Warns as soon as the last result is selected, because the next press wraps.
@@ -268,8 +267,7 @@ namespace SafeWallet {
             if (SearchInterface.m_SearchResults.Count > 0) {
                 // Wraps to the last result before the first one.
                 if (!SearchInterface.SelectePrevCard()) {
-                    LinkedListNode<CSearchResultItem> LastCard = SearchInterface.m_SearchResults.Last;
-                    SearchInterface.SetSelectedCard(LastCard.Value.Card);
+                    SearchInterface.SetSelectedCard(SearchInterface.m_SearchResults.Last.Value.Card);
                 }
 
                 if (SearchInterface.m_SearchResults.First.Value.Card == SearchInterface.GetSelectedCard()) {
