@@ -14,12 +14,12 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 	private MouseEventActionHandler buttonClicked;
 
 	/// <summary>
-	/// This is the checked state. It selects icon64 over icon when painting, and only SetChecked
+	/// This is the checked state. It selects checkedIcon over icon when painting, and only SetChecked
 	/// changes it.
 	/// </summary>
 	private bool isChecked;
 	private Image icon;
-	private Image icon64;
+	private Image checkedIcon;
 	private string mainText;
 
 	/// <summary>
@@ -110,7 +110,7 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 		}
 
 		// Icon
-		Image img = isChecked ? icon64 : icon;
+		Image img = isChecked ? checkedIcon : icon;
 		if (img != null)
 		{
 			// The icon is centred horizontally, 6 pixels from the top. For an 80-pixel-wide button
@@ -216,7 +216,7 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 	/// </summary>
 	public Image GetCheckedImage()
 	{
-		return icon64;
+		return checkedIcon;
 	}
 
 	/// <summary>
@@ -224,7 +224,7 @@ public sealed class ImageToggleButton : System.Windows.Forms.UserControl
 	/// </summary>
 	public void SetCheckedImage(Image value)
 	{
-		icon64 = value;
+		checkedIcon = value;
 		Invalidate();
 		Update();
 	}
