@@ -21,9 +21,9 @@ public sealed class MainMenuForm : Form
     }
     
     // magic state-machine function to switch between view modes
-    private void GotoMode(MenuScreen nezui)
+    private void GotoMode(MenuScreen screen)
     {
-        if (nezui == currentScreen)
+        if (screen == currentScreen)
         {
             // nothing to do
             return;
@@ -32,7 +32,7 @@ public sealed class MainMenuForm : Form
         // Every switch starts from an empty form, with the previous screen's controls removed.
         Controls.Clear();
 
-        currentScreen = nezui;
+        currentScreen = screen;
 
         switch (currentScreen)
         {
@@ -111,18 +111,18 @@ public sealed class MainMenuForm : Form
         GotoMode((MenuScreen)((DeviceTile)sender).GetIndex());
     }
 
-    private void AddView(WizardPage h)
+    private void AddView(WizardPage page)
     {
-        h.Location = new Point(0, 0);
-        h.Visible = true;
-        h.BringToFront();
-        h.KeyDown += new KeyEventHandler(t_KeyDown);
-        h.AddResultListener(new WizardPage.ResultHandler(h_closeSelf));
-        h.AddCompletedListener(new WizardPage.CompletedHandler(h_visitMenu));
-        Controls.Add(h);
+        page.Location = new Point(0, 0);
+        page.Visible = true;
+        page.BringToFront();
+        page.KeyDown += new KeyEventHandler(t_KeyDown);
+        page.AddResultListener(new WizardPage.ResultHandler(h_closeSelf));
+        page.AddCompletedListener(new WizardPage.CompletedHandler(h_visitMenu));
+        Controls.Add(page);
 
         // Called after the page is added, so it already has its parent.
-        h.InitializeControls();
+        page.InitializeControls();
     }
 
     /// <summary>
