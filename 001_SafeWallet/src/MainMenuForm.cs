@@ -40,13 +40,12 @@ public sealed class MainMenuForm : Form
                 #region Main Menu
                 AddMenuTile(StringResources.DecodeString(1878143693), StringResources.DecodeString(1878143714));
                 // The last argument is both the tile's row (index times scaled 86, under the
-                // banner in row 0) and the MenuScreen value its click opens, so it must match the
-                // enum.
-                AddMenuArrowTile(StringResources.DecodeString(1878143553), StringResources.DecodeString(1878143591), StringResources.DecodeString(1878205212), 1);
-                AddMenuArrowTile(StringResources.DecodeString(1878143451), StringResources.DecodeString(1878143474), StringResources.DecodeString(1878261008), 2);
-                AddMenuArrowTile(StringResources.DecodeString(1878143413), StringResources.DecodeString(1878143298), StringResources.DecodeString(1878202419), 3);
-                AddMenuArrowTile(StringResources.DecodeString(1878143287), StringResources.DecodeString(1878143169), StringResources.DecodeString(1878215261), 4);
-                AddMenuArrowTile(StringResources.DecodeString(1878143161), StringResources.DecodeString(1878143069), StringResources.DecodeString(1878205289), 5);
+                // banner in row 0) and the MenuScreen value its click opens.
+                AddMenuArrowTile(StringResources.DecodeString(1878143553), StringResources.DecodeString(1878143591), StringResources.DecodeString(1878205212), (int)MenuScreen.AndroidSetup);
+                AddMenuArrowTile(StringResources.DecodeString(1878143451), StringResources.DecodeString(1878143474), StringResources.DecodeString(1878261008), (int)MenuScreen.Help);
+                AddMenuArrowTile(StringResources.DecodeString(1878143413), StringResources.DecodeString(1878143298), StringResources.DecodeString(1878202419), (int)MenuScreen.BonjourSearch);
+                AddMenuArrowTile(StringResources.DecodeString(1878143287), StringResources.DecodeString(1878143169), StringResources.DecodeString(1878215261), (int)MenuScreen.DevicePicker);
+                AddMenuArrowTile(StringResources.DecodeString(1878143161), StringResources.DecodeString(1878143069), StringResources.DecodeString(1878205289), (int)MenuScreen.AndroidSettings);
                 #endregion
                 break;
 
