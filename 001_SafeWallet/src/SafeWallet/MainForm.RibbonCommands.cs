@@ -759,13 +759,13 @@ namespace SafeWallet
                 //
                 foreach (TreeNode baseNode in tvWallets.Nodes)
                 {
-                    TreeNode scanWallet = LocateCardNode(baseNode, Card);
+                    TreeNode cardNode = LocateCardNode(baseNode, Card);
 
-                    if (scanWallet != null)
+                    if (cardNode != null)
                     {
                         // was found, set this node as selected node in tree.
                         tvWallets.Focus();
-                        tvWallets.SelectedNode = scanWallet;
+                        tvWallets.SelectedNode = cardNode;
                         return;
                     }
                 }
@@ -777,14 +777,14 @@ namespace SafeWallet
                 //
                 foreach (TreeNode baseNode in tvWallets.Nodes)
                 {
-                    TreeNode scanWallet = LocateCardFolderNode(baseNode, Card);
+                    TreeNode folderNode = LocateCardFolderNode(baseNode, Card);
 
                     // If the folder is found but no list item matches, scanning continues with the
                     // next wallet.
-                    if (scanWallet != null)
+                    if (folderNode != null)
                     {
                         tvWallets.Focus();
-                        tvWallets.SelectedNode = scanWallet;
+                        tvWallets.SelectedNode = folderNode;
 
                         foreach (ListViewItem item in lvExpandView.Items)
                         {
