@@ -23,7 +23,7 @@ public sealed class MouseEntropyDialog : Form
 	int targetLength;
 	
 	private Point prevMousePosition;
-	int position;
+	int moveCount;
 	byte[] buffer;
 	string result;
 	public MouseEntropyDialog(string keySet, int targetLength)
@@ -32,7 +32,7 @@ public sealed class MouseEntropyDialog : Form
 		this.keySet = keySet;
 		this.targetLength = targetLength;
 		prevMousePosition = new Point(0, 0);
-		position = 0;
+		moveCount = 0;
 		buffer = new byte[targetLength];
 		progressBar.Minimum = 0;
 		progressBar.Maximum = targetLength;
@@ -151,16 +151,16 @@ public sealed class MouseEntropyDialog : Form
 		// moves only on a counted move.
 		if (Math.Abs(prevMousePosition.X - Cursor.Position.X) > 5) {
 			if (Math.Abs(prevMousePosition.Y - Cursor.Position.Y) > 5) {
-				position++;
+				moveCount++;
 				prevMousePosition = Cursor.Position;
 			}
 		}
 		// Every sixth counted move stores one byte at the progress bar's value, so the bar and the
 		// buffer fill in step.
-		if (position == 6) {
+		if (moveCount == 6) {
 			buffer[progressBar.Value] = (byte)((Cursor.Position.X + Cursor.Position.Y) % 255);
 			progressBar.Value += 1;
-			position = 0;
+			moveCount = 0;
 			if (progressBar.Value == targetLength) {
 				((Timer)sender).Stop();
 				result = string.Empty;
