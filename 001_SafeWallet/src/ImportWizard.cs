@@ -34,14 +34,14 @@ public sealed partial class ImportWizard : BaseForm2
         m_panelParameter.Visible = false;
         m_panelFormat.Visible = false;
 
-        GetPageList();
-        GetPageControlsStyle();
+        FillPageList();
+        UpdatePageControls();
     }
 
     /// <summary>
     ///     初始化功能列表
     /// </summary>
-    private void GetPageList()
+    private void FillPageList()
     {
         // Item order is the index used to pick the importer in m_buttonNext_Click. Only the last
         // item uses image 1.
@@ -61,7 +61,7 @@ public sealed partial class ImportWizard : BaseForm2
     /// <summary>
     ///     初始化界面元素
     /// </summary>
-    private void GetPageControlsStyle()
+    private void UpdatePageControls()
     {
         // Previous is disabled only on the first step, and Next reads "操作成功" only on the result
         // page.
@@ -79,7 +79,7 @@ public sealed partial class ImportWizard : BaseForm2
             case WizardStep.SelectFormat:
                 // Next is enabled only while an item is selected, and the list allows one
                 // selection, so index 0 exists here. The index must match the item order in
-                // GetPageList.
+                // FillPageList.
                 switch (m_listView.SelectedItems[0].Index)
                 {
                     case 0: m_page = new FormatImporter1(this); break;
@@ -186,10 +186,10 @@ public sealed partial class ImportWizard : BaseForm2
                     m_passwordControl.FocusPassword();
                     return;
                 }
-                string keyFile = m_page.IsImportPage() ? m_textBoxFile2.Text : m_textBoxFileChoose.Text;
+                string sourceFile = m_page.IsImportPage() ? m_textBoxFile2.Text : m_textBoxFileChoose.Text;
                 // A null container means the import failed. The Result page then shows the failure
                 // text, and closing returns Abort.
-                m_container = m_page.ImportWallet(keyFile, m_passwordControl.GetPassword(), m_textBoxRepeat.Text, m_textBoxImportKey.Text);
+                m_container = m_page.ImportWallet(sourceFile, m_passwordControl.GetPassword(), m_textBoxRepeat.Text, m_textBoxImportKey.Text);
                 if (m_container != null)
                 {
                     // Only the file picked on the file panel is deleted, and only after a
@@ -231,7 +231,7 @@ public sealed partial class ImportWizard : BaseForm2
         }
         // The early returns above skip this call, which is harmless because the step has not
         // changed.
-        GetPageControlsStyle();
+        UpdatePageControls();
     }
 
     /// <summary>
@@ -271,7 +271,7 @@ public sealed partial class ImportWizard : BaseForm2
                 m_step = WizardStep.EnterPassword;
                 break;
         }
-        GetPageControlsStyle();
+        UpdatePageControls();
     }
 
     private void m_buttonFile2_Click(object sender, EventArgs e)
