@@ -115,7 +115,7 @@ namespace SafeWallet
 				// The search starts at the selected node, so Folder must be the selected node or
 				// lie beneath it. The parent is read here, before the node is removed.
 				TreeNode folderTreeNode = GetTreeNode(tvWallets.SelectedNode, Folder, true);
-				TreeNode selectedNode = folderTreeNode.Parent;
+				TreeNode parentNode = folderTreeNode.Parent;
 				// Captured before Remove, which can move the tree's selection.
 				bool UpdatedNodeSelected = folderTreeNode == tvWallets.SelectedNode;
 
@@ -151,7 +151,7 @@ namespace SafeWallet
 
 				// A root wallet has no parent node, so it goes back into the top level of the
 				// tree.
-				TreeNode newItem =  AddFileObjectToTreeView(Folder, selectedNode != null ? selectedNode.Nodes:tvWallets.Nodes, index);
+				TreeNode newItem =  AddFileObjectToTreeView(Folder, parentNode != null ? parentNode.Nodes:tvWallets.Nodes, index);
 
 				// If the edited folder is currently selected, set the focus to the
 				// recently inserted node.
