@@ -21,14 +21,14 @@ public sealed class PasswordDialog : BaseForm2
 		this.dbPath = dbPath;
 		InitializeComponent();
 
-		DatabaseHeader dbObj = new DatabaseHeader();
-		dbObj.Load(dbPath);
-		authId = dbObj.GetCaption();
+		DatabaseHeader header = new DatabaseHeader();
+		header.Load(dbPath);
+		authId = header.GetCaption();
 		authIdLabel.Text = authId;
 
 		Text = StringResources.DecodeString(1878147035) + authId;
 
-		if (dbObj.GetAutoValidatePswd()) {
+		if (header.GetAutoValidatePswd()) {
 			// The password is checked each time it changes.
 			passwordText.TextChanged += new System.EventHandler(autoLoginIsEnabled);
 		}
@@ -48,16 +48,16 @@ public sealed class PasswordDialog : BaseForm2
 	{
 		// Each check loads the file afresh, so with auto-validation it is loaded on every text
 		// change.
-		SecureContainer dbObj;
-		return CDataManager.GetDataManager().LoadWalletFromFile(dbPath, password, false, false, out dbObj, SecureContainer.EWalletType.wtNormal, null);
+		SecureContainer wallet;
+		return CDataManager.GetDataManager().LoadWalletFromFile(dbPath, password, false, false, out wallet, SecureContainer.EWalletType.wtNormal, null);
 	}
 
 	private void validatePassword(string password, bool checkRequired)
 	{
 		// The password value is checked with the database.
 		// If there is a match the dialog is closed.
-		ResultCode recoveryCode = validatePasswordForAccount(password);
-		switch (recoveryCode) {
+		ResultCode loadResult = validatePasswordForAccount(password);
+		switch (loadResult) {
 			case ResultCode.aeNoError:
 				DialogResult = DialogResult.OK;
 				Close();
