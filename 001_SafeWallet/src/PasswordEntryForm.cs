@@ -341,8 +341,8 @@ public static class MessageBoxHelper {
     [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "MessageBeep")]
     private static extern void MessageBeep(uint type);
 
-    public static System.Windows.Forms.DialogResult Show(string p1, string p2, string p3, System.Windows.Forms.MessageBoxButtons p4) {
-        return MessageBoxHelper.ShowWithDefaultButton(p1, p2, p3, p4, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+    public static System.Windows.Forms.DialogResult Show(string title, string caption, string message, System.Windows.Forms.MessageBoxButtons buttons) {
+        return MessageBoxHelper.ShowWithDefaultButton(title, caption, message, buttons, System.Windows.Forms.MessageBoxDefaultButton.Button1);
     }
 
     public static System.Windows.Forms.DialogResult ShowWithDefaultButton(string title, string caption, string message, System.Windows.Forms.MessageBoxButtons buttons, System.Windows.Forms.MessageBoxDefaultButton defaultButton) {
