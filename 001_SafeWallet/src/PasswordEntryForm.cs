@@ -346,8 +346,8 @@ public static class MessageBoxHelper {
     }
 
     public static System.Windows.Forms.DialogResult ShowWithDefaultButton(string title, string caption, string message, System.Windows.Forms.MessageBoxButtons buttons, System.Windows.Forms.MessageBoxDefaultButton defaultButton) {
-        // 48 is the Win32 exclamation sound, played before the modal dialog opens.
-        MessageBoxHelper.MessageBeep(48u);
+        // The Win32 exclamation sound plays before the modal dialog opens.
+        MessageBoxHelper.MessageBeep((uint)System.Windows.Forms.MessageBoxIcon.Exclamation);
         MessageDialog dialog = new MessageDialog(title, caption, message, buttons, defaultButton);
         return dialog.ShowDialog();
     }
