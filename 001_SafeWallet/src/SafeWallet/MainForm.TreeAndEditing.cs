@@ -320,11 +320,11 @@ namespace SafeWallet
 		//*******************************************************************************
 		private void lvExpandView_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
-			ListViewItem findNode;
+			ListViewItem clickedItem;
 			TreeView useTreeView;
 
-			findNode = lvExpandView.GetItemAt(e.X, e.Y);
-			if (findNode == null) return;
+			clickedItem = lvExpandView.GetItemAt(e.X, e.Y);
+			if (clickedItem == null) return;
 
             if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoFoldersCards && barButtonEditSelected.Enabled)
             {
@@ -336,7 +336,7 @@ namespace SafeWallet
 
 			foreach (TreeNode wTNode in useTreeView.SelectedNode.Nodes)
 			{
-				if (wTNode.Tag == findNode.Tag)
+				if (wTNode.Tag == clickedItem.Tag)
 				{
 					useTreeView.Focus();
 					// Focus is set first because the AfterSelect handlers return early when the
