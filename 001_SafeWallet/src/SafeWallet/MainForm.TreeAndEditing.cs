@@ -634,8 +634,7 @@ namespace SafeWallet
 			}
 
 			e.CancelEdit = false;
-            CSyncObject csoTemp = (CSyncObject)e.Node.Tag;
-			csoTemp.Caption = e.Label;
+            ((CSyncObject)e.Node.Tag).Caption = e.Label;
 		}
 
 		private void tvTemplates_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
