@@ -121,11 +121,9 @@ public sealed class PasswordGeneratorForm : SafeWalletControls.SafeWalletBaseDia
 
         Rectangle line_rect;
 
-        Point pt = label5.Location;
-
         // The line runs from label5 to the right edge, 6 scaled pixels above it. The second line
         // sits one font height plus 11 scaled pixels lower.
-        line_rect = new Rectangle(pt.X, label5.Location.Y - DpiScaler.ScaleY(6), Width - label5.Location.X, 1);
+        line_rect = new Rectangle(label5.Location.X, label5.Location.Y - DpiScaler.ScaleY(6), Width - label5.Location.X, 1);
 
         e.Graphics.FillRectangle(line_brush, line_rect);
 
