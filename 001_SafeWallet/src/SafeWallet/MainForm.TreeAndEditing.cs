@@ -811,9 +811,7 @@ namespace SafeWallet
 		private void barButtonNewWallet_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			NewWalletWizardForm wizard = new NewWalletWizardForm();
-			DialogResult dlgResult = wizard.ShowDialog(this);
-
-			if (DialogResult.Cancel == dlgResult)
+			if (DialogResult.Cancel == wizard.ShowDialog(this))
 				return;
 
 			CWallet newWallet = m_dataManager.AddWallet(wizard.FileName, CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(),	CAppConvertor.EpochTimeMinValue, wizard.Password);
@@ -923,8 +921,7 @@ namespace SafeWallet
 
 						foreach (Control controlPanel in dlg.CardPanels)
 						{
-							CCardProperty cardProp = (CCardProperty)controlPanel.Tag;
-							newCard.AddProperty(cardProp.Clone());
+							newCard.AddProperty(((CCardProperty)controlPanel.Tag).Clone());
 						}
 
 						folder.Add(newCard);
