@@ -32,36 +32,36 @@ namespace SafeWallet
         private void SetActiveObject(object Obj)
         {
             activeObject.Set(Obj); //do this as fast as possible at the begining, so it is available for the other functions which called in this function
-            CSyncObject obj = activeObject.GetSyncObject();
+            CSyncObject syncObject = activeObject.GetSyncObject();
             // The last active item is stored on the wallet so that GetLastActiveObjectNode can
             // reselect it when the wallet is opened again.
-            if (ActiveWallet != null && obj != null)
+            if (ActiveWallet != null && syncObject != null)
             {
-                ActiveWallet.LastActiveItemGUID = obj.ItemGuid;
+                ActiveWallet.LastActiveItemGUID = syncObject.ItemGuid;
             }
 
             // All flags start false, so a null object disables every command that depends on them.
             bool WalletEnable = false, FolderEnable = false, CardEnable = false;
             bool IsTemplatesFolder = false, IsTemplate = false, IsCustomTemplateFolder = false, IsCustomTemplate = false;
-            if (obj != null)
+            if (syncObject != null)
             {
                 // The current tab decides whether the object is treated as wallet content or as
                 // template content.
                 if (OutlookBar.SelectedButton == OutlookBar.Buttons[(int)OutlookBarButtonIndex.Wallets])
                 {
-                    if (obj is CWallet)
+                    if (syncObject is CWallet)
                         WalletEnable = true;
-                    else if (obj is CFolder)
+                    else if (syncObject is CFolder)
                         FolderEnable = true;
-                    else if (obj is CCard)
+                    else if (syncObject is CCard)
                         CardEnable = true;
                 }
                 else
                 {
-                    IsTemplatesFolder = (obj == Templates.SafeWalletTemplatesFolder);
-                    IsTemplate = obj is CCard && obj.WalletType == CWallet.EWalletType.wtFixedTemplate;
-                    IsCustomTemplateFolder = (obj == Templates.CustomTemplatesFolder);
-                    IsCustomTemplate = obj is CCard && obj.WalletType == CWallet.EWalletType.wtCustomTemplate;
+                    IsTemplatesFolder = (syncObject == Templates.SafeWalletTemplatesFolder);
+                    IsTemplate = syncObject is CCard && syncObject.WalletType == CWallet.EWalletType.wtFixedTemplate;
+                    IsCustomTemplateFolder = (syncObject == Templates.CustomTemplatesFolder);
+                    IsCustomTemplate = syncObject is CCard && syncObject.WalletType == CWallet.EWalletType.wtCustomTemplate;
                 }
             }
 
@@ -89,14 +89,14 @@ namespace SafeWallet
             cmiPrintCard.Visible = CardEnable;
             cmiToggleFavorite.Visible = CardEnable;
             if(CardEnable)
-                UpdateToggleFavoriteContextMenuItemText((CCard)obj);
+                UpdateToggleFavoriteContextMenuItemText((CCard)syncObject);
             toolStripSeparator10.Visible = WalletEnable || CardEnable;
 
             // The Favorites folder can never be edited, copied or removed, because it is built
             // from the favorite flags of cards.
-            barButtonEditSelected.Enabled = cmiEditSelected.Enabled = WalletEnable || CardEnable || IsCustomTemplate || (FolderEnable && obj != ActiveWallet.FolderFavorites);
+            barButtonEditSelected.Enabled = cmiEditSelected.Enabled = WalletEnable || CardEnable || IsCustomTemplate || (FolderEnable && syncObject != ActiveWallet.FolderFavorites);
             barButtonCut.Enabled = cmiCutObject.Enabled = (FolderEnable || CardEnable) && !CutPasteWithinFavoritesFolder; 
-            barButtonCopy.Enabled = cmiCopyObject.Enabled = CardEnable || IsCustomTemplate || IsTemplate || (FolderEnable && obj != ActiveWallet.FolderFavorites);
+            barButtonCopy.Enabled = cmiCopyObject.Enabled = CardEnable || IsCustomTemplate || IsTemplate || (FolderEnable && syncObject != ActiveWallet.FolderFavorites);
 
             // A template tree selection counts only while the Templates tab is active, so a
             // leftover selection there does not block paste in the Wallets tab.
@@ -107,7 +107,7 @@ namespace SafeWallet
             // Paste needs something on the internal clipboard and a target outside the fixed
             // templates.
             barButtonPaste.Enabled = cmiPasteObject.Enabled = !IsTemplatesFolder && !IsTemplate && !CutPasteWithinFavoritesFolder && swClipboard.Get() != null && !IsFixedTemplateCopy;
-            barButtonRemove.Enabled = cmiRemoveObject.Enabled = WalletEnable || CardEnable || IsCustomTemplate || (FolderEnable && obj != ActiveWallet.FolderFavorites);
+            barButtonRemove.Enabled = cmiRemoveObject.Enabled = WalletEnable || CardEnable || IsCustomTemplate || (FolderEnable && syncObject != ActiveWallet.FolderFavorites);
             barButtonExportWizard.Enabled = WalletEnable || FolderEnable || CardEnable;
         }
 
