@@ -249,12 +249,12 @@ internal sealed class RecordPanel : ContentPanel
             AddCredentialFields((CredentialCard)item);
         }
 
-        foreach (BaseDataField fr in CardFields.Get(item)) 
+        foreach (BaseDataField field in CardFields.Get(item)) 
         {
             // Display non-empty field only or always for 'edit fields' window
-            if (isAuthorized || !string.IsNullOrEmpty(fr.GetText()))
+            if (isAuthorized || !string.IsNullOrEmpty(field.GetText()))
             {
-                AddField(fr, isAuthorized ? FieldBase.FieldMode.Edit : FieldBase.FieldMode.View);
+                AddField(field, isAuthorized ? FieldBase.FieldMode.Edit : FieldBase.FieldMode.View);
             }
         }
 
@@ -417,7 +417,7 @@ internal sealed class RecordPanel : ContentPanel
         }
     }
 
-    private void AddField(BaseDataField field, FieldBase.FieldMode featured)
+    private void AddField(BaseDataField field, FieldBase.FieldMode mode)
     {
         FieldBase div = null;
 
@@ -425,37 +425,37 @@ internal sealed class RecordPanel : ContentPanel
         switch (field.GetFieldKind())
         {
             case ItemKind.botCpString:
-                div = new TextField2(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new TextField2(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpNumeric:
-                div = new NumericField(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new NumericField(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpDate:
-                div = new DateField2(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new DateField2(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpTime:
-                div = new TimeField2(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new TimeField2(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpDateTime:
-                div = new DateTimeField2(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new DateTimeField2(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpPassword:
-                div = new PasswordField(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new PasswordField(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpUpperCaseString:
-                div = new UpperCaseField(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new UpperCaseField(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpWebAddress:
-                div = new LinkField(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new LinkField(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpEmail:
-                div = new LinkTextField(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new LinkTextField(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpPhoneNumber:
-                div = new PlainTextField(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new PlainTextField(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
             case ItemKind.botCpNote:
-                div = new EditableTextField(field, fieldsPanel.ClientSize.Width, featured, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
+                div = new EditableTextField(field, fieldsPanel.ClientSize.Width, mode, Icons, new FieldBase.ClickHandler(HandleFieldMouseUp), false);
                 break;
         }
 
@@ -566,5 +566,5 @@ internal sealed class RecordPanel : ContentPanel
 
     #endregion
 
-    public delegate void RecordSelectedHandler(Card p0);
+    public delegate void RecordSelectedHandler(Card record);
 }
