@@ -99,7 +99,7 @@ public sealed class RegexFilter : IStringValidator
             patterns.Length > 0)
         {
             int index = -1;
-            System.Text.StringBuilder old = new System.Text.StringBuilder();
+            System.Text.StringBuilder entry = new System.Text.StringBuilder();
 
             // index starts at -1 and is incremented first. The extra pass at index == Length
             // flushes the last entry.
@@ -108,7 +108,7 @@ public sealed class RegexFilter : IStringValidator
                 index++;
                 if (index >= patterns.Length)
                 {
-                    result.Add(old.ToString());
+                    result.Add(entry.ToString());
                 }
                 else if (patterns[index] == escape)
                 {
@@ -119,18 +119,18 @@ public sealed class RegexFilter : IStringValidator
                     }
                     if (Array.IndexOf(separators, patterns[index]) < 0)
                     {
-                        old.Append(escape);
+                        entry.Append(escape);
                     }
-                    old.Append(patterns[index]);
+                    entry.Append(patterns[index]);
                 }
                 else if (Array.IndexOf(separators, patterns[index]) >= 0)
                 {
-                    result.Add(old.ToString());
-                    old.Length = 0;
+                    result.Add(entry.ToString());
+                    entry.Length = 0;
                 }
                 else
                 {
-                    old.Append(patterns[index]);
+                    entry.Append(patterns[index]);
                 }
             }
         }
