@@ -213,7 +213,7 @@ namespace SafeWallet
                     break;
             }
 
-            splitContainerRightSide.Panel1Collapsed = CSettings.Get.IncludeCardsDisplay == (int)CExpandedView.eicdNoCards;
+            splitContainerRightSide.Panel1Collapsed = CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards;
             barButtonItemIncludeCards.Checked = !splitContainerRightSide.Panel1Collapsed;
             if (barButtonItemIncludeCards.Checked)
             {
@@ -364,7 +364,7 @@ namespace SafeWallet
             treeView.SelectedNode = GetLastActiveObjectNode(nodeNewWallet, Wallet);
 
             // In this mode the tree holds no cards, so the card is also selected in the list view.
-            if (CSettings.Get.IncludeCardsDisplay == (int)CExpandedView.eicdNoFoldersCards)
+            if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoFoldersCards)
             {
                 //select item on right hand side panel as well.
                 foreach (ListViewItem lvItem in lvExpandView.Items)
@@ -395,7 +395,7 @@ namespace SafeWallet
                 case CFileObject.EFileObjectType.botFolder:
                     return AddFolderToTreeView((CFolder)syncObject, nodesCollection, iObject);
                 case CFileObject.EFileObjectType.botCard:
-                    if (CSettings.Get.IncludeCardsDisplay == (int)CExpandedView.eicdNoCards)
+                    if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards)
                     {
                         return AddCardToTreeView((CCard)syncObject, nodesCollection, iObject);
                     }
@@ -478,7 +478,7 @@ namespace SafeWallet
                         return obj;
                 }
                 if (icSubObj.ItemGuid == LastActiveItemGUID)
-                    return CSettings.Get.IncludeCardsDisplay == (int)CExpandedView.eicdNoCards ? icSubObj : ((icSubObj is CCard) ? (CSyncObject)Folder : icSubObj);
+                    return CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards ? icSubObj : ((icSubObj is CCard) ? (CSyncObject)Folder : icSubObj);
             }
 
             return null;
@@ -791,7 +791,7 @@ namespace SafeWallet
                         lvExpandView.SetNoItemsLabel("No favorite cards defined. Right click any of your cards and use the Mark Favorite menu item to mark favorite cards.");
                     }
                     else
-                        lvExpandView.SetNoItemsLabel(CSettings.Get.IncludeCardsDisplay == (int)CExpandedView.eicdNoFoldersCards ? "No Cards Available" : "No Items Available");
+                        lvExpandView.SetNoItemsLabel(CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoFoldersCards ? "No Cards Available" : "No Items Available");
 
                     break;
                 case CWallet.EWalletType.wtFixedTemplate:
@@ -827,7 +827,7 @@ namespace SafeWallet
         {
             // Outside eicdNoCards mode folders get no list item and null is returned, so callers
             // must allow for null.
-            if (CSettings.Get.IncludeCardsDisplay == (int)CExpandedView.eicdNoCards || SyncObject is CCard)
+            if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards || SyncObject is CCard)
             {
                 //Initialize Item
                 ListViewItem lvItem = new ListViewItem(SyncObject.Caption, SyncObject.IconIndex);
@@ -875,7 +875,7 @@ namespace SafeWallet
 
             // When cards are shown in the tree, focus goes back to the tree of the current tab
             // instead of staying in the list.
-            if (CSettings.Get.IncludeCardsDisplay == (int)CExpandedView.eicdNoCards && lvExpandView.Focused)
+            if (CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards && lvExpandView.Focused)
             {
                 if (OutlookBar.SelectedButton == OutlookBar.Buttons[(int)OutlookBarButtonIndex.Templates])
                 {
