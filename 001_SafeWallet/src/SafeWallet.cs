@@ -155,16 +155,16 @@ public sealed class ProgressEventArgs : EventArgs
 
     public float GetPercentage()
     {
-        float num;
+        float percentage;
         if (this.total <= 0L)
         {
-            num = 0f;
+            percentage = 0f;
         }
         else
         {
-            num = (((float) this.current) / ((float) this.total)) * 100f;
+            percentage = (((float) this.current) / ((float) this.total)) * 100f;
         }
-        return num;
+        return percentage;
     }
 
     public long GetCurrent()
@@ -182,9 +182,9 @@ public sealed class FatalErrorException : BaseErrorException
 {
     private bool fatal;
 
-    public FatalErrorException(string message, bool blnCanceled) : base(message)
+    public FatalErrorException(string message, bool isFatal) : base(message)
     {
-        this.fatal = blnCanceled;
+        this.fatal = isFatal;
     }
 
     public bool IsFatal()
@@ -221,9 +221,9 @@ public sealed class ExceptionEventArgs : EventArgs
         return this.handled;
     }
 
-    public void SetHandled(bool blnDisconnect)
+    public void SetHandled(bool value)
     {
-        this.handled = blnDisconnect;
+        this.handled = value;
     }
 }
 
