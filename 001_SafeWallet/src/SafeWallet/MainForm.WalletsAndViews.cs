@@ -458,11 +458,11 @@ namespace SafeWallet
         {
             TreeNode NodeToReturn = nodeNewWallet;
 
-            CSyncObject obj = GetTreeViewItemToSelectByItemGuid(Wallet, Wallet.LastActiveItemGUID);
-            if (obj == null)
+            CSyncObject lastActiveObject = GetTreeViewItemToSelectByItemGuid(Wallet, Wallet.LastActiveItemGUID);
+            if (lastActiveObject == null)
                 return NodeToReturn;//This might happen if the last item we selected is card, and settings changed to while in wallet level, so get cards only execluded 
 
-            return GetTreeNode(nodeNewWallet, obj, true);
+            return GetTreeNode(nodeNewWallet, lastActiveObject, true);
        }
 
         //------------------------------------------------------------
@@ -473,9 +473,9 @@ namespace SafeWallet
             {
                 if (icSubObj is CFolder)
                 {
-                    CSyncObject obj = GetTreeViewItemToSelectByItemGuid((CFolder)icSubObj, LastActiveItemGUID);
-                    if (obj != null)
-                        return obj;
+                    CSyncObject foundObject = GetTreeViewItemToSelectByItemGuid((CFolder)icSubObj, LastActiveItemGUID);
+                    if (foundObject != null)
+                        return foundObject;
                 }
                 if (icSubObj.ItemGuid == LastActiveItemGUID)
                     return CSettings.Get.IncludeCardsDisplay == CExpandedView.eicdNoCards ? icSubObj : ((icSubObj is CCard) ? (CSyncObject)Folder : icSubObj);
