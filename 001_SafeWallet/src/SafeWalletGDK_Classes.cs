@@ -422,7 +422,7 @@ public sealed class BitReader
 			}
 			// Refills two bytes at once, low byte first, above the bits already held. With count
 			// at most 16, one refill always suffices and the total stays within 31 bits.
-			this.bitBuffer |= (uint)(this.buffer[this.bufferStart++] & 255 | (int)(this.buffer[this.bufferStart++] & 255) << 8) << this.bitCount;
+			this.bitBuffer |= (uint)(this.buffer[this.bufferStart++] & 255 | (this.buffer[this.bufferStart++] & 255) << 8) << this.bitCount;
 			this.bitCount += 16;
 		}
 		// Keeps the low count bits. For example, with 0b1011 buffered and count 3, this gives
@@ -438,12 +438,12 @@ public sealed class BitReader
 	{
 		// Bits are consumed only when the peek succeeded, so a failed read leaves the state
 		// unchanged.
-		int num = this.PeekBits(count);
-		if (num >= 0)
+		int bits = this.PeekBits(count);
+		if (bits >= 0)
 		{
 			this.SkipBits(count);
 		}
-		return num;
+		return bits;
 	}
 	public int BufferedBitCount()
 	{
@@ -475,7 +475,7 @@ public sealed class BitReader
 		{
 			throw new System.InvalidOperationException("Bit buffer is not byte aligned!");
 		}
-		int num = 0;
+		int copied = 0;
 		// Buffered bytes come out before any bytes from the array, so the stream order is kept.
 		while (this.bitCount > 0 && length > 0)
 		{
@@ -483,17 +483,17 @@ public sealed class BitReader
 			this.bitBuffer >>= 8;
 			this.bitCount -= 8;
 			length--;
-			num++;
+			copied++;
 		}
 		if (length == 0)
 		{
-			return num;
+			return copied;
 		}
 		// If the input runs short, fewer bytes than requested are returned.
-		int num2 = this.bufferEnd - this.bufferStart;
-		if (length > num2)
+		int available = this.bufferEnd - this.bufferStart;
+		if (length > available)
 		{
-			length = num2;
+			length = available;
 		}
 		System.Array.Copy(this.buffer, this.bufferStart, output, offset, length);
 		this.bufferStart += length;
@@ -505,7 +505,7 @@ public sealed class BitReader
 			this.bitBuffer = (uint)this.buffer[this.bufferStart++];
 			this.bitCount = 8;
 		}
-		return num + length;
+		return copied + length;
 	}
 	public void Reset()
 	{
@@ -532,9 +532,9 @@ public sealed class BitReader
 		{
 			throw new System.InvalidOperationException("Older such buffer left over in inflater.");
 		}
-		int num = offset + count;
-		// offset > num catches an int overflow of offset + count.
-		if (offset > num || num > data.Length)
+		int end = offset + count;
+		// offset > end catches an int overflow of offset + count.
+		if (offset > end || end > data.Length)
 		{
 			throw new System.ArgumentOutOfRangeException(StringResources.DecodeString(1878202156));
 		}
@@ -547,7 +547,7 @@ public sealed class BitReader
 		}
 		this.buffer = data;
 		this.bufferStart = offset;
-		this.bufferEnd = num;
+		this.bufferEnd = end;
 	}
 }
 internal sealed class RoundedBitmapFactory
@@ -563,9 +563,9 @@ internal sealed class RoundedBitmapFactory
 		int width = bitmapWidth;
 		int height = bitmapHeight;
 		// This is the x of the right-hand corner boxes. For example, width 100 gives 90, height 40
-		// gives num2 = 30, and the right arcs sit at x 89.
-		int num = System.Convert.ToInt32(width - x - size.Width);
-		int num2 = System.Convert.ToInt32(height - y - size.Height);
+		// gives bottom = 30, and the right arcs sit at x 89.
+		int right = System.Convert.ToInt32(width - x - size.Width);
+		int bottom = System.Convert.ToInt32(height - y - size.Height);
 		float sweepAngle = 90f;
 		Bitmap bitmap = null;
 		try
@@ -578,30 +578,30 @@ internal sealed class RoundedBitmapFactory
 			// The background is filled first, so pixels outside the rounded path keep backColor.
 			graphics.FillRectangle(brush, rect);
 			brush.Dispose();
-			System.Drawing.Rectangle rect2 = new System.Drawing.Rectangle(x, y, size.Width, size.Height);
-			System.Drawing.Rectangle rect3 = new System.Drawing.Rectangle(num - 1, y, size.Width, size.Height);
-			System.Drawing.Rectangle rect4 = new System.Drawing.Rectangle(x, num2 - 1, size.Width, size.Height);
-			System.Drawing.Rectangle rect5 = new System.Drawing.Rectangle(num - 1, num2 - 1, size.Width, size.Height);
+			System.Drawing.Rectangle topLeftArc = new System.Drawing.Rectangle(x, y, size.Width, size.Height);
+			System.Drawing.Rectangle topRightArc = new System.Drawing.Rectangle(right - 1, y, size.Width, size.Height);
+			System.Drawing.Rectangle bottomLeftArc = new System.Drawing.Rectangle(x, bottom - 1, size.Width, size.Height);
+			System.Drawing.Rectangle bottomRightArc = new System.Drawing.Rectangle(right - 1, bottom - 1, size.Width, size.Height);
 			// Fills the band between the top and bottom arcs. For example, 100x40 gives 0,5 with
 			// size 99x29.
-			System.Drawing.Rectangle rect6 = new System.Drawing.Rectangle(x, y + 5, num + size.Width - 1, num2 - y - 1);
+			System.Drawing.Rectangle band = new System.Drawing.Rectangle(x, y + 5, right + size.Width - 1, bottom - y - 1);
 			System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
-			graphicsPath.AddArc(rect2, 180f, sweepAngle);
-			graphicsPath.AddArc(rect3, 270f, sweepAngle);
-			graphicsPath.AddRectangle(rect6);
-			graphicsPath.AddArc(rect4, 90f, sweepAngle);
-			graphicsPath.AddArc(rect5, 360f, sweepAngle);
-			System.Drawing.Rectangle rect7 = new System.Drawing.Rectangle(x, y, width - x * 2, height - y * 2);
+			graphicsPath.AddArc(topLeftArc, 180f, sweepAngle);
+			graphicsPath.AddArc(topRightArc, 270f, sweepAngle);
+			graphicsPath.AddRectangle(band);
+			graphicsPath.AddArc(bottomLeftArc, 90f, sweepAngle);
+			graphicsPath.AddArc(bottomRightArc, 360f, sweepAngle);
+			System.Drawing.Rectangle gradientBounds = new System.Drawing.Rectangle(x, y, width - x * 2, height - y * 2);
 			// An angle of 90 degrees runs the gradient from top (gradientStart) to bottom
 			// (gradientEnd).
-			brush = new System.Drawing.Drawing2D.LinearGradientBrush(rect7, gradientStart, gradientEnd, 90f);
+			brush = new System.Drawing.Drawing2D.LinearGradientBrush(gradientBounds, gradientStart, gradientEnd, 90f);
 			graphicsPath.CloseAllFigures();
 			graphics.FillPath(brush, graphicsPath);
 			brush.Dispose();
 			// Width and height minus 1 keep the one-pixel outline inside the bitmap.
-			System.Drawing.Rectangle rect8 = new System.Drawing.Rectangle(x, y, width - x * 2 - 1, height - y * 2 - 1);
+			System.Drawing.Rectangle outline = new System.Drawing.Rectangle(x, y, width - x * 2 - 1, height - y * 2 - 1);
 			System.Drawing.Pen pen = new Pen(backColor, 1f);
-			graphics.DrawRectangle(pen, rect8);
+			graphics.DrawRectangle(pen, outline);
 			pen.Dispose();
 			graphics.Dispose();
 		}
