@@ -50,13 +50,13 @@ public sealed class SearchForm : BaseForm2
 		searchTextBox.Text = search.Query;
 		resultsListView.SetNoItemsLabel(StringResources.DecodeString(1878136123));
 		resultsListView.SmallImageList = images;
-		// SearchState is a shared bit set with bits 1, 2, 4, 8 and 16, one per checkbox. Each
+		// SearchState is a shared set of CSettings.SearchFlags bits, one per checkbox. Each
 		// handler below changes only its own bit.
-		firstOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & 1) != 0);
-		secondOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & 2) != 0);
-		thirdOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & 4) != 0);
-		fourthOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & 8) != 0);
-		fifthOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & 0x10) != 0);
+		firstOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & (int)SafeWallet.CSettings.SearchFlags.sfMatchCase) != 0);
+		secondOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & (int)SafeWallet.CSettings.SearchFlags.sfSearchCardTitles) != 0);
+		thirdOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & (int)SafeWallet.CSettings.SearchFlags.sfSearchFieldNames) != 0);
+		fourthOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & (int)SafeWallet.CSettings.SearchFlags.sfSearchFieldValues) != 0);
+		fifthOptionCheckBox.Checked = ((SettingsManager.Current().SearchState & (int)SafeWallet.CSettings.SearchFlags.sfSearchNoteContent) != 0);
 	}
 
 	public static SearchForm GetInstance()
@@ -94,13 +94,11 @@ public sealed class SearchForm : BaseForm2
 	{
 		if (firstOptionCheckBox.Checked)
 		{
-			SettingsManager.Current().SearchState |= 1;
+			SettingsManager.Current().SearchState |= (int)SafeWallet.CSettings.SearchFlags.sfMatchCase;
 		}
 		else
 		{
-			// -2 is ~1, so only bit 1 is cleared. The other handlers use -3, -5, -9 and -17 the
-			// same way.
-			SettingsManager.Current().SearchState &= -2;
+			SettingsManager.Current().SearchState &= ~(int)SafeWallet.CSettings.SearchFlags.sfMatchCase;
 		}
 	}
 
@@ -108,11 +106,11 @@ public sealed class SearchForm : BaseForm2
 	{
 		if (secondOptionCheckBox.Checked)
 		{
-			SettingsManager.Current().SearchState |= 2;
+			SettingsManager.Current().SearchState |= (int)SafeWallet.CSettings.SearchFlags.sfSearchCardTitles;
 		}
 		else
 		{
-			SettingsManager.Current().SearchState &= -3;
+			SettingsManager.Current().SearchState &= ~(int)SafeWallet.CSettings.SearchFlags.sfSearchCardTitles;
 		}
 	}
 
@@ -120,11 +118,11 @@ public sealed class SearchForm : BaseForm2
 	{
 		if (thirdOptionCheckBox.Checked)
 		{
-			SettingsManager.Current().SearchState |= 4;
+			SettingsManager.Current().SearchState |= (int)SafeWallet.CSettings.SearchFlags.sfSearchFieldNames;
 		}
 		else
 		{
-			SettingsManager.Current().SearchState &= -5;
+			SettingsManager.Current().SearchState &= ~(int)SafeWallet.CSettings.SearchFlags.sfSearchFieldNames;
 		}
 	}
 
@@ -132,11 +130,11 @@ public sealed class SearchForm : BaseForm2
 	{
 		if (fourthOptionCheckBox.Checked)
 		{
-			SettingsManager.Current().SearchState |= 8;
+			SettingsManager.Current().SearchState |= (int)SafeWallet.CSettings.SearchFlags.sfSearchFieldValues;
 		}
 		else
 		{
-			SettingsManager.Current().SearchState &= -9;
+			SettingsManager.Current().SearchState &= ~(int)SafeWallet.CSettings.SearchFlags.sfSearchFieldValues;
 		}
 	}
 
@@ -144,11 +142,11 @@ public sealed class SearchForm : BaseForm2
 	{
 		if (fifthOptionCheckBox.Checked)
 		{
-			SettingsManager.Current().SearchState |= 16;
+			SettingsManager.Current().SearchState |= (int)SafeWallet.CSettings.SearchFlags.sfSearchNoteContent;
 		}
 		else
 		{
-			SettingsManager.Current().SearchState &= -17;
+			SettingsManager.Current().SearchState &= ~(int)SafeWallet.CSettings.SearchFlags.sfSearchNoteContent;
 		}
 	}
 
