@@ -73,10 +73,10 @@ internal sealed class SettingsFileWatcher
 	/// <summary>
 	/// Sets if this object should generate events in the first place.
 	/// </summary>
-	public void SetWatching(bool aBool)
+	public void SetWatching(bool a_enabled)
 	{
 		// Start must run first, because m_watcher is only created there.
-		m_watcher.EnableRaisingEvents = aBool;
+		m_watcher.EnableRaisingEvents = a_enabled;
 	}
 
 	/// <summary>
