@@ -14,7 +14,7 @@ sealed class SqliteImporter : ImporterBase
     /// Maps a group uuid from the groups table to its decrypted notes and last access time. It is
     /// filled only by readHeader.
     /// </summary>
-    private Dictionary<string, FieldDescriptor> m_dForms = new Dictionary<string, FieldDescriptor>();
+    private Dictionary<string, FieldDescriptor> m_dGroups = new Dictionary<string, FieldDescriptor>();
 
     public SqliteImporter(Form fnParent): base(fnParent)
     {
@@ -64,13 +64,13 @@ sealed class SqliteImporter : ImporterBase
 
         try
         {
-            SQLiteConnection m_dbConnection = new SQLiteConnection("Data Source=" + strFile);
-            m_dbConnection.Open();
-            // The groups table must be read before any shortcut. readFormG looks up group
-            // descriptors only in m_dForms, which this call fills.
-            readHeader(key, m_dbConnection);
+            SQLiteConnection connection = new SQLiteConnection("Data Source=" + strFile);
+            connection.Open();
+            // The groups table must be read before any shortcut. readField looks up group
+            // descriptors only in m_dGroups, which this call fills.
+            readHeader(key, connection);
 
-            SQLiteCommand command = new SQLiteCommand(m_dbConnection);
+            SQLiteCommand command = new SQLiteCommand(connection);
             command.CommandText = @"SELECT * FROM [passwords]";
             SQLiteDataReader reader = command.ExecuteReader();
             data.Load(reader);
@@ -79,25 +79,25 @@ sealed class SqliteImporter : ImporterBase
             {
                 // A null uuid column makes this cast throw. The catch below then ends the whole
                 // import, including the shortcuts.
-                Folder entry = readFormA(m_dbConnection, (string) data.Rows[row]["uuid"], key, data.Rows[row]);
+                Folder entry = readFolder(connection, (string) data.Rows[row]["uuid"], key, data.Rows[row]);
                 pwStorage.Add(entry);
             }
 
             // Shortcuts are read after passwords, so top-level folders are added before top-level
             // cards, and the sort below reorders them.
-            command = new SQLiteCommand(m_dbConnection);
+            command = new SQLiteCommand(connection);
             command.CommandText = @"SELECT * FROM [shortcuts]";
             reader = command.ExecuteReader();
             data = new DataTable();
             data.Load(reader);
             for (int row = 0; row < data.Rows.Count; row++)
             {
-                Card entry = readFormS(m_dbConnection,(string)data.Rows[row]["uuid"], key, data.Rows[row]);
+                Card entry = readCard(connection,(string)data.Rows[row]["uuid"], key, data.Rows[row]);
                 pwStorage.Add(entry);
             }
             pwStorage.ChildObjects.Sort();
             reader.Close();
-            m_dbConnection.Close();
+            connection.Close();
         }
         catch (Exception ex)
         {
@@ -127,8 +127,8 @@ sealed class SqliteImporter : ImporterBase
 
             for (int row = 0; row < data.Rows.Count; row++)
             {
-                string path = (string)data.Rows[row]["uuid"];
-                // A failed decrypt gives null, which becomes an empty string. readFormG then uses
+                string uuid = (string)data.Rows[row]["uuid"];
+                // A failed decrypt gives null, which becomes an empty string. readField then uses
                 // its default path for this group.
                 string notes = decrypt(key, (byte[])data.Rows[row]["notes"]);
                 if (string.IsNullOrEmpty(notes))
@@ -139,7 +139,7 @@ sealed class SqliteImporter : ImporterBase
                 // Dictionary.Add throws on a uuid already present. A null notes or time column
                 // throws on its cast. In both cases the empty catch ends the loop, so the groups
                 // after that row are never recorded.
-                m_dForms.Add(path, new FieldDescriptor(notes, lastAccessTime));
+                m_dGroups.Add(uuid, new FieldDescriptor(notes, lastAccessTime));
             }
         }
         catch (Exception)
@@ -164,7 +164,7 @@ sealed class SqliteImporter : ImporterBase
         return keyResult;
     }
 
-    private Folder readFormA(SQLiteConnection cdb, string formId, byte[] key, DataRow dr)
+    private Folder readFolder(SQLiteConnection cdb, string formId, byte[] key, DataRow dr)
     {
         // The default title and icon 180 are set before the try. A row that fails to read still
         // yields a folder with them.
@@ -195,7 +195,7 @@ sealed class SqliteImporter : ImporterBase
                 {
                     // The history row's own uuid is passed on as the new id. Any history rows
                     // whose entryuuid equals that uuid are nested one level deeper.
-                    Folder _insForm = readFormA(cdb, (string)data.Rows[row]["uuid"], key,data.Rows[row]);
+                    Folder _insForm = readFolder(cdb, (string)data.Rows[row]["uuid"], key,data.Rows[row]);
                     insForm.Add(_insForm);
                 }
             }
@@ -212,7 +212,7 @@ sealed class SqliteImporter : ImporterBase
                 {
                     // Rows in deletedentries whose entryuuid matches this entry become cards
                     // inside the folder, built the same way as shortcuts.
-                    Card _insForm = readFormS(cdb, (string)data.Rows[row]["uuid"], key, data.Rows[row]);
+                    Card _insForm = readCard(cdb, (string)data.Rows[row]["uuid"], key, data.Rows[row]);
                     insForm.Add(_insForm);
                 }
             }
@@ -228,7 +228,7 @@ sealed class SqliteImporter : ImporterBase
         return insForm;
     }
 
-    private Card readFormS(SQLiteConnection cdb, string formId, byte[] key, DataRow dr)
+    private Card readCard(SQLiteConnection cdb, string formId, byte[] key, DataRow dr)
     {
         // The default title and icon 81 are set before the try, so a failing row still yields a
         // card. 81 is also the value getIconIndex returns when nothing matches.
@@ -266,7 +266,7 @@ sealed class SqliteImporter : ImporterBase
                 string _formId = (string) data.Rows[row]["shortcutuuid"];
                 if (_formId.Equals(formId))
                 {
-                    BaseDataField _insGr = readFormG(cdb, (string)data.Rows[row]["groupuuid"], key, data.Rows[row]);
+                    BaseDataField _insGr = readField(cdb, (string)data.Rows[row]["groupuuid"], key, data.Rows[row]);
                     if (_insGr != null)
                     {
                         CardFields.Add(insForm, _insGr);
@@ -289,27 +289,27 @@ sealed class SqliteImporter : ImporterBase
         return insForm;
     }
 
-    private BaseDataField readFormG(SQLiteConnection cdb, string formId, byte[] key, DataRow dr)
+    private BaseDataField readField(SQLiteConnection cdb, string formId, byte[] key, DataRow dr)
     {
         try
         {
             // An unknown group uuid throws KeyNotFoundException here. The catch turns that into
-            // null, and readFormS then skips the field.
-            FieldDescriptor temp = m_dForms[formId];
-            ItemKind newIcon = temp.GetKind();
+            // null, and readCard then skips the field.
+            FieldDescriptor group = m_dGroups[formId];
+            ItemKind kind = group.GetKind();
             string path = @"Elcomsoft Password Manager\";
             // The fixed default path is used only when the group's decrypted notes are null or
             // empty. Otherwise those notes become the path.
-            if (!string.IsNullOrEmpty(temp.GetText()))
+            if (!string.IsNullOrEmpty(group.GetText()))
             {
-                path = temp.GetText();
+                path = group.GetText();
             }
             string Notes = decrypt(key, (byte[])dr["notes"]);
             if (string.IsNullOrEmpty(Notes))
             {
                 Notes = string.Empty;
             }
-            return FieldFactory.CreateField(path, Notes, newIcon);
+            return FieldFactory.CreateField(path, Notes, kind);
         }
         catch (Exception)
         {
