@@ -4,7 +4,7 @@ using System.Drawing;
 
 public sealed class TemplateSelectionDialog : BaseForm2
 {
-	private ModuleLoader		mNotebook;
+	private ModuleLoader		mModuleLoader;
 	private System.ComponentModel.IContainer components;
 	private EmptyStateListView	mListViewTmplts;
 	private ColumnHeader		columnHeaderName;
@@ -24,9 +24,9 @@ public sealed class TemplateSelectionDialog : BaseForm2
 	private Color				mTopbarButtonOutlineColor	= Color.FromArgb( 127, 157, 185 );
 	public  ProfileRegistry		ActiveRegistry			= ProfileRegistry.GetInstance();
 
-	public TemplateSelectionDialog( ModuleLoader notebook, ImageList imageList16x16, ImageList imageList32x32 )
+	public TemplateSelectionDialog( ModuleLoader moduleLoader, ImageList imageList16x16, ImageList imageList32x32 )
 	{
-		mNotebook = notebook;
+		mModuleLoader = moduleLoader;
 
 		InitializeComponent();
 
@@ -91,12 +91,12 @@ public sealed class TemplateSelectionDialog : BaseForm2
 
 		if( populateFixed == true )
 		{
-			PopulateListView( mNotebook.GetStartupModule(), 0 );
+			PopulateListView( mModuleLoader.GetStartupModule(), 0 );
 		}
 
 		if( populateCustom == true )
 		{
-			PopulateListView( mNotebook.GetApplicationModule(), 1 );
+			PopulateListView( mModuleLoader.GetApplicationModule(), 1 );
 		}
 
 		if( mListViewTmplts.Items.Count > 0 )
@@ -109,18 +109,18 @@ public sealed class TemplateSelectionDialog : BaseForm2
 	/// The group argument only chooses the last column's text: "Fixed" for group 0, otherwise the
 	/// card's creation date.
 	/// </summary>
-	private void PopulateListView( Folder catObj, int group )
+	private void PopulateListView( Folder folder, int group )
 	{
 		int count = 0;
 
-		foreach( Card pair in catObj.ChildObjects )
+		foreach( Card card in folder.ChildObjects )
 		{
-			ListViewItem item = new ListViewItem( pair.Caption );
+			ListViewItem item = new ListViewItem( card.Caption );
 
-			item.ImageIndex	= pair.IconIndex;
-			item.Tag		= pair;
-			item.SubItems.Add( pair.Properties.Count.ToString() );
-			item.SubItems.Add( group == 0 ? "Fixed" : pair.LastModificationDate.ToShortDateString() );
+			item.ImageIndex	= card.IconIndex;
+			item.Tag		= card;
+			item.SubItems.Add( card.Properties.Count.ToString() );
+			item.SubItems.Add( group == 0 ? "Fixed" : card.LastModificationDate.ToShortDateString() );
 
 			mListViewTmplts.ItemsAdd( item, count++ );
 		}
