@@ -15,8 +15,7 @@ internal static class TextConverter
         string nice = string.Empty;
         while (ugly.Length > 0)
         {
-            string temp = System.Convert.ToChar(System.Convert.ToUInt32(ugly.Substring(0, 2), 16)).ToString();
-            nice += temp;
+            nice += System.Convert.ToChar(System.Convert.ToUInt32(ugly.Substring(0, 2), 16)).ToString();
             ugly = ugly.Substring(2, ugly.Length - 2);
         }
         return nice;
