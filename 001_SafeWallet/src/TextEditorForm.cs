@@ -37,7 +37,7 @@ public sealed class TextEditorForm : BaseForm2
 		else if (e != null) // Only take the char if its an alphanumeric or space.
 		{
 			// Key codes 48–90 cover the digit and letter keys, and 32 is the space bar.
-			if ((e.KeyValue >= 48 && e.KeyValue <= 90) || (e.KeyValue == 32))
+			if ((e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.Z) || (e.KeyValue == (int)Keys.Space))
 			{
 				mNoteText.Text += GetKey(e);
 			}
@@ -56,7 +56,7 @@ public sealed class TextEditorForm : BaseForm2
 
 		// Letter key codes 65–90 are upper case. Without Shift, adding 32 gives lower case: 65
 		// ('A') becomes 97 ('a').
-		if (!e.Shift && key >= 65 && key <= 90)
+		if (!e.Shift && key >= (int)Keys.A && key <= (int)Keys.Z)
 		{
 			return (char)(key + 32);
 		}
