@@ -103,8 +103,8 @@ internal sealed class TextFileImporter : ImporterBase
                 {
                     // Format of line is: "Title: {0}, Username: {1}"
                     card = new Card(SecureContainer.EWalletType.wtNormal);
-                    // Every card gets the same fixed value; GetExpiry ignores the line.
-                    card.IconIndex = GetExpiry(line);
+                    // Every card gets the same fixed value; GetCardIconIndex ignores the line.
+                    card.IconIndex = GetCardIconIndex(line);
                 }
                 else if (card != null)
                 {
@@ -207,12 +207,12 @@ internal sealed class TextFileImporter : ImporterBase
     }
 
     /// <summary>
-    /// Returns the expiry of this password.
+    /// Returns the icon of the card for this password.
     /// </summary>
     /// <param name="line">Line describing the password title.</param>
-    private int GetExpiry(string line)
+    private int GetCardIconIndex(string line)
     {
-        // We don't get the expire date here.
+        // Every card gets the default card icon.
         return (int)SafeWallet.EObjectIconIndexes.oiiDEFAULT_CARD_ICON_IDX;
     }
 
