@@ -6,15 +6,15 @@ using System.Windows.Forms;
 internal sealed class TextFileStore
 {
 	/// <summary>
-	/// Writes s as the only line, overwriting any earlier request.
+	/// Writes stashFile as the only line, overwriting any earlier request.
 	/// </summary>
-	public TextFileStore(String s)
+	public TextFileStore(String stashFile)
 	{
 		// Create our load stash file to tell a new instance to load the given stash
 		System.IO.StreamWriter oFile = new System.IO.StreamWriter(LoadStashFileFile(), false);
 
 		// Write the file name string
-		oFile.WriteLine(s);
+		oFile.WriteLine(stashFile);
 
 		// Close the file
 		oFile.Close();
