@@ -44,9 +44,9 @@ internal sealed class TextImporter2 : ImporterBase
 		return false;
 	}
 
-	public override SecureContainer ImportWallet(String P_file, String P_user, String P_password, String P_pathInDB)
+	public override SecureContainer ImportWallet(String P_file, String P_password, String P_walletName, String P_pathInDB)
 	{
-		SecureContainer tempFolder = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, P_user, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_password };
+		SecureContainer tempWallet = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, P_password, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_walletName };
 
 		try
 		{
@@ -88,11 +88,11 @@ internal sealed class TextImporter2 : ImporterBase
 						return null;
 					}
 
-					tempFolder.Add(tempLeaf);
+					tempWallet.Add(tempLeaf);
 				}
 				tempLine = tempStreamReader.ReadLine();
 			}
-			tempFolder.ChildObjects.Sort();
+			tempWallet.ChildObjects.Sort();
 
 			tempStreamReader.Close();
 		}
@@ -101,9 +101,9 @@ internal sealed class TextImporter2 : ImporterBase
 			// Any exception also returns null without saving.
 			return null;
 		}
-		tempFolder.ChildObjects.Sort();
-		CDataManager.GetDataManager().SaveWalletToFile(tempFolder);
-		return tempFolder;
+		tempWallet.ChildObjects.Sort();
+		CDataManager.GetDataManager().SaveWalletToFile(tempWallet);
+		return tempWallet;
 	}
 
 	private Folder ReadFolder(StreamReader reader, String P_name, String P_index)
@@ -186,18 +186,18 @@ internal sealed class TextImporter2 : ImporterBase
 
 	private Boolean SplitLine(String P_value, ref String P_type, ref String P_name, ref String P_index)
 	{
-		String[] tempArray = new String[1] { StringResources.DecodeString(1878258209) };
+		String[] tempSeparators = new String[1] { StringResources.DecodeString(1878258209) };
 		// The count of 3 leaves any further separators inside the third part. A line with four
 		// parts yields three, and fewer than three returns false.
-		String[] tempArray2 = P_value.Split(tempArray, 3, StringSplitOptions.None);
-		if (tempArray2.Length != 3)
+		String[] tempParts = P_value.Split(tempSeparators, 3, StringSplitOptions.None);
+		if (tempParts.Length != 3)
 		{
 			return false; // we need all 3 for the type and name strings
 		}
 
-		P_type = tempArray2[0];
-		P_name = tempArray2[1];
-		P_index = tempArray2[2];
+		P_type = tempParts[0];
+		P_name = tempParts[1];
+		P_index = tempParts[2];
 		return true;
 	}
 
@@ -246,10 +246,10 @@ internal sealed class TextImporter2 : ImporterBase
 
 				// Every other line becomes a field. One without a value shows that value and
 				// aborts the whole import.
-				BaseDataField tempDBCryptObj = FieldFactory.CreateField(tempValue, tempIndex, (ItemKind)GetCardPropertyByString(tempType));
-				if (!string.IsNullOrEmpty(tempDBCryptObj.GetText()))
+				BaseDataField tempField = FieldFactory.CreateField(tempValue, tempIndex, (ItemKind)GetCardPropertyByString(tempType));
+				if (!string.IsNullOrEmpty(tempField.GetText()))
 				{
-					CardFields.Add(tempCard, tempDBCryptObj);
+					CardFields.Add(tempCard, tempField);
 				}
 				else
 				{
