@@ -121,7 +121,7 @@ internal sealed class TextImporter2 : ImporterBase
 				Int32 tempIndex = Convert.ToInt32(P_index);
 				// Only 1 to 262 is accepted. "0", "300" or "abc" keep 180; non-numeric text throws
 				// and is caught.
-				if (tempIndex >= 1 && tempIndex <= 262)
+				if (tempIndex >= (int)SafeWallet.EObjectIconIndexes.oiiSTORE_START_INDEX && tempIndex <= (int)SafeWallet.EObjectIconIndexes.oiiSTORE_END_INDEX)
 				{
 					tempDBFolder.IconIndex = tempIndex;
 				}
@@ -214,7 +214,7 @@ internal sealed class TextImporter2 : ImporterBase
 			try
 			{
 				Int32 tempIndex = Convert.ToInt32(P_index);
-				if (tempIndex >= 1 && tempIndex <= 262)
+				if (tempIndex >= (int)SafeWallet.EObjectIconIndexes.oiiSTORE_START_INDEX && tempIndex <= (int)SafeWallet.EObjectIconIndexes.oiiSTORE_END_INDEX)
 				{
 					tempCard.IconIndex = tempIndex;
 				}
