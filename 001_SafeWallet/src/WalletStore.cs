@@ -37,13 +37,13 @@ sealed class WalletStore
 
         if (SettingsManager.Current().UseDropboxDataStore != 0)
         {
-            string left = null;
-            bool found = DropboxStorage.GetDropBoxFolder(out left);
+            string dropboxFolder = null;
+            bool found = DropboxStorage.GetDropBoxFolder(out dropboxFolder);
             if (found == false)
             {
                 return string.Empty;
             }
-            return left + @"\Dropbox\SafeWallet";
+            return dropboxFolder + @"\Dropbox\SafeWallet";
         }
 
         return SettingsManager.Current().LocalWalletsLibraryPath;
@@ -202,20 +202,20 @@ sealed class WalletStore
     /// </summary>
     public string MoveToWalletsDirectory(string walletSubfilePath)
     {
-        string local = GetWalletsDirectory();
-        string wallet = System.IO.Path.Combine(local, GetCanonicalFileName(walletSubfilePath));
-        if (string.Compare(walletSubfilePath, wallet, true) != 0)
+        string walletsDirectory = GetWalletsDirectory();
+        string targetPath = System.IO.Path.Combine(walletsDirectory, GetCanonicalFileName(walletSubfilePath));
+        if (string.Compare(walletSubfilePath, targetPath, true) != 0)
         {
-            if (!System.IO.File.Exists(wallet))
+            if (!System.IO.File.Exists(targetPath))
             {
                 // Overwrite is false and the delete runs only after the copy returns, so a failed
                 // copy leaves the source in place.
-                System.IO.File.Copy(walletSubfilePath, wallet, false);
+                System.IO.File.Copy(walletSubfilePath, targetPath, false);
                 System.IO.File.Delete(walletSubfilePath);
             }
         }
 
-        return wallet;
+        return targetPath;
     }
 
     /// <summary>
@@ -223,8 +223,8 @@ sealed class WalletStore
     /// </summary>
     public bool IsCanonicalName(string filePath)
     {
-        string local = GetCanonicalPath(filePath);
-        return string.Compare(local, filePath, true) == 0;
+        string canonicalPath = GetCanonicalPath(filePath);
+        return string.Compare(canonicalPath, filePath, true) == 0;
     }
 
     public string GetCanonicalFileName(string walletSubfilePath)
