@@ -14,8 +14,8 @@ using System.Xml;
 /// </summary>
 internal sealed class XmlDatabaseImporter : ImporterBase
 {
-	public XmlDatabaseImporter(Form f)
-		: base(f)
+	public XmlDatabaseImporter(Form owner)
+		: base(owner)
 	{
 	}
 
@@ -71,12 +71,12 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 			// Read below moves on from there.
 			if (string.Compare(xtr.Name, StringResources.DecodeString(1878231170)) == 0)
 			{
-				Folder folder = this.ElementParsed(xtr);
+				Folder folder = this.ParseFolder(xtr);
 				container.Add(folder);
 			}
 			if (string.Compare(xtr.Name, StringResources.DecodeString(1878231219)) == 0)
 			{
-				Card card = this.GroupParsed(xtr);
+				Card card = this.ParseCard(xtr);
 				container.Add(card);
 			}
 			read = xtr.Read();
@@ -93,7 +93,7 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	/// Reads one folder element. Without a name attribute it keeps the default name and icon 180.
 	/// Only the first name attribute counts.
 	/// </summary>
-	private Folder ElementParsed(XmlTextReader xtr)
+	private Folder ParseFolder(XmlTextReader xtr)
 	{
 		Folder folder = new Folder(SecureContainer.EWalletType.wtNormal);
 		folder.Caption = StringResources.DecodeString(1878231212);
@@ -119,12 +119,12 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 				case XmlNodeType.Element:
 					if (string.Compare(xtr.Name, StringResources.DecodeString(1878231170)) == 0)
 					{
-						Folder subFolder = this.ElementParsed(xtr);
+						Folder subFolder = this.ParseFolder(xtr);
 						folder.Add(subFolder);
 					}
 					if (string.Compare(xtr.Name, StringResources.DecodeString(1878231219)) == 0)
 					{
-						Card card = this.GroupParsed(xtr);
+						Card card = this.ParseCard(xtr);
 						folder.Add(card);
 					}
 					break;
@@ -149,7 +149,7 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	/// Reads one card element. Unlike the folder loop, this one checks every attribute, so a
 	/// repeated name attribute overwrites the earlier one.
 	/// </summary>
-	private Card GroupParsed(XmlTextReader xtr)
+	private Card ParseCard(XmlTextReader xtr)
 	{
 		Card card = new Card(SecureContainer.EWalletType.wtNormal);
 		card.Caption = StringResources.DecodeString(1878231122);
@@ -180,12 +180,12 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 				// Only field and note children are read. Any other child element is skipped.
 				if (string.Compare(xtr.Name, StringResources.DecodeString(1878231159)) == 0)
 				{
-					BaseDataField field = this.PairParser(xtr);
+					BaseDataField field = this.ParseField(xtr);
 					CardFields.Add(card, field);
 				}
 				if (string.Compare(xtr.Name, StringResources.DecodeString(1878231139)) == 0)
 				{
-					BaseDataField note = this.NullParser(xtr);
+					BaseDataField note = this.ParseNote(xtr);
 					CardFields.Add(card, note);
 				}
 				break;
@@ -354,22 +354,22 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	/// Reads one field element. The name attribute sets both the field name and its kind. Without
 	/// that attribute the default name and the string kind are used.
 	/// </summary>
-	private BaseDataField PairParser(XmlTextReader xtr)
+	private BaseDataField ParseField(XmlTextReader xtr)
 	{
-		string k = StringResources.DecodeString(1878234235);
+		string name = StringResources.DecodeString(1878234235);
 		ItemKind kind = ItemKind.botCpString;
 		bool isEmptyElement = xtr.IsEmptyElement;
 		while (xtr.MoveToNextAttribute())
 		{
 			if (string.Compare(xtr.Name, StringResources.DecodeString(1878211093)) == 0)
 			{
-				k = xtr.Value;
-				kind = ConvertType(k, kind);
+				name = xtr.Value;
+				kind = ConvertType(name, kind);
 				break;
 			}
 		}
 		BaseDataField field = FieldFactory.CreateField(kind);
-		field.SetName(k);
+		field.SetName(name);
 		if (isEmptyElement)
 		{
 			return field;
@@ -416,10 +416,10 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	}
 
 	/// <summary>
-	/// Reads a note element into a note field with a fixed name. As in PairParser, the last text
+	/// Reads a note element into a note field with a fixed name. As in ParseField, the last text
 	/// node wins.
 	/// </summary>
-	private BaseDataField NullParser(XmlTextReader xtr)
+	private BaseDataField ParseNote(XmlTextReader xtr)
 	{
 		BaseDataField field = new NoteRule();
 		field.SetName(StringResources.DecodeString(1878199014));
