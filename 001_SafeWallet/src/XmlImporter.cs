@@ -42,11 +42,11 @@ internal sealed class XmlImporter : ImporterBase
 		return false;
 	}
 
-	public override SecureContainer ImportWallet(String P_file, String P_user, String P_password, String P_pathInDB)
+	public override SecureContainer ImportWallet(String P_file, String P_password, String P_walletName, String P_pathInDB)
 	{
-		// New container owned by P_user and keyed with P_password, with a fresh Guid; the imported
-		// items are added to it.
-		SecureContainer tempFolder = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, P_user, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_password };
+		// New container keyed with P_password and named P_walletName, with a fresh Guid; the
+		// imported items are added to it.
+		SecureContainer tempWallet = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, P_password, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_walletName };
 
 		XmlTextReader qtextReader = new XmlTextReader(P_file);
 		// With no resolver, external resources named in the file are not fetched.
@@ -60,22 +60,22 @@ internal sealed class XmlImporter : ImporterBase
 					// are skipped.
 					if (String.Compare(qtextReader.Name, StringResources.DecodeString(1878142835)) == 0)
 					{
-						Folder tempLog = this.ReadFolder(qtextReader);
-						tempFolder.Add(tempLog);
+						Folder tempSubFolder = this.ReadFolder(qtextReader);
+						tempWallet.Add(tempSubFolder);
 					}
 					if (String.Compare(qtextReader.Name, StringResources.DecodeString(1878142831)) == 0)
 					{
 						Card tempCard = this.ReadCard(qtextReader);
-						tempFolder.Add(tempCard);
+						tempWallet.Add(tempCard);
 					}
 					break;
 			}
 		}
 		qtextReader.Close();
 		// Children are sorted before saving, so their order in the file is not kept.
-		tempFolder.ChildObjects.Sort();
-		CDataManager.GetDataManager().SaveWalletToFile(tempFolder);
-		return tempFolder;
+		tempWallet.ChildObjects.Sort();
+		CDataManager.GetDataManager().SaveWalletToFile(tempWallet);
+		return tempWallet;
 	}
 
 	/// <summary>
@@ -85,9 +85,9 @@ internal sealed class XmlImporter : ImporterBase
 	/// </summary>
 	private Folder ReadFolder(XmlTextReader reader)
 	{
-		Folder tempContainer = new Folder(SecureContainer.EWalletType.wtNormal);
-		tempContainer.Caption = StringResources.DecodeString(1878231212);
-		tempContainer.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
+		Folder tempFolder = new Folder(SecureContainer.EWalletType.wtNormal);
+		tempFolder.Caption = StringResources.DecodeString(1878231212);
+		tempFolder.IconIndex = (int)SafeWallet.EObjectIconIndexes.oiiFOLDER_ICON_IDX;
 
 		while (reader.Read())
 		{
@@ -102,34 +102,34 @@ internal sealed class XmlImporter : ImporterBase
 						reader.Read();
 						if (reader.NodeType == XmlNodeType.Text)
 						{
-							tempContainer.Caption = reader.Value;
+							tempFolder.Caption = reader.Value;
 						}
 					}
 
 					if (String.Compare(reader.Name, StringResources.DecodeString(1878142831)) == 0)
 					{
 						Card tempCard = this.ReadCard(reader);
-						tempContainer.Add(tempCard);
+						tempFolder.Add(tempCard);
 					}
 
 					if (String.Compare(reader.Name, StringResources.DecodeString(1878142835)) == 0)
 					{
-						Folder tempLog = this.ReadFolder(reader);
-						tempContainer.Add(tempLog);
+						Folder tempSubFolder = this.ReadFolder(reader);
+						tempFolder.Add(tempSubFolder);
 					}
 					break;
 
 				case XmlNodeType.EndElement:
 					if (String.Compare(reader.Name, StringResources.DecodeString(1878142835)) == 0)
 					{
-						return tempContainer;
+						return tempFolder;
 					}
 
 					break;
 			}
 		}
 
-		return tempContainer;
+		return tempFolder;
 	}
 
 	private Card ReadCard(XmlTextReader reader)
@@ -265,145 +265,145 @@ internal sealed class XmlImporter : ImporterBase
 	/// Case-sensitive, culture-aware matches of fixed strings to index values; several strings
 	/// share a value. Anything unmatched, including null, returns P_curIndex.
 	/// </summary>
-	private Int32 TranslatePortToIndex(String P_port, Int32 P_curIndex)
+	private Int32 TranslateIconToIndex(String P_icon, Int32 P_curIndex)
 	{
-		if (String.Compare(P_port, StringResources.DecodeString(1878231071)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878231071)) == 0)
 		{
 			return 236;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878231040)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878231040)) == 0)
 		{
 			return 136;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878231092)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878231092)) == 0)
 		{
 			return 219;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878235093)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878235093)) == 0)
 		{
 			return 219;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878235132)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878235132)) == 0)
 		{
 			return 93;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878235111)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878235111)) == 0)
 		{
 			return 162;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878235027)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878235027)) == 0)
 		{
 			return 148;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878235008)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878235008)) == 0)
 		{
 			return 5;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878235052)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878235052)) == 0)
 		{
 			return 9;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234953)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234953)) == 0)
 		{
 			return 22;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234995)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234995)) == 0)
 		{
 			return 19;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234983)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234983)) == 0)
 		{
 			return 210;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234882)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234882)) == 0)
 		{
 			return 104;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234832)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234832)) == 0)
 		{
 			return 24;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234873)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234873)) == 0)
 		{
 			return 190;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234860)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234860)) == 0)
 		{
 			return 109;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234772)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234772)) == 0)
 		{
 			return 109;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234797)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234797)) == 0)
 		{
 			return 238;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234698)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234698)) == 0)
 		{
 			return 54;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234743)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234743)) == 0)
 		{
 			return 225;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234636)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234636)) == 0)
 		{
 			return 241;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234669)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234669)) == 0)
 		{
 			return 225;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234566)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234566)) == 0)
 		{
 			return 238;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234509)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234509)) == 0)
 		{
 			return 113;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234546)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234546)) == 0)
 		{
 			return 243;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234535)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234535)) == 0)
 		{
 			return 96;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234444)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234444)) == 0)
 		{
 			return 100;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234468)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234468)) == 0)
 		{
 			return 91;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234381)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234381)) == 0)
 		{
 			return 141;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234426)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234426)) == 0)
 		{
 			return 204;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234335)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234335)) == 0)
 		{
 			return 203;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234352)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234352)) == 0)
 		{
 			return 238;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234259)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234259)) == 0)
 		{
 			return 72;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234284)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234284)) == 0)
 		{
 			return 216;
 		}
-		if (String.Compare(P_port, StringResources.DecodeString(1878234194)) == 0)
+		if (String.Compare(P_icon, StringResources.DecodeString(1878234194)) == 0)
 		{
 			return 69;
 		}
@@ -446,27 +446,27 @@ internal sealed class XmlImporter : ImporterBase
 	/// </summary>
 	private BaseDataField ReadValueField(XmlTextReader reader)
 	{
-		BaseDataField tempBillValue = new NoteRule();
-		tempBillValue.SetName(StringResources.DecodeString(1878199014));
+		BaseDataField tempNoteField = new NoteRule();
+		tempNoteField.SetName(StringResources.DecodeString(1878199014));
 
 		while (reader.Read())
 		{
 			switch (reader.NodeType)
 			{
 				case XmlNodeType.Text:
-					tempBillValue.SetText(reader.Value);
+					tempNoteField.SetText(reader.Value);
 					break;
 
 				case XmlNodeType.EndElement:
 					if (String.Compare(reader.Name, StringResources.DecodeString(1878231139)) == 0)
 					{
-						return tempBillValue;
+						return tempNoteField;
 					}
 
 					break;
 			}
 		}
 
-		return tempBillValue;
+		return tempNoteField;
 	}
 }
