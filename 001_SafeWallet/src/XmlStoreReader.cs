@@ -11,7 +11,7 @@ internal sealed class XmlStoreReader : ImporterBase
 	private static readonly string RowDirectoryX = StringResources.DecodeString(1878198391);
 	private static readonly string RowDataItemX = StringResources.DecodeString(1878237155);
 
-	public XmlStoreReader(System.Windows.Forms.Form observer) : base(observer)
+	public XmlStoreReader(System.Windows.Forms.Form owner) : base(owner)
 	{
 	}
 
@@ -62,13 +62,13 @@ internal sealed class XmlStoreReader : ImporterBase
 				// readers advance the shared reader past their own end elements.
 				if (string.Compare(reader.Name, RowDirectoryX) == 0)
 				{
-					Folder c = DeserializeDirectory(reader);
-					wallet.Add(c);
+					Folder directory = DeserializeDirectory(reader);
+					wallet.Add(directory);
 				 }
 				if (string.Compare(reader.Name, RowDataItemX) == 0)
 				{
-					Card di = DeserializeDataItem(reader);
-					wallet.Add(di);
+					Card dataItem = DeserializeDataItem(reader);
+					wallet.Add(dataItem);
 				}
 				break;
 			}
@@ -113,13 +113,13 @@ internal sealed class XmlStoreReader : ImporterBase
 				case XmlNodeType.Element:
 					if (string.Compare(reader.Name, RowDirectoryX) == 0)
 					{
-						Folder c = DeserializeDirectory(reader);
-						newDir.Add(c);
+						Folder directory = DeserializeDirectory(reader);
+						newDir.Add(directory);
 					}
 					if (string.Compare(reader.Name, RowDataItemX) == 0)
 					{
-						Card di = DeserializeDataItem(reader);
-						newDir.Add(di);
+						Card dataItem = DeserializeDataItem(reader);
+						newDir.Add(dataItem);
 					}
 					break;
 				case XmlNodeType.EndElement:
