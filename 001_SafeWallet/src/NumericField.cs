@@ -10,9 +10,9 @@ public sealed class NumericField : TextField2
     #endregion
     #region Constructor
 
-    public NumericField(BaseDataField _tag, int _w, FieldMode _type, ImageList _imageList, ClickHandler _click, bool _brd) : base(_tag, _w, _type, _imageList, _click, _brd)
+    public NumericField(BaseDataField _tag, int _width, FieldMode _mode, ImageList _imageList, ClickHandler _click, bool _hasDivider) : base(_tag, _width, _mode, _imageList, _click, _hasDivider)
     {
-        if (_type == FieldMode.Edit)
+        if (_mode == FieldMode.Edit)
         {
             _tooltip = new System.Windows.Forms.ToolTip();
         }

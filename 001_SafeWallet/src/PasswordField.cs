@@ -22,10 +22,10 @@ public sealed class PasswordField : FieldBase
     /// Only edit rows get a PasswordBox. In view rows the field stays null and DrawValue shows the
     /// masked value instead.
     /// </summary>
-    public PasswordField(BaseDataField _tag, int _w, FieldMode _type, ImageList _imageList, ClickHandler _click, bool _brd) : base(_tag, _w, _type, _imageList, _click, _brd)
+    public PasswordField(BaseDataField _tag, int _width, FieldMode _mode, ImageList _imageList, ClickHandler _click, bool _hasDivider) : base(_tag, _width, _mode, _imageList, _click, _hasDivider)
     {
         //Definition of the text box 
-        if (_type == FieldMode.Edit)
+        if (_mode == FieldMode.Edit)
         {
             _TextBoxPassword = new PasswordBox();
             Controls.Add(_TextBoxPassword);

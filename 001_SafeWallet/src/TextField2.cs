@@ -14,11 +14,11 @@ public class TextField2 : FieldBase
     /// Only edit rows create inputBox. In other modes it stays null, which is why every override
     /// checks it.
     /// </summary>
-    public TextField2(BaseDataField _tag, int _w, FieldMode _type, ImageList _imageList, ClickHandler _click, bool _brd) : base(_tag, _w, _type, _imageList, _click, _brd)
+    public TextField2(BaseDataField _tag, int _width, FieldMode _mode, ImageList _imageList, ClickHandler _click, bool _hasDivider) : base(_tag, _width, _mode, _imageList, _click, _hasDivider)
     {
       inputBox = null;
         //text box of the Setting
-        if (_type == FieldMode.Edit)
+        if (_mode == FieldMode.Edit)
         {
             //definition of the text box            
             inputBox = new System.Windows.Forms.TextBox();
