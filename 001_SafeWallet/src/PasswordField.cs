@@ -146,11 +146,11 @@ public sealed class PasswordField : FieldBase
             Refresh();
         }
     }
-    protected override void OnStateChanged(bool _mouseOver, bool _mouseClicked)
+    protected override void OnStateChanged(bool _active, bool _selected)
     {
         // Styling and focus are left to the PasswordBox.
         if (_TextBoxPassword != null)
-            _TextBoxPassword.ApplyState(_mouseOver, _mouseClicked);
+            _TextBoxPassword.ApplyState(_active, _selected);
     }
 
     protected override void OnSuspendLayout()
@@ -159,10 +159,10 @@ public sealed class PasswordField : FieldBase
             _TextBoxPassword.SuspendLayout();
     }
 
-    protected override void OnResumeLayout(bool by)
+    protected override void OnResumeLayout(bool performLayout)
     {
         if (_TextBoxPassword != null)
-            _TextBoxPassword.ResumeLayout(by);
+            _TextBoxPassword.ResumeLayout(performLayout);
     }
 
     protected override void OnPerformLayout()

@@ -78,15 +78,15 @@ public class TextField2 : FieldBase
     #endregion
     #region Override
 
-    protected override void OnStateChanged(bool _mouseOver, bool _mouseClicked)
+    protected override void OnStateChanged(bool _active, bool _selected)
     {
     
         if (inputBox != null)
         {
             // Active and selected gives the focus colour, active only gives the selected colour,
             // otherwise the normal input colour.
-            inputBox.BackColor = _mouseOver ? (_mouseClicked ? focusBackColor : selectedBackColor) : inputBackColor;
-            if (_mouseClicked)
+            inputBox.BackColor = _active ? (_selected ? focusBackColor : selectedBackColor) : inputBackColor;
+            if (_selected)
             {
                 inputBox.Focus();
 
@@ -100,10 +100,10 @@ public class TextField2 : FieldBase
 
     }
 
-    protected override void OnResumeLayout(bool by)
+    protected override void OnResumeLayout(bool performLayout)
     {
         if (inputBox != null)
-            inputBox.ResumeLayout(by);
+            inputBox.ResumeLayout(performLayout);
     }
 
     protected override void OnPerformLayout()
