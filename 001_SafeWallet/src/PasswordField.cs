@@ -7,7 +7,7 @@ public sealed class PasswordField : FieldBase
 {
     #region Flag
 
-    private bool _showPasswordChange;
+    private bool _isRevealed;
 
     private Timer _revealTimer;
     #endregion
@@ -81,11 +81,11 @@ public sealed class PasswordField : FieldBase
 
     protected void HandleOpenDialog(object sender, EventArgs e)
     {
-        _OnMaskPassword();
+        _OpenGenerator();
     }
 
 
-    private void _OnMaskPassword()
+    private void _OpenGenerator()
     {
         PasswordGeneratorForm generatorForm = new PasswordGeneratorForm(SafeWallet.passwordGeneratorMode.pgmFieldAssociated);
         // Only OK replaces the password. Closing the dialog any other way keeps the current one.
@@ -105,24 +105,24 @@ public sealed class PasswordField : FieldBase
         stringFormat.FormatFlags = StringFormatFlags.NoWrap;
         stringFormat.LineAlignment = StringAlignment.Near;
         stringFormat.Trimming = StringTrimming.EllipsisCharacter;
-        String _m = _ItemCaption;
+        String _displayText = _ItemCaption;
         // Masking applies when the setting is on and no reveal is active. With fixed-length
         // masking, even an empty value shows 10 stars; otherwise one star per character, so an
         // empty value shows nothing. The stars are drawn 3 units lower.
-        if (SettingsManager.Current().MaskPasswords == 1 && !_showPasswordChange && (_m.Length > 0 || SettingsManager.Current().MaskPasswordsLen == 1))
+        if (SettingsManager.Current().MaskPasswords == 1 && !_isRevealed && (_displayText.Length > 0 || SettingsManager.Current().MaskPasswordsLen == 1))
         {
-            _m = new string('*', SettingsManager.Current().MaskPasswordsLen == 1 ? 10 : _m.Length);
+            _displayText = new string('*', SettingsManager.Current().MaskPasswordsLen == 1 ? 10 : _displayText.Length);
             _captionRect.Offset(0.0F, 3.0F);
         }
 
-        graphics.DrawString(_m, _font, brush, _captionRect, stringFormat);
+        graphics.DrawString(_displayText, _font, brush, _captionRect, stringFormat);
     }
     #endregion
     #region Local
     public void RevealPassword()
     {
         // The flag does not repaint by itself. The value shows unmasked on the next paint.
-        _showPasswordChange = true;
+        _isRevealed = true;
         if (_revealTimer == null)
         {
             _revealTimer = new System.Windows.Forms.Timer();
@@ -140,9 +140,9 @@ public sealed class PasswordField : FieldBase
         // The timer is one-shot: it stops on the first tick and repaints only if a reveal is still
         // active.
         _revealTimer.Stop();
-        if (_showPasswordChange)
+        if (_isRevealed)
         {
-            _showPasswordChange = false;
+            _isRevealed = false;
             Refresh();
         }
     }
