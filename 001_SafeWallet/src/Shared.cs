@@ -29,23 +29,23 @@ sealed class EncryptedFileStore : SyncProviderBase
 	{
 		int fileID = 0;
 		int mode = 1;
-		int audit = 0;
-		int result = bindings.CONAOpenFS(filePath, ref mode, ref fileID, ref audit);
+		int deviceID = 0;
+		int result = bindings.CONAOpenFS(filePath, ref mode, ref fileID, ref deviceID);
 		if (result != 0) {
 			ErrorReporter2.ShowError(13);
 			return null;
 		}
-		int entry = 0;
+		int findOptions = 0;
 		int directoryID = 0;
 		// currentDirectory keeps the folder that opened. Reads and saves use it, so PushEntries
 		// writes wherever the last fetch landed, or to the empty name before any fetch.
 		currentDirectory = primaryFolder;
-		result = bindings.CONAFindBegin(fileID, entry, ref directoryID, primaryFolder);
+		result = bindings.CONAFindBegin(fileID, findOptions, ref directoryID, primaryFolder);
 		// This status from the primary folder triggers the fallback. The same status from the
 		// fallback ends with error 14.
 		if (result == -2142240767) {
 			currentDirectory = fallbackFolder;
-			result = bindings.CONAFindBegin(fileID, entry, ref directoryID, fallbackFolder);
+			result = bindings.CONAFindBegin(fileID, findOptions, ref directoryID, fallbackFolder);
 			if (result == -2142240767) {
 				currentDirectory = String.Empty;
 				ErrorReporter2.ShowError(14);
@@ -135,8 +135,8 @@ sealed class EncryptedFileStore : SyncProviderBase
 	{
 		int fileID = 0;
 		int mode = 1;
-		int audit = 0;
-		int result = bindings.CONAOpenFS(filePath, ref mode, ref fileID, ref audit);
+		int deviceID = 0;
+		int result = bindings.CONAOpenFS(filePath, ref mode, ref fileID, ref deviceID);
 		if (result != 0) {
 			ErrorReporter2.ShowError(22);
 			return false;
