@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// The file that a FileTreeWalker reached, handed to its handlers; the walk goes on while
-/// duo() is true.
+/// CanContinue() is true.
 /// </summary>
 public class BaseErrorException : EventArgs
 {
@@ -14,7 +14,7 @@ public class BaseErrorException : EventArgs
 		m_strPath = path;
 	}
 
-	public bool duo()
+	public bool CanContinue()
 	{
 		return m_bContinue;
 	}

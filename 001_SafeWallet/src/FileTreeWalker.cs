@@ -105,7 +105,7 @@ public sealed class FileTreeWalker {
 		{
 			BaseErrorException e = new BaseErrorException(fileName);
 			h(this, e);
-			this.continueWalk = e.duo();
+			this.continueWalk = e.CanContinue();
 		}
 	}
 
@@ -120,7 +120,7 @@ public sealed class FileTreeWalker {
 		{
 			BaseErrorException e = new BaseErrorException(fileName);
 			h(this, e);
-			this.continueWalk = e.duo();
+			this.continueWalk = e.CanContinue();
 		}
 	}
 
@@ -136,7 +136,7 @@ public sealed class FileTreeWalker {
 		{
 			FatalErrorException e = new FatalErrorException(path, matched);
 			h(this, e);
-			this.continueWalk = e.duo();
+			this.continueWalk = e.CanContinue();
 		}
 	}
 
