@@ -188,7 +188,7 @@ public sealed partial class FilePropertiesForm : BaseForm2
         if (OpenChildDialog(keyDialog) == DialogResult.OK)
         {
             container.SetPswdSalt(keyDialog.GetValue());
-            container.PswdType = keyDialog.IsLocked() == true ? 2 : 0;
+            container.PswdType = keyDialog.GetNoPassword() == true ? 2 : 0;
             container.PswdModifiedSinceLastSync = true;
             CDataManager.GetDataManager().SaveWalletToFile(container);
         }

@@ -31,7 +31,7 @@ public sealed class KeyEntryDialog : BaseForm2
     {
         // With the no-password option set, any typed text is ignored and an empty string is
         // returned.
-        if (!this.IsLocked())
+        if (!this.GetNoPassword())
         {
             return this.credentialEditor.GetPassword();
         }
@@ -41,7 +41,7 @@ public sealed class KeyEntryDialog : BaseForm2
     /// <summary>
     /// Whether the wallet should not be password protected.
     /// </summary>
-    public bool IsLocked()
+    public bool GetNoPassword()
     {
         return this.credentialEditor.GetNoPassword();
     }
@@ -53,7 +53,7 @@ public sealed class KeyEntryDialog : BaseForm2
     {
         // Validation runs only when a password is wanted. On failure the dialog stays open with
         // focus back in the password box.
-        if (!this.IsLocked() && !KeyValidator.ValidateConfirmation(this.credentialEditor.GetPassword(), this.credentialEditor.GetConfirmPassword(), this.credentialEditor.GetMinimumStrength()))
+        if (!this.GetNoPassword() && !KeyValidator.ValidateConfirmation(this.credentialEditor.GetPassword(), this.credentialEditor.GetConfirmPassword(), this.credentialEditor.GetMinimumStrength()))
         {
             this.credentialEditor.FocusPassword();
             return;
