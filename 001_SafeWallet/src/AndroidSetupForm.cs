@@ -355,7 +355,7 @@ internal sealed class AndroidSetupForm : WizardPage
 		if (service.HostEntry.AddressList.Length >= 1)
 		{
 			this.UpdateStatus(StringResources.DecodeString(1878205189), true);
-			bool success = this.ConnectAndSync(service.HostEntry.AddressList[0].ToString(), this.setupPanel.GetModeCode());
+			bool success = this.ConnectAndSync(service.HostEntry.AddressList[0].ToString(), this.setupPanel.GetServicePort());
 			base.RaiseResult((!success) ? DialogResult.Cancel : DialogResult.OK);
 			return;
 		}

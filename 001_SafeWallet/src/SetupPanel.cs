@@ -80,7 +80,7 @@ internal sealed class SetupPanel : Panel
 		return SERVICE_NAMES[(int)m_Mode];
 	}
 
-	public int GetModeCode()
+	public int GetServicePort()
 	{
 		return SERVICE_PORT;
 	}
