@@ -289,13 +289,13 @@ public sealed class CardEditWindow : BaseForm2
         }
     }
 
-    private void AddButton_Click( object sender, EventArgs e )
+    private void btnSelectIcon_Click( object sender, EventArgs e )
     {
-        IconPickerForm siw = new IconPickerForm( icons, icons16 );
+        IconPickerForm iconPicker = new IconPickerForm( icons, icons16 );
 
-        if ( OpenChildDialog( siw ) == DialogResult.OK )
+        if ( OpenChildDialog( iconPicker ) == DialogResult.OK )
         {
-            SetIconIndex( siw.SelectedImageIndex() );
+            SetIconIndex( iconPicker.SelectedImageIndex() );
         }
     }
 
@@ -591,7 +591,7 @@ public sealed class CardEditWindow : BaseForm2
         this.btnSelectIcon.TabIndex = 11;
         this.btnSelectIcon.Text = StringResources.DecodeString( 1878211376 );
         this.btnSelectIcon.UseVisualStyleBackColor = false;
-        this.btnSelectIcon.Click += new System.EventHandler( this.AddButton_Click );
+        this.btnSelectIcon.Click += new System.EventHandler( this.btnSelectIcon_Click );
         this.btnSelectIcon.KeyDown += new System.Windows.Forms.KeyEventHandler( this.this_KeyDown );
         // 
         // btnRename
