@@ -154,7 +154,7 @@ public sealed class IconPickerForm2 : BaseForm2
     /// <summary>
     /// Returns the typed name exactly as entered. It is not trimmed or checked here.
     /// </summary>
-    public string GetPath()
+    public string GetName()
     {
         return nameTextBox.Text;
     }
