@@ -4,21 +4,21 @@
 /// </summary>
 internal sealed class CredentialEntry
 {
-	public string Title;
-	public string Username;
-	public string Password;
-	public bool IsProtected;
-	public int IconId;
-	public bool IsExpanded;
+	public string FilePath;
+	public string Caption;
+	public string WalletGuid;
+	public bool AutoValidatePswd;
+	public int PswdType;
+	public bool IsSynced;
 
-	public CredentialEntry(string a_Title, string a_Username, string a_Password,
-		bool a_IsProtected, int a_IconId, bool a_IsExpanded)
+	public CredentialEntry(string a_FilePath, string a_Caption, string a_WalletGuid,
+		bool a_AutoValidatePswd, int a_PswdType, bool a_IsSynced)
 	{
-		Title = a_Title;
-		Username = a_Username;
-		Password = a_Password;
-		IsProtected = a_IsProtected;
-		IconId = a_IconId;
-		IsExpanded = a_IsExpanded;
+		FilePath = a_FilePath;
+		Caption = a_Caption;
+		WalletGuid = a_WalletGuid;
+		AutoValidatePswd = a_AutoValidatePswd;
+		PswdType = a_PswdType;
+		IsSynced = a_IsSynced;
 	}
 }

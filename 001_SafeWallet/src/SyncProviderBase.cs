@@ -52,7 +52,7 @@ internal abstract class SyncProviderBase
 		{
 			string strId = dbReceived.RootGUID.ToString("B");
 
-			if (!dictLocal.ContainsKey(strId) || !dictLocal[strId].IsExpanded)
+			if (!dictLocal.ContainsKey(strId) || !dictLocal[strId].IsSynced)
 			{
 				if (!WalletStore.Instance().SecondaryHasher.InList(strId))
 				{
@@ -96,15 +96,15 @@ internal abstract class SyncProviderBase
 		ResultCode eResult;
 		foreach (CredentialEntry ceLocal in dictLocal.Values)
 		{
-			if (!ceLocal.IsExpanded)
+			if (!ceLocal.IsSynced)
 			{
-				if (string.Compare(ceLocal.Password, ModuleLoader.Instance().ModuleGuid().ToString("B"), true) != 0)
+				if (string.Compare(ceLocal.WalletGuid, ModuleLoader.Instance().ModuleGuid().ToString("B"), true) != 0)
 				{
 					continue;
 				}
 			}
 
-			eResult = CDataManager.GetDataManager().LoadWalletFromFile(ceLocal.Title, null, false, false, out dbLocal, SecureContainer.EWalletType.wtSyncedWallet, null);
+			eResult = CDataManager.GetDataManager().LoadWalletFromFile(ceLocal.FilePath, null, false, false, out dbLocal, SecureContainer.EWalletType.wtSyncedWallet, null);
 			if (eResult == ResultCode.aeNoError)
 			{
 				dictResult.Add(dbLocal.RootGUID.ToString("B"), dbLocal);
@@ -118,7 +118,7 @@ internal abstract class SyncProviderBase
 	{
 		CredentialEntry ceLocal = p_dictLocal[p_dbReceived.RootGUID.ToString("B")];
 		SecureContainer dbLocal;
-		ResultCode eResult = CDataManager.GetDataManager().LoadWalletFromFile(ceLocal.Title, null, false, false, out dbLocal, SecureContainer.EWalletType.wtSyncedWallet, null);
+		ResultCode eResult = CDataManager.GetDataManager().LoadWalletFromFile(ceLocal.FilePath, null, false, false, out dbLocal, SecureContainer.EWalletType.wtSyncedWallet, null);
 
 		SecureContainer dbMerged;
 		if (eResult == ResultCode.aeNoError)

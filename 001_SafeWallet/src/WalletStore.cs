@@ -139,7 +139,7 @@ sealed class WalletStore
     }
 
     /// <summary>
-    /// Returns wallet_file_already_exist when filePath equals, ignoring case, the Username of any
+    /// Returns wallet_file_already_exist when filePath equals, ignoring case, the Caption of any
     /// listed wallet.
     /// </summary>
     public ResultCode CheckNameUnused(string filePath)
@@ -153,7 +153,7 @@ sealed class WalletStore
 
         foreach (CredentialEntry tag in localTags.Values)
         {
-            if (string.Compare(filePath, tag.Username, true) == 0)
+            if (string.Compare(filePath, tag.Caption, true) == 0)
             {
                 return ResultCode.aeWALLET_NAME_ALREADY_EXISTS;
             }
@@ -169,7 +169,7 @@ sealed class WalletStore
 
     /// <summary>
     /// walletID is loaded as a file path. If a wallet with the same Guid is already listed, its
-    /// Title is returned in metaFilePath. The ListWallets result is not checked, so a listing
+    /// FilePath is returned in metaFilePath. The ListWallets result is not checked, so a listing
     /// failure leaves the dictionary empty and gives no_error.
     /// </summary>
     public ResultCode FindExistingWallet(string walletID, out string metaFilePath)
@@ -188,7 +188,7 @@ sealed class WalletStore
         if (localTags.ContainsKey(formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918))))
         {
             CredentialEntry tag = localTags[formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918))];
-            metaFilePath = tag.Title;
+            metaFilePath = tag.FilePath;
             return ResultCode.aeWALLET_EXISTS_IN_WALLETS_LIBRARY;
         }
 
