@@ -207,7 +207,7 @@ public sealed partial class ImportWizard : BaseForm2
                         }
                     }
                     if (m_checkBox.Checked)
-                        WalletStore.Instance().PrimaryHasher.AddItem(m_container.RootGUID.ToString("X4"), "1");
+                        WalletStore.Instance().SyncedWallets.AddItem(m_container.RootGUID.ToString("X4"), "1");
                     m_labelFormat.Text = "导入 " + m_container.Caption + " 成功";
                     m_labelNotice3.Text = "您的数据已成功导入到 " + m_container.Caption + " 中。";
                 }

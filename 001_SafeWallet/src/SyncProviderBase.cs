@@ -25,10 +25,10 @@ internal abstract class SyncProviderBase
 		m_dictMerged = MergeEntries(p_Owner, m_dictReceived);
 		if (!PushEntries(m_dictMerged)) { return false; }
 
-		WalletStore.Instance().PrimaryHasher.Clear();
+		WalletStore.Instance().SyncedWallets.Clear();
 		foreach (SecureContainer dbMerged in m_dictMerged.Values)
 		{
-			WalletStore.Instance().PrimaryHasher.AddItem(dbMerged.RootGUID.ToString("B"), StringResources.DecodeString(1878200910));
+			WalletStore.Instance().SyncedWallets.AddItem(dbMerged.RootGUID.ToString("B"), StringResources.DecodeString(1878200910));
 		}
 
 		return true;
@@ -54,7 +54,7 @@ internal abstract class SyncProviderBase
 
 			if (!dictLocal.ContainsKey(strId) || !dictLocal[strId].IsSynced)
 			{
-				if (!WalletStore.Instance().SecondaryHasher.InList(strId))
+				if (!WalletStore.Instance().NeverSyncedWallets.InList(strId))
 				{
 					dlgConfirm = new ConfirmDialog2(dbReceived.Caption);
 					dlgConfirm.ShowDialog(p_Owner);
@@ -80,7 +80,7 @@ internal abstract class SyncProviderBase
 					}
 					else if (dlgConfirm.Result == ConfirmOutcome.snwrNeverSynchronize)
 					{
-						WalletStore.Instance().SecondaryHasher.AddItem(strId, dbReceived.Caption);
+						WalletStore.Instance().NeverSyncedWallets.AddItem(strId, dbReceived.Caption);
 					}
 				}
 			}

@@ -8,8 +8,8 @@ using System.Collections.Generic;
 sealed class WalletStore
 {
     static WalletStore instance = null;
-    public RegistrySettings PrimaryHasher = new RegistrySettings(StringResources.DecodeString(1878141293));
-    public RegistrySettings SecondaryHasher = new RegistrySettings(StringResources.DecodeString(1878141240));
+    public RegistrySettings SyncedWallets = new RegistrySettings(StringResources.DecodeString(1878141293));
+    public RegistrySettings NeverSyncedWallets = new RegistrySettings(StringResources.DecodeString(1878141240));
 
     public WalletStore() { 
     }
@@ -129,7 +129,7 @@ sealed class WalletStore
                                     formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918)),
                                     formatDetector.GetAutoValidatePswd(),
                                     formatDetector.GetPswdType(),
-                                    PrimaryHasher.InList(formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918))));
+                                    SyncedWallets.InList(formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918))));
                     localTags.Add(formatDetector.GetGuid().ToString(StringResources.DecodeString(1878200918)), tag);
                 }
             }
