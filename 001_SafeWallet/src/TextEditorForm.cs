@@ -10,9 +10,9 @@ public sealed class TextEditorForm : BaseForm2
 	private Button mCancelButton;
 	private RichTextBox mNoteText;
 	private ContextMenuStrip mContextMenu;
-	private ToolStripMenuItem mContextMove;
-	private ToolStripMenuItem mContextDetailedView;
-	private ToolStripMenuItem mContextOpen;
+	private ToolStripMenuItem mContextCut;
+	private ToolStripMenuItem mContextCopy;
+	private ToolStripMenuItem mContextPaste;
 
 	public TextEditorForm(string title, string text, bool readOnly, KeyEventArgs e)
 	{
@@ -128,9 +128,9 @@ public sealed class TextEditorForm : BaseForm2
 		this.mCancelButton = new System.Windows.Forms.Button();
 		this.mNoteText = new System.Windows.Forms.RichTextBox();
 		this.mContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-		this.mContextMove = new System.Windows.Forms.ToolStripMenuItem();
-		this.mContextDetailedView = new System.Windows.Forms.ToolStripMenuItem();
-		this.mContextOpen = new System.Windows.Forms.ToolStripMenuItem();
+		this.mContextCut = new System.Windows.Forms.ToolStripMenuItem();
+		this.mContextCopy = new System.Windows.Forms.ToolStripMenuItem();
+		this.mContextPaste = new System.Windows.Forms.ToolStripMenuItem();
 		this.mContextMenu.SuspendLayout();
 		this.SuspendLayout();
 		// 
@@ -176,39 +176,39 @@ public sealed class TextEditorForm : BaseForm2
 		// mContextMenu
 		// 
 		this.mContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-        this.mContextMove,
-        this.mContextDetailedView,
-        this.mContextOpen});
+        this.mContextCut,
+        this.mContextCopy,
+        this.mContextPaste});
 		this.mContextMenu.Name = "mContextMenu";
 		this.mContextMenu.Size = new System.Drawing.Size(140, 70);
 		this.mContextMenu.Text = "Cut";
 		// 
-		// mContextMove
+		// mContextCut
 		// 
-		this.mContextMove.Image = ImageResources2.Image015();
-		this.mContextMove.Name = "mContextMove";
-		this.mContextMove.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X)));
-		this.mContextMove.Size = new System.Drawing.Size(139, 22);
-		this.mContextMove.Text = "Cut";
-		this.mContextMove.Click += new System.EventHandler(this.Event_Cut);
+		this.mContextCut.Image = ImageResources2.Image015();
+		this.mContextCut.Name = "mContextCut";
+		this.mContextCut.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X)));
+		this.mContextCut.Size = new System.Drawing.Size(139, 22);
+		this.mContextCut.Text = "Cut";
+		this.mContextCut.Click += new System.EventHandler(this.Event_Cut);
 		// 
-		// mContextDetailedView
+		// mContextCopy
 		// 
-		this.mContextDetailedView.Image = ImageResources2.Image014();
-		this.mContextDetailedView.Name = "mContextDetailedView";
-		this.mContextDetailedView.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C)));
-		this.mContextDetailedView.Size = new System.Drawing.Size(139, 22);
-		this.mContextDetailedView.Text = "Copy";
-		this.mContextDetailedView.Click += new System.EventHandler(this.Event_Copy);
+		this.mContextCopy.Image = ImageResources2.Image014();
+		this.mContextCopy.Name = "mContextCopy";
+		this.mContextCopy.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C)));
+		this.mContextCopy.Size = new System.Drawing.Size(139, 22);
+		this.mContextCopy.Text = "Copy";
+		this.mContextCopy.Click += new System.EventHandler(this.Event_Copy);
 		// 
-		// mContextOpen
+		// mContextPaste
 		// 
-		this.mContextOpen.Image = ImageResources2.Image016();
-		this.mContextOpen.Name = "mContextOpen";
-		this.mContextOpen.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
-		this.mContextOpen.Size = new System.Drawing.Size(139, 22);
-		this.mContextOpen.Text = "Paste";
-		this.mContextOpen.Click += new System.EventHandler(this.Event_Paste);
+		this.mContextPaste.Image = ImageResources2.Image016();
+		this.mContextPaste.Name = "mContextPaste";
+		this.mContextPaste.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+		this.mContextPaste.Size = new System.Drawing.Size(139, 22);
+		this.mContextPaste.Text = "Paste";
+		this.mContextPaste.Click += new System.EventHandler(this.Event_Paste);
 		// 
 		// NoteForm
 		// 
