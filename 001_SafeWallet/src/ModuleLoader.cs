@@ -157,7 +157,7 @@ public sealed class ModuleLoader
 		// Open the stash, create a fresh one if that fails
 		ResultCode result = CDataManager.GetDataManager().LoadWalletFromFile(sPath, m_sStashPass, false, false, out obStash, kind, null);
 		if (result != ResultCode.aeNoError)
-			obStash = new SecureContainer(1, uidId, UnixTime.NotSet(), false, null, m_sStashPass, System.Guid.Empty, kind, null, true, 0, false) { Caption = sFriendlyName };
+			obStash = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, uidId, UnixTime.NotSet(), false, null, m_sStashPass, System.Guid.Empty, kind, null, true, 0, false) { Caption = sFriendlyName };
 
 		// The icon is applied to both loaded and fresh stashes.
 		obStash.IconIndex = iIconIndex;

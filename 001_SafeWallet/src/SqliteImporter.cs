@@ -53,7 +53,7 @@ sealed class SqliteImporter : ImporterBase
     {
         // The container is created before the try. If reading fails part way, it is still sorted,
         // saved and returned with whatever was added before the error.
-        SecureContainer pwStorage = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, strTarget, Guid.Empty, default(SecureContainer.EWalletType), null, true, 0, true) { Caption = strName };
+        SecureContainer pwStorage = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, strTarget, Guid.Empty, default(SecureContainer.EWalletType), null, true, 0, true) { Caption = strName };
 
         // The key is derived once and used for every table. A wrong password does not stop the
         // import. It only makes decrypt return null or wrong text, so titles and notes fall back

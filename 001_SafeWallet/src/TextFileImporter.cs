@@ -70,7 +70,7 @@ internal sealed class TextFileImporter : ImporterBase
     /// </summary>
     public override SecureContainer ImportWallet(string filePath, string password, string walletName, string title)
     {
-        SecureContainer wallet = new SecureContainer(1, 
+        SecureContainer wallet = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, 
             System.Guid.NewGuid(), System.DateTime.MinValue, false, null, password,
             System.Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = walletName };
 

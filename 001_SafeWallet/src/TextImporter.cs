@@ -52,7 +52,7 @@ internal sealed class TextImporter : ImporterBase
 	public override SecureContainer ImportWallet(string sFilePath, string password, string databaseName, string backupDirectory)
 	{
 		// The folders and cards created below all use this same EWalletType as the container.
-		SecureContainer db = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, password, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = databaseName };
+		SecureContainer db = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, password, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = databaseName };
 
 		try
 		{

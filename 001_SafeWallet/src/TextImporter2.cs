@@ -46,7 +46,7 @@ internal sealed class TextImporter2 : ImporterBase
 
 	public override SecureContainer ImportWallet(String P_file, String P_password, String P_walletName, String P_pathInDB)
 	{
-		SecureContainer tempWallet = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, P_password, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_walletName };
+		SecureContainer tempWallet = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, P_password, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_walletName };
 
 		try
 		{

@@ -53,7 +53,7 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 	{
 		// The container gets a fresh Guid and the target name. It is filled, sorted and saved
 		// before it is returned.
-		SecureContainer container = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, strDatabase, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = strTarget };
+		SecureContainer container = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, strDatabase, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = strTarget };
 		XmlTextReader xtr = new XmlTextReader(strFile);
 		// With no resolver, the reader fetches nothing outside the file while it parses.
 		xtr.XmlResolver = null;

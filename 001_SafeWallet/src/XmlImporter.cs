@@ -46,7 +46,7 @@ internal sealed class XmlImporter : ImporterBase
 	{
 		// New container keyed with P_password and named P_walletName, with a fresh Guid; the
 		// imported items are added to it.
-		SecureContainer tempWallet = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, P_password, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_walletName };
+		SecureContainer tempWallet = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, P_password, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = P_walletName };
 
 		XmlTextReader qtextReader = new XmlTextReader(P_file);
 		// With no resolver, external resources named in the file are not fetched.

@@ -47,7 +47,7 @@ internal sealed class XmlStoreReader : ImporterBase
 
 	public override SecureContainer ImportWallet(string sourceFileName, string fileName, string fileFriendlyName, string password)
 	{
-		SecureContainer wallet = new SecureContainer(1, Guid.NewGuid(), DateTime.MinValue, false, null, fileName, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = fileFriendlyName };
+		SecureContainer wallet = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, fileName, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = fileFriendlyName };
 
 		// Open a stream to the file containing our XML and loop through until we have process the whole string.
 		XmlTextReader reader = new XmlTextReader(sourceFileName);
