@@ -49,16 +49,16 @@ sealed class SqliteImporter : ImporterBase
         return true;
     }
 
-    public override SecureContainer ImportWallet(string strFile, string strTarget, string strName, string strPassword)
+    public override SecureContainer ImportWallet(string strFile, string strWalletPassword, string strWalletName, string strFilePassword)
     {
         // The container is created before the try. If reading fails part way, it is still sorted,
         // saved and returned with whatever was added before the error.
-        SecureContainer pwStorage = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, strTarget, Guid.Empty, default(SecureContainer.EWalletType), null, true, 0, true) { Caption = strName };
+        SecureContainer pwStorage = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, strWalletPassword, Guid.Empty, default(SecureContainer.EWalletType), null, true, 0, true) { Caption = strWalletName };
 
         // The key is derived once and used for every table. A wrong password does not stop the
         // import. It only makes decrypt return null or wrong text, so titles and notes fall back
         // to their defaults or come out garbled.
-        byte[] key = getHash(strPassword);
+        byte[] key = getHash(strFilePassword);
 
         DataTable data = new DataTable();
 

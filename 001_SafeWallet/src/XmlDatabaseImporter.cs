@@ -49,11 +49,11 @@ internal sealed class XmlDatabaseImporter : ImporterBase
 		return false;
 	}
 
-	public override SecureContainer ImportWallet(string strFile, string strDatabase, string strTarget, string strOption)
+	public override SecureContainer ImportWallet(string strFile, string strWalletPassword, string strWalletName, string strOption)
 	{
-		// The container gets a fresh Guid and the target name. It is filled, sorted and saved
+		// The container gets a fresh Guid and the wallet name. It is filled, sorted and saved
 		// before it is returned.
-		SecureContainer container = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, strDatabase, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = strTarget };
+		SecureContainer container = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, strWalletPassword, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = strWalletName };
 		XmlTextReader xtr = new XmlTextReader(strFile);
 		// With no resolver, the reader fetches nothing outside the file while it parses.
 		xtr.XmlResolver = null;

@@ -45,9 +45,9 @@ internal sealed class XmlStoreReader : ImporterBase
 		return false;
 	}
 
-	public override SecureContainer ImportWallet(string sourceFileName, string fileName, string fileFriendlyName, string password)
+	public override SecureContainer ImportWallet(string sourceFileName, string walletPassword, string walletName, string importKey)
 	{
-		SecureContainer wallet = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, fileName, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = fileFriendlyName };
+		SecureContainer wallet = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, walletPassword, Guid.Empty, SecureContainer.EWalletType.wtNormal, null, true, 0, true) { Caption = walletName };
 
 		// Open a stream to the file containing our XML and loop through until we have process the whole string.
 		XmlTextReader reader = new XmlTextReader(sourceFileName);
