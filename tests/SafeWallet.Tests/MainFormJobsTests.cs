@@ -474,6 +474,17 @@ namespace SafeWallet.Tests
         }
 
         [Fact]
+        public void MessageTooLongForTheNormalBoxGetsTheLargerBox()
+        {
+            string text = string.Join(" ", Enumerable.Repeat("The exported wallet file could not be deleted.", 20));
+            using (LORRETRAMessageBoxDefine normal = new LORRETRAMessageBoxDefine("Title", "Caption", "Done.", MessageBoxButtons.OK, MessageBoxDefaultButton.Button1))
+            using (LORRETRAMessageBoxDefine large = new LORRETRAMessageBoxDefine("Title", "Caption", text, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1))
+            {
+                Assert.True(large.Width > normal.Width, normal.Width + " " + large.Width);
+            }
+        }
+
+        [Fact]
         public void FinishedSyncReloadsTheWalletsFromTheirFiles()
         {
             string home = MakeWallet("Home");

@@ -94,18 +94,18 @@ namespace DorviFen
     public LORRETRAMessageBoxDefine(String msgTitle, String msgCaption, String msgText,
                                 MessageBoxButtons msgBoxButtons, MessageBoxDefaultButton msgDefaultButton)
     {
-      // The size must be set before IsTextFits runs, because it measures against the current
-      // client area.
       this.Width = 420;
       this.Height = 240;
+
+      // InitializeComponent sets the normal size. It runs before IsTextFits, which measures
+      // against the current client area, and before the larger size, which it would reset.
+      this.InitializeComponent();
 
       if (!IsTextFits(msgText))
       {
         this.Width = 540;
         this.Height = 300;
       }
-
-      this.InitializeComponent();
 
       this.Text = msgTitle;
       m_msgDefaultButton = msgDefaultButton;
