@@ -122,7 +122,7 @@ namespace SafeWallet.Tests
         [Theory]
         [InlineData(EWalletImportInterface.ewiiDataVault, "DataVault.csv", "Business#180[] DataVault Content#180[My Bank#81{Account=12345,PIN=9876,Note=Branch note/Note}] Personal#180[]")]
         [InlineData(EWalletImportInterface.ewiiDataVault, "DataVaultNoteOnTwoLines.csv", "Business#180[] DataVault Content#180[My Bank#81{Account=12345,PIN=9876,Note=Branch note\r\nsecond line/Note}] Personal#180[]")]
-        [InlineData(EWalletImportInterface.ewiiEWallet, "eWallet.txt", "Banking#180[My Bank#4{Bank Name=First Bank,PIN=1234/Password,Note=Call on Monday\r\nand Tuesday/Note}] Web#180[Mail#81{URL=http://mail.example/Web Address}]")]
+        [InlineData(EWalletImportInterface.ewiiEWallet, "eWallet.txt", "Banking#180[My Bank#4{Bank Name=First Bank,Telephone 1=555-0100/Phone Number,Name on Card=Joe Bloggs,Plan Sponsor=Acme,PIN=1234/Password,Note=Call on Monday\r\nand Tuesday/Note}] Web#180[Mail#81{URL=http://mail.example/Web Address}]")]
         [InlineData(EWalletImportInterface.ewiiEWallet, "eWalletNoteOnLastCard.txt", "Web#180[Mail#81{URL=http://mail.example/Web Address,Note=Spam folder/Note}]")]
         [InlineData(EWalletImportInterface.ewiiFlexWallet, "FlexWallet.xml", "Finance#180[Old#180[] Visa#9{Number=4111,PIN=1234/Password,Note=Gold card/Note}]")]
         [InlineData(EWalletImportInterface.ewiiFlexWallet, "FlexWalletEmptyElements.xml", "Finance#180[Amex#9{Note=Green/Note} Blank#9{} Visa#9{Number=,PIN=1234/Password,Note=/Note}]")]

@@ -384,8 +384,9 @@ namespace SafeWallet.ImportExportWizards
         /// FieldName and the property type for the value under it. Each key ends with the space
         /// that separates it from its value in the export; that space keeps "PIN " from matching a
         /// "PIN2 ..." line. The card-type group headings below are only grouping, because any key
-        /// can match on any card. Only the relative order of the cases affects matching, not the
-        /// index values.
+        /// can match on any card. The keys are tried in index order, so a key that begins another
+        /// key has the higher index ("Telephone " comes after "Telephone 1 "), whatever its place
+        /// in the switch.
         /// </summary>
         CFileObject.EFileObjectType EnumKnownFieldNames(int index, ref string FieldName)
         {
@@ -396,7 +397,7 @@ namespace SafeWallet.ImportExportWizards
                     case 0:
                     FieldName = "Bank Name ";
                     return CFileObject.EFileObjectType.botCpString;
-                case 1:
+                case 63:
                     FieldName = "Telephone ";
                     return CFileObject.EFileObjectType.botCpPhoneNumber;
                 case 2:
@@ -495,7 +496,7 @@ namespace SafeWallet.ImportExportWizards
                 case 28:
                     FieldName = "Make ";
                     return CFileObject.EFileObjectType.botCpString;
-                case 29:
+                case 199:
                     FieldName = "Model ";
                     return CFileObject.EFileObjectType.botCpString;
                 case 30:
@@ -579,7 +580,7 @@ namespace SafeWallet.ImportExportWizards
                 case 54:
                     FieldName = "Glove ";
                     return CFileObject.EFileObjectType.botCpString;
-                case 55:
+                case 94:
                     FieldName = "Other ";
                     return CFileObject.EFileObjectType.botCpString;
 
@@ -595,7 +596,7 @@ namespace SafeWallet.ImportExportWizards
                     FieldName = "Combination ";
                     return CFileObject.EFileObjectType.botCpPassword;
 
-                case 59:
+                case 159:
                     FieldName = "Name ";
                     return CFileObject.EFileObjectType.botCpString;
                 case 60:
@@ -607,7 +608,7 @@ namespace SafeWallet.ImportExportWizards
                 case 62:
                     FieldName = "Telephone 2 ";
                     return CFileObject.EFileObjectType.botCpPhoneNumber;
-                case 63:
+                case 1:
                     FieldName = "Telephone 3 ";
                     return CFileObject.EFileObjectType.botCpPhoneNumber;
                 case 64:
@@ -714,7 +715,7 @@ namespace SafeWallet.ImportExportWizards
                 case 93:
                     FieldName = "Expiration Date ";
                     return CFileObject.EFileObjectType.botCpString;
-                case 94:
+                case 55:
                     FieldName = "Other Info ";
                     return CFileObject.EFileObjectType.botCpString;
                 case 95:
@@ -884,10 +885,10 @@ namespace SafeWallet.ImportExportWizards
 
                 ////////////////////////////////////////////////
                 // Insurance Policy - specific
-                case 146:
+                case 147:
                     FieldName = "Plan ";
                     return CFileObject.EFileObjectType.botCpString;
-                case 147:
+                case 146:
                     FieldName = "Plan Sponsor ";
                     return CFileObject.EFileObjectType.botCpString;
 
@@ -929,7 +930,7 @@ namespace SafeWallet.ImportExportWizards
                 case 158:
                     FieldName = "Default Gateway ";
                     return CFileObject.EFileObjectType.botCpString;
-                case 159:
+                case 59:
                     FieldName = "Name Server ";
                     return CFileObject.EFileObjectType.botCpString;
 
@@ -1035,13 +1036,13 @@ namespace SafeWallet.ImportExportWizards
                 case 187:
                     FieldName = "Purchase Date ";
                     return CFileObject.EFileObjectType.botCpString;
-                case 188:
+                case 190:
                     FieldName = "Pharmacy ";
                     return CFileObject.EFileObjectType.botCpString;
                 case 189:
                     FieldName = "Doctor's Phone ";
                     return CFileObject.EFileObjectType.botCpPhoneNumber;
-                case 190:
+                case 188:
                     FieldName = "Pharmacy Phone Number ";
                     return CFileObject.EFileObjectType.botCpPhoneNumber;
                 case 191:
@@ -1072,7 +1073,7 @@ namespace SafeWallet.ImportExportWizards
                 case 198:
                     FieldName = "Serial Number ";
                     return CFileObject.EFileObjectType.botCpString;
-                case 199:
+                case 29:
                     FieldName = "Model Number ";
                     return CFileObject.EFileObjectType.botCpString;
                 case 200:
