@@ -172,8 +172,7 @@ public sealed class CredentialEditor : UserControl
 
     public int GetMinimumStrength()
     {
-        // Always 0.
-        return 0;
+        return pbPasswordStrength.GetStrength();
     }
 
     public bool GetNoPassword()
