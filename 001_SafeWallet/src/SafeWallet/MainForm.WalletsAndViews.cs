@@ -712,7 +712,7 @@ namespace SafeWallet
         {
             // Wallet is excluded first because a wallet is also a CFolder and would otherwise
             // count as a folder.
-            if (IsWalletNodeSelected(treeView) || treeView.SelectedNode.Tag == null)
+            if (IsWalletNodeSelected(treeView) || treeView.SelectedNode == null || treeView.SelectedNode.Tag == null)
             {
                 return false;
             }
