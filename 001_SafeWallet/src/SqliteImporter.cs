@@ -51,8 +51,8 @@ sealed class SqliteImporter : ImporterBase
 
     public override SecureContainer ImportWallet(string strFile, string strWalletPassword, string strWalletName, string strFilePassword)
     {
-        // The container is created before the try. If reading fails part way, it is still sorted,
-        // saved and returned with whatever was added before the error.
+        // The container is created before the try. If reading fails part way, nothing is saved
+        // and null is returned.
         SecureContainer pwStorage = new SecureContainer(CDataManager.CURRENT_WALLET_FILE_VERSION, Guid.NewGuid(), DateTime.MinValue, false, null, strWalletPassword, Guid.Empty, default(SecureContainer.EWalletType), null, true, 0, true) { Caption = strWalletName };
 
         // The key is derived once and used for every table. A wrong password does not stop the
@@ -77,7 +77,7 @@ sealed class SqliteImporter : ImporterBase
 
             for (int row = 0; row < data.Rows.Count; row++)
             {
-                // A null uuid column makes this cast throw. The catch below then ends the whole
+                // A null uuid column makes this cast throw. The catch below then fails the whole
                 // import, including the shortcuts.
                 Folder entry = readFolder(connection, (string) data.Rows[row]["uuid"], key, data.Rows[row]);
                 pwStorage.Add(entry);
@@ -101,15 +101,14 @@ sealed class SqliteImporter : ImporterBase
         }
         catch (Exception ex)
         {
-            // Errors are only written to the console. The caller receives the partial container
-            // with no sign that reading failed.
+            // The error is written to the console, and the caller gets null: the import failed.
             Console.Write(ex.Message);
+            return null;
         }
-        // This sort repeats the one inside the try, and it also covers the path where an exception
-        // skipped that one.
+        // This sort repeats the one inside the try.
         pwStorage.ChildObjects.Sort();
 
-        // The container is saved before it is returned, even when the import stopped on an error.
+        // The container is saved before it is returned.
         CDataManager.GetDataManager().SaveWalletToFile(pwStorage);
 
         return pwStorage;
