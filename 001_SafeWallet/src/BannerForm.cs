@@ -93,9 +93,9 @@ public abstract class BannerForm : Form
 		// null stream, and the Bitmap constructor throws.
 		Stream manifestResourceStream = GetType().Assembly.GetManifestResourceStream("SafeWallet.Resources." + iconName);
 		Bitmap img = new Bitmap(manifestResourceStream);
-		manifestResourceStream.Close();
 		e.Graphics.DrawImage(img, 8, 13, 60, 60);
 		img.Dispose();
+		manifestResourceStream.Close();
 
 		// First free y below the band and separator, for the caller's content.
 		return 86;

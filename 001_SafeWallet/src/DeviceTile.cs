@@ -52,11 +52,11 @@ internal sealed class DeviceTile : Control
 		// The image is a manifest resource name. The bitmap is loaded and disposed on every paint.
 		Stream imageStream = this.GetType().Assembly.GetManifestResourceStream(this.imageResource);
 		Bitmap img = new Bitmap(imageStream);
-		imageStream.Close();
 		// Centres the 64-pixel image vertically. At a height of 100 and 100% scaling the top is 50
 		// - 32 = 18.
 		e.Graphics.DrawImage(img, DpiScaler.ScaleX(10), this.Height / 2 - DpiScaler.ScaleY(32), DpiScaler.ScaleX(64), DpiScaler.ScaleY(64));
 		img.Dispose();
+		imageStream.Close();
 		Pen separatorPen = new Pen(Color.FromArgb(160, 196, 235), 1f);
 		// Height - 1 keeps the one-pixel separator inside the client area.
 		e.Graphics.DrawLine(separatorPen, 0, this.Height - 1, this.Width, this.Height - 1);

@@ -157,10 +157,10 @@ public abstract class WizardPage : Control
 		myAssembly = this.GetType().Assembly;
 		myStream = myAssembly.GetManifestResourceStream("SafeWallet." + m_strImage);
 		myImage = new Bitmap(myStream);
-		myStream.Close();
 
 		e.Graphics.DrawImage(myImage, DpiScaler.ScaleX(8), DpiScaler.ScaleY(13), DpiScaler.ScaleX(60), DpiScaler.ScaleY(60));
 		myImage.Dispose();
+		myStream.Close();
 
 		#endregion
 

@@ -76,10 +76,10 @@ namespace ZentaRix
             // from it on every paint.
             Stream istream = this.GetType().Assembly.GetManifestResourceStream(this.itemImageName);
             Image img = new Bitmap(istream);
-            istream.Close();
             // Centres the 60x60 picture vertically: with Height 80 it is drawn from y 10 to 70.
             e.Graphics.DrawImage(img, 8, Height / 2 - 30, 60, 60);
             img.Dispose();
+            istream.Close();
 
 
             Pen pen = new Pen(Color.FromArgb(160, 196, 235), 1);

@@ -103,9 +103,9 @@ namespace ZentaRix
             // itemImageName must name an embedded resource under SyncManager.Resources.
             Stream iStream = this.GetType().Assembly.GetManifestResourceStream("SyncManager.Resources." + itemImageName);
             Bitmap image = new Bitmap(iStream);
-            iStream.Close();
             e.Graphics.DrawImage(image, 8, 13, 60, 60);
             image.Dispose();
+            iStream.Close();
 
             // The band covers y 0..83 and the line is at y=84, so content starting at 86 leaves
             // one blank row.
