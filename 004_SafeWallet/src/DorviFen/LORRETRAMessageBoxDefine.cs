@@ -94,9 +94,6 @@ namespace DorviFen
     public LORRETRAMessageBoxDefine(String msgTitle, String msgCaption, String msgText,
                                 MessageBoxButtons msgBoxButtons, MessageBoxDefaultButton msgDefaultButton)
     {
-      this.Width = 420;
-      this.Height = 240;
-
       // InitializeComponent sets the normal size. It runs before IsTextFits, which measures
       // against the current client area, and before the larger size, which it would reset.
       this.InitializeComponent();
